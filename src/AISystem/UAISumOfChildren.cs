@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace AISystem
+{
+	public class UAISumOfChildren : UAIQualifier
+	{
+		/// <summary>
+		/// Always scores 0, so no selector picks this qualifier.
+		/// </summary>
+		public override float Qualify (UAIControllerInst controller)
+		{
+			return 0;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Registers no commands.
+/// </summary>
+public class CommandAudio : GameCommand {
+ 
+}

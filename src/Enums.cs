@@ -1,0 +1,552 @@
+/// <summary>
+/// The values start at 1, so default(ENUM_ADVENTURE_SKILL) is 0 and names no member. Code reading
+/// this type from a default field or an unset config entry has to handle 0 itself.
+/// </summary>
+public enum ENUM_ADVENTURE_SKILL
+{
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_FLATLANDS	= 1,	//!< 平原
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_WOODS	= 2,	//!< 树林
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_CAVE	= 3,	//!< 洞窟
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_MARSH	= 4,	//!< 沼泽
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_MOUTAIN	= 5,	//!< 山地
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_SNOWBERG	= 6,	//!< 雪山
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_DESERT	= 7,	//!< 戈壁
+	/// <summary>
+	/// Values 8 to 14 are race skills, and each one's counter sits exactly 7 higher at 15 to 21.
+	/// For example, DEMON 8 pairs with ANTI_DEMON 15, and ELEMENTS 14 pairs with ANTI_ELEMENTS 21.
+	/// Keep that offset if a race is added or renumbered.
+	/// </summary>
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_DEMON	= 8,	//!< 魔族
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_DRAGON	= 9,	//!< 龙族
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_PLANTS	= 10,	//!< 植物
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_ANIMAL	= 11,	//!< 走兽
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_UNDEAD	= 12,	//!< 亡灵
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_HUMAN	= 13,	//!< 人类
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_ELEMENTS	= 14,	//!< 元素
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_ANTI_DEMON	= 15,	//!< 反魔族
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_ANTI_DRAGON	= 16,	//!< 反龙族
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_ANTI_PLANTS	= 17,	//!< 反植物
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_ANTI_ANIMAL	= 18,	//!< 反走兽
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_ANTI_UNDEAD	= 19,	//!< 反亡灵
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_ANTI_HUMAN	= 20,	//!< 反人类
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_ANTI_ELEMENTS	= 21,	//!< 反元素
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_QUICK 	= 22,	//!< 神速
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_EFFICIENCY 	= 23,	//!< 勤勉
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_EXP_SHARE	= 24,	//!< 团队
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_EXP_ALONE	= 25,	//!< 独立
+	ENUM_ADVENTURE_SKILL_ADVENTURE_SKILL_TREATURE	= 26,	//!< 财宝
+}
+
+/// <summary>
+/// This type shares terrain names with ENUM_ADVENTURE_SKILL but not all numbers. Here SNOWBERG is 5
+/// and MOUTAIN is 6, while the skill enum has MOUTAIN 5 and SNOWBERG 6. Casting a map value
+/// straight to a skill value swaps those two terrains, so map between them by name.
+/// </summary>
+public enum ENUM_ADVENTURE_STAGE_MAP
+{
+	ENUM_ADVENTURE_STAGE_MAP_ADVENTURE_STAGE_FLATLANDS = 1, //!< 平原
+	ENUM_ADVENTURE_STAGE_MAP_ADVENTURE_STAGE_WOODS = 2, //!< 树林
+	ENUM_ADVENTURE_STAGE_MAP_ADVENTURE_STAGE_CAVE = 3, //!< 洞窟
+	ENUM_ADVENTURE_STAGE_MAP_ADVENTURE_STAGE_MARSH = 4, //!< 沼泽
+	ENUM_ADVENTURE_STAGE_MAP_ADVENTURE_STAGE_SNOWBERG = 5, //!< 雪山
+	/// <summary>
+	/// The trailing note reads differently from the skill enum's MOUTAIN entry. The number 6 is
+	/// what code stores, so go by the value.
+	/// </summary>
+	ENUM_ADVENTURE_STAGE_MAP_ADVENTURE_STAGE_MOUTAIN = 6, //!< 火山
+	ENUM_ADVENTURE_STAGE_MAP_ADVENTURE_STAGE_DESERT = 7, //!< 戈壁
+}
+/// <summary>
+/// ATTRIB_NONE 0 is the default value and is used as "no attribute". Real attributes run 1 to 32
+/// with no gaps.
+/// </summary>
+public enum ENUM_ATTRIB
+{
+	ENUM_ATTRIB_NONE = 0,
+	ENUM_ATTRIB_HEALTH = 1, //!< 生命力
+	ENUM_ATTRIB_MANA = 2, //!< 魔法值
+	ENUM_ATTRIB_STRENGTH = 3, //!< 力量
+	ENUM_ATTRIB_AGILITY = 4, //!< 敏捷
+	ENUM_ATTRIB_ENDURANCE = 5, //!< 耐力
+	ENUM_ATTRIB_INTELLEGENCE = 6, //!< 智力
+	ENUM_ATTRIB_ATTACK_POWER = 7, //!< 物理攻击力
+	ENUM_ATTRIB_SPELL_POWER = 8, //!< 魔法攻击力
+	ENUM_ATTRIB_ARMOR_CLASS = 9, //!< 物理防御
+	ENUM_ATTRIB_MAGICAL_DEFENSE = 10, //!< 魔法防御
+	ENUM_ATTRIB_CRITICAL_RATE = 11, //!< 暴击率
+	ENUM_ATTRIB_HIT_RATE = 12, //!< 命中率
+	ENUM_ATTRIB_DODGE_RATE = 13, //!< 闪避率
+	ENUM_ATTRIB_BLOCK_RATE = 14, //!< 格挡率
+	ENUM_ATTRIB_BLOCK_VALUE = 15, //!< 格挡值
+	ENUM_ATTRIB_PARRY_RATE = 16, //!< 招架率
+	ENUM_ATTRIB_MOVE_SPEED = 17, //!< 移动速度
+	ENUM_ATTRIB_SIGHT_RANGE = 18, //!< 视野范围
+	ENUM_ATTRIB_DAMAGE_REDUCE = 19, //!< 伤害减免系数
+	ENUM_ATTRIB_CRITICAL_HIT_POWER = 20, //!< 暴击倍率
+	ENUM_ATTRIB_HIT_POWER = 21, //!< 命中倍率
+	ENUM_ATTRIB_DODGE_POWER = 22, //!< 闪避倍率
+	ENUM_ATTRIB_PARRY_RATING = 23,    //!< 招架倍率
+	ENUM_ATTRIB_ATTACK_SPEED	= 24, //!< 攻击速度
+	ENUM_ATTRIB_DAMAGE_PER_SECOND = 25, //!< 每秒伤害
+	ENUM_ATTRIB_TOUGHNESS_POWER = 26, //!< 韧性 
+	ENUM_ATTRIB_MAGICAL_DAMAGE_REDUCE = 27, //!< 魔法伤害减伤系数
+	ENUM_ATTRIB_LEVEL_PARAM = 28, //!< 等级参数
+
+	/// <summary>
+	/// Values from 29 on follow LEVEL_PARAM 28 after a blank line. Append new attributes after 32
+	/// rather than reusing a number, because these integers are shared data keys.
+	/// </summary>
+	ENUM_ATTRIB_ANTI_CRITICAL_RATE = 29, //!< 抗暴
+	ENUM_ATTRIB_SHIELD = 30, //!< 元力护盾
+	ENUM_ATTRIB_SKILL_HIT = 31, //!< 技能命中
+	ENUM_ATTRIB_SKILL_RESIST = 32, //!< 技能抵抗
+};
+/// <summary>
+/// NONE 0 is the default, so an automation entry that is never set reads as no command.
+/// </summary>
+public enum ENUM_AUTOMATION_COMMAND
+{
+	ENUM_AUTOMATION_COMMAND_COMMAND_NONE = 0,
+	ENUM_AUTOMATION_COMMAND_COMMAND_PROTOCOL = 1, //!< 协议请求 
+	ENUM_AUTOMATION_COMMAND_COMMAND_UI_CLICK = 2, //!< 界面点击 
+	ENUM_AUTOMATION_COMMAND_COMMAND_UI_ACTION = 3, //!< 界面操作 
+	ENUM_AUTOMATION_COMMAND_COMMAND_CONTROL = 4, //!< 控件
+	ENUM_AUTOMATION_COMMAND_COMMAND_INPUT = 5, //!< 输入模拟
+	ENUM_AUTOMATION_COMMAND_COMMAND_TASK = 6, //!< 每日任务
+	ENUM_AUTOMATION_COMMAND_COMMAND_CONSOLE = 7, //!< GM
+	ENUM_AUTOMATION_COMMAND_COMMAND_LOG = 8, //!< 日志
+	ENUM_AUTOMATION_COMMAND_COMMAND_CUSTOM = 9, //!< 特殊操作
+};
+public enum ENUM_BALLOON_TIMING
+{
+	ENUM_BALLOON_TIMING_BALLOON_TIMING_STAGE_START = 1,//!< 关卡开始
+	ENUM_BALLOON_TIMING_BALLOON_TIMING_BATTLE_START = 2,//!< 战斗开始
+	ENUM_BALLOON_TIMING_BALLOON_TIMING_ATTACK = 3,//!< 攻击
+	ENUM_BALLOON_TIMING_BALLOON_TIMING_HURT = 4,//!< 受伤
+	ENUM_BALLOON_TIMING_BALLOON_TIMING_KILL = 5,//!< 杀死目标
+	ENUM_BALLOON_TIMING_BALLOON_TIMING_DIE = 6,//!< 死亡
+	ENUM_BALLOON_TIMING_BALLOON_TIMING_LOW_HP = 7,//!< 血量低
+	ENUM_BALLOON_TIMING_BALLOON_TIMING_ENEMY_SAY = 8,//!< 敌方聊天
+	ENUM_BALLOON_TIMING_BALLOON_TIMING_FRIEND_SAY = 9,//!< 友方聊天
+	ENUM_BALLOON_TIMING_BALLOON_TIMING_I_SAY = 10,//!< 自己聊天
+	ENUM_BALLOON_TIMING_BALLOON_TIMING_ENEMY_CAST = 11,//!< 敌方释放
+	ENUM_BALLOON_TIMING_BALLOON_TIMING_FRIEND_CAST = 12,//!< 友方释放
+	ENUM_BALLOON_TIMING_BALLOON_TIMING_I_CAST = 13,//!< 自己释放
+};
+public enum ENUM_BATTLE_POWER_UP
+{
+	ENUM_BATTLE_POWER_UP_UP_EQUIP_LV = 1, //!<装备强化
+	ENUM_BATTLE_POWER_UP_UP_EQUIP_JEWEL = 2, //!<宝玉镶嵌
+	ENUM_BATTLE_POWER_UP_UP_FORMATION = 3, //!<阵容编辑
+	ENUM_BATTLE_POWER_UP_UP_MELTING_SHOP = 4, //!<兑换商店
+	ENUM_BATTLE_POWER_UP_UP_SKILL_LEVEL = 5, //!<技能升级
+	ENUM_BATTLE_POWER_UP_UP_SKILL_SLOT = 6, //!<技能配置
+	ENUM_BATTLE_POWER_UP_UP_PET_FEED = 7, //!<宠物养成
+	ENUM_BATTLE_POWER_UP_UP_PET_ADVENTURE = 8, //!<出战宠物编辑
+	ENUM_BATTLE_POWER_UP_UP_PET_STAR = 9, //!<宠物升星
+};
+/// <summary>
+/// ALL_CAREER 0 means no career restriction and is also the default value. A check that treats 0 as
+/// a real class would therefore match every career.
+/// </summary>
+public enum ENUM_CAREER
+{
+	ENUM_CAREER_ALL_CAREER = 0, //!< 不限 
+	ENUM_CAREER_WARRIOR = 1, //! 战士
+	ENUM_CAREER_MAGE	= 2, //!< 法师
+	ENUM_CAREER_ASSASIN = 3, //!< 刺客
+};
+public enum ENUM_CHAT_PROTOCOL
+{
+	ENUM_CHAT_PROTOCOL_PING = 1, //!< 心跳包 
+	ENUM_CHAT_PROTOCOL_PONG = 2, //!< 心跳回复
+	ENUM_CHAT_PROTOCOL_LOGIN = 3, //!< 聊天系统登陆
+	ENUM_CHAT_PROTOCOL_LOGOUT = 4, //!< 聊天系统登出
+	ENUM_CHAT_PROTOCOL_SAY = 5, //!< 聊天信息
+	ENUM_CHAT_PROTOCOL_REPLY = 6, //!< 聊天回复
+};
+/// <summary>
+/// The numbers are grouped into bands, and the band tells what kind of value a key holds. 1 to 100
+/// are resources, 101 to 200 are statistics, 1000 to 2000 are combined daily counters, and 1200 to
+/// 1300 are daily purchase counts. Pick a new value inside the band that matches its meaning.
+/// </summary>
+public enum ENUM_CONDITION
+{
+	//	CC  1 ~100	资源
+
+	ENUM_CONDITION_GOLD = 1, //!< 金币
+	ENUM_CONDITION_DIAMOND = 2, //!< 钻石
+	ENUM_CONDITION_MELTING_MONEY = 3, //!< 熔炼币
+	ENUM_CONDITION_SPREAD_MOENY = 4, //!< 奖励币
+	ENUM_CONDITION_FRIEND_MONEY = 5, //!< 友情币
+	ENUM_CONDITION_ARENA_MONEY = 6, //!< 竞技币
+
+	//-------------------------------------------------
+
+	//	CC 101 ~ 200	统计值
+
+	ENUM_CONDITION_EXP = 101, //!< 经验值
+	ENUM_CONDITION_RAW_LEVEL = 102, //转生前的最终等级
+	ENUM_CONDITION_CAREER = 103, //!< 职业
+	ENUM_CONDITION_PRO = 104, //!< 成就度
+	ENUM_CONDITION_REBORN = 105, //!< 乐章
+	ENUM_CONDITION_BATTLE_POWER = 106, //!< 战力
+	ENUM_CONDITION_STAGE_PROGRESS = 107, //!< 剧情进度
+	ENUM_CONDITION_CURRENT_PROGRESS = 108, //!< 冒险进度
+	ENUM_CONDITION_DEMON_PROGRESS = 109, //!< 恶灵塔进度
+	ENUM_CONDITION_IS_VIP = 110, //!< VIP状态
+	ENUM_CONDITION_IN_GUILD = 111, //!< 是否存在公会
+	ENUM_CONDITION_CLIENT_VER = 112, //!< 客户端版本
+	ENUM_CONDITION_LEVEL = 113, //!< 等级
+	ENUM_CONDITION_BEST_BATTLE_POWER = 114, //!< 最高战力
+	ENUM_CONDITION_BEST_BATTLE_POWER_HISTORY = 115, //!< 最高历史战力
+	ENUM_CONDITION_ARENA_LADDER_SCORE = 116, //!< 天梯分数
+	ENUM_CONDITION_ARENA_LADDER_LEVEL = 117, //!< 天梯等级
+	ENUM_CONDITION_ARENA_RANK = 118, //!< 竞技排名
+
+	/// <summary>
+	/// 119 is not assigned. SKY_LAST_STAGE 120 sits just below the twelve per-node progress keys.
+	/// </summary>
+	ENUM_CONDITION_SKY_LAST_STAGE = 120, //!< 当前已开通的某个节点的通过状态
+
+	/// <summary>
+	/// Node n of the sky-island city is 120 + n, so node 1 is 121 and node 12 is 132. Index
+	/// arithmetic from a node number depends on this run having no gaps.
+	/// </summary>
+	ENUM_CONDITION_SKY_PROGRESS_1 = 121, //!< 空岛城节点通过状态
+	ENUM_CONDITION_SKY_PROGRESS_2 = 122, //!< 空岛城节点通过状态
+	ENUM_CONDITION_SKY_PROGRESS_3 = 123, //!< 空岛城节点通过状态
+	ENUM_CONDITION_SKY_PROGRESS_4 = 124, //!< 空岛城节点通过状态
+	ENUM_CONDITION_SKY_PROGRESS_5 = 125, //!< 空岛城节点通过状态
+	ENUM_CONDITION_SKY_PROGRESS_6 = 126, //!< 空岛城节点通过状态
+	ENUM_CONDITION_SKY_PROGRESS_7 = 127, //!< 空岛城节点通过状态
+	ENUM_CONDITION_SKY_PROGRESS_8 = 128, //!< 空岛城节点通过状态
+	ENUM_CONDITION_SKY_PROGRESS_9 = 129, //!< 空岛城节点通过状态
+	ENUM_CONDITION_SKY_PROGRESS_10 = 130, //!< 空岛城节点通过状态
+	ENUM_CONDITION_SKY_PROGRESS_11 = 131, //!< 空岛城节点通过状态
+	ENUM_CONDITION_SKY_PROGRESS_12 = 132, //!< 空岛城节点通过状态
+
+	/// <summary>
+	/// The best-ever key for node n is 140 + n, which is always its progress key plus 20. For
+	/// example, node 3 progress is 123 and its history is 143.
+	/// </summary>
+	ENUM_CONDITION_SKY_PROGRESS_HISTORY_1 = 141, //!< 历史最佳
+	ENUM_CONDITION_SKY_PROGRESS_HISTORY_2 = 142, //!< 历史最佳
+	ENUM_CONDITION_SKY_PROGRESS_HISTORY_3 = 143, //!< 历史最佳
+	ENUM_CONDITION_SKY_PROGRESS_HISTORY_4 = 144, //!< 历史最佳
+	ENUM_CONDITION_SKY_PROGRESS_HISTORY_5 = 145, //!< 历史最佳
+	ENUM_CONDITION_SKY_PROGRESS_HISTORY_6 = 146, //!< 历史最佳
+	ENUM_CONDITION_SKY_PROGRESS_HISTORY_7 = 147, //!< 历史最佳
+	ENUM_CONDITION_SKY_PROGRESS_HISTORY_8 = 148, //!< 历史最佳
+	ENUM_CONDITION_SKY_PROGRESS_HISTORY_9 = 149, //!< 历史最佳
+	ENUM_CONDITION_SKY_PROGRESS_HISTORY_10 = 150, //!< 历史最佳
+	ENUM_CONDITION_SKY_PROGRESS_HISTORY_11 = 151, //!< 历史最佳
+	ENUM_CONDITION_SKY_PROGRESS_HISTORY_12 = 152, //!< 历史最佳
+	//-------------------------------------------------
+	ENUM_CONDITION_RELATION = 201, //!< 交情
+	ENUM_CONDITION_GUILD_MONEY_MINE = 211, //!< 公会贡献度
+	ENUM_CONDITION_GUILD_ACTIVITY_MINE = 212, //!< 公会活跃度
+	ENUM_CONDITION_GUILD_ACTIVITY_MINE_DAILY = 213, //!< 公会活跃度
+	ENUM_CONDITION_GUILD_CONTRIBUTE_MONEY = 214, //!< 公会捐献金币 每日累计
+	ENUM_CONDITION_GUILD_CONTRIBUTE_HISTORY = 215, //!< 公会捐献金币 历史累计
+	ENUM_CONDITION_GUILD_PRAY_PROGRESS = 216, //!< 公会祈祷进度
+	ENUM_CONDITION_GUILD_LEVEL = 221, //!< 公会等级
+	ENUM_CONDITION_GUILD_MONEY = 222, //!< 公会资金
+	ENUM_CONDITION_GUILD_ACTIVITY = 223, //!< 公会活跃度
+	ENUM_CONDITION_GUILD_MEMBER_MAX = 224, //!< 公会最大人数
+	ENUM_CONDITION_BAG_SLOT = 301, //!< 扩充的背包格子数
+	ENUM_CONDITION_QUICK_BATTLE = 302, //!< 当前扫荡的关卡ID
+	ENUM_CONDITION_GOLD_EXCHANGE = 303, //!< 点金手
+	ENUM_CONDITION_MARKET_CHEST_COUNT = 304, //!< 竞技宝箱选取
+	ENUM_CONDITION_SIGN_DAYS = 305, //!< 累计登陆
+	ENUM_CONDITION_SIGNIN_ONCE = 306, //!< 首次签到最后日期
+
+	ENUM_CONDITION_GUILD_TRAINING_COUNT = 310, //!< 公会试炼 次数统计
+	ENUM_CONDITION_GUILD_STAGE_COUNT = 311, //!< 公会谱 次数统计
+
+	ENUM_CONDITION_GUILD_BATTLE_COUNT = 312, //!< 公会战 次数统计
+	ENUM_CONDITION_GUILD_PRAY_COUNT = 313, //!< 公会祈祷 次数统计
+	ENUM_CONDITION_GAME_SHARE_COUNT = 314, //!< 分享 次数统计
+	ENUM_CONDITION_GUILD_PET_SEGMENT_GIVE_COUNT = 315, //!< 碎片捐献 次数统计
+	ENUM_CONDITION_DIAMOND_GIFT_GIVEN_HISTORY = 316, //!< 钻石赠送累计
+	ENUM_CONDITION_BEST_ARENA_SCORE_HISTORY = 317, //!< 最佳天梯积分
+	ENUM_CONDITION_GUILD_ACTIVITY_HISTORY = 318, //!< 历史累计公会活跃度
+	ENUM_CONDITION_EQUIPSLOT_LEVEL_HISTORY = 319, //!< 装备总强化等级
+	//-------------------------------------------------
+	ENUM_CONDITION_JEWEL_STATISTIC_NUM_LV_1 = 401, //!< 镶嵌装页宝玉累计x级宝石
+	ENUM_CONDITION_JEWEL_STATISTIC_NUM_LV_2 = 402,
+	ENUM_CONDITION_JEWEL_STATISTIC_NUM_LV_3 = 403,
+	ENUM_CONDITION_JEWEL_STATISTIC_NUM_LV_4 = 404, 
+	ENUM_CONDITION_JEWEL_STATISTIC_NUM_LV_5 = 405,
+	ENUM_CONDITION_JEWEL_STATISTIC_NUM_LV_6 = 406,
+	ENUM_CONDITION_JEWEL_STATISTIC_NUM_LV_7 = 407,
+	ENUM_CONDITION_JEWEL_STATISTIC_NUM_LV_8 = 408,
+	ENUM_CONDITION_JEWEL_STATISTIC_NUM_LV_9 = 409,
+	ENUM_CONDITION_JEWEL_STATISTIC_NUM_LV_10 = 410,
+	/// <summary>
+	/// Pack n uses key 420 + n, running from 421 to 429.
+	/// </summary>
+	ENUM_CONDITION_SHOP_DIAMOND_PACK_1_COUNT = 421, //!< 钻石包1购买次数统计
+	ENUM_CONDITION_SHOP_DIAMOND_PACK_2_COUNT = 422, //!< 钻石包2购买次数统计
+	ENUM_CONDITION_SHOP_DIAMOND_PACK_3_COUNT = 423, //!< 钻石包3购买次数统计
+	ENUM_CONDITION_SHOP_DIAMOND_PACK_4_COUNT = 424, //!< 钻石包4购买次数统计
+	ENUM_CONDITION_SHOP_DIAMOND_PACK_5_COUNT = 425, //!< 钻石包5购买次数统计
+	ENUM_CONDITION_SHOP_DIAMOND_PACK_6_COUNT = 426, //!< 钻石包6购买次数统计
+	ENUM_CONDITION_SHOP_DIAMOND_PACK_7_COUNT = 427, //!< 钻石包7购买次数统计
+	ENUM_CONDITION_SHOP_DIAMOND_PACK_8_COUNT = 428, //!< 钻石包8购买次数统计
+	ENUM_CONDITION_SHOP_DIAMOND_PACK_9_COUNT = 429, //!< 钻石包9购买次数统计
+
+	ENUM_CONDITION_SHOP_VIP_COUNT = 431,
+	ENUM_CONDITION_SHOP_DIAMOND_COUNT = 432,
+
+	ENUM_CONDITION_SHOP_GROW_UP_PACK_1_COUNT = 433,
+
+	ENUM_CONDITION_SHOP_RMB_COUNT = 434, //!< 充值点数，非钻石购买，设计发放钻石，时间限制激活，周期未知次数统计
+
+	/// <summary>
+	/// The four ticket keys 440 to 443 are repeated with the same numbers in ENUM_COST, so a ticket
+	/// count can be read back under either type.
+	/// </summary>
+	ENUM_CONDITION_NORAML_FARM_TICKET_COUNT = 440, //!< 普通扫荡卷
+	ENUM_CONDITION_GUILD_FARM_TICKET_COUNT = 441, //!< 公会扫荡券
+	ENUM_CONDITION_SKY_TOWER_FARM_TICKET_COUNT = 442, //!< 空岛扫荡券
+	ENUM_CONDITION_ARENA_TICKET_COUNT = 443, //!< 竞技扫荡卷
+
+	//-------------------------------------------------
+
+	//	CC 1000 ~ 2000	组合CC
+
+	// 每日挑战CC
+
+	// 空岛探险今日挑战次数（免费+额外）
+	ENUM_CONDITION_DAILY_SKYTOWER_FARM = 1001,//!< 今天扫荡空岛多少次 
+	ENUM_CONDITION_DAILY_MELTINGSHOP = 1002,//!< 今天兑换了多少次 
+	ENUM_CONDITION_DAILY_ROB = 1003,//!< 今天掠夺了多少次 
+	ENUM_CONDITION_DAILY_NORMAL_SEND_GIFT = 1004,//!< 今天赠送金币给别人多少次 
+	ENUM_CONDITION_DAILY_DIAMOND_SEND_GIFT = 1005,//!< 今天赠送钻石给多少次 
+	ENUM_CONDITION_DAILY_NORMAL_RECEIVE_GIFT = 1006,//!< 今天领取已赠送的金币多少次 
+	ENUM_CONDITION_DAILY_DIAMOND_RECEIVE_GIFT = 1007,//!< 今天领取已赠送的钻石多少次 
+	/// <summary>
+	/// PRAY jumps from 1007 to 1009. Its purchase counter below is 1209, which keeps the plus-200
+	/// pairing.
+	/// </summary>
+	ENUM_CONDITION_DAILY_PRAY = 1009,//!< 今天祈祷多少次 
+	ENUM_CONDITION_DAILY_GUILDSHOP_REFRESH = 1010,//!< 今天刷新公会商店多少次 
+	ENUM_CONDITION_DAILY_TRAINING = 1011,//!< 试炼 
+	ENUM_CONDITION_DAILY_GUILD_STAGE = 1012,//!< 公会副本 
+	ENUM_CONDITION_DAILY_DEMON_TOWER_A = 1013,//!< 恶灵塔1 
+	ENUM_CONDITION_DAILY_DEMON_TOWER_B = 1014,//!< 恶灵塔2 
+	ENUM_CONDITION_DAILY_DEMON_TOWER_C = 1015,//!< 恶灵塔3 
+	ENUM_CONDITION_DAILY_ARENA = 1016,//!< 竞技场 
+	ENUM_CONDITION_DAILY_MARKET = 1017,//!< 竞技场商店 
+	ENUM_CONDITION_DAILY_SPREAD_MONEY = 1020,//!< 领取广告奖励 
+	ENUM_CONDITION_DAILY_PET_ADVENTURE = 1021,//!< 宠物探险 
+	ENUM_CONDITION_DAILY_QUICK_BATTLE = 1022,//!< 快速战斗 
+	ENUM_CONDITION_DAILY_FARM_BOSS = 1023,//!< 挑战世界BOSS
+	/// <summary>
+	/// The four draw counters are single and ten-pull for gold and diamond. They share one note but
+	/// are separate keys, so a ten-pull is counted under 1032 or 1034, not ten times under the
+	/// single key.
+	/// </summary>
+	ENUM_CONDITION_DAILY_GOLD_CHEST_ONE = 1031,//!< 抽卡 
+	ENUM_CONDITION_DAILY_GOLD_CHEST_TEN = 1032,//!< 抽卡 
+	ENUM_CONDITION_DAILY_DIAMOND_CHEST_ONE = 1033,//!< 抽卡 
+	ENUM_CONDITION_DAILY_DIAMOND_CHEST_TEN = 1034,//!< 抽卡 
+	ENUM_CONDITION_DAILY_GOLD_EXCHANGE = 1035,//!< 点金手 
+	ENUM_CONDITION_DAILY_NORMAL_FRIEND_BE_HELPED = 1041,//!< 领取金币 
+	ENUM_CONDITION_DAILY_DIAMOND_FRIEND_BE_HELPED = 1042,//!< 领取钻石 
+	ENUM_CONDITION_DAILY_NORMAL_FRIEND_HELP = 1043,//!< 赠送金币 
+	ENUM_CONDITION_DAILY_DIAMOND_FRIEND_HELP = 1044,//!< 赠送钻石 
+	ENUM_CONDITION_DAILY_GUILD_REQUEST_RARE_1 = 1051,//!< 购买技能药水 
+	ENUM_CONDITION_DAILY_GUILD_REQUEST_RARE_2 = 1052,//!< 购买当前时期的top宠物 
+	ENUM_CONDITION_DAILY_GUILD_REQUEST_RARE_3 = 1053,//!< 购买稀有装备 
+	ENUM_CONDITION_DAILY_GUILD_REQUEST_RARE_4 = 1054,//!< 购买宝物技能 
+	ENUM_CONDITION_DAILY_GUILD_REQUEST_RARE_5 = 1055,//!< 购买加速药水 
+	ENUM_CONDITION_DAILY_SIGNIN_ONCE_COUNT = 1060,//!< 不连续登陆 
+	ENUM_CONDITION_DAILY_SIGNIN_COUNT = 1061,//!< 连续登陆 
+	ENUM_CONDITION_DAILY_MARKET_CHEST_COMMIT = 1062,//!< 使用竞技宝箱选择上限 
+	ENUM_CONDITION_DAILY_BATTLE_POWER_UP_PANEL_OFF = 1063,//!< 跳过轻松变强提示 
+// 每日任务CC
+	ENUM_CONDITION_TASK_SIGNIN_COUNT = 1101,//!< 累计登陆
+	ENUM_CONDITION_SKYTOWER_FIGHT_COUNT = 1102,//!< 空岛探险
+	ENUM_CONDITION_PET_ADVENTURE_COUNT = 1103,//!< 悬赏探险
+	ENUM_CONDITION_ARENA_FIGHT_COUNT = 1104,//!< 挑战竞技
+	ENUM_CONDITION_TASK_MELTING_COUNT = 1105,//!< 劫富济贫 统计
+	ENUM_CONDITION_TASK_MELTINGSHOP_COUNT = 1106,//!< 训练家兑换 统计
+	ENUM_CONDITION_TASK_EQUIP_UPGRADE_COUNT = 1107,//!< 装备强化 统计
+	ENUM_CONDITION_TASK_STAGE_FARM_COUNT = 1108,//!< 讨伐成功 统计
+	ENUM_CONDITION_TASK_DEMON_SPACE_COUNT = 1109,//!< 恶灵塔 
+	ENUM_CONDITION_TASK_QUICK_BATTLE_COUNT = 1110,//!< 领袖策略 统计
+	ENUM_CONDITION_TASK_SEND_GIFT_COUNT = 1111,//!< 共享热情 统计
+	ENUM_CONDITION_TASK_ROB_COUNT = 1112,//!< 掠夺活动 统计
+	ENUM_CONDITION_TASK_POINT_COUNT = 1113,//!< 运势花园 
+	ENUM_CONDITION_TASK_AREAN_SCORE_COUNT = 1114,//!< 竞技天梯 统计
+
+//此 1200 ~ 1300 开始为购买次数统计数据
+	ENUM_CONDITION_DAILY_BUY_SKYTOWER_FARM = 1201,//!< 今天购买扫荡空岛多少次 
+	ENUM_CONDITION_DAILY_BUY_MELTINGSHOP = 1202,//!< 今天购买兑换了多少次 
+	ENUM_CONDITION_DAILY_BUY_ROB = 1203,//!< 今天购买掠夺了多少次 
+	ENUM_CONDITION_DAILY_BUY_PRAY = 1209,//!< 今天购买祈祷多少次 
+	ENUM_CONDITION_DAILY_BUY_GUILDSHOP_REFRESH = 1210,//!< 今天购买刷新公会商店多少次 
+	ENUM_CONDITION_DAILY_BUY_TRAINING = 1211,//!< 购买试炼 
+	ENUM_CONDITION_DAILY_BUY_GUILD_STAGE = 1212,//!< 购买公会副本 
+	ENUM_CONDITION_DAILY_BUY_DEMON_TOWER_A = 1213,//!< 购买恶灵塔1 
+	ENUM_CONDITION_DAILY_BUY_DEMON_TOWER_B = 1214,//!< 购买恶灵塔2 
+	ENUM_CONDITION_DAILY_BUY_DEMON_TOWER_C = 1215,//!< 购买恶灵塔3 
+	ENUM_CONDITION_DAILY_BUY_ARENA = 1216,//!< 购买竞技场 
+	ENUM_CONDITION_DAILY_BUY_MARKET = 1217,//!< 购买竞技场商店 
+	ENUM_CONDITION_DAILY_BUY_PET_ADVENTURE = 1221,//!< 购买宠物探险 
+	ENUM_CONDITION_DAILY_BUY_QUICK_BATTLE = 1222,//!< 购买快速战斗 
+	ENUM_CONDITION_DAILY_BUY_FARM_BOSS = 1223,//!< 购买挑战世界BOSS
+	ENUM_CONDITION_DAILY_BUY_GOLD_CHEST_ONE = 1231,//!< 购买抽卡 
+	ENUM_CONDITION_DAILY_BUY_GOLD_CHEST_TEN = 1232,//!< 购买抽卡 
+	ENUM_CONDITION_DAILY_BUY_DIAMOND_CHEST_ONE = 1233,//!< 购买抽卡 
+	ENUM_CONDITION_DAILY_BUY_DIAMOND_CHEST_TEN = 1234,//!< 购买抽卡 
+	ENUM_CONDITION_DAILY_BUY_GOLD_EXCHANGE = 1235,//!< 购买点金手 
+
+	//-------------------------------------------------
+
+	ENUM_CONDITION_MAX_EQUIP_LV = 2001, //!< 满强
+	ENUM_CONDITION_MAX_PET_LV = 2002, //!< 满级宠物
+	ENUM_CONDITION_MAX_PET_LV_B = 2003, //!< 最高满级宠物等级
+	ENUM_CONDITION_MAX_PET_LV_P = 2004, //!< 最高满级宠物等级
+	ENUM_CONDITION_MAX_PET_LV_O = 2005, //!< 最高满级宠物等级
+	ENUM_CONDITION_MAX_PET_NUM_N = 2006, //!< 满级宠物数量
+	ENUM_CONDITION_MAX_PET_NUM_P = 2007, //!< 满级宠物数量
+	ENUM_CONDITION_MAX_PET_NUM_G = 2008, //!< 满级宠物数量
+	ENUM_CONDITION_AWAKEN_PET_NUM = 2009, //!< 觉醒宠物数量
+	ENUM_CONDITION_TOTAL_PET_NUM = 2010, //!< 宠物总数量
+	ENUM_CONDITION_MAX_PAT_STAR = 2011, //!< 宠物最大星级
+	ENUM_CONDITION_NEWBIE_HELP_INTERVAL = 2012, //!< 新手指引动作间隔
+	/// <summary>
+	/// Level n uses key 2100 + n. This mirrors the 400 + n jewel keys, so level 4 is 404 in one run
+	/// and 2104 in the other.
+	/// </summary>
+	ENUM_CONDITION_JEWEL_NUM_LV_1 = 2101, //!< 镶嵌装备宝玉宝石x级数量
+	ENUM_CONDITION_JEWEL_NUM_LV_2 = 2102,
+	ENUM_CONDITION_JEWEL_NUM_LV_3 = 2103,
+	ENUM_CONDITION_JEWEL_NUM_LV_4 = 2104,
+	ENUM_CONDITION_JEWEL_NUM_LV_5 = 2105,
+	ENUM_CONDITION_JEWEL_NUM_LV_6 = 2106,
+	ENUM_CONDITION_JEWEL_NUM_LV_7 = 2107,
+	ENUM_CONDITION_JEWEL_NUM_LV_8 = 2108,
+	ENUM_CONDITION_JEWEL_NUM_LV_9 = 2109,
+	ENUM_CONDITION_JEWEL_NUM_LV_10 = 2110,
+	ENUM_CONDITION_PROFESSION_GRADE = 2201, //!< 兴趣等级
+	ENUM_CONDITION_TOTAL_RUNE_NUM = 2202, //!< 总符文数量
+	ENUM_CONDITION_TOTAL_FRIEND_NUM = 2203, //!< 总队友数量 
+	ENUM_CONDITION_TOTAL_PVE_SKILL_IN_SLOT = 2301, //!< 探险技能槽中拥有技能数量
+	/// <summary>
+	/// Chapter n uses key 2400 + n, running from 2401 to 2405.
+	/// </summary>
+	ENUM_CONDITION_GUILD_CHAPTER_CLEAR_1 = 2401, //!< 公会章节解锁
+	ENUM_CONDITION_GUILD_CHAPTER_CLEAR_2 = 2402,
+	ENUM_CONDITION_GUILD_CHAPTER_CLEAR_3 = 2403,
+	ENUM_CONDITION_GUILD_CHAPTER_CLEAR_4 = 2404,
+	ENUM_CONDITION_GUILD_CHAPTER_CLEAR_5 = 2405,
+
+	/// <summary>
+	/// The 3101 to 3106 keys are reward formulas rather than stored amounts. The first three give
+	/// gold and the last three give experience. Each set is scaled by battle power, level or stage
+	/// in that order, so the experience key is always the matching gold key plus 3.
+	/// </summary>
+	ENUM_CONDITION_GOLD_BY_BP = 3101, // 当前用户战力
+	ENUM_CONDITION_GOLD_BY_LEVEL = 3102, // 当前用户等级
+	ENUM_CONDITION_GOLD_BY_STAGE = 3103, // 查询关卡奖励
+
+	ENUM_CONDITION_EXP_BY_BP = 3104,
+	ENUM_CONDITION_EXP_BY_LEVEL = 3105,
+	ENUM_CONDITION_EXP_BY_STAGE = 3106,
+};
+/// <summary>
+/// Every ENUM_COST value reuses the number of the ENUM_CONDITION key with the same suffix. Examples
+/// are GOLD 1, RELATION 201, GUILD_MONEY 222, tickets 440 to 443, and the formula keys 3101 to
+/// 3106. A cost can therefore be checked against the condition of the same number, so do not
+/// renumber one type without the other.
+/// </summary>
+public enum ENUM_COST
+{
+	//	CC  1 ~100	资源
+
+	ENUM_COST_GOLD = 1, //!< 金币
+	ENUM_COST_DIAMOND = 2, //!< 钻石
+	ENUM_COST_MELTING_MONEY = 3, //!< 熔炼币
+	ENUM_COST_SPREAD_MOENY = 4, //!< 奖励币
+	ENUM_COST_FRIEND_MONEY = 5, //!< 友情币
+	ENUM_COST_ARENA_MONEY = 6, //!< 竞技币
+
+	//-------------------------------------------------
+	ENUM_COST_RELATION = 201, //!< 交情
+	ENUM_COST_GUILD_CONTRIBUTE_MONEY = 214, //!< 公会捐献金币 每日累计
+	ENUM_COST_GUILD_MONEY = 222, //!< 公会资金
+	/// <summary>
+	/// These keys carry the 400 + n jewel numbers from ENUM_CONDITION, from level 1 at 401 to level
+	/// 10 at 410.
+	/// </summary>
+	ENUM_COST_JEWEL_STATISTIC_NUM_LV_1 = 401, //!< 镶嵌装页宝玉累计x级宝石
+	ENUM_COST_JEWEL_STATISTIC_NUM_LV_2 = 402,
+	ENUM_COST_JEWEL_STATISTIC_NUM_LV_3 = 403,
+	ENUM_COST_JEWEL_STATISTIC_NUM_LV_4 = 404, 
+	ENUM_COST_JEWEL_STATISTIC_NUM_LV_5 = 405,
+	ENUM_COST_JEWEL_STATISTIC_NUM_LV_6 = 406,
+	ENUM_COST_JEWEL_STATISTIC_NUM_LV_7 = 407,
+	ENUM_COST_JEWEL_STATISTIC_NUM_LV_8 = 408,
+	ENUM_COST_JEWEL_STATISTIC_NUM_LV_9 = 409,
+	ENUM_COST_JEWEL_STATISTIC_NUM_LV_10 = 410,
+
+	ENUM_COST_NORAML_FARM_TICKET_COUNT = 440, //!< 普通扫荡卷
+	ENUM_COST_GUILD_FARM_TICKET_COUNT = 441, //!< 公会扫荡券
+	ENUM_COST_SKY_TOWER_FARM_TICKET_COUNT = 442, //!< 空岛扫荡券
+	ENUM_COST_ARENA_TICKET_COUNT = 443, //!< 竞技扫荡卷
+	/// <summary>
+	/// These are formula keys shared with ENUM_CONDITION 3101 to 3106. Gold comes first, and the
+	/// experience key is the matching gold key plus 3.
+	/// </summary>
+	ENUM_COST_GOLD_BY_BP = 3101, // 当前用户战力
+	ENUM_COST_GOLD_BY_LEVEL = 3102, // 当前用户等级
+	ENUM_COST_GOLD_BY_STAGE = 3103, // 查询关卡奖励
+
+	ENUM_COST_EXP_BY_BP = 3104,
+	ENUM_COST_EXP_BY_LEVEL = 3105,
+	ENUM_COST_EXP_BY_STAGE = 3106,
+};
+/// <summary>
+/// The values start at 1, and the default value 0 is not a timing.
+/// </summary>
+public enum ENUM_CUTSCENE_TIMING
+{
+	ENUM_CUTSCENE_TIMING_CUTSCENE_TIMING_START = 1,//!< 关卡开始
+	ENUM_CUTSCENE_TIMING_CUTSCENE_TIMING_BOSS_START = 2,//!< 首领出现
+	ENUM_CUTSCENE_TIMING_CUTSCENE_TIMING_BOSS_CHALLENGE = 3,//!< 挑战首领
+	ENUM_CUTSCENE_TIMING_CUTSCENE_TIMING_BOSS_FAILED = 4,//!< 挑战失败
+	ENUM_CUTSCENE_TIMING_CUTSCENE_TIMING_BOSS_CLEAR = 5,//!< 挑战成功
+	ENUM_CUTSCENE_TIMING_CUTSCENE_TIMING_STORY = 6,//!< 剧情
+};
+/// <summary>
+/// This type duplicates the 1200-range purchase keys of ENUM_CONDITION value for value, from 1201
+/// to 1235 with the same gaps. A cast between the two types therefore keeps the meaning only while
+/// both lists stay identical.
+/// </summary>
+public enum ENUM_DAILY_BUY
+{
+	ENUM_DAILY_BUY_DAILY_BUY_SKYTOWER_FARM = 1201, //!< 今天购买扫荡空岛多少次 
+	ENUM_DAILY_BUY_DAILY_BUY_MELTINGSHOP = 1202, //!< 今天购买兑换了多少次 
+	ENUM_DAILY_BUY_DAILY_BUY_ROB = 1203, //!< 今天购买掠夺了多少次 
+	ENUM_DAILY_BUY_DAILY_BUY_PRAY = 1209, //!< 今天购买祈祷多少次 
+	ENUM_DAILY_BUY_DAILY_BUY_GUILDSHOP_REFRESH = 1210, //!< 今天购买刷新公会商店多少次 
+	ENUM_DAILY_BUY_DAILY_BUY_TRAINING = 1211, //!< 购买试炼 
+	ENUM_DAILY_BUY_DAILY_BUY_GUILD_STAGE = 1212, //!< 购买公会副本 
+	ENUM_DAILY_BUY_DAILY_BUY_DEMON_TOWER_A = 1213, //!< 购买恶灵塔1 
+	ENUM_DAILY_BUY_DAILY_BUY_DEMON_TOWER_B = 1214, //!< 购买恶灵塔2 
+	ENUM_DAILY_BUY_DAILY_BUY_DEMON_TOWER_C = 1215, //!< 购买恶灵塔3 
+	ENUM_DAILY_BUY_DAILY_BUY_ARENA = 1216, //!< 购买竞技场 
+	ENUM_DAILY_BUY_DAILY_BUY_MARKET = 1217, //!< 购买竞技场商店 
+	ENUM_DAILY_BUY_DAILY_BUY_PET_ADVENTURE = 1221, //!< 购买宠物探险 
+	ENUM_DAILY_BUY_DAILY_BUY_QUICK_BATTLE = 1222, //!< 购买快速战斗 
+	ENUM_DAILY_BUY_DAILY_BUY_FARM_BOSS = 1223, //!< 购买挑战世界BOSS
+	ENUM_DAILY_BUY_DAILY_BUY_GOLD_CHEST_ONE = 1231, //!< 购买抽卡 
+	ENUM_DAILY_BUY_DAILY_BUY_GOLD_CHEST_TEN = 1232, //!< 购买抽卡 
+	ENUM_DAILY_BUY_DAILY_BUY_DIAMOND_CHEST_ONE = 1233, //!< 购买抽卡 
+	ENUM_DAILY_BUY_DAILY_BUY_DIAMOND_CHEST_TEN = 1234, //!< 购买抽卡 
+	ENUM_DAILY_BUY_DAILY_BUY_GOLD_EXCHANGE = 1235, //!< 购买点金手 
+};

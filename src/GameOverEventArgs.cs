@@ -1,0 +1,9 @@
+/// <summary>
+/// Carries no data; it only signals that the game ended.
+/// </summary>
+public class GameOverEventArgs : System.EventArgs
+{
+    public GameOverEventArgs() { 
+    }
+
+}

@@ -1,0 +1,9 @@
+namespace GameSystem
+{
+    /// <summary>
+    /// Adds nothing to CommonObjective.
+    /// </summary>
+    public class ItemCollectObjective : CommonObjective
+    {
+    }
+}

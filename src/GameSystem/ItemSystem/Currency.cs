@@ -1,0 +1,40 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+using GameSystem;
+
+namespace GameSystem.ItemSystem
+{
+    /// <summary>
+    /// A currency is an item whose amount is kept in the item's stack count.
+    /// </summary>
+    public class Currency : Item
+    {
+        public Currency() : base()
+        {
+        }
+        public Currency(int id) : base(id)
+        {
+        }
+
+        /// <summary>
+        /// Reads and writes Stack directly, so a currency amount and its item stack are always the
+        /// same number.
+        /// </summary>
+        public int Value
+        {
+            get
+            {
+                return this.Stack;
+            }
+            set
+            {
+                this.Stack = value;
+            }
+        }
+
+        public event EventHandler<CurrentChangeEventArgs> OnValueChange;
+    }
+}

@@ -1,0 +1,11 @@
+namespace GameSystem.ItemSystem
+{
+	public enum JewelType
+	{
+		None,
+		Ruby,
+		Topaz,
+		Emerald,
+		Sapphire
+	}
+}

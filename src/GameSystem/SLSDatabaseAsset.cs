@@ -1,0 +1,10 @@
+using System;
+
+namespace GameSystem
+{
+    [Serializable]
+    public class SLSDatabaseAsset : StatLevelScalerAsset
+    {
+        public SLSDatabaseAsset() { }
+    }
+}

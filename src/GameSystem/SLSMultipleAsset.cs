@@ -1,0 +1,10 @@
+using System;
+
+namespace GameSystem
+{
+    [Serializable]
+    public class SLSMultipleAsset : StatLevelScalerAsset
+    {
+        public SLSMultipleAsset() { }
+    }
+}

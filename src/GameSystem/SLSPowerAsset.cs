@@ -1,0 +1,10 @@
+using System;
+
+namespace GameSystem
+{
+    [Serializable]
+    public class SLSPowerAsset : StatLevelScalerAsset
+    {
+        public SLSPowerAsset() { }
+    }
+}

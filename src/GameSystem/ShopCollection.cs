@@ -1,0 +1,9 @@
+namespace GameSystem
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class ShopCollection
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+namespace GameSystem
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class StageRuleCollection
+    {
+    }
+
+
+}

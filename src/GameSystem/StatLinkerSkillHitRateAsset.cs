@@ -1,0 +1,44 @@
+using UnityEngine;
+
+namespace GameSystem {
+	/// <summary>
+	/// Stat linker skill hit rate asset.
+	/// </summary>
+	public class StatLinkerSkillHitRateAsset : StatLinkerLevelParamAsset {
+		
+		public StatLinkerSkillHitRateAsset() {
+		
+		}
+		/// <summary>
+		/// Creates the linker.
+		/// </summary>
+		/// <returns>The linker.</returns>
+		/// <param name="stats">Stats.</param>
+		public override ActorStatLinker CreateLinker(ActorStatsCollection stats) {
+			// Zero-valued stat types fall back to the level parameter and skill hit power, and the
+			// defaults are saved on the asset.
+			LinkerType = ActorStatLinkerType.SkillHitRate;
+			
+			if ((int)LevelParam == 0){
+				LevelParam = ActorStatType.LevelParam;
+			}
+			if ((int)LinkStat == 0){
+				LinkStat = ActorStatType.SkillHitPower;
+			}
+			
+			ActorStat linkStat = (ActorStat)stats.CreateOrGetStat(LinkStat);
+			ActorStat levelStat = (ActorStat)stats.CreateOrGetStat(LevelParam);
+			// Null only if the collection cannot supply one of the stats.
+			if(linkStat == null || levelStat == null)
+			{
+				return null;
+			}
+			ActorStatLinkerSkillHitRate strLinker = (ActorStatLinkerSkillHitRate)ObjectPool<ActorStatLinkerSkillHitRate>.Instance.GetObjectFromPool();
+			strLinker.Stat = linkStat;
+			strLinker.LevelParam = levelStat;
+			strLinker.ParentCollection = stats;
+			strLinker.BindEvents();
+			return strLinker;
+		}
+	}
+}

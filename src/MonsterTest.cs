@@ -1,0 +1,9 @@
+using UnityEngine;
+using GameSystem;
+
+public class MonsterTest : MonoBehaviour
+{
+    void Start()
+    {
+    }
+}

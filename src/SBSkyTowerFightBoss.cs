@@ -1,0 +1,8 @@
+using UnityEngine;
+using GameSystem;
+
+/// <summary>
+/// State marker with no behaviour of its own.
+/// </summary>
+public class SBSkyTowerFightBoss : StateMachineBehaviour {
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.UI;
+using GameSystem;
+using GameUtils;
+using WelriLix.Module.UI;
+using CalabashGameDAL;
+using WelriLix;
+using WelriLix.Business.UI;
+
+using gameLogicManager = GameSystem.GameLogicManager;
+
+namespace WelriLix.Business.UI
+{
+    public sealed partial class UIHandler
+    {
+        /// <summary>
+        /// ui数据获取
+        /// </summary>
+        /// <param name="instanceID">打开的instanceID</param>
+        /// <returns>UI数据encode</returns>
+        [UIBinderAtt(UIPanelType.JewelSelect_Combine)]
+        public UIBinder GetUIData4JewelComposite(int instanceID)
+        {
+            // The combine gem select panel only supplies a binder and defines no actions or events
+            // here.
+            return new UIBinderJewelSelect_Combine(552, instanceID);
+        }
+    }
+}
