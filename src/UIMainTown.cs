@@ -206,7 +206,7 @@ public class UIMainTown : MonoBehaviour
     void SetControllerEnable()
     {
         if (!isShow) return;
-        UIEnum_Special topPanel = UIHub.instance.GetHolderToppest();
+        UIEnum_Special topPanel = (UIEnum_Special)UIHub.instance.GetHolderToppest();
         // For this top panel the camera is left in whatever state it already has.
         if ((int)topPanel == 76) return;
         // Panning is enabled only while the town itself is the topmost holder.

@@ -24,5 +24,9 @@ namespace WelriLix
 		/// 测试状态
 		/// </summary>
 		Test = 3,
+		/// <summary>
+		/// 从登录开始 (GameEntry: starts at login as LobbyToLogin does)
+		/// </summary>
+		Walk = 4,
 	}
 }

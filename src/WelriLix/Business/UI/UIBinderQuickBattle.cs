@@ -137,7 +137,7 @@ namespace WelriLix.Business.UI
                             }
                             if (btn == UIEnum_CheckDlgBtnType.Cancel)
                             {                                
-                                UIFeatureCommon.JumpTo(UIPanelType.Equipment, 0);
+                                UIFeatureCommon.JumpTo((int)UIEnum_JumpType.Chara, 0);
                                 UIHub.instance.CloseUI(UIPanelType.QuickBattle);
                             }
                         });

@@ -12,15 +12,6 @@ namespace WelriLix.Business.UI
 {
     public sealed partial class UIHandler
     {
-        /// <summary>
-        /// UI handler class instance handler.
-        /// </summary>
-        public static UIHandler instance
-        {
-            get;
-            private set;
-        }
-
         #region 
 
         /// <summary>

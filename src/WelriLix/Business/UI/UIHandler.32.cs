@@ -5,7 +5,7 @@ namespace WelriLix.Business.UI
 	/// Objs_QuickBattle but 4 in Objs_SelectBuyCount, so an int meant for one panel's enum names a
 	/// different element when cast to another's.
 	/// </summary>
-	public sealed class UIHandler
+	public sealed partial class UIHandler
 	{
 		/// <summary>
 		/// Every enum reserves None=0 so a default or unset value names no element. The other

@@ -35,16 +35,16 @@ namespace WelriLix.Business.UI
             // scene -> UIPanelType types list
             sceneDefaultPanels = new System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<int>>()
             {
-                { 0, new System.Collections.Generic.List<int>() { (int)UIPanelType.MainTest} },
+                { 0, new System.Collections.Generic.List<int>() { (int)UIPanelType.Test} },
                 { 1, new System.Collections.Generic.List<int>()
                     {
-                        (int)UIPanelType.MapScene,          // 首页
-                        (int)UIPanelType.MapUpgrade,        // 地图升级
-                        (int)UIPanelType.Npc,               // 好感度
+                        (int)UIPanelType.BattleMain,        // 首页
+                        (int)UIPanelType.CommonBottom,      // 地图升级
+                        (int)UIPanelType.CommonTop,         // 好感度
                     }
                 },
-                { 3, new System.Collections.Generic.List<int>() { (int)UIPanelType.BuildScene} },
-                { 2, new System.Collections.Generic.List<int>() { (int)UIPanelType.Task, (int)UIPanelType.Main}},
+                { 3, new System.Collections.Generic.List<int>() { (int)UIPanelType.Test} },
+                { 2, new System.Collections.Generic.List<int>() { (int)UIPanelType.SplashMain}},
             };
         }
 

@@ -1354,5 +1354,13 @@ namespace WelriLix.Business.UI
         [UIPrefabDesc("UI_ItemMeltSuitSelected", UIPanelClass.MeltShop)]
         ItemMeltSuitSelected = 6004,
 		#endregion
+
+        // Names the guide compares panel ids with; no prefab of this game is made for them.
+        NONE = None,
+        List_YuanDi = 20001,
+        List_WenZi = 20002,
+        List_FuNvLv = 20003,
+        List_YouJian = 20004,
+        List_Friend = 20005,
 	}
 }

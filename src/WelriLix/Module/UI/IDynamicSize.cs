@@ -1,0 +1,9 @@
+namespace WelriLix.Module.UI
+{
+    /// <summary>
+    /// Marks a widget whose size follows its content.
+    /// </summary>
+    public interface IDynamicSize
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace WelriLix.Module.UI
+{
+    public enum UIScrollViewDir
+    {
+        None = 0,
+        U,
+        V,
+    }
+}
