@@ -1,8 +1,6 @@
 using WelriLix.Util.Notify;
-using PelriZo;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using RPGGame;
 using UI;
 
 /// <summary>

@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using WelriLix.Business.UI;
 using WelriLix.Module.UI;
-using PathologicalGames;
 using WelriLix.Module.UI.HUDText;
-using DarkTonic.MasterAudio;
 
 [System.Serializable]
 class MainTownMenu

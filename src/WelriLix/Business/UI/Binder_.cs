@@ -5,7 +5,6 @@ using UnityEngine;
 
 using GameSystem;
 
-using WelriLix.Common;
 using WelriLix.Module;
 using WelriLix.Module.Data;
 using WelriLix.Module.UI;

@@ -3,14 +3,8 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 
 using WelriLix.Module.Data;
-using WelriLix.Module.Data.TableData;
-using WelriLix.Module.Log;
 using WelriLix.Module.UI;
-using WelriLix.Module.UnityObserver;
-using IxleZa.Unity;
-using GEDataModule;
 
-using UILib;
 
 namespace WelriLix.Business.UI
 {

@@ -1,14 +1,11 @@
 using System.Collections.Generic;
 using GameSystem.ItemSystem;
-using WelriLix.Business.Data;
 using WelriLix.Module.Data;
 using WelriLix.Module.UI;
 using System.Collections;
 using System;
 using UnityEngine;
 using GameSystem;
-using WelriLix.Mgr.Pool;
-using GameSchedule.DungeonSchedule;
 
 /*
  * 胜利奖励界面

@@ -1,4 +1,3 @@
-using WelriLix.Business.Data;
 using WelriLix.Module.Data;
 using WelriLix.Module.UI;
 using GameSystem;

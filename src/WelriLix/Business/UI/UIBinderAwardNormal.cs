@@ -1,13 +1,10 @@
 using System.Collections.Generic;
-using WelriLix.Business.Data;
 using WelriLix.Module.Data;
 using WelriLix.Module.UI;
 using UnityEngine;
 using GameSystem;
 using GameSystem.ItemSystem;
 using System;
-using WelriLix.Mgr.Pool;
-using GameSchedule.DungeonSchedule;
 
 /*
  * 战斗获得食材界面 获得成就界面 回溯获得碎片界面

@@ -1,11 +1,9 @@
 using WelriLix.Module.UI;
-using WelriLix.Module.UI.UIWidget;
 using GameSystem;
 using TD=WelriLix.Module.Data.TD;
 using System.Collections.Generic;
 using UnityEngine;
 
-using WelriLix.Module.Event;
 namespace WelriLix.Business.UI
 {
     public class UIBinderBossInfo:UIBinder

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine;
-using WelriLix.Common;
 using WelriLix.Module.Data;
 using WelriLix.Module.UI;
 using GameSystem;

@@ -2,13 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using WelriLix.Module.Data;
-using WelriLix.Module.Log;
 using WelriLix.Module.UI;
-using WelriLix.Module.UnityObserver;
-using IxleZa.Unity;
-using GEDataModule;
 
-using UILib;
 
 namespace WelriLix.Business.UI
 {

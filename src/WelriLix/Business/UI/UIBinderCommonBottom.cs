@@ -2,8 +2,6 @@ using WelriLix.Module.Bubble;
 using WelriLix.Module.Data;
 using WelriLix.Module.Guide;
 using WelriLix.Module.UI;
-using WelriLix.SNSPort;
-using WelriLix.SNSPort.Internal;
 using WelriLix.Util.Log;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using GameSystem;
-using WelriLix.Business.Mapmain;
 using WelriLix.Module.Data;
 using WelriLix.Module.UI;
 using WelriLix.Util;

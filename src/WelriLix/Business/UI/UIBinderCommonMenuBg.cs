@@ -1,6 +1,5 @@
 using GameSystem;
 using WelriLix.Module.Data;
-using WelriLix.Module.Tools;
 using WelriLix.Module.UI;
 using WelriLix.Util.Log;
 using UnityEngine;

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
-using WelriLix.Module.Battle;
 using WelriLix.Module.Data;
 using WelriLix.Module.UI;
-using WelriLix.Module.Voice;
 using WelriLix.Util;
-using WelriLix.Util.General;
 using UnityEngine;
 using GameSystem;
 using WelriLix.Util.Log;

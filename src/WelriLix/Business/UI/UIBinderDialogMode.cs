@@ -1,6 +1,5 @@
 using WelriLix.Module.Data;
 using WelriLix.Module.UI;
-using WelriLix.Util.General;
 using WelriLix.Util.Log;
 using System.Collections.Generic;
 using UnityEngine.UI;

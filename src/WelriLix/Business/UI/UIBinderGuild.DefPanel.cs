@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using GameSystem.HeroSystem;
 using WelriLix.Module.Data;
 using WelriLix.Module.UI;
 using UnityEngine;

@@ -1,7 +1,5 @@
 namespace WelriLix.Business.UI
 {
-    using Business.Data;
-    using Business.PlayerData;
     using System.Collections.Generic;
     using Util;
     using WelriLix.Module.UI;

@@ -1,7 +1,5 @@
 using WelriLix.Module.Data;
-using WelriLix.Module.Network;
 using WelriLix.Module.UI;
-using ULuaEngine;
 using System.Collections.Generic;
 namespace WelriLix.Business.UI
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using WelriLix.Module.UI;
-using WelriLix.Module.Utility;
 
 namespace WelriLix.Business.UI
 {

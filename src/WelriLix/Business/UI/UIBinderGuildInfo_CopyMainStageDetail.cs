@@ -5,7 +5,6 @@ namespace WelriLix.Business.UI
     using GameSystem;
     using WelriLix.Module.Data;
     using WelriLix.Module.UI;
-    using WelriLix.Module.Utility;
 
     /// <summary>
     /// Class UIBinderGuildInfo_CopyMainStageDetail.

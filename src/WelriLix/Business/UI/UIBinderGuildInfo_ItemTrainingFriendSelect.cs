@@ -1,6 +1,5 @@
 using WelriLix.Module.Data;
 using WelriLix.Module.UI;
-using ULuaEngine;
 namespace WelriLix.Business.UI
 {
 	/// <summary>

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using WelriLix.Module.Data;
-using WelriLix.Module.Network;
 using WelriLix.Module.UI;
-using ULuaEngine;
 namespace WelriLix.Business.UI
 {
 	/// <summary>

@@ -1,6 +1,5 @@
 namespace WelriLix.Business.UI
 {
-    using Business.Data;
     using System.Collections.Generic;
     using Util;
     using WelriLix.Module.UI;

@@ -1,6 +1,5 @@
 namespace WelriLix.Business.UI
 {
-    using Business.Data;
     using WelriLix.Module.UI;
     using GameSystem.ItemSystem;
 

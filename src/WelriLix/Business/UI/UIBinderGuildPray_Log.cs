@@ -1,7 +1,5 @@
 namespace WelriLix.Business.UI
 {
-    using Business.Data;
-    using PlayerData;
     using Module.UI;
     using System.Collections.Generic;
     using UI;

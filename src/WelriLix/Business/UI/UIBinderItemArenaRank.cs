@@ -3,9 +3,6 @@ using System.Linq;
 using WelriLix.Module.UI;
 using UnityEngine;
 using WelriLix.Module.Data;
-using WelriLix.Module.Debug;
-using WelriLix.Control.Seq;
-using Newtonsoft.Json;
 using GameSystem;
 
 namespace WelriLix.Business.UI

@@ -1,9 +1,7 @@
 using WelriLix.Module.UI;
-using WelriLix.Module.UI.UIWidget;
 using GameSystem;
 using TD=WelriLix.Module.Data.TD;
 
-using WelriLix.Module.Event;
 namespace WelriLix.Business.UI
 {
     /// <summary>

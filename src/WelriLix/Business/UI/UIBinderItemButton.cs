@@ -1,6 +1,4 @@
-using WelriLix.Module.Log;
 using WelriLix.Module.UI;
-using IxleZa.Unity;
 using UnityEngine;
 
 namespace WelriLix.Business.UI

@@ -1,5 +1,4 @@
 using GameSystem.ItemSystem;
-using WelriLix.Entity.Data;
 using WelriLix.Module.Data;
 using WelriLix.Module.UI;
 using WelriLix.Util.Notify;

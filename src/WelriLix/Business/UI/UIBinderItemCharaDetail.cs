@@ -1,8 +1,5 @@
 using WelriLix.Module.UI;
 using WelriLix.Module.Data;
-using WelriLix.Module.Debug;
-using WelriLix.Control.Seq;
-using Newtonsoft.Json;
 using System.Collections.Generic;
 using UnityEngine;
 using GameSystem;

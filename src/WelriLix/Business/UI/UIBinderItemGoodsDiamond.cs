@@ -5,7 +5,6 @@ using GameSystem;
 using GameSystem.ItemSystem;
 using WelriLix.Module.UI;
 using GameUI;
-using Protocol;
 using WelriLix.Module.Effect;
 
 namespace WelriLix.Business.UI

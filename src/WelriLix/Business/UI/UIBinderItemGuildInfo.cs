@@ -5,7 +5,6 @@ using UnityEngine;
 using System;
 using WelriLix.Module.UI;
 
-using WelriLix.Module.Event;
 namespace WelriLix.Business.UI
 {
     /// <summary>

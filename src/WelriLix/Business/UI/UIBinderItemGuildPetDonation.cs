@@ -1,7 +1,5 @@
 namespace WelriLix.Business.UI
 {
-    using Business.Data;
-    using Business.PlayerData;
     using WelriLix.Module.UI;
     using System.Collections.Generic;
     using System;

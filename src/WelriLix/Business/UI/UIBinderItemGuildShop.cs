@@ -1,5 +1,4 @@
 using WelriLix.Module.UI;
-using ULuaEngine;
 namespace WelriLix.Business.UI
 {
 	/// <summary>

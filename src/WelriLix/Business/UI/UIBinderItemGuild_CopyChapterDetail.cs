@@ -3,7 +3,6 @@ namespace WelriLix.Business.UI
     using System;
     using WelriLix.Module.Data;
     using WelriLix.Module.UI;
-    using WelriLix.Module.Utility;
 
     /// <summary>
     /// Class UIBinderItemGuild_CopyChapterDetail.

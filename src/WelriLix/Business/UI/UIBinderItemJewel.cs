@@ -1,9 +1,7 @@
 using WelriLix.Module.Data;
-using Framework.Const;
 using WelriLix.Module.UI;
 using GameSystem.ItemSystem;
 using UnityEngine;
-using WelriLix.Module.Net;
 
 namespace WelriLix.Business.UI
 {

@@ -1,5 +1,4 @@
 using WelriLix.Module.Data;
-using Framework.Const;
 using WelriLix.Module.UI;
 using GameSystem.ItemSystem;
 using UnityEngine;

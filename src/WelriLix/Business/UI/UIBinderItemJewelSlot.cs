@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Framework;
 using GameSystem;
 using WelriLix.Module.Data;
 using WelriLix.Util;

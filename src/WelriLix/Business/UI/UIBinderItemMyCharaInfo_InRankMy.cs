@@ -3,7 +3,6 @@ using GameSystem;
 using WelriLix.Module.UI;
 using TD = WelriLix.Module.Data.TD;
 
-using WelriLix.Module.Event;
 
 namespace WelriLix.Business.UI
 {

@@ -1,7 +1,6 @@
 using WelriLix.Module.UI;
 using WelriLix.Util;
 
-using WelriLix.Module.Event;
 namespace WelriLix.Business.UI
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using WelriLix.Module.Data;
 using GameSystem;
-using ElradorA;
 using WelriLix.Module.UI;
 using UnityEngine;
 using UnityEngine.UI;

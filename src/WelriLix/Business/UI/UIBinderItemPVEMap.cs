@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using GameSystem;
 using GameSystem.ItemSystem;
-using ElradorA;
-using ElradorAF;
 using WelriLix.Module.Data;
 using WelriLix.Module.UI;
-using TDTK;
 using UnityEngine;
 
 namespace WelriLix.Business.UI{

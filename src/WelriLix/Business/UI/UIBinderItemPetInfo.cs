@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using GameSystem;
 using GameSystem.ItemSystem;
-using WelriLix.Module.DataStorage;
 using WelriLix.Module.UI;
-using com.lanraria.yyjd;
 using WelriLix.Module.Data;
 
 namespace WelriLix.Business.UI

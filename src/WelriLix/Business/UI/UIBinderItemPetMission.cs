@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using GameSystem;
-using com.lanraria.yyjd;
 using WelriLix.Module.Data;
-using WelriLix.Module.DataStorage;
 using WelriLix.Module.UI;
 namespace WelriLix.Business.UI
 {

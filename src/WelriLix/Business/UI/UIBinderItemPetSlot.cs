@@ -1,11 +1,8 @@
-using Framework.Log;
 using GameSystem;
 using GameSystem.ItemSystem;
 using WelriLix.Module.Data;
 using WelriLix.Module.UI;
-using WelriLix.Module.UI.Single;
 using WelriLix.Util;
-using NewResourceSolution;
 using System;
 using System.Collections.Generic;
 

@@ -3,7 +3,6 @@ using UnityEngine;
 using GameSystem;
 using WelriLix.Util;
 
-using WelriLix.Module.Event;
 
 namespace WelriLix.Business.UI
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using WelriLix.Module.UI;
 using WelriLix.Module.Data;
-using WelriLix.Module.Event;
 using GameSystem.ItemSystem;
 
 namespace WelriLix.Business.UI

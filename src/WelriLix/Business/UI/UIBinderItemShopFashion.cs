@@ -3,7 +3,6 @@ using GameSystem.ItemSystem;
 using WelriLix.Module.UI;
 using WelriLix.Module.Data;
 using GameSystem;
-using Protocol;
 using WelriLix.Business.UI;
 
 namespace WelriLix.Business.UI

@@ -2,7 +2,6 @@ using UnityEngine;
 using GameSystem.ItemSystem;
 using GameSystem;
 using WelriLix.Module.UI;
-using Protocol;
 using WelriLix.Module.Data;
 
 

@@ -3,7 +3,6 @@ using GameSystem.ItemSystem;
 using WelriLix.Module.Data;
 using WelriLix.Module.UI;
 using UnityEngine;
-using ElradorAF;
 namespace WelriLix.Business.UI
 {
     /// <summary>

@@ -1,12 +1,8 @@
 using System.Collections.Generic;
 
 using WelriLix.Module.Data;
-using WelriLix.Module.Data.TableData;
 using WelriLix.Module.UI;
-using IxleZa.Unity;
-using GEDataModule;
 
-using UILib;
 
 namespace WelriLix.Business.UI
 {

@@ -2,7 +2,6 @@ using GameSystem;
 using TD = WelriLix.Module.Data.TD;
 using WelriLix.Module.UI;
 
-using WelriLix.Module.Event;
 namespace WelriLix.Business.UI
 {
     /// <summary>

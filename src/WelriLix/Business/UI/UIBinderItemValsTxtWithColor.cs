@@ -2,7 +2,6 @@ using WelriLix.Module.UI;
 using GameSystem.ItemSystem;
 using GameSystem;
 
-using WelriLix.Module.Event;
 namespace WelriLix.Business.UI
 {
     /// <summary>

@@ -1,9 +1,6 @@
 using System;
 using WelriLix.Module.UI;
 using WelriLix.Module.Data;
-using WelriLix.Module.Debug;
-using WelriLix.Control.Seq;
-using Newtonsoft.Json;
 using GameSystem;
 
 namespace WelriLix.Business.UI

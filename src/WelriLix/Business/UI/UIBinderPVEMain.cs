@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
-using AVG;
 using GameSystem;
-using ElradorA;
-using ElradorAF;
-using WelriLix.CommandLinker;
 using WelriLix.Module.Data;
 using WelriLix.Module.UI;
-using TDTK;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -2,7 +2,6 @@ using WelriLix.Module.UI;
 using UnityEngine;
 using TD = WelriLix.Module.Data.TD;
 
-using WelriLix.Module.Event;
 namespace WelriLix.Business.UI
 {
     /// <summary>

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using TD=WelriLix.Module.Data.TD;
 
-using WelriLix.Module.Event;
 namespace WelriLix.Business.UI
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameSystem;
-using Protocol;
 using WelriLix.Module.UI;
 
 namespace WelriLix.Business.UI

@@ -6,7 +6,6 @@ using GameSystem;
 using WelriLix.Util.Timers;
 using WelriLix.Module.Data;
 using WelriLix.Module.UI;
-using WelriLix.Module.Work;
 using WelriLix.Module.Effect;
 using GameSystem.ItemSystem;
 

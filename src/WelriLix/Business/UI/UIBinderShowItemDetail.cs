@@ -2,7 +2,6 @@ using WelriLix.Module.UI;
 using TD = WelriLix.Module.Data.TD;
 using GameSystem.ItemSystem;
 
-using WelriLix.Module.Event;
 namespace WelriLix.Business.UI
 {
     /// <summary>

@@ -4,7 +4,6 @@ using WelriLix.Module.Data;
 using WelriLix.Module.UI;
 using System;
 using System.Collections.Generic;
-using Protocol;
 using WelriLix.Util.Timers;
 
 namespace WelriLix.Business.UI

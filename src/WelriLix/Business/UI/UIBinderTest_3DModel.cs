@@ -1,7 +1,6 @@
 using UnityEngine;
 using WelriLix.Module.Data;
 using UnityEngine.UI;
-using WelriLix.Mix;
 using WelriLix.Module.UI.Model3D;
 
 namespace WelriLix.Business.UI

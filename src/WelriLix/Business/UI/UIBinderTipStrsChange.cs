@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using WelriLix.Module.Data;
 using WelriLix.Module.UI;
-using WelriLix.Source.UI;
 using WelriLix.Util;
 using WelriLix.Util.Timers;
 using UnityEngine;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Obmevia;
-using PathologicalGames;
 using WelriLix.Module.Data;
 using WelriLix.Util;
 using System.Collections.Generic;

@@ -1,21 +1,12 @@
 using System;
 using System.Collections.Generic;
-using DarkTonic.MasterAudio;
 using GameSystem;
-using WelriLix.Module.Audio;
 using WelriLix.Module.Data;
 using WelriLix.Module.UI;
-using WelriLix.Module.UI.BasePanel;
 using WelriLix.Module.UI.HUDText;
 using WelriLix.Util;
-using Obmevia;
 using System.Linq;
-using XUPorterJSON;
-using Newtonsoft.Json;
-using DG.Tweening;
 using UnityEngine.UI;
-using WelriLix.Module.Animation;
-using PathologicalGames;
 using UnityEngine;
 
 namespace WelriLix.Business.UI

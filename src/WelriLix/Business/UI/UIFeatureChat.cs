@@ -3,7 +3,6 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using WelriLix.Module.UI;
-using WelriLix.Module.Msg;
 
 namespace WelriLix.Business.UI
 {

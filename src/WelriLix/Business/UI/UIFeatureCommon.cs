@@ -6,9 +6,7 @@ using WelriLix.Util;
 using WelriLix.Util.Timers;
 using WelriLix.Module.Data;
 using WelriLix.Module.UI;
-using GameHelper;
 using GameSystem;
-using WelriLix.Common;
 using GameSystem.ItemSystem;
 
 namespace WelriLix.Business.UI

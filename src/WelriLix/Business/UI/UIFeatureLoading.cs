@@ -1,10 +1,7 @@
 using UnityEngine;
 using WelriLix.Module.UI;
-using WelriLix.Assets;
 using WelriLix.Module.Data;
 using WelriLix.Util;
-using WelriLix.Frame;
-using WelriLix.Coroutines;
 using WelriLix.Module;
 using WelriLix.Module.Travel;
 using WelriLix.Business.UI;

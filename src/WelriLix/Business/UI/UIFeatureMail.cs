@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Random = UnityEngine.Random;
-using WelriLix.Assets;
 using WelriLix.Module.Data;
 using WelriLix.Util;
 using WelriLix.Module.Travel;

@@ -2,10 +2,8 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using WelriLix.Module.UI;
-using WelriLix.Assets;
 using WelriLix.Module.Data;
 using WelriLix.Util;
-using WelriLix.Frame;
 using WelriLix.Module;
 
 using GameUI;

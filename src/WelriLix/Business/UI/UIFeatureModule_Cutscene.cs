@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using WelriLix.Module.UI;
-using WelriLix.Module.Audio;
 using WelriLix.Business.UI;
 namespace WelriLix.Business.UI {
     /// <summary>

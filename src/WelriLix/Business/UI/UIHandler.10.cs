@@ -1,11 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using ChamberLib;
-using ChamberLb;
-using WelriLix.Game;
-using WelriLix.Game.Logic;
 using WelriLix.Module.UI;
-using WelriLix.Utility;
 
 namespace WelriLix.Business.UI
 {

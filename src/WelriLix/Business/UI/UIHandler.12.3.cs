@@ -1,7 +1,5 @@
 using UnityEngine;
 using WelriLix.Module.UI;
-using WelriLix.Common;
-using WelriLix.Module.Logs;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 

@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
-using ChamberLib;
-using ChamberLb;
-using WelriLix.Game;
-using WelriLix.Game.Logic.Datas;
 using WelriLix.Module.UI;
-using WelriLix.Utility;
 
 namespace WelriLix.Business.UI
 {

@@ -2,12 +2,6 @@ using UnityEngine;
 using WelriLix.Module.UI;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using Bull.Locale;
-using WelriLix.Game.Logic;
-using WelriLix.Game;
-using Net;
-using DataContract;
-using ChamberLib;
 namespace WelriLix.Business.UI
 {
     public sealed partial class UIHandler

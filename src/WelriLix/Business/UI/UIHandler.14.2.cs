@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using GameSystem;
-using GameUtils;
 using WelriLix.Module.UI;
-using CalabashGameDAL;
 using WelriLix;
 using WelriLix.Business.UI;
 

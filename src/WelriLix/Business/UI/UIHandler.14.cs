@@ -1,12 +1,10 @@
 using GameSystem;
-using GameSystem.EventSystem;
 using GameSystem.SkillSystem;
 using WelriLix.Module.UI;
 using WelriLix.Business.UI;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using u2u;
 
 namespace WelriLix.Business.UI {
 	public sealed partial class UIHandler{

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using GameSystem;
-using GameUtils;
 using WelriLix.Module.UI;
 using WelriLix;
 using WelriLix.Business.UI;

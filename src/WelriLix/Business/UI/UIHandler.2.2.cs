@@ -3,12 +3,6 @@ using WelriLix.Module.UI;
 using System.Collections.Generic;
 using System;
 using UnityEngine.UI;
-using WelriLix.Game.Logic;
-using Bull.Locale;
-using Net;
-using DataContract;
-using ChamberLb;
-using WelriLix.Game;
 namespace WelriLix.Business.UI
 {
     public sealed partial class UIHandler

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using WelriLix.Module.UI;
-using WelriLix.Common;
-using WelriLix.Module.Logs;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 

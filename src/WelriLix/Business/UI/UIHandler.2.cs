@@ -1,4 +1,3 @@
-using WelriLix.Module.Atlas;
 using WelriLix.Module.UI;
 
 namespace WelriLix.Business.UI

@@ -1,15 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using PDNetwork;
-using Wsc.Battle;
 using UnityEngine.EventSystems;
-using YKMsgBox;
-using DG.Tweening;
 using WelriLix.Module.UI;
-using WelriLix.Module.Skill;
-using WelriLix.Module.Res;
-using SimpleJSON;
 
 namespace WelriLix.Business.UI
 {

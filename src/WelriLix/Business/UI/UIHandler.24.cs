@@ -2,9 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using WelriLix.Module.UI;
 using GameSystem;
-using WelriLix.Module.Input;
-using WelriLix.Business.Input;
-using WelriLix.Module.Timer;
 
 namespace WelriLix.Business.UI
 {

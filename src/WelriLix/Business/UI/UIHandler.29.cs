@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using WelriLix.UIKit;
 
 namespace WelriLix.Business.UI
 {

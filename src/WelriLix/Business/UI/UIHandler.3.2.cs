@@ -3,12 +3,6 @@ using WelriLix.Module.UI;
 using System.Collections.Generic;
 using System;
 using UnityEngine.UI;
-using Bull.Locale;
-using WelriLix.Game.Logic;
-using WelriLix.Game;
-using Jewel;
-using Equip;
-using ChamberLib;
 namespace WelriLix.Business.UI
 {
 public sealed partial class UIHandler

@@ -1,8 +1,6 @@
 using WelriLix.Module.UI;
 using WelriLix.Module.Data;
 using GameSystem;
-using RenderHeads.Media.AVProVideo;
-using RedDotNS;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;

@@ -2,11 +2,6 @@ using UnityEngine;
 using WelriLix.Module.UI;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using Bull.Locale;
-using WelriLix.Game.Logic;
-using WelriLix.Game;
-using Jewel;
-using ChamberLb;
 namespace WelriLix.Business.UI
 {
 public sealed partial class UIHandler

@@ -1,13 +1,5 @@
 using UnityEngine;
 using WelriLix.Module.UI;
-using WelriLix.Game;
-using WelriLix.Game.Logic;
-using DataContract;
-using Net;
-using WelriLix.Utility;
-using Bull.Locale;
-using WelriLix.Business.Logic;
-using ChamberLib;
 
 namespace WelriLix.Business.UI
 {

@@ -2,9 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using GameSystem;
-using GameUtils;
 using WelriLix.Module.UI;
-using CalabashGameDAL;
 using WelriLix;
 using WelriLix.Business.UI;
 

@@ -2,10 +2,6 @@ using UnityEngine;
 using WelriLix.Module.UI;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using WelriLix.Game.Logic;
-using Bull.Locale;
-using WelriLix.Game;
-using Net;
 
 namespace WelriLix.Business.UI
 {

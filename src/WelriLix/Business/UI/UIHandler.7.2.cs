@@ -2,7 +2,6 @@ using GameSystem;
 using WelriLix.Module.UI;
 using WelriLix.Business.UI;
 using UnityEngine;
-using DataCenter;
 
 namespace WelriLix.Business.UI
 {

@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Bull.Locale;
-using WelriLix.Game;
-using WelriLix.Game.Logic;
 using WelriLix.Module.UI;
-using WelriLix.Utility;
-using Net;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 

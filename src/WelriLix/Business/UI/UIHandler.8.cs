@@ -1,9 +1,4 @@
-using ChamberLib;
-using ChamberLb;
-using WelriLix.Game;
-using WelriLix.Game.Logic;
 using WelriLix.Module.UI;
-using WelriLix.Utility;
 
 namespace WelriLix.Business.UI
 {

@@ -1,10 +1,5 @@
 using System.Collections.Generic;
-using ChamberLib;
-using ChamberLb;
-using WelriLix.Game;
-using WelriLix.Game.Logic;
 using WelriLix.Module.UI;
-using WelriLix.Utility;
 
 namespace WelriLix.Business.UI
 {

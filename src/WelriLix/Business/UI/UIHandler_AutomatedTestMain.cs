@@ -1,6 +1,4 @@
-using WelriLix.Module.Atlas;
 using WelriLix.Module.UI;
-using WelriLix.Module.World;
 using UnityEngine;
 
 namespace WelriLix.Business.UI

@@ -1,5 +1,4 @@
 using UnityEngine;
-using WelriLix.Core;
 using WelriLix.Module.UI;
 
 namespace WelriLix.Business.UI

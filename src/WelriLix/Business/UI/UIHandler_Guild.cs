@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using WelriLix.Module.UI;
 using WelriLix.Module.Data;
 using WelriLix.Module.Effect;
-using WelriLix.Module.Audio;
 using WelriLix.Business.UI;
-using WelriLix.Trunk;
 
 namespace WelriLix.Business.UI
 {

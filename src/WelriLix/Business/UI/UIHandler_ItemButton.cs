@@ -1,4 +1,3 @@
-using WelriLix.Core;
 using WelriLix.Module.UI;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using WelriLix.Module.Cutscene;
 using WelriLix.Module.UI;
-using WelriLix.Module.Tween;
 
 namespace WelriLix.Business.UI
 {

@@ -1,8 +1,6 @@
 namespace WelriLix.Business.UI
 {
-    using WelriLix.Business.Rule;
     using WelriLix.Module.Asset;
-    using WelriLix.Module.Audio;
     using WelriLix.Module.Cameras;
     using WelriLix.Module.Guide;
     using WelriLix.Module.UI;

@@ -1,9 +1,7 @@
 using UnityEngine;
 using WelriLix.Util.Timers;
 using System.Collections.Generic;
-using DarkTonic.MasterAudio;
 using WelriLix.Module.UI;
-using WelriLix.Define;
 using System;
 using Spine.Unity;
 

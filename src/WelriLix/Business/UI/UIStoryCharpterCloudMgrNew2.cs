@@ -2,9 +2,7 @@ using UnityEngine;
 using WelriLix.Util.Timers;
 using System.Collections.Generic;
 using System.Linq;
-using DarkTonic.MasterAudio;
 using WelriLix.Module.UI;
-using WelriLix.Define;
 using System;
 
 namespace WelriLix.Business.UI

@@ -1,4 +1,3 @@
-using WelriLix.Business.Entities.Common;
 using WelriLix.Business.UI;
 using WelriLix.Util;
 using WelriLix.Util.Notify;

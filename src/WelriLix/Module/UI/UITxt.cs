@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using WelriLix.Module.Util;
 
 namespace WelriLix.Module.UI
 {

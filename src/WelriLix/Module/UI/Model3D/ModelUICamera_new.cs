@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using WelriLix.Module.Data;
 using UnityEngine.UI;
-using WelriLix.Mix;
-using WelriLix.Module.Data.Xmls;
 using WelriLix.Module.UI.Model3D;
 
 namespace WelriLix.Module.UI.Model3D
