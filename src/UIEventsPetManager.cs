@@ -1,7 +1,6 @@
 using WelriLix.Util.Notify;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UI;
 
 /// <summary>
 /// Placeholder component with no behaviour.

@@ -6,6 +6,7 @@ using System.Collections;
 using System;
 using UnityEngine;
 using GameSystem;
+using Data = WelriLix.Module.Data;
 
 /*
  * 胜利奖励界面

@@ -5,6 +5,7 @@ using UnityEngine;
 using GameSystem;
 using GameSystem.ItemSystem;
 using System;
+using Data = WelriLix.Module.Data;
 
 /*
  * 战斗获得食材界面 获得成就界面 回溯获得碎片界面

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using GameSystem.ItemSystem;
 using WelriLix.Module.Data;
 using WelriLix.Module.UI;
+using Data = WelriLix.Module.Data;
 
 /*
  * 宠物屋奖励界面

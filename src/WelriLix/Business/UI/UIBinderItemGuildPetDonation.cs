@@ -342,7 +342,7 @@ namespace WelriLix.Business.UI
                 // Reads tip 27 as a literal, which must match donationKey.
                 Protocol_character.TipsRead(27);
             }
-            Module.UI.UIHub.instance.LoadUI(Data.UIPanelType.GuildPetInfo_DonationDetail);
+            Module.UI.UIHub.instance.LoadUI(UIPanelType.GuildPetInfo_DonationDetail);
         }
 
         public override void OnEnd()

@@ -77,7 +77,7 @@ namespace WelriLix.Business.UI
 
             stage = info as guild_stage_config;
 
-            Data.guild_stage_info progress_info = UI.UIFeatureGuild.GetGuildCopyStageInfo(stage.id);
+            guild_stage_info progress_info = UI.UIFeatureGuild.GetGuildCopyStageInfo(stage.id);
             Stage_stat stat = Stage_stat.NotOpen;
             if (progress_info != null)
             {
@@ -112,7 +112,7 @@ namespace WelriLix.Business.UI
         {
             // The detail panel reads the stage from this key, so it must be set before LoadUI.
             Module.Data.TD.obj["obj_GuildInfo_CopyMainStageDetail"] = this.stage;
-            Module.UI.UIHub.instance.LoadUI(Data.UIPanelType.GuildInfo_CopyMainStageDetail);
+            Module.UI.UIHub.instance.LoadUI(UIPanelType.GuildInfo_CopyMainStageDetail);
         }
 
         /// <summary>

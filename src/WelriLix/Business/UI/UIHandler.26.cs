@@ -2,7 +2,6 @@ using WelriLix.Business.UI;
 using WelriLix.Module.UI;
 using System.Collections.Generic;
 using UnityEngine;
-using Util;
 
 
 namespace WelriLix.Business.UI
