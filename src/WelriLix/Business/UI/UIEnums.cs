@@ -1,0 +1,80 @@
+namespace WelriLix.Business.UI
+{
+    /// <summary>
+    /// activity_config.type_enum: the layout an activity is shown with.
+    /// </summary>
+    public enum ActivityUIType
+    {
+        ActivityUIType0 = 0,
+        ActivityUIType1 = 1,
+        ActivityUIType2 = 2,
+        ActivityUIType3 = 3,
+        ActivityUIType4 = 4,
+        ActivityUIType5 = 5,
+        ActivityUIType6 = 6,
+        ActivityUIType7 = 7,
+    }
+
+    /// <summary>
+    /// guild_member_info.place: the rank in the guild, higher ranks have higher values (1 = member).
+    /// </summary>
+    public enum GuildPlaceType
+    {
+        Normal = 1,
+        ViceLeader = 2,
+        Leader = 3,
+    }
+
+    // The system_unlock_config ids below are not named anywhere in this code; their ids are left
+    // apart from the numbered ones the code uses, so an unknown one finds no entry (no lock shown).
+
+    public static class UI_UNLOCK
+    {
+        public const int EQUIP_JEWEL = 9001;
+        public const int PORPERTY_SPLIT = 9002;
+        public const int STARARRAY = 9003;
+        public const int STRENGTHEN1 = 9004;
+        public const int TEQ_ABILITY = 9005;
+        public const int TEQ_RE_BIRTH = 9006;
+    }
+
+    public static class Unlock
+    {
+        public const int Add = 9011;
+        public const int Attribute = 9012;
+        public const int Guild = 9013;
+        public const int GuildInstance = 9014;
+        public const int GuildPraying = 9015;
+        public const int Pet = 9016;
+        public const int ProductionCenter = 9017;
+    }
+
+    public enum SwitchType
+    {
+        Switch_Setting = 9021,
+        Switch_Gift = 9022,
+        Switch_Activit = 9023,
+    }
+
+    /// <summary>
+    /// The tips_type ids read back to the server (Protocol_character.TipsRead) for these red dots;
+    /// not named in this code, so kept apart from the numbered ones it uses.
+    /// </summary>
+    public enum TipsReadType
+    {
+        EmailSys = 9101,
+        Email = 9102,
+        UnionShopEnergy = 9103,
+        UnionFundProgress = 9104,
+        Union = 9105,
+        PlayerHead = 9106,
+    }
+
+    /// <summary>
+    /// The chapter cloud states: 1..n the chapters in order, Replay the replayed one.
+    /// </summary>
+    public enum UIStoryStateType
+    {
+        Replay = 0,
+    }
+}

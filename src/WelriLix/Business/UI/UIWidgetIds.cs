@@ -1,0 +1,564 @@
+namespace WelriLix.Business.UI
+{
+    // Widget ids of panels, passed to UIBinder.onUpdate*. Where the panel's UIHandler.Objs_ table
+    // names the widget, the id is that value (noted beside it); the others are ids of their own,
+    // unique across these tables, so each names one widget of its panel.
+
+    public static class UIText
+    {
+        public const int UIBinderAddFriend_Input_TextMeshPro = 1001;
+        public const int UIBinderAddFriend_Search = 1002;
+        public const int UIBinderLevelInfo_Battle = 1003;
+        public const int UIBinderLevelInfo_BossName = 1004;
+        public const int UIBinderLevelInfo_BossTitle = 1005;
+        public const int UIBinderLevelInfo_Chapter = 1006;
+        public const int UIBinderLevelInfo_Drop = 1007;
+        public const int UIBinderLevelInfo_DropTitle = 1008;
+        public const int UIBinderLevelInfo_SweepNum = 1009;
+        public const int UIBinderLevelInfo_SweepNumTitle = 1010;
+        public const int UIBinderLevelInfo_Tip = 1011;
+        public const int UIBinderOffLineAward_Title = 1012;
+        public const int UIBinderQuickBattle_Cost = 1013;
+        public const int UIBinderQuickBattle_Des = 1014;
+        public const int UIBinderQuickBattle_LeftQuickBattleNum = 1015;
+        public const int UIBinderQuickBattle_LeftQuickBattleTitle = 1016;
+        public const int UIBinderQuickBattle_Num = 1017;
+        public const int UIBinderQuickBattle_OverTimeTip = 1018;
+        public const int UIBinderQuickBattle_QuickBattle = 1019;
+        public const int UIBinderSelectSweepNum_LeftNum = 1020;
+        public const int UIBinderSelectSweepNum_LeftNumTitle = 1021;
+        public const int UIBinderSelectSweepNum_Num = 1022;
+        public const int UIBinderSelectSweepNum_SweepNum = 1023;
+    }
+
+    public static class ListView
+    {
+        public const int UIBinderAddFriend_SearchList = 1024;
+        public const int UIBinderLevelInfo_DropList = 1025;
+        public const int UIBinderOffLineAward_Award = 1026;
+    }
+
+    public static class UITextType
+    {
+        public const int Btn_Reborn = 1027;
+        public const int Label_Add = 1028;
+        public const int Label_BasicAttribute = 1029;
+        public const int Label_Bottom = 1030;
+        public const int Label_Challenge = 1031;
+        public const int Label_Condition = 1032;
+        public const int Label_DetailPro = 1033;
+        public const int Label_Intro = 1034;
+        public const int Label_Intro1 = 1035;
+        public const int Label_Intro2 = 1036;
+        public const int Label_IntroValue = 1037;
+        public const int Label_LVup = 1038;
+        public const int Label_Level = 1039;
+        public const int Label_Name = 1;   // Objs_ItemCharaProfInfo.Txt_Name
+        public const int Label_NameJobChange = 3;   // Objs_CharaMain.Txt_BtnNameJobChange
+        public const int Label_NameProps = 1;   // Objs_CharaMain.Txt_BtnNameProps
+        public const int Label_NameReborn = 4;   // Objs_CharaMain.Txt_BtnNameReborn
+        public const int Label_NameSkill = 2;   // Objs_CharaMain.Txt_BtnNameSkill
+        public const int Label_NextRebirthIntro = 1040;
+        public const int Label_Private = 1041;
+        public const int Label_Prop = 1042;
+        public const int Label_PropValue = 1043;
+        public const int Label_Shield = 1044;
+        public const int Label_SlotName = 1045;
+        public const int Label_Title = 1046;
+        public const int Label_Top = 1047;
+        public const int PetAdventureMissionExp = 1048;
+        public const int PetAdventureMissionName = 1049;
+        public const int PetAdventureMissionTime = 1050;
+        public const int PetAdventureMissionTimeTitle = 1051;
+        public const int PetInfoAdventureAttrName = 1052;
+        public const int PetInfoAdventureAttrTitle = 1053;
+        public const int PetInfoExpPer = 1054;
+        public const int PetInfoFightAttr = 1055;
+        public const int PetInfoFightAttrTitle = 1056;
+        public const int PetInfoFightTitle = 1057;
+        public const int PetInfoLabelRace = 1058;
+        public const int PetInfoLabelRaceTitle = 1059;
+        public const int PetInfoLabelStatus = 1060;
+        public const int PetInfoLevel = 1061;
+        public const int PetInfoLevelTitle = 1062;
+        public const int PetInfoLevelTitleAndLevel = 1063;
+        public const int PetInfoName = 1064;
+        public const int PetInfoNameLg = 1065;
+        public const int PetInfoOwnCount = 1066;
+        public const int PetInfoOwnTitle = 1067;
+        public const int PetInfoPetName = 1068;
+        public const int PetInfoQuilty = 1069;
+        public const int PetInfoRoleSpecialName = 1070;
+        public const int PetInfoSeekSkillTitle = 1071;
+        public const int PetInfoTipUnLock = 1072;
+        public const int PetInfoUnLock_Text_One = 1073;
+        public const int PetInfoUnlockTipOne = 1074;
+        public const int PetInfoUnlockTipThree = 1075;
+        public const int PetInfoUnlockTipTwo = 1076;
+        public const int PetInfoUnlock_Text_Two = 1077;
+        public const int PetTreasureHuntAwardTitle = 1078;
+        public const int PetTreasureHuntLeftTime = 1079;
+        public const int PetTreasureHuntLeftTimeTitle = 1080;
+        public const int Text_Condition = 1081;
+        public const int Text_JobUpCondition = 1082;
+        public const int Text_Select1 = 1083;
+        public const int Text_Select2 = 1084;
+    }
+
+    public static class UIStateIndex
+    {
+        public const int IconLabelUpNewState = 1085;
+        public const int IconLabelWakeUpNewState = 1086;
+        public const int IconNewLabelState = 1087;
+        public const int PetAdventureMissionGoldTagVisible = 1088;
+        public const int PetAventureMissionState = 1089;
+        public const int PetAventureMissionUnderwayState = 1090;
+        public const int PetInfoExpIsMax = 1091;
+        public const int PetInfoExpState = 1092;
+        public const int PetInfoIsMax = 1093;
+        public const int PetInfoLvTitleVisible = 1094;
+        public const int PetInfoTipUnLock = 1095;
+        public const int PetInfoUnlockAttrCountOne = 1096;
+        public const int PetInfoUnlockAttrCountThree = 1097;
+        public const int PetInfoUnlockAttrCountTwo = 1098;
+        public const int PetInfoUnlockSkillOne = 1099;
+        public const int PetInfoUnlockSkillTwo = 1100;
+        public const int PetTreasureHuntBookMemerSlot1 = 1101;
+        public const int PetTreasureHuntBookMemerSlot2 = 1102;
+        public const int PetTreasureHuntBookMemerSlot3 = 1103;
+        public const int PetTreasureHuntBookMonsHeadOne = 1104;
+        public const int PetTreasureHuntBookMonsHeadThree = 1105;
+        public const int PetTreasureHuntBookMonsHeadTwo = 1106;
+        public const int PetTreasureHuntDetailMemerSlot1 = 1107;
+        public const int PetTreasureHuntDetailMemerSlot2 = 1108;
+        public const int PetTreasureHuntDetailMemerSlot3 = 1109;
+        public const int PetTreasureHuntDetailMonHead1 = 1110;
+        public const int PetTreasureHuntDetailMonHead2 = 1111;
+        public const int PetTreasureHuntDetailMonHead3 = 1112;
+    }
+
+    public static class UIStateGroupType
+    {
+        public const int UIStateType_Button_Add = 1113;
+        public const int UIStateType_Button_Challenge = 1114;
+        public const int UIStateType_Button_JobChange = 1115;
+        public const int UIStateType_Button_JobChangeName = 1116;
+        public const int UIStateType_Button_LVup = 1117;
+        public const int UIStateType_Button_LVupName = 1118;
+        public const int UIStateType_Button_Private = 1119;
+        public const int UIStateType_Button_Reborn = 11;   // Objs_CharaMain.Btn_Reborn
+        public const int UIStateType_Button_RebornName = 1120;
+        public const int UIStateType_Button_Replace = 1121;
+        public const int UIStateType_Button_ReplaceName = 1122;
+        public const int UIStateType_Button_Shield = 1123;
+        public const int UIStateType_Button_Skill = 1124;
+        public const int UIStateType_Button_SkillName = 1125;
+        public const int UIStateType_Button_Strengthen = 1126;
+        public const int UIStateType_Button_StrengthenName = 1127;
+        public const int UIStateType_Button_StrengthenUp = 1128;
+        public const int UIStateType_CheckBtnNames = 1129;
+        public const int UIStateType_Curpro = 1130;
+        public const int UIStateType_Group1 = 1131;
+        public const int UIStateType_Group2 = 1132;
+        public const int UIStateType_Group3 = 1133;
+        public const int UIStateType_GroupSelect = 1134;
+        public const int UIStateType_NoJewelPanel = 1135;
+        public const int UIStateType_PanelShow = 1136;
+        public const int UIStateType_Remind_ChangeEquip = 1137;
+        public const int UIStateType_Remind_JewelChange = 1138;
+        public const int UIStateType_Remind_LvUp = 1139;
+        public const int UIStateType_Remind_SectionUp = 1140;
+        public const int UIStateType_UnlockOrTaskLable = 1141;
+    }
+
+    public static class UIImgType
+    {
+        public const int PetInfoIcon = 1142;
+        public const int PetInfoQuality = 1143;
+        public const int PetInfoStar = 1144;
+        public const int PetInfoStarLg = 1145;
+        public const int PetTreasureHuntBookBgLayerOne = 1146;
+        public const int PetTreasureHuntBookBgLayerThree = 1147;
+        public const int PetTreasureHuntBookBgLayerTwo = 1148;
+        public const int PetTreasureHuntBookMonsHeadOneIcon = 1149;
+        public const int PetTreasureHuntBookMonsHeadThreeIcon = 1150;
+        public const int PetTreasureHuntBookMonsHeadTwoIcon = 1151;
+        public const int PetTreasureHuntDetailPetOneIcon = 1152;
+        public const int PetTreasureHuntDetailPetThreeIcon = 1153;
+        public const int PetTreasureHuntDetailPetTwoIcon = 1154;
+        public const int PetTreasureHuntDetailStageBgLayerOne = 1155;
+        public const int PetTreasureHuntDetailStageBgLayerThree = 1156;
+        public const int PetTreasureHuntDetailStageBgLayerTwo = 1157;
+    }
+
+    public static class UIItemType
+    {
+        public const int UIItemType_CharaPropsPro = 1158;
+        public const int UIItemType_CharacterModel = 1159;
+        public const int UIItemType_InDetailJewel = 1160;
+        public const int UIItemType_InfoEquip = 1161;
+        public const int UIItemType_InfoEquipExtraSend = 1162;
+        public const int UIItemType_InfoEquipSend = 1163;
+        public const int UIItemType_InfoSocialFriend = 1164;
+        public const int UIItemType_Item_DetailEquipExtraProp = 1165;
+        public const int UIItemType_Item_DetailEquipJewelProp = 1166;
+        public const int UIItemType_Item_JobInfo = 1167;
+        public const int UIItemType_Item_TaskInfo = 1168;
+        public const int UIItemType_JobLv_1 = 1169;
+        public const int UIItemType_JobLv_2 = 1170;
+        public const int UIItemType_JobLv_3 = 1171;
+    }
+
+    public static class UIImageType
+    {
+        public const int Image_Char = 1172;
+        public const int Image_Icon = 1173;
+        public const int Image_Job = 1174;
+        public const int Image_Model = 1175;
+        public const int Image_Quality = 1176;
+    }
+
+    public static class UIBtn
+    {
+        public const int UIBinderLevelInfo_FightBossOrSweep = 1177;
+        public const int UIBinderOffLineAward_Close = 1178;
+        public const int UIBinderQuickBattle_QuickBattle = 1179;
+        public const int UIBinderSelectSweepNum_Sweep = 1180;
+    }
+
+    public static class UIBindeElement
+    {
+        public const int container_equipedItem = 1181;
+        public const int count = 3;   // Objs_ItemLevelupMeterial.Txt_Count
+        public const int equipList = 1182;
+        public const int equipList_equipInsert = 1183;
+        public const int icon = 1;   // Objs_ItemLevelupMeterial.Img_Icon
+        public const int iconBg = 1184;
+        public const int iconOverlay = 4;   // Objs_ItemLevelupMeterial.Img_IconOverlay
+        public const int jewelList = 1185;
+        public const int jewelList_equipInsert = 1186;
+        public const int textEquiped = 1187;
+        public const int textPutOff = 1188;
+    }
+
+    public static class UIBinderSonItemType
+    {
+        public const int PetInfoAdventureSkill = 1189;
+        public const int PetInfoPetAllSkill = 1190;
+        public const int PetInfoPetSkill = 1191;
+        public const int PetInfoPetUnLockAdventureAttr = 1192;
+        public const int PetInfoRole_Special_Item = 1193;
+        public const int PetTreasureHuntAwardItem = 1194;
+        public const int PetTreasureHuntDetail_MonsterOne = 1195;
+        public const int PetTreasureHuntDetail_MonsterThree = 1196;
+        public const int PetTreasureHuntDetail_MonsterTwo = 1197;
+    }
+
+    public static class ItemStateGroupType
+    {
+        public const int UIStateType_Reddot_JobChange = 1198;
+        public const int UIStateType_Reddot_LVup = 1199;
+        public const int UIStateType_Reddot_Reborn = 1200;
+        public const int UIStateType_Reddot_Skill = 1201;
+    }
+
+    public static class EnumGuildInfoCopyAward
+    {
+        public const int BTN_CONF_TXT = 1202;
+        public const int BTN_CONF_TXT1 = 1203;
+        public const int BTN_CONF_TXT3 = 1204;
+        public const int BTN_CONF_TXT5 = 1205;
+        public const int BTN_GOTOGUILDSTAGE = 1206;
+        public const int BTN_GOTOGUILDSTAGE2 = 1207;
+        public const int BTN_GROUP1 = 1208;
+        public const int BTN_GROUP1_1 = 1209;
+        public const int BTN_GROUP3 = 1210;
+        public const int BTN_GROUP3_3 = 1211;
+        public const int CONTENT_LIST = 1212;
+        public const int ICON_ALLAWARD1 = 13;   // Objs_GuildInfo_CopyAward.Txt_AllAward1
+        public const int ICON_ALLAWARD2 = 14;   // Objs_GuildInfo_CopyAward.Txt_AllAward2
+        public const int ICON_IFAWARD1 = 1213;
+        public const int ICON_IFAWARD2 = 1214;
+        public const int PARENT_AWARD2 = 1215;
+        public const int PARENT_STAGE = 1216;
+        public const int PRO_TXT = 1217;
+        public const int TITLE_IMG = 1218;
+        public const int TITLE_IMG2 = 1219;
+        public const int TXT_ALLAWARD1 = 13;   // Objs_GuildInfo_CopyAward.Txt_AllAward1
+        public const int TXT_ALLAWARD2 = 14;   // Objs_GuildInfo_CopyAward.Txt_AllAward2
+        public const int TXT_ALLAWARD3 = 11;   // Objs_GuildInfo_CopyAward.Txt_AllAward3
+        public const int TXT_ALLAWARD4 = 12;   // Objs_GuildInfo_CopyAward.Txt_AllAward4
+        public const int TXT_CAP = 1220;
+        public const int TXT_DAMAGE = 1221;
+        public const int TXT_FAWARD1 = 7;   // Objs_GuildInfo_CopyAward.Txt_FAward1
+        public const int TXT_FAWARD2 = 8;   // Objs_GuildInfo_CopyAward.Txt_FAward2
+        public const int TXT_FAWARD3 = 5;   // Objs_GuildInfo_CopyAward.Txt_FAward3
+        public const int TXT_FAWARD4 = 6;   // Objs_GuildInfo_CopyAward.Txt_FAward4
+        public const int TXT_STAGE = 34;   // Objs_GuildInfo_CopyAward.Txt_stage
+        public const int TXT_TECH = 22;   // Objs_GuildInfo_CopyAward.Txt_Tech
+    }
+
+    public static class EnumGuildInfoCopyAwardItem
+    {
+        public const int ICON_IMG = 1222;
+        public const int TXT_NAME = 2;   // Objs_GuildInfo_ItemCopyAward.Txt_Name
+        public const int TXT_NUMBER = 3;   // Objs_GuildInfo_ItemCopyAward.Txt_Number
+    }
+
+    public static class EnumGuildInfoCopyChapter
+    {
+        public const int CHAPTER_LIST = 1223;
+    }
+
+    public static class EnumGuildInfoCopyMainStageDetail
+    {
+        public const int BTN_CHALLENGE_TXT1 = 1224;
+        public const int BTN_CHALLENGE_TXT3 = 1225;
+        public const int ICON_ALLAWARD3 = 28;   // Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward3
+        public const int ICON_ALLAWARD4 = 29;   // Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward4
+        public const int ICON_ALLAward1 = 7;   // Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward1
+        public const int ICON_ALLAward2 = 8;   // Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward2
+        public const int IMG_BG = 1226;
+        public const int IMG_SLD = 1227;
+        public const int PARENT_CHALLENGE = 1228;
+        public const int PARENT_CHALLENGE1 = 1229;
+        public const int PARENT_CHALLENGE2 = 1230;
+        public const int PARENT_CHALLENGE3 = 1231;
+        public const int TITLE = 1;   // Objs_GuildInfo_CopyMainStageDetail.Img_Title
+        public const int TXT_ALLAWARD1 = 7;   // Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward1
+        public const int TXT_ALLAWARD2 = 8;   // Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward2
+        public const int TXT_ALLAWARD3 = 28;   // Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward3
+        public const int TXT_ALLAWARD4 = 29;   // Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward4
+        public const int TXT_AWARD1 = 1232;
+        public const int TXT_AWARD2 = 1233;
+        public const int TXT_DIFFICULTY = 3;   // Objs_GuildInfo_CopyMainStageDetail.Txt_Difficulty
+        public const int TXT_FAWARD1 = 5;   // Objs_GuildInfo_CopyMainStageDetail.Txt_FAward1
+        public const int TXT_FAWARD2 = 6;   // Objs_GuildInfo_CopyMainStageDetail.Txt_FAward2
+        public const int TXT_FAWARD3 = 24;   // Objs_GuildInfo_CopyMainStageDetail.Txt_FAward3
+        public const int TXT_FAWARD4 = 25;   // Objs_GuildInfo_CopyMainStageDetail.Txt_FAward4
+        public const int TXT_MAXFIGHTING = 4;   // Objs_GuildInfo_CopyMainStageDetail.Txt_MaxFighting
+        public const int TXT_PERCENTAGE = 14;   // Objs_GuildInfo_CopyMainStageDetail.Txt_Percentage
+        public const int TXT_STAGE_NME = 1234;
+    }
+
+    public static class EnumGuildInfoItemChapterAwardPreview
+    {
+        public const int ICON_IMG = 1235;
+        public const int ICON_OVERLAY = 5;   // Objs_ItemGuild_ChapterAwardPreview.Img_IconOverlay
+        public const int ICON_QUALITY = 1236;
+        public const int TXT_NAME = 1;   // Objs_ItemGuild_ChapterAwardPreview.Txt_Name
+        public const int TXT_NUMBER = 1237;
+    }
+
+    public static class EnumGuildInfoItemDetail
+    {
+        public const int BTN_CHO_CHAPTER = 1238;
+        public const int IMG_BG = 10;   // Objs_ItemGuild_CopyChapterDetail.Img_Bg
+        public const int IMG_LOCK = 1239;
+        public const int IMG_SLD = 1240;
+        public const int Img_far_bg = 1241;
+        public const int TEXT_CHAPTER = 1242;
+        public const int TXT_CHAPTER_NAME = 1;   // Objs_ItemGuild_CopyChapterDetail.Txt_ChapterName
+        public const int TXT_DIFFICULTY = 2;   // Objs_ItemGuild_CopyChapterDetail.Txt_Difficulty
+        public const int TXT_NEW = 12;   // Objs_ItemGuild_CopyChapterDetail.Img_New
+        public const int TXT_PRO = 1243;
+        public const int TXT_PRO_PER = 1244;
+        public const int TXT_STATE = 5;   // Objs_ItemGuild_CopyChapterDetail.Txt_State
+    }
+
+    public enum Txt
+    {
+        Txt_CoolTime = 10,   // Objs_ItemSkillInfo.Txt_CoolTime
+        Txt_CoolTimeName = 1245,
+        Txt_CostNum = 1246,
+        Txt_CurrentRunename = 1247,
+        Txt_Des = 5,   // Objs_ItemSkillInfo.Txt_Des
+        Txt_DesAndRuneDesInCharaSkill = 1248,
+        Txt_Level = 9,   // Objs_ItemSkillInfo.Txt_Level
+        Txt_LevelNeed = 3,   // Objs_ItemSkill.Txt_LevelNeed
+        Txt_Name = 3,   // Objs_ItemSkillInfo.Txt_Name
+        Txt_NameAndLevel = 2,   // Objs_ItemSkillInfo.Txt_NameAndLevel
+        Txt_No_Skill = 1249,
+        Txt_RuneName = 8,   // Objs_ItemSkillInfo.Txt_RuneName
+        Txt_SkillName = 1250,
+        Txt_Star = 1251,
+        Txt_UnLockLevel = 9,   // Objs_ItemSkill.Txt_UnLockLevel
+        txt_Runename = 8,   // Objs_ItemSkillInfo.Txt_RuneName
+    }
+
+    public enum Img
+    {
+        Btn_Lock = 2,   // Objs_ItemSkillSlot.Img_Lock
+        Img_Add = 1,   // Objs_ItemSkillSlot.Img_Add
+        Img_Icon = 1,   // Objs_ItemSkillInfo.Img_Icon
+        Img_New = 2,   // Objs_ItemSkillSmall.Img_New
+        Img_New1 = 1252,
+        Img_Replace = 1253,
+        Img_RuneIcon = 7,   // Objs_ItemSkillInfo.Img_RuneIcon
+    }
+
+    public enum Btn
+    {
+        Btn_Back = 1254,
+        Btn_LevelUp = 1255,
+        Btn_NotEnough = 1256,
+        Btn_Star = 1257,
+        Btn_UnLock = 1258,
+        Img_Cost = 2,   // Objs_ItemSkill.Txt_Cost
+    }
+
+    public enum UIInfo
+    {
+        UIBinderItemSkillInfo = 1259,
+        UIBinderItemSkillInfo_t = 1260,
+        UIBinderItemSkillRune_t = 1261,
+        UIBinderItemSkillSmall_t = 1262,
+    }
+
+    public enum Ani
+    {
+        Efx_Glod = 1263,
+    }
+
+    public enum enUIBinder_CharaInfo
+    {
+        Career = 7,   // Objs_ItemCharaInfo.Txt_Career
+        CareerTip = 1264,
+        CharAvatar = 1265,
+        CharName = 1266,
+        Chara = 1267,
+        Force = 5,   // Objs_ItemCharaInfo.Txt_Force
+        ForceTip = 1268,
+        Friendliness = 1269,
+        FriendlyTip = 1270,
+        Guild = 1271,
+        GuildTip = 1272,
+        LevelProg = 1273,
+        LevelProgTip = 1274,
+        LevelTip = 1275,
+        Lv = 1276,
+        RebirthIcon = 1277,
+        VipIcon = 1278,
+    }
+
+    public enum enUIBinder_CharaInfoByChara
+    {
+        Career = 9,   // Objs_ItemCharaInfoByChara.Txt_Career
+        CharaIcon = 1279,
+        CharaName = 1280,
+        Exp = 1281,
+        Friendliness = 1282,
+        Level = 8,   // Objs_ItemCharaInfoByChara.Txt_Level
+        OnlineStatus = 12,   // Objs_ItemCharaInfoByChara.Txt_OnlineStatus
+        OnlineStatusTitle = 1283,
+        Power = 1284,
+        PowerValue = 1285,
+        RebirthIcon = 2,   // Objs_ItemCharaInfoByChara.Img_RebirthIcon
+        VipIcon = 1286,
+    }
+
+    public enum enUIBinder_CharaInfoInArenaMain
+    {
+        ArenaCurrcyIcon = 19,   // Objs_ItemCharaInfoInArenaMain.Img_ArenaCurrcyIcon
+        ArenaRankValue = 1287,
+        ArenaRumen = 1288,
+        ArenaScore = 14,   // Objs_ItemCharaInfoInArenaMain.Txt_ArenaScore
+        ArenaScoreIcon = 1289,
+        ArenaScoreTitle = 13,   // Objs_ItemCharaInfoInArenaMain.Txt_ArenaScoreTitle
+        ArenaScoreUpLevelTip = 1290,
+        ArenaScoreValue = 1291,
+        ArenaSuccessAddCurrcy = 20,   // Objs_ItemCharaInfoInArenaMain.Txt_ArenaSuccessAddCurrcy
+        ArenaSuccessAddScore = 18,   // Objs_ItemCharaInfoInArenaMain.Txt_ArenaSuccessAddScore
+        ArenaSuccessCount = 12,   // Objs_ItemCharaInfoInArenaMain.Txt_ArenaSuccessCount
+        ArenaSuccessTitle = 17,   // Objs_ItemCharaInfoInArenaMain.Txt_ArenaSuccessTitle
+        ArenaUpLevelPer = 1292,
+        Career = 3,   // Objs_ItemCharaInfoInArenaMain.Txt_Career
+        CharAvatar = 1293,
+        CharName = 1294,
+        Force = 6,   // Objs_ItemCharaInfoInArenaMain.Txt_Force
+        ForceTitle = 7,   // Objs_ItemCharaInfoInArenaMain.Txt_Force_Title
+        LvTip = 1295,
+        LvTitle = 5,   // Objs_ItemCharaInfoInArenaMain.Txt_Lv_Title
+        RebirthIcon = 1296,
+        VipIcon = 1297,
+    }
+
+    public enum enUIBinder_CharaInfoInBattle
+    {
+        Career = 3,   // Objs_ItemCharaInfoInBattle.Img_Career
+        CharAvatar = 1298,
+        CharName = 1299,
+        ExpGo = 1300,
+        ExpTip = 1301,
+        Force = 5,   // Objs_ItemCharaInfoInBattle.Txt_Force
+        LvTip = 1302,
+        RebirthIcon = 1303,
+        VipIcon = 1304,
+    }
+
+    public enum enUIBinder_CharaInfoInCharaMain
+    {
+        BaiscPropsLst = 1305,
+        Chara = 1306,
+        EquipsLst = 1307,
+    }
+
+    public static class UIPComn
+    {
+        public const int Id1 = 1;
+        public const int Id2 = 2;
+        public const int Id3 = 3;
+        public const int Id4 = 4;
+        public const int Id5 = 5;
+        public const int Id6 = 6;
+        public const int Id7 = 7;
+        public const int Id8 = 8;
+        public const int Id9 = 9;
+        public const int Id10 = 10;
+        public const int Id11 = 11;
+        public const int Id12 = 12;
+        public const int Id13 = 13;
+    }
+
+    public static class UIBinder_CheckDialog_Buy_QuickEquip_Shop
+    {
+        public enum BoxEnum
+        {
+            Title = (int)UIHandler.Objs_CheckDialog_Shop.Txt_ReWardTitle,
+            Count2 = (int)UIHandler.Objs_CheckDialog_Shop.Txt_Count,
+            First = (int)UIHandler.Objs_CheckDialog_Shop.Txt_FisrtReWardDes,
+            Confirm = (int)UIHandler.Objs_CheckDialog_Shop.Btn_Confirm,
+            YeahText = (int)UIHandler.Objs_CheckDialog_Shop.Con_ModeDiamond,
+            YeahBox = (int)UIHandler.Objs_CheckDialog_Shop.Con_ModeVip,
+            YeahTitle = (int)UIHandler.Objs_CheckDialog_Shop.Txt_VIPTitle,
+            YeahCount = (int)UIHandler.Objs_CheckDialog_Shop.Txt_VIPDes,
+        }
+    }
+
+    public static class UIBinder_Tip_StrsChange
+    {
+        public enum BoxEnum
+        {
+            Type1 = (int)UIHandler.Objs_Tip_StrsChange.Img_BgStr,
+            Type2 = (int)UIHandler.Objs_Tip_StrsChange.Img_BgChallenge,
+        }
+    }
+
+    public static class UIBinder_Tip_ValsChange
+    {
+        public enum BoxEnum
+        {
+            HaveTitleBox = (int)UIHandler.Objs_Tip_ValsChange.Img_BgLstPairHaveTitle,
+            Title = (int)UIHandler.Objs_Tip_ValsChange.Txt_Title,
+            ImageTitle = (int)UIHandler.Objs_Tip_ValsChange.Img_Title,
+            HaveTitleList = (int)UIHandler.Objs_Tip_ValsChange.Lst_LstPairHaveTitle,
+            NoTitleBox = (int)UIHandler.Objs_Tip_ValsChange.Img_BgLstPairNotHaveTitle,
+            NoTitleList = (int)UIHandler.Objs_Tip_ValsChange.Lst_LstPairNotHaveTitle,
+            ImageBox = (int)UIHandler.Objs_Tip_ValsChange.Img_BgLstStr,
+            InfoStr = (int)UIHandler.Objs_Tip_ValsChange.Txt_Content,
+            ImageTitleBox = (int)UIHandler.Objs_Tip_ValsChange.Img_BgStr,
+            ListBox = (int)UIHandler.Objs_Tip_ValsChange.Img_BgLstStrWithColor,
+            List = (int)UIHandler.Objs_Tip_ValsChange.Lst_BgLstStrWithColor,
+        }
+    }
+}
