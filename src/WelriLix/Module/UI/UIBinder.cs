@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -31,6 +32,30 @@ namespace WelriLix.Module.UI
         {
             typeID = uiPanelType;
             insID = instanceID;
+            onUpdateTxt = ViewTxt;
+            onUpdateName = ViewName;
+            onUpdateState = ViewState;
+            onUpdateState_ShowOrHide = ViewState_ShowOrHide;
+            onUpdateSkipAnim = ViewSkipAnim;
+            onPlayEfx = ViewPlayEfx;
+            onUpdateImg = ViewImg;
+            onUpdateNetImg = ViewNetImg;
+            onUpdateEmoji = ViewEmoji;
+            onUpdateColor = ViewColor;
+            onUpdateTxtAlign = ViewTxtAlign;
+            onUpdateSize = ViewSize;
+            onUpdatePos = ViewPos;
+            onSetParent = ViewSetParent;
+            onUpdateProgress = ViewProgress;
+            onUpdateSlider = ViewSlider;
+            onUpdateSliderMaxAndMinValue = ViewSliderMaxAndMinValue;
+            onUpdateToggle = ViewToggle;
+            onUpdateIptInitStr = ViewIptInitStr;
+            onUpdateIptLimit = ViewIptLimit;
+            onUpdateGroupNames = ViewGroupNames;
+            onUpdateGroupIdx = ViewGroupIdx;
+            onUpdateLstFocus = ViewLstFocus;
+            onUpdateLstPos = ViewLstPos;
         }
 
         protected UIHolder holder
@@ -73,7 +98,7 @@ namespace WelriLix.Module.UI
                 if (go == null) continue;
                 var model = go.GetComponent<IUI3DModel>();
                 if (model != null) model.OnEnd();
-                else Object.Destroy(go);
+                else UnityEngine.Object.Destroy(go);
             }
             stages.Clear();
         }
@@ -92,19 +117,45 @@ namespace WelriLix.Module.UI
 
         #region view updates
 
+        // Each writes one widget of the bound view, found by the panel-local object id.
+        protected Action<int, string> onUpdateTxt;
+        protected Action<int, string> onUpdateName;
+        protected Action<int, UIStateType> onUpdateState;
+        protected Action<int, bool> onUpdateState_ShowOrHide;
+        protected Action<int, UIStateType> onUpdateSkipAnim;
+        protected Action<int> onPlayEfx;
+        protected Action<int, string> onUpdateImg;
+        protected Action<int, string> onUpdateNetImg;
+        protected Action<int, string> onUpdateEmoji;
+        protected Action<int, Color> onUpdateColor;
+        protected Action<int, TextAnchor> onUpdateTxtAlign;
+        protected Action<int, Vector2> onUpdateSize;
+        protected Action<int, Vector2> onUpdatePos;
+        protected Action<GameObject, int> onSetParent;
+        protected Action<int, float, float> onUpdateProgress;
+        protected Action<int, float> onUpdateSlider;
+        protected Action<int, float, float> onUpdateSliderMaxAndMinValue;
+        protected Action<int, bool> onUpdateToggle;
+        protected Action<int, string> onUpdateIptInitStr;
+        protected Action<int, int> onUpdateIptLimit;
+        protected Action<int, List<string>> onUpdateGroupNames;
+        protected Action<int, int> onUpdateGroupIdx;
+        protected Action<int, int> onUpdateLstFocus;
+        protected Action<int, Vector2> onUpdateLstPos;
+
         GameObject Obj(int objId)
         {
             var h = holder;
             return h == null ? null : h.GetObj(objId);
         }
 
-        protected void onUpdateTxt(int objId, string text)
+        void ViewTxt(int objId, string text)
         {
             var h = holder;
             if (h != null) h.SetText(objId, text);
         }
 
-        protected void onUpdateName(int objId, string name)
+        void ViewName(int objId, string name)
         {
             var go = Obj(objId);
             if (go == null) return;
@@ -113,18 +164,18 @@ namespace WelriLix.Module.UI
             else UIHolder.GetOrAdd<Text>(go).text = name;
         }
 
-        protected void onUpdateState(int objId, UIStateType state)
+        void ViewState(int objId, UIStateType state)
         {
             var go = Obj(objId);
             if (go != null) UIHolder.SetState(go, state);
         }
 
-        protected void onUpdateState_ShowOrHide(int objId, bool isShow)
+        void ViewState_ShowOrHide(int objId, bool isShow)
         {
             onUpdateState(objId, isShow ? UIStateType.Show : UIStateType.Hide);
         }
 
-        protected void onUpdateSkipAnim(int objId, UIStateType state)
+        void ViewSkipAnim(int objId, UIStateType state)
         {
             var go = Obj(objId);
             if (go == null) return;
@@ -133,7 +184,7 @@ namespace WelriLix.Module.UI
             else UIHolder.SetState(go, state);
         }
 
-        protected void onPlayEfx(int objId)
+        void ViewPlayEfx(int objId)
         {
             var go = Obj(objId);
             if (go == null) return;
@@ -141,24 +192,24 @@ namespace WelriLix.Module.UI
             if (anim != null) anim.Play(UIStateType.Action1, null);
         }
 
-        protected void onUpdateImg(int objId, string spriteName)
+        void ViewImg(int objId, string spriteName)
         {
             var go = Obj(objId);
             if (go == null) return;
             UIHolder.GetOrAdd<Image>(go).sprite = UIHub.instance.LoadSprite(spriteName);
         }
 
-        protected void onUpdateNetImg(int objId, string url)
+        void ViewNetImg(int objId, string url)
         {
             onUpdateImg(objId, url);
         }
 
-        protected void onUpdateEmoji(int objId, string emoji)
+        void ViewEmoji(int objId, string emoji)
         {
             onUpdateImg(objId, emoji);
         }
 
-        protected void onUpdateColor(int objId, Color color)
+        void ViewColor(int objId, Color color)
         {
             var go = Obj(objId);
             if (go == null) return;
@@ -166,14 +217,14 @@ namespace WelriLix.Module.UI
             if (g != null) g.color = color;
         }
 
-        protected void onUpdateTxtAlign(int objId, TextAnchor align)
+        void ViewTxtAlign(int objId, TextAnchor align)
         {
             var go = Obj(objId);
             if (go == null) return;
             UIHolder.GetOrAdd<Text>(go).alignment = align;
         }
 
-        protected void onUpdateSize(int objId, Vector2 size)
+        void ViewSize(int objId, Vector2 size)
         {
             var go = Obj(objId);
             if (go == null) return;
@@ -181,7 +232,7 @@ namespace WelriLix.Module.UI
             if (rt != null) rt.sizeDelta = size;
         }
 
-        protected void onUpdatePos(int objId, Vector2 pos)
+        void ViewPos(int objId, Vector2 pos)
         {
             var go = Obj(objId);
             if (go == null) return;
@@ -190,13 +241,13 @@ namespace WelriLix.Module.UI
             else go.transform.localPosition = pos;
         }
 
-        protected void onSetParent(GameObject child, int objId)
+        void ViewSetParent(GameObject child, int objId)
         {
             var go = Obj(objId);
             if (go != null && child != null) child.transform.SetParent(go.transform, false);
         }
 
-        protected void onUpdateProgress(int objId, float cur, float max)
+        void ViewProgress(int objId, float cur, float max)
         {
             var go = Obj(objId);
             if (go == null) return;
@@ -205,14 +256,14 @@ namespace WelriLix.Module.UI
             slider.value = cur;
         }
 
-        protected void onUpdateSlider(int objId, float value)
+        void ViewSlider(int objId, float value)
         {
             var go = Obj(objId);
             if (go == null) return;
             UIHolder.GetOrAdd<Slider>(go).value = value;
         }
 
-        protected void onUpdateSliderMaxAndMinValue(int objId, float max, float min)
+        void ViewSliderMaxAndMinValue(int objId, float max, float min)
         {
             var go = Obj(objId);
             if (go == null) return;
@@ -221,34 +272,34 @@ namespace WelriLix.Module.UI
             slider.minValue = min;
         }
 
-        protected void onUpdateToggle(int objId, bool isOn)
+        void ViewToggle(int objId, bool isOn)
         {
             var go = Obj(objId);
             if (go == null) return;
             UIHolder.GetOrAdd<Toggle>(go).isOn = isOn;
         }
 
-        protected void onUpdateIptInitStr(int objId, string text)
+        void ViewIptInitStr(int objId, string text)
         {
             var go = Obj(objId);
             if (go == null) return;
             UIHolder.GetOrAdd<InputField>(go).text = text;
         }
 
-        protected void onUpdateIptLimit(int objId, int limit)
+        void ViewIptLimit(int objId, int limit)
         {
             var go = Obj(objId);
             if (go == null) return;
             UIHolder.GetOrAdd<InputField>(go).characterLimit = limit;
         }
 
-        protected void onUpdateGroupNames(int objId, List<string> names)
+        void ViewGroupNames(int objId, List<string> names)
         {
             var h = holder;
             if (h != null) h.SetGroupNames(objId, names);
         }
 
-        protected void onUpdateGroupIdx(int objId, int idx)
+        void ViewGroupIdx(int objId, int idx)
         {
             var h = holder;
             if (h != null) h.SetGroupIdx(objId, idx);
@@ -268,7 +319,7 @@ namespace WelriLix.Module.UI
             onUpdateLst(objId, items);
         }
 
-        protected void onUpdateLstFocus(int objId, int idx)
+        void ViewLstFocus(int objId, int idx)
         {
             var go = Obj(objId);
             if (go == null) return;
@@ -278,7 +329,7 @@ namespace WelriLix.Module.UI
             if (ulst != null) ulst.SetItemFocused(idx);
         }
 
-        protected void onUpdateLstPos(int objId, Vector2 pos)
+        void ViewLstPos(int objId, Vector2 pos)
         {
             var go = Obj(objId);
             if (go == null) return;
@@ -334,11 +385,11 @@ namespace WelriLix.Module.UI
         {
             var prefab = Resources.Load<GameObject>(stagePrefab);
             if (prefab == null) return null;
-            var stage = Object.Instantiate(prefab);
+            var stage = UnityEngine.Object.Instantiate(prefab);
             stage.name = stagePrefab;
             if (stage.GetComponent<IUI3DModel>() == null)
             {
-                Object.Destroy(stage);
+                UnityEngine.Object.Destroy(stage);
                 return null;
             }
             stages.Add(stage);
