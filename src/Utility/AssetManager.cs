@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using WelriLix.Util.Notify;
-using URLLanguage;
 using Utility.JobSystem;
 
 using AssetBundles;
