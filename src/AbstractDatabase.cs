@@ -97,13 +97,6 @@ public abstract class AbstractDatabase<T> : ScriptableDatabase where T : IDataba
     }
 
     /// <summary>
-    /// Rebuilds the entries from the prototype tables; each database that has a table overrides it.
-    /// </summary>
-    public virtual void UpdateByPrototype()
-    {
-    }
-
-    /// <summary>
     /// "Resources/Databases/" + "ItemDatabase.asset" gives "Databases/ItemDatabase".
     /// </summary>
     static string GetResourcePath(string dbPath, string dbName)

@@ -159,6 +159,7 @@ public class DatabaseManager : IServerNotifyHandler
     public void UpdateByPrototype()
     {
         GameDebug.BeginSample("DatabaseManager.UpdatePrototype");
+        foreach (ScriptableDatabase db in Databases) db.UpdateByPrototype();
         ConversationManager.UpdateByPrototype();
         GameDebug.EndSample();
     }

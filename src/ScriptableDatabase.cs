@@ -6,4 +6,10 @@ using UnityEngine;
 /// </summary>
 public abstract class ScriptableDatabase : ScriptableObject
 {
+    /// <summary>
+    /// Rebuilds the entries from the prototype tables; each database that has a table overrides it.
+    /// </summary>
+    public virtual void UpdateByPrototype()
+    {
+    }
 }
