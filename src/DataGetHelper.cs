@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Kit.LitJson;
 using System.Collections.Generic;
 
 public class DataGetHelper

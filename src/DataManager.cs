@@ -7,8 +7,6 @@ using LitJson;
 using System.Linq;
 using System.Reflection;
 using WelriLix.Util.Notify;
-using ElradorScripts.Utils;
-using ElradorCommonScripts.Message;
 
 
 

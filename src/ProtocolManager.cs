@@ -24,7 +24,7 @@ public class ProtocolManager : MonoBehaviour {
 		HttpManager.Instance.AddCallback(callback);
 	}
 	
-	public static void AddProtocolBlock(int blockType){
+	public static void AddProtocolBlock(int blockType = (int)ENUM_PROTOCOL_BLOCK.ENUM_PROTOCOL_BLOCK_UI){
 		blockOverlapCount[blockType]++;
 		if(blockOverlapCount[blockType] == 1){
 			switch ((ENUM_PROTOCOL_BLOCK)blockType){
@@ -51,7 +51,7 @@ public class ProtocolManager : MonoBehaviour {
 		}
 	}
 
-	public static void RemoveProtocolBlock(int blockType){
+	public static void RemoveProtocolBlock(int blockType = (int)ENUM_PROTOCOL_BLOCK.ENUM_PROTOCOL_BLOCK_UI){
 		blockOverlapCount[blockType]--;
 		if(blockOverlapCount[blockType] == 0){
 			switch ((ENUM_PROTOCOL_BLOCK)blockType){

@@ -1,5 +1,4 @@
 using GameSystem;
-using GameSystem.FSMSystem;
 using GameSystem.SkillSystem;
 using System;
 using Utility.JobSystem;
