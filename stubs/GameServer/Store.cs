@@ -1,0 +1,221 @@
+// Stand-in for the game's server: its records, held in memory and seeded from the data files under data/.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+    sealed class Account
+    {
+        public int Id;
+        public string Name;
+        public string Password;
+        public string Token;
+
+        public JsonObject Info(string now) => new JsonObject
+        {
+            ["id"] = Id, ["account"] = Name, ["nickname"] = Name, ["character_slot"] = Store.CharacterSlots,
+            ["account_token"] = Token, ["last_online"] = now,
+        };
+    }
+
+    sealed class Character
+    {
+        public int Id;
+        public int AccountId;
+        public string Token;
+        /// <summary>Table name (item_info, character_info ...) to its rows.</summary>
+        public readonly Dictionary<string, JsonArray> Records = new Dictionary<string, JsonArray>();
+
+        public JsonArray List(string table) => Records.TryGetValue(table, out var rows) ? rows : new JsonArray();
+        public JsonObject Row(string table) => (JsonObject)List(table)[0];
+
+        public void Enter(string token, string now)
+        {
+            Token = token;
+            Row("character_info")["access_token"] = token;
+            Row("character_info")["last_online"] = now;
+        }
+    }
+
+    /// <summary>
+    /// data/prototype/*.json: the prototype tables (an array of rows, or one object for a *_setting).
+    /// data/character.json: the records a new character starts with; "$x" is replaced by the text and "#x" by the
+    /// number of x (char, account, now, the request's fields).
+    /// data/world.json: other players' records (rankings, search results, chat rooms ...), by reply key.
+    /// data/protocols.json: per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields}}.
+    /// </summary>
+    sealed class Store
+    {
+        public const int CharacterSlots = 3;
+
+        readonly SortedDictionary<string, JsonNode> _prototype = new SortedDictionary<string, JsonNode>(StringComparer.Ordinal);
+        JsonObject _template;
+        JsonObject _world;
+        public JsonObject Protocols;
+
+        readonly List<Account> _accounts = new List<Account>();
+        readonly Dictionary<int, Character> _characters = new Dictionary<int, Character>();
+        int _nextCharacterId = 10001;
+
+        public static Store Load()
+        {
+            var store = new Store();
+            var asm = typeof(Store).Assembly;
+            foreach (string res in asm.GetManifestResourceNames())
+            {
+                string text;
+                using (var reader = new StreamReader(asm.GetManifestResourceStream(res), Encoding.UTF8))
+                    text = reader.ReadToEnd();
+                JsonNode node = JsonNode.Parse(text);
+                if (res.StartsWith("data/prototype/"))
+                    store._prototype[Path.GetFileNameWithoutExtension(res)] = node;
+                else if (res == "data/character.json")
+                    store._template = (JsonObject)node;
+                else if (res == "data/world.json")
+                    store._world = (JsonObject)node;
+                else if (res == "data/protocols.json")
+                    store.Protocols = (JsonObject)node;
+            }
+            return store;
+        }
+
+        public string Now() => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+
+        public static string NewToken() => Guid.NewGuid().ToString("N");
+
+        /// <summary>One row per table; updatetime is a digest of the table, so a changed table is fetched again.</summary>
+        public JsonArray PrototypeConfig()
+        {
+            var rows = new JsonArray();
+            int id = 1;
+            foreach (var kv in _prototype)
+            {
+                byte[] hash = SHA1.HashData(Encoding.UTF8.GetBytes(kv.Value.ToJsonString()));
+                rows.Add(new JsonObject { ["id"] = id++, ["name"] = kv.Key, ["updatetime"] = Convert.ToHexString(hash, 0, 8), ["ver"] = "1" });
+            }
+            return rows;
+        }
+
+        public JsonNode Table(string name) => _prototype.TryGetValue(name, out var node) ? node.DeepClone() : null;
+
+        public Account CreateAccount(string name, string password)
+        {
+            if (name == "[auto]")
+                name = "guest" + (_accounts.Count + 1).ToString("D4");
+            if (FindAccount(name) != null)
+                return null;
+            var account = new Account { Id = _accounts.Count + 1, Name = name, Password = password, Token = NewToken() };
+            _accounts.Add(account);
+            return account;
+        }
+
+        public Account FindAccount(string name) => _accounts.FirstOrDefault(a => a.Name == name);
+
+        public Account AccountByToken(string token) => string.IsNullOrEmpty(token) ? null : _accounts.FirstOrDefault(a => a.Token == token);
+
+        public Character Character(int id) => _characters.TryGetValue(id, out var ch) ? ch : null;
+
+        public Character CharacterByToken(string token) => string.IsNullOrEmpty(token) ? null : _characters.Values.FirstOrDefault(c => c.Token == token);
+
+        public IEnumerable<Character> CharactersOf(Account acc) => _characters.Values.Where(c => c.AccountId == acc.Id).OrderBy(c => c.Id);
+
+        /// <summary>A new character from character.json; null when the name is taken or the account's slots are full.</summary>
+        public Character CreateCharacter(Account acc, string name, string avatar, int career)
+        {
+            if (string.IsNullOrEmpty(name) || _characters.Values.Any(c => (string)c.Row("character_info")["name"] == name)
+                || CharactersOf(acc).Count() >= CharacterSlots)
+                return null;
+            var ch = new Character { Id = _nextCharacterId++, AccountId = acc.Id };
+            var values = new Dictionary<string, string>
+            {
+                ["char"] = ch.Id.ToString(), ["account"] = acc.Id.ToString(), ["now"] = Now(),
+                ["name"] = name, ["avatar"] = avatar, ["career"] = career.ToString(),
+            };
+            foreach (var kv in _template)
+            {
+                var rows = kv.Value is JsonArray ? (JsonArray)Fill(kv.Value, values) : new JsonArray(Fill(kv.Value, values));
+                ch.Records[kv.Key] = rows;
+            }
+            _characters[ch.Id] = ch;
+            return ch;
+        }
+
+        public IEnumerable<string> ReplyKeys(string protocol)
+        {
+            if (!Protocols.TryGetPropertyValue(protocol, out var entry))
+                return Enumerable.Empty<string>();
+            var keys = entry is JsonArray ? entry.AsArray() : entry["reply"]?.AsArray() ?? new JsonArray();
+            return keys.Select(k => (string)k);
+        }
+
+        /// <summary>The "add" rows and "set" fields of the protocol's entry, filled from the request.</summary>
+        public void Apply(Character ch, string protocol, Dictionary<string, string> fields)
+        {
+            if (!(Protocols[protocol] is JsonObject entry))
+                return;
+            var values = new Dictionary<string, string>(fields) { ["char"] = ch.Id.ToString(), ["account"] = ch.AccountId.ToString(), ["now"] = Now() };
+            if (entry["add"] is JsonObject add)
+            {
+                foreach (var kv in add)
+                {
+                    if (!ch.Records.TryGetValue(kv.Key, out var rows))
+                        ch.Records[kv.Key] = rows = new JsonArray();
+                    var row = (JsonObject)Fill(kv.Value, values);
+                    if (!row.ContainsKey("id"))
+                        row["id"] = rows.Select(r => (int)r["id"]).DefaultIfEmpty(0).Max() + 1;
+                    rows.Add(row);
+                }
+            }
+            if (entry["set"] is JsonObject set)
+            {
+                foreach (var kv in set)
+                {
+                    if (!ch.Records.TryGetValue(kv.Key, out var rows) || rows.Count == 0)
+                        continue;
+                    foreach (var field in (JsonObject)Fill(kv.Value, values))
+                        rows[0][field.Key] = field.Value?.DeepClone();
+                }
+            }
+        }
+
+        /// <summary>
+        /// A reply key's records: dict_ keys are other players' (world.json); others are the character's own table
+        /// (both_ stripped), or the world's when the character has none.
+        /// </summary>
+        public JsonNode Resolve(Character ch, string key)
+        {
+            string bare = key.StartsWith("both_") ? key.Substring(5) : key;
+            if (!key.StartsWith("dict_") && ch.Records.TryGetValue(bare, out var rows))
+                return rows.DeepClone();
+            return _world.TryGetPropertyValue(key, out var node) ? node.DeepClone() : null;
+        }
+
+        static JsonNode Fill(JsonNode node, Dictionary<string, string> values)
+        {
+            switch (node)
+            {
+                case JsonObject obj:
+                    var o = new JsonObject();
+                    foreach (var kv in obj)
+                        o[kv.Key] = Fill(kv.Value, values);
+                    return o;
+                case JsonArray arr:
+                    return new JsonArray(arr.Select(n => Fill(n, values)).ToArray());
+                case JsonValue v when v.TryGetValue(out string s) && s.Length > 1 && values.TryGetValue(s.Substring(1), out var text):
+                    if (s[0] == '$')
+                        return JsonValue.Create(text);
+                    if (s[0] == '#' && long.TryParse(text, out long number))
+                        return JsonValue.Create(number);
+                    return v.DeepClone();
+                default:
+                    return node?.DeepClone();
+            }
+        }
+    }
+}
