@@ -735,7 +735,7 @@ public class AINaviationAgent : MonoBehaviour
     /// Each sender is kept at most once; movement resumes only when every sender has called Resume
     /// or a resume is forced.
     /// </summary>
-    public void Stop(object sender, bool disable = true)
+    public void Stop(object sender = null, bool disable = true)
     {
         GameDebug.BeginSample("AINaviationAgent.Stop");
         target = null;

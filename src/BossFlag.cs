@@ -68,7 +68,7 @@ public class BossFlag : MonoBehaviour
         // plays either way.
         if (GameSystem.BattleManager.Instance.ShowOfflineResult)
         {
-            AudioManager.Instance.PlaySE(soundEvent);
+            AudioManager.Instance.PlaySE(soundEvent, Vector3.zero);
         }
     }
 

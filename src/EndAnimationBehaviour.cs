@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Experimental.Director;
 
 /// <summary>
 /// Freezes the animator at the state it enters by setting speed to 0.

@@ -101,7 +101,8 @@ public enum ShopType
     Treasure = 4,
     VIP = 5,
     Fashion = 6,
-    Melting = 7
+    Melting = 7,
+    INVALID = None
 }
 
 public enum SlotBaseType
@@ -249,6 +250,7 @@ public enum StageType
     RobStage = 6,
     GuildRaidStage = 7,
     GuildWarStage = 8,
+    GuildRaid = GuildRaidStage,
 }
 
 public enum FriendType

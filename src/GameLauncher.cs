@@ -4,7 +4,6 @@ using UnityEngine;
 using WelriLix.Module.UI;
 using WelriLix.Game;
 using UnityEngine.UI;
-using ElradorNC;
 
 
 

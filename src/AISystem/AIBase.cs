@@ -1,7 +1,6 @@
 using System;
 using GameSystem;
 using UnityEngine;
-using UnityEngine.Experimental.Director;
 
 namespace AISystem
 {

@@ -5,12 +5,8 @@ using GameSystem.SkillSystem;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using EasyRoads3Dv3;
 using UnityEngine.Events;
 using Utility.JobSystem;
-using Utility.Math;
-using DG.Tweening;
-using PathologicalGames;
 
 
 namespace AISystem

@@ -2,8 +2,6 @@ using GameSystem;
 using UnityEngine;
 using System.Collections.Generic;
 using GameSystem.SkillSystem;
-using Param;
-using Utility.Math;
 
 
 namespace AISystem

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Status;
-using SuperUnitCommand;
 using GameSystem;
 
 namespace AISystem

@@ -1,4 +1,3 @@
-using View;
 
 namespace GameSystem
 {

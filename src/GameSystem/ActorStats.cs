@@ -1,4 +1,3 @@
-using Utils;
 
 namespace GameSystem
 {
@@ -199,7 +198,8 @@ namespace GameSystem
         /// Max is the count sentinel used to size per-stat arrays; keep it last.
         /// </summary>
         Max,
-        
+
+        DummyStatType = None,
     }
 
     /// <summary>

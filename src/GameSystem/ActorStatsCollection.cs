@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using View;
 using System;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using View;
 using WelriLix.Util.Notify;
 
 namespace GameSystem

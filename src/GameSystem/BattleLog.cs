@@ -4,11 +4,9 @@ using WelriLix.Module.Data;
 using WelriLix.Util.Notify;
 using GameSystem.SkillSystem;
 using GameSystem.ItemSystem;
-using GlobalScript;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 
-using ObscuredTypes;
 using AISystem;
 
 namespace GameSystem

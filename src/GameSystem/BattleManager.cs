@@ -4,11 +4,8 @@ using WelriLix.Module.Data;
 using WelriLix.Util.Notify;
 using GameSystem.SkillSystem;
 using AISystem;
-using GlobalScript;
-using MapSystem;
 using UnityEngine;
 
-using ObscuredTypes;
 
 namespace GameSystem
 {
@@ -186,7 +183,7 @@ namespace GameSystem
 		/// <summary>
 		/// The log argument is not read.
 		/// </summary>
-		public void BeginBattle(int stageId, bool isBoss, BattleLog log)
+		public void BeginBattle(int stageId, bool isBoss, BattleLog log = null)
 		{
             if (!this.Running)
             {
@@ -232,7 +229,7 @@ namespace GameSystem
 		/// Sends the result to the server, then copies the guild raid progress into the stored
 		/// result info.
 		/// </summary>
-		public void EndBattle(int stageId, int result, bool isBoss, BattleLog log)
+		public void EndBattle(int stageId, int result, bool isBoss, BattleLog log = null)
 		{
             if (!this.Running)
             {

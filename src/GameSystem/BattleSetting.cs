@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using GameSystem.ItemSystem;
 using WelriLix.Util.Notify;
 
-using ObscuredTypes;
 
 namespace GameSystem
 {

@@ -1,4 +1,3 @@
-using View;
 using System;
 using WelriLix.Util.Notify;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using LitJsonEditor;
 using UnityEngine;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using GameSystem.ConversationSystem;
 using WelriLix.Util.Notify;
 
 namespace GameSystem

@@ -12,7 +12,8 @@ namespace GameSystem
         SkyTower,
         PVPRob,
         ChallengeBoss,
-        GuildRaid
+        GuildRaid,
+        AnyGameMode
     }
 
     public enum GameModeJobType

@@ -21,14 +21,16 @@ namespace GameSystem
         None = 0,
         Warrior = 1,
         Mage = 2,
-        Assassin = 3
+        Assassin = 3,
+        Invalid = None
     }
 
     public enum CheckFightBoss
     {
         None = 0,
         Boss = 1,
-        Normal = 2
+        Normal = 2,
+        Any = 3
     }
 
     /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using WelriLix.Util.Notify;
-using Jalriren;
 using Utility;
 
 
@@ -473,7 +472,7 @@ namespace GameSystem
                 #region 装备槽对装备的提升部分，情况额外的缓存预留
 
                 // clean up slot mods
-                Stats.ClearAllModifiersBySource(StatModifierSource.EquipmentSlot);
+                Stats.ClearAllModifiersBySource(StatModifierSource.EquipmentSlot, false);
 
                 // With stat type None the slot adds no bonus of its own, but jewel bonuses still
                 // apply.
@@ -496,7 +495,7 @@ namespace GameSystem
                 #region 符文槽对装备的提升部分
                 // Both sources are cleared and rebuilt on every call, so repeated calls never
                 // stack modifiers.
-                Stats.ClearAllModifiersBySource(StatModifierSource.Jewel);
+                Stats.ClearAllModifiersBySource(StatModifierSource.Jewel, false);
 
                 for (int i=0;i< JewelSlots.Count;i++)
                 {

@@ -1,4 +1,3 @@
-using XEntitySystem;
 using UnityEngine;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using GameSystem.ConversationSystem;
 using System;
 
 namespace GameSystem

@@ -1,5 +1,4 @@
 using System.Collections;
-using GameSystem.Data.AppSettings;
 using UnityEngine;
 
 namespace GameSystem

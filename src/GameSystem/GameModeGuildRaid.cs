@@ -233,7 +233,7 @@ namespace GameSystem {
 				// Ids of zero or below are skipped with no delay. Each real entry waits 0.2 s of
 				// real time.
 				if (monId > 0) {
-					Actor actor = ActorManager.Instance.CreateMonster(monId);
+					Actor actor = ActorManager.Instance.CreateMonster(monId, false, Alignment.Monster);
 					if (actor != null) {
 						Monster mon = actor.Chara as Monster;
 						mon.Stats.CharacterLevel = currentStage.MonsterLevel;

@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Jalriren;
 using Utility;
+using ars_escape.protocol;
 
 namespace GameSystem
 {
@@ -357,7 +357,7 @@ namespace GameSystem
                 }
             }
 
-            public virtual void InitWithAsset(GameSystem.ItemAsset asset)
+            public virtual void InitWithAsset(ItemAsset asset)
             {
                 Id = asset.Id;
                 Icon = asset.Icon;

@@ -1,7 +1,6 @@
 using GameSystem.ItemSystem;
 using WelriLix.Util.Notify;
 
-using ObscuredTypes;
 
 namespace GameSystem
 {

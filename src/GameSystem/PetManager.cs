@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RPGGame;
 using GameSystem.ItemSystem;
 using WelriLix.Util.Notify;
 
@@ -200,10 +199,7 @@ namespace GameSystem
 						if (pet.MainAttribute.StatValue > 0f)
 						{
 							ActorAttribute actorAttribute = ParentChara.Stats.CreateOrGetAttribute(pet.MainAttribute.StatType);
-							StatModifier modifier = StatModifier.CreateInstance(StatModifierType.StatModifierBaseAdd, new float[]
-							{
-								pet.MainAttribute.StatValue
-							});
+							StatModifier modifier = StatModifier.CreateInstance(StatModifierType.StatModifierBaseAdd, pet.MainAttribute.StatValue);
 							modifier.Source = StatModifierSource.Pet;
 							actorAttribute.AddModifier(modifier);
 							flag = true;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LitJsonEditor;
 
 namespace GameSystem
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Com.Proto;
-using Com.Proto.Model;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -54,7 +54,7 @@ namespace GameSystem
             for (int i = 0; i < conditions.Count; ++i)
             {
                 condition c = conditions[i];
-                objective = QuestManager.CreateObjective((GameSystem.ENUM_CONDITION)(c.id), (int)(c.value));
+                objective = QuestManager.CreateObjective((ENUM_CONDITION)(c.id), (int)(c.value));
                 Objectives.AddObjective(objective);
             }
 

@@ -58,13 +58,13 @@ namespace GameSystem
             CommonObjective objective = null;
             if (config.unlock_level > 0)
             {
-                objective = QuestManager.CreateObjective(GameSystem.ENUM_CONDITION.ENUM_CONDITION_LEVEL, config.unlock_level);
+                objective = QuestManager.CreateObjective(ENUM_CONDITION.ENUM_CONDITION_LEVEL, config.unlock_level);
                 Objectives.AddObjective(objective);
             }
 
             if(config.reborn > 0)
             {
-                objective = QuestManager.CreateObjective(GameSystem.ENUM_CONDITION.ENUM_CONDITION_REBORN, config.reborn);
+                objective = QuestManager.CreateObjective(ENUM_CONDITION.ENUM_CONDITION_REBORN, config.reborn);
                 Objectives.AddObjective(objective);
             }
 
@@ -72,7 +72,7 @@ namespace GameSystem
             // repeated calls add another gold cost.
             if (config.cost > 0)
             {
-                CommonCost cost = GameSystem.ItemSystem.ItemManager.Instance.CreateCost(GameSystem.ENUM_COST.ENUM_COST_GOLD, config.cost);
+                CommonCost cost = GameSystem.ItemSystem.ItemManager.Instance.CreateCost(ENUM_COST.ENUM_COST_GOLD, config.cost);
                 Costs.AddCost(cost);
             }
         }

@@ -1,5 +1,3 @@
-using Com.Proto;
-using Com.Proto.Model;
 using UnityEngine;
 
 namespace GameSystem

@@ -1,4 +1,3 @@
-using ElradorNC;
 
 namespace GameSystem
 {

@@ -49,7 +49,7 @@ namespace GameSystem
                     Debug.LogError("Failed to find SignIn Prototype. Id: " + (id + i));
                 }
 
-                signin_config config = GameSystem.PrototypeStorage.Instance.dict_signin_config[id + i];
+                signin_config config = PrototypeStorage.Instance.dict_signin_config[id + i];
                 s.UpdateByPrototype(config);
                 s.Signed = i < days;
                 s.Active = false;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameSystem.QuestSystem;
 using WelriLix.Util.Notify;
 
 namespace GameSystem {

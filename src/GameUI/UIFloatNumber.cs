@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using GameSystem;
+using SkillSystem = GameSystem.SkillSystem;
 using UnityEngine.UI;
 using Utility.JobSystem;
 

@@ -1,5 +1,3 @@
-using Config;
-using LocalModels.Bean;
 using UnityEngine;
 
 namespace GameSystem.ItemSystem

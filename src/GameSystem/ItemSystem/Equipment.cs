@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Config;
-using LocalModels.Bean;
 
 namespace GameSystem.ItemSystem
 {

@@ -1,13 +1,5 @@
 namespace GameSystem.ItemSystem
 {
-	public enum DressType
-	{
-		None,
-		Attachment,
-		Bodypart,
-		Shifting,
-	}
-
 	/// <summary>
 	/// Tail is pinned to 11, leaving 9 and 10 unnamed; Aura is 12 and Shifting is 13.
 	/// </summary>
@@ -29,5 +21,6 @@ namespace GameSystem.ItemSystem
 		Tail = 11,
 		Aura,
 		Shifting,
+		Invalid = None,
 	}
 }

@@ -1,6 +1,6 @@
-using Config;
 using System;
 using UnityEngine;
+using ars_escape.protocol;
 
 namespace GameSystem.ItemSystem
 {

@@ -1,4 +1,3 @@
-using Config;
 using WelriLix.Util.Notify;
 
 namespace GameSystem.ItemSystem

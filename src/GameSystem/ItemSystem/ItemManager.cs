@@ -1,6 +1,3 @@
-using RPGGame;
-using PelriZo;
-using PelriZo.Proto38;
 using System.Collections.Generic;
 
 namespace GameSystem.ItemSystem

@@ -1,4 +1,3 @@
-using RPGGame;
 using UnityEngine;
 
 namespace GameSystem.ItemSystem

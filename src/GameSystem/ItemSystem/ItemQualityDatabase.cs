@@ -1,7 +1,5 @@
 using System;
-using PelriZo;
 using UnityEngine;
-using RPGGame;
 
 namespace GameSystem.ItemSystem
 {

@@ -11,7 +11,8 @@ namespace GameSystem.ItemSystem
 		Blue,
 		Purple,
 		Orange,
-		Red
+		Red,
+		Invalid = None
 	}
 
 	public enum ItemType

@@ -1,5 +1,4 @@
 using System;
-using RPGGame;
 using UnityEngine;
 
 namespace GameSystem.ItemSystem
@@ -126,8 +125,8 @@ namespace GameSystem.ItemSystem
 				if (_stats == null)
 				{
 					_stats = new EquipmentStats(base.Owner);
-					Character_Class_Type classLimit = ClassLimit;
-					if (classLimit != Character_Class_Type.InvalidClass)
+					CharacterClassType classLimit = ClassLimit;
+					if (classLimit != CharacterClassType.Invalid)
 					{
 						_stats.ConfigurateStats((int)classLimit);
 					}
@@ -171,10 +170,7 @@ namespace GameSystem.ItemSystem
 			ActorAttribute actorAttribute = Stats.CreateOrGetAttribute(StatType);
 			// Clearing first stops repeated initialisation from stacking the jewel bonus.
 			actorAttribute.ClearModifier();
-			StatModifier statModifier = StatModifier.CreateInstance(StatModifierType.StatModifierBaseAdd, new float[]
-			{
-				AttributeValue
-			});
+			StatModifier statModifier = StatModifier.CreateInstance(StatModifierType.StatModifierBaseAdd, AttributeValue);
 			statModifier.Source = StatModifierSource.Jewel;
 			actorAttribute.AddModifier(statModifier);
 			actorAttribute.UpdateModifiers();

@@ -1,4 +1,3 @@
-using RPGGame;
 
 namespace GameSystem.ItemSystem
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using PelriZo;
 using UnityEngine;
-using RPGGame;
 
 namespace GameSystem.ItemSystem
 {

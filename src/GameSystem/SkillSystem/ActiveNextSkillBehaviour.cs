@@ -1,8 +1,6 @@
-using GameMessageProto;
 using WelriLix.Util.Notify;
 using UnityEngine;
 using WelriLix.Util;
-using GameSystem.VFX;
 
 #pragma warning disable
 namespace GameSystem.SkillSystem

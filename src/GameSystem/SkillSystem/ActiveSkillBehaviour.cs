@@ -1,6 +1,4 @@
 using UnityEngine;
-using GameMessageProto;
-using GameSystem.EffectSystem;
 using WelriLix.Util;
 using WelriLix.Util.Audio;
 

@@ -6,7 +6,6 @@ using System.Reflection;
 using UnityEngine;
 using System;
 using GameSystem;
-using GameSystem.AI;
 
 namespace GameSystem.SkillSystem
 {

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Utility;
 using Utility.JobSystem;
-using SkillSystem;
-using AssetPipeline;
 
 namespace GameSystem.SkillSystem
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using QuanezaHelpers;
 
 namespace GameSystem.SkillSystem
 {

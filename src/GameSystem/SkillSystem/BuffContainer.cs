@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 
 using WelriLix.Util.Notify;
-using GameDataDef;
 
 namespace GameSystem.SkillSystem
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using QuanezaHelpers;
-using GameDataDef;
 
 namespace GameSystem.SkillSystem
 {

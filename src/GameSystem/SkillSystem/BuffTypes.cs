@@ -39,6 +39,7 @@ namespace GameSystem.SkillSystem
 		/// The Result, Damage and Be bands list outcomes in the same order, so an outcome's offset
 		/// within its band is shared across all three.
 		/// </summary>
+		Result = 100,
 		ResultHit = 100,
 		ResultCriticalHit,
 		ResultMiss,

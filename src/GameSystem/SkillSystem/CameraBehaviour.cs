@@ -1,5 +1,3 @@
-using GameMessageProto;
-using GameSystem.VFX;
 using WelriLix.Util.Notify;
 using UnityEngine;
 

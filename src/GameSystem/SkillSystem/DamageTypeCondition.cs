@@ -1,5 +1,4 @@
 using UnityEngine;
-using QuanezaHelpers;
 using WelriLix.Util.Notify;
 
 namespace GameSystem.SkillSystem

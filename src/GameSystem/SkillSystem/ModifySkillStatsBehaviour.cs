@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameSystem.GameAI;
-using GameSystem.SkillSystem.Behaviours;
 using GameSystem;
 
 namespace GameSystem.SkillSystem

@@ -3,9 +3,6 @@ using UnityEngine.AI;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using GameSystem.Core;
-using GameSystem.GameAI;
-using GameSystem.SkillSystem.Behaviours;
 using Utility.JobSystem;
 using GameSystem;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using GameSystem.GameAI;
 using GameSystem.SkillSystem;
 using Utility.JobSystem;
 

@@ -54,6 +54,10 @@ namespace GameSystem.SkillSystem
         public int RelatedSkillId { get { return _relatedSkillId; } set { _relatedSkillId = value; } }
 
         [SerializeField]
+        bool _lock;
+        public bool Lock { get { return _lock; } set { _lock = value; } }
+
+        [SerializeField]
         int _performCount;
         public int PerformCount { get { return _performCount; } set { _performCount = value; } }
 

@@ -22,6 +22,8 @@ namespace GameSystem.SkillSystem
 		Darkness,
 
 		Max,
+
+		DamageTypeMagic = Magical,
 	}
 
 	public enum SkillDamageModValueType

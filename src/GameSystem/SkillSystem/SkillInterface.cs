@@ -114,6 +114,9 @@ namespace GameSystem.SkillSystem
 		Active,
 		Deactive,
 		AddResult,
+		Immediately,
+		Auto,
+		NoCare = None,
 
 		// 2017年10月17日 Sing生命周期
 		SingBegin = 50,

@@ -1,4 +1,3 @@
-using GameSystem.Skills;
 namespace GameSystem.SkillSystem
 {
     /// <summary>

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using FactionInfluence;
-using GameSystem.FactionInfluence;
 using GameSystem;
 
 namespace GameSystem.SkillSystem

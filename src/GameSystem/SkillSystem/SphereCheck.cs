@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using FactionInfluence;
-using GameSystem.FactionInfluence;
 using GameSystem;
 
 namespace GameSystem.SkillSystem

@@ -1,6 +1,4 @@
 using UnityEngine;
-using FactionInfluence;
-using GameSystem.FactionInfluence;
 using GameSystem;
 
 namespace GameSystem.SkillSystem

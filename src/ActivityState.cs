@@ -1,0 +1,6 @@
+/// <summary>
+/// State of an activity; nothing sets one yet.
+/// </summary>
+public enum ActivityState
+{
+}

@@ -1,0 +1,8 @@
+namespace GameSystem
+{
+    public enum CostType
+    {
+        Currency,
+        Item,
+    }
+}

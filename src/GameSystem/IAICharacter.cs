@@ -1,0 +1,6 @@
+namespace GameSystem
+{
+    public interface IAICharacter
+    {
+    }
+}

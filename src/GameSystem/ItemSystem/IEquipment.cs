@@ -1,0 +1,6 @@
+namespace GameSystem.ItemSystem
+{
+    public interface IEquipment
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace GameSystem.SkillSystem
+{
+    public enum CameraBehaviourType
+    {
+        None,
+        Shake,
+    }
+}

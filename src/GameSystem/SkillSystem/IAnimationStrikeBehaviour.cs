@@ -1,0 +1,6 @@
+namespace GameSystem.SkillSystem
+{
+    public interface IAnimationStrikeBehaviour
+    {
+    }
+}
