@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.Audio;
 using Utility.JobSystem;
-using Utility.EventSystem;
 
 /// <summary>
 /// Singleton front for game audio. Volume setters called before LoadAudio finishes are held as
@@ -166,7 +165,7 @@ public class AudioManager : MonoBehaviour
 
     public void PlayBGMByEnum(BGMFmodEventEnum bgm)
     {
-        ConfigTable.AudioConfigInfo config;
+        sound_config config;
 
         if(PrototypeStorage.Instance.dict_sound_config.TryGetValue((int)bgm,out config))
             PlayBGM(config.audio);
@@ -176,7 +175,7 @@ public class AudioManager : MonoBehaviour
 
     public void PlayUniversalEventByEnum(UniversalFmodEventEnum se, Vector3 position)
     {
-        ConfigTable.AudioConfigInfo config;
+        sound_config config;
 
         if (PrototypeStorage.Instance.dict_sound_config.TryGetValue((int)se, out config))
             PlaySE(config.audio, position);
@@ -348,7 +347,7 @@ public class AudioManager : MonoBehaviour
     public int PlayUISE(UIFmodEventEnum uiFmodEvent)
     {
         int eventId = (int)uiFmodEvent;
-        ConfigTable.AudioConfigInfo audioInfo;
+        sound_config audioInfo;
         if (PrototypeStorage.Instance.dict_sound_config.TryGetValue(eventId, out audioInfo))
             return PlaySE(audioInfo.audio, Vector3.zero);
         else

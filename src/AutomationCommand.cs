@@ -5,10 +5,11 @@ using UnityEngine;
 public class AutomationCommand
 {
     /// <summary>
-    /// Always returns true and runs nothing; the dispatch in TryCommand is not reached from here.
+    /// Hands the command to the TryCommand chain and always returns true.
     /// </summary>
     public static bool ExecuteCommand(automation_command_config command)
     {
+        TryCommand(command);
         return true;
     }
 

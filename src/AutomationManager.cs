@@ -9,6 +9,16 @@ using System;
 public class AutomationManager : MonoBehaviour
 {
     /// <summary>
+    /// Results the command handlers report through setCommandStatus: both are past input, so the
+    /// run loop waits and moves on; an error also raises the confirm box of interrupting commands.
+    /// </summary>
+    public static class AUTOMATION_STATUS
+    {
+        public const int SUCCESS = (int)AutomationCommandStatus.execute_end;
+        public const int ERROR = (int)AutomationCommandStatus.wait_for_comfirm;
+    }
+
+    /// <summary>
     /// Lazily created on first access and kept across scene loads, so playback state survives scene
     /// changes.
     /// </summary>
@@ -176,7 +186,7 @@ public class AutomationManager : MonoBehaviour
         //保存执行位置
         if(DataStorage.Instance.my_character_setting_info ==null || task.id != DataStorage.Instance.my_character_setting_info.automation_task_id)
         {
-            Protocol_character.SyncSetting("automation_task",task.id );
+            Protocol_character.SyncSetting("automation_task",task.id, 0, 0, 0, 0);
         }
         
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using GameSystem;
 using CUDLR;
-using WelriLix.Business.UI.Battle;
 
 public class CommandBattle : GameCommand
 {
@@ -98,7 +97,7 @@ public class CommandBattle : GameCommand
             }
             else if (args[0] == "off")
             {
-                ActorManager.Instance.RemoveAllMonster();
+                ActorManager.Instance.RemoveAllMonster(false);
                 GameDebug.IsSpawnEnenmy = true;
             }
         }
@@ -134,7 +133,7 @@ public class CommandBattle : GameCommand
             {
                 ActorManager.Instance.StopAllAI();
                 ActorManager.Instance.player.OwnerActor.Movement.enableControll = true;
-                ActorManager.Instance.player.OwnerActor.aiNaviAgent.Stop();
+                ActorManager.Instance.player.OwnerActor.aiNaviAgent.Stop(null);
             }
         }
     }

@@ -24,14 +24,14 @@ public class CommandGame : GameCommand
             int type = int.Parse(args[0]);
             if(type ==1)
             {
-                GameSystem.GameManager.Instance.SetNextGameMode(GameModeType.SkyTower, 200007);
+                GameSystem.GameManager.Instance.SetNextGameMode(GameModeType.SkyTower, 200007, 0);
             }else if (type==2)
             {
-                GameSystem.GameManager.Instance.SetNextGameMode(GameModeType.GuildRaid, 601001);
+                GameSystem.GameManager.Instance.SetNextGameMode(GameModeType.GuildRaid, 601001, 0);
             }
         }else
         {
-            GameSystem.GameManager.Instance.SetNextGameMode(GameModeType.SkyTower, 200001);
+            GameSystem.GameManager.Instance.SetNextGameMode(GameModeType.SkyTower, 200001, 0);
         }
     }
 

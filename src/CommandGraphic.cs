@@ -1,6 +1,5 @@
 using UnityEngine;
 using CUDLR;
-using WelriLix.Business.UI.General;
 using UnityEngine.SceneManagement;
 using GameSystem;
 

@@ -42,6 +42,28 @@ public enum MainTownAMBFmodEventEnum
     MAINTOWN_AMB_FMODEVENT_WINDDESERT = 600408
 }
 
+/// <summary>
+/// Background music events, looked up in sound_config like the other FMOD enums.
+/// </summary>
+public enum BGMFmodEventEnum
+{
+    BGM_FMODEVENT_LAUNCH = 800101,
+    BGM_FMODEVENT_BATTLE_DEFAULT = 800102,
+    BGM_FMODEVENT_BOSS = 800103,
+    BGM_FMODEVENT_WIN = 800104,
+    BGM_FMODEVENT_PVP = 800105,
+    BGM_FMODEVENT_GAMEOVER = 800106
+}
+
+/// <summary>
+/// Which music bus AudioManager.SwitchBGMType fades in: battle or main town.
+/// </summary>
+public enum BGMTypeEnum
+{
+    BATTLE_BGM,
+    MAINTOWN_BGM
+}
+
 public enum UIFmodEventEnum
 {
     /// <summary>

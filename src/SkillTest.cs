@@ -1,4 +1,3 @@
-using GameSystem.Skills;
 /*
  技能
  */

@@ -193,7 +193,7 @@ namespace WelriLix.Business.UI
         {
             CameraManager.Instance.SetActive(isActive);
             AudioManager.Instance.SetBattleSoundEffectOnOff(isActive);
-            AudioManager.Instance.SwitchBGMType(isActive ? BGMTypeEnum.Battle : BGMTypeEnum.Lobby);
+            AudioManager.Instance.SwitchBGMType(isActive ? BGMTypeEnum.BATTLE_BGM : BGMTypeEnum.MAINTOWN_BGM);
         }
 
         /// <summary>
