@@ -25,6 +25,20 @@ public class ProtocolTestManual : MonoBehaviour
 #endregion
     void OnGUI()
     {
+        // Draws the modules switched on above, one row per button from the top.
+        button_line = 0;
+        scrollPosition = GUI.BeginScrollView(new Rect(10, 400, 500, 400), scrollPosition, new Rect(0, 0, 500, 4000));
+        if (parse_module || all_module) show_parse_module();
+        if (login_module || all_module) show_login_module();
+        if (item_module || all_module) show_item_module();
+        if (battle_module || all_module) show_battle_module();
+        if (character_module || all_module) show_character_module();
+        if (shop_module || all_module) show_shop_module();
+        if (pet_module || all_module) show_pet_module();
+        if (utility_module || all_module) show_utility_module();
+        if (guild_base_module || all_module) show_guild_base_module();
+        if (guild_advance_module || all_module) show_guild_advance_module();
+        GUI.EndScrollView();
     }
 
     public void show_parse_module()
