@@ -10,6 +10,7 @@ public class AutomationCommandConsole
         // reported from the HTTP callback. Otherwise success is reported at once.
         if (CUDLR.Console.Run(command.command_string))
         {
+            failed = true;
             if (HttpManager.is_busy)
             {
                 ProtocolManager.SetHttpCallback(CommandDone, CommandFailed);
@@ -19,8 +20,8 @@ public class AutomationCommandConsole
                 CommandDone();
             }
         }
-        // Always returns false, so the chain goes on to the later handlers even after the console
-        // has run the command.
+        // Claims the command once the console has run it, so the HTTP callback above decides the
+        // status and the chain's own CommandDone does not.
         return failed;
     }
 

@@ -12,17 +12,12 @@ public class AutomationCommandLink
             // Link with no argument is not claimed and falls through to the later handlers.
             if (command_args.Count > 0)
             {
+                // The Link command is done before the linked task takes over, so that task starts
+                // from its first command.
+                CommandDone();
                 LinkTask(command_args[0]);
                 failed = true;
             }
-        }
-
-
-        if (failed)
-        {
-            // Success is reported after setTaskIns, even when LinkTask has already reported an
-            // error.
-            CommandDone();
         }
 
         return failed;
