@@ -561,4 +561,10 @@ namespace WelriLix.Business.UI
             List = (int)UIHandler.Objs_Tip_ValsChange.Lst_BgLstStrWithColor,
         }
     }
+
+    public static class UIImage
+    {
+        public const int UIBinderLevelInfo_ChapterIcon = 1308;
+        public const int UIBinderQuickBattle_Per = 1309;
+    }
 }
