@@ -289,7 +289,7 @@ namespace WelriLix.Business.UI
             }
             else
             {
-                PackageSetting prototype = PrototypeStorage.Instance.s_package_setting;
+                package_setting prototype = PrototypeStorage.Instance.s_package_setting;
                 // The expansion count, from 0 to 4, indexes cost1 to cost5. For example, after two
                 // expansions the next one costs expand_cost3. If the bag reports no costs, the
                 // expansion is free.

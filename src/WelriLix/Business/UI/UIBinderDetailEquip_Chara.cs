@@ -223,7 +223,7 @@ namespace WelriLix.Business.UI
                 onUpdateState(UIStateGroupType.UIStateType_Button_Strengthen, UIStateType.Show);
                 onUpdateState(UIStateGroupType.UIStateType_Button_StrengthenUp, UIStateType.Hide);
             }
-            else if (lvUpState == UIEnum_EquipLvState.Normal)
+            else if (lvUpState == UIEnum_EquipLvState.Up)
             {
                 onUpdateState(UIStateGroupType.UIStateType_Button_Strengthen, UIStateType.Hide);
                 onUpdateState(UIStateGroupType.UIStateType_Button_StrengthenUp, UIStateType.Show);

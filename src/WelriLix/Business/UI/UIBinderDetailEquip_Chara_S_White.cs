@@ -293,7 +293,7 @@ namespace WelriLix.Business.UI
                 onUpdateState(20, UIStateType.Show);
                 onUpdateState(19, UIStateType.Hide);
             }
-            else if (lvUpState == UIEnum_EquipLvState.LvUp)
+            else if (lvUpState == UIEnum_EquipLvState.Up)
             {
                 onUpdateState(20, UIStateType.Hide);
                 onUpdateState(19, UIStateType.Show);

@@ -117,7 +117,7 @@ namespace WelriLix.Business.UI
             base.OnEnd();
             // Clears tip 54 on close only when it is still pending, to avoid a needless read call.
             if (UIFeatureTips.getTipsValue("54") > 0)
-                Protocol_character.TipsRead(54);
+                Protocol_character.TipsRead(54, string.Empty);
         }
         #endregion
     }

@@ -340,7 +340,7 @@ namespace WelriLix.Business.UI
             if (UIFeatureTips.getTipsValue(donationKey) > 0)
             {
                 // Reads tip 27 as a literal, which must match donationKey.
-                Protocol_character.TipsRead(27);
+                Protocol_character.TipsRead(27, string.Empty);
             }
             Module.UI.UIHub.instance.LoadUI(UIPanelType.GuildPetInfo_DonationDetail);
         }

@@ -4,7 +4,6 @@ using GameSystem.ItemSystem;
 using UnityEngine;
 using WelriLix.Util;
 
-using PID = Protocol;
 
 namespace WelriLix.Business.UI
 {

@@ -5,7 +5,6 @@ using WelriLix.Util;
 using WelriLix.Module.UI;
 using GameSystem.ItemSystem;
 
-using PID = Protocol;
 
 namespace WelriLix.Business.UI
 {

@@ -92,7 +92,7 @@ namespace WelriLix.Business.UI
 			// cannot start.
 			if (!TD.obj.ContainsKey ("SkyTownerChallengeInfo_SkyTowner")) {
 				TD.obj["SkyTownerChallengeInfo_SkyTowner"] = config;
-				GameManager.Instance.SetNextGameMode (GameModeType.SkyTower, config.id);
+				GameManager.Instance.SetNextGameMode (GameModeType.SkyTower, config.id, 0);
 				MusicManager.Instance.StopBGM();
 				UIHub.instance.CloseUI (UIPanelType.TowerMain);
 				UINotifyMgr.Broadcast("u2u_jump-to-mainmenu",2);

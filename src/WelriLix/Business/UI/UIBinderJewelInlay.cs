@@ -3,7 +3,6 @@ using WelriLix.Module.Data;
 using WelriLix.Module.UI;
 using GameSystem.ItemSystem;
 
-using PID = Protocol;
 
 namespace WelriLix.Business.UI
 {

@@ -472,7 +472,7 @@ namespace WelriLix.Business.UI
             }
             if (haveAward == true)
             {
-                Protocol_activity.CompleteTask(_DailyActivityMission[index].Id);
+                Protocol_activity.CompleteTask(_DailyActivityMission[index].Id, _DailyActivityMission[index].TaskType);
                 lastProgressIndex = index;
             }
             else

@@ -93,7 +93,7 @@ namespace WelriLix.Business.UI
 				Protocol_character.TipsRead (64, string.Empty);
 			}
 
-			Protocol_character.PetAdventureRefresh ();
+			Protocol_character.PetAdventureRefresh (0);
 			UIHub.instance.LoadUI (UIPanelType.PetTreasureHuntingMain);
 		}
 

@@ -161,7 +161,7 @@ namespace WelriLix.Business.UI
 
 
             Dictionary<string, int>  asd = new Dictionary<string, int>() { { "aaaa", 2 } };
-            asd.Remov("dsadsa", 0);
+            asd.Remov("dsadsa");
 
         }
 

@@ -5,6 +5,7 @@ namespace WelriLix.Business.UI
 	/// </summary>
 	public enum UIEnum_JumpType
 	{
+		None = 0,
 		/// <summary>
 		/// 熔炉铸造
 		/// </summary>

@@ -77,4 +77,47 @@ namespace WelriLix.Business.UI
     {
         Replay = 0,
     }
+
+    /// <summary>
+    /// Condition ids (ENUM_CONDITION values) the guild and pet screens read by these names.
+    /// </summary>
+    public enum ConditionType
+    {
+        ENUM_CONDITION_TYPE_GUILD_RAID_COUNT = ENUM_CONDITION.ENUM_CONDITION_DAILY_GUILD_STAGE,
+        ENUM_CONDITION_TYPE_GUILD_RAID_FARM_COUNT = ENUM_CONDITION.ENUM_CONDITION_DAILY_FARM_BOSS,
+    }
+
+    public static class ConditionKind
+    {
+        public const int adventure_count_today = (int)ENUM_CONDITION.ENUM_CONDITION_DAILY_PET_ADVENTURE;
+    }
+
+    public enum EnumConditionIndex
+    {
+        GUILD_ATTACK_ENTER = ENUM_CONDITION.ENUM_CONDITION_DAILY_GUILD_STAGE,
+    }
+
+    /// <summary>
+    /// task_config.type of the pet (newbie help) tasks.
+    /// </summary>
+    public enum TaskTypeDefine
+    {
+        TaskType_PET = 10,
+    }
+
+    /// <summary>
+    /// TipsManager tips types read back by the jewel slot ("32_part_slot": a slot can be made).
+    /// </summary>
+    public enum TipsTypeEnum
+    {
+        SLOT_CRUST_STONE = 32,
+    }
+
+    /// <summary>
+    /// The red dot widgets UIFeatureNew marks on the guild member list.
+    /// </summary>
+    public enum NewFeatureType
+    {
+        GuildMemberRefresh = UIHandler.Objs_GuildInfo_MemberMain.Img_new,
+    }
 }

@@ -300,7 +300,7 @@ namespace WelriLix.Business.UI
                 int.TryParse(roomIdList[2], out id_3);
             }
             // Sync right after choosing so the server-side setting matches the new order.
-            Protocol_character.SyncSetting("last_chat_room_list", id_1, id_2, id_3);  //选择完必须同步设置
+            Protocol_character.SyncSetting("last_chat_room_list", id_1, id_2, id_3, 0, 0);  //选择完必须同步设置
         }
 
         /// <summary>

@@ -210,7 +210,7 @@ namespace WelriLix.Business.UI
                     UIHub.instance.CloseUI(UIPanelType.EquipLvSectionUp);
                     // This switches the main menu tab through a broadcast instead of loading a
                     // panel directly.
-                    UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)Common.HallToolBarSharedType.Characters);
+                    UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)UIEnum_MainMenu.Chara);
                     break;
                 case UIEnum_JumpType.Map_Pve:
                     // A non-zero id opens the info panel for that stage. Zero opens the PVE map on
@@ -222,7 +222,7 @@ namespace WelriLix.Business.UI
                     }
                     else
                     {
-                        UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)Common.HallToolBarSharedType.Maps);
+                        UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)UIEnum_MainMenu.Major);
                         UIHub.instance.CloseUI(UIPanelType.EquipLvSectionUp);
                         UIHub.instance.LoadUI(UIPanelType.PVEMain,null);
                     }
@@ -236,7 +236,7 @@ namespace WelriLix.Business.UI
                             // keeps whatever floor TD already holds.
                             TD.val["TowerMain_CurrentFloor"] = id;
                         }
-                        UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)Common.HallToolBarSharedType.Guild);
+                        UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)UIEnum_MainMenu.Major);
                         UIHub.instance.CloseUI(UIPanelType.EquipLvSectionUp);
                         UIHub.instance.Clear4LoadUI(UIPanelType.TowerMain);
                     }
@@ -275,7 +275,7 @@ namespace WelriLix.Business.UI
                     if (SystemUnlockManager.GetUnlock("38").enable)
                     {
                         UIHub.instance.CloseUI(UIPanelType.EquipLvSectionUp);                
-                        UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)Common.HallToolBarSharedType.Maps);
+                        UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)UIEnum_MainMenu.Major);
                         UIHub.instance.LoadUI(UIPanelType.QuickBattle,null);
                     }
                     else
@@ -285,11 +285,11 @@ namespace WelriLix.Business.UI
                     break;
                 case UIEnum_JumpType.BattleMain:
                     UIHub.instance.CloseUI(UIPanelType.EquipLvSectionUp);
-                    UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)Common.HallToolBarSharedType.Maps);
+                    UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)UIEnum_MainMenu.Major);
                     break;
                 case UIEnum_JumpType.Guild_List:
                     UIHub.instance.CloseUI(UIPanelType.EquipLvSectionUp);
-                    UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)Common.HallToolBarSharedType.Guild);
+                    UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)UIEnum_MainMenu.Major);
                     // Guild jumps fall back to the no-guild screen when the player has not joined
                     // one, so the guild panels are never opened without a guild.
                     if (UIFeatureGuild.HasJoinedGuild())
@@ -302,7 +302,7 @@ namespace WelriLix.Business.UI
                     }
                     break;
                 case UIEnum_JumpType.Guild_Army:
-                    UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)Common.HallToolBarSharedType.Guild);
+                    UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)UIEnum_MainMenu.Major);
                     if (UIFeatureGuild.HasJoinedGuild())
                     {
                         // The member list is requested first, and the unlock check and panel load
@@ -331,7 +331,7 @@ namespace WelriLix.Business.UI
                     break;
                 case UIEnum_JumpType.Guild_Copy:
                     UIHub.instance.CloseUI(UIPanelType.EquipLvSectionUp);
-                    UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)Common.HallToolBarSharedType.Guild);
+                    UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)UIEnum_MainMenu.Major);
                     if (UIFeatureGuild.HasJoinedGuild())
                     {
                         Protocol_guild.GuildMemberGetList();
@@ -354,7 +354,7 @@ namespace WelriLix.Business.UI
                     break;
                 case UIEnum_JumpType.Guild_Blessing:
                     UIHub.instance.CloseUI(UIPanelType.EquipLvSectionUp);
-                    UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)Common.HallToolBarSharedType.Guild);
+                    UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)UIEnum_MainMenu.Major);
                     if (UIFeatureGuild.HasJoinedGuild())
                     {
                         Protocol_guild.GuildMemberGetList();
@@ -377,7 +377,7 @@ namespace WelriLix.Business.UI
                     break;
                 case UIEnum_JumpType.Guild_Main:
                     UIHub.instance.CloseUI(UIPanelType.EquipLvSectionUp);
-                    UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)Common.HallToolBarSharedType.Guild);
+                    UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)UIEnum_MainMenu.Major);
                     if (UIFeatureGuild.HasJoinedGuild())
                     {
                         UIHub.instance.Clear4LoadUI(UIPanelType.GuildMain);
@@ -461,7 +461,7 @@ namespace WelriLix.Business.UI
                     UIHub.instance.LoadUI(UIPanelType.StarArray,null);
                     break;
                 case UIEnum_JumpType.Guild_Donate:
-                    UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)Common.HallToolBarSharedType.Guild);
+                    UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)UIEnum_MainMenu.Major);
                     if (UIFeatureGuild.HasJoinedGuild())
                     {
                         Protocol_guild.GuildMemberGetList();
@@ -487,7 +487,7 @@ namespace WelriLix.Business.UI
                 case UIEnum_JumpType.Guild_Battle:
                     break;
                 case UIEnum_JumpType.Guild_Tech:
-                    UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)Common.HallToolBarSharedType.Guild);
+                    UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)UIEnum_MainMenu.Major);
                     if (UIFeatureGuild.HasJoinedGuild())
                     {
                         Protocol_guild.GuildMemberGetList();

@@ -23,7 +23,7 @@ namespace WelriLix.Business.UI
             {
                 // Only relationship 2 entries are kept, and any entry whose target is the current
                 // player is left out.
-                if (friendLst[i].relationship == 2 && friendLst[i].target_character_id != WelriLix.Business.GameSystem.PlayerManager.Instance.player.PlayerUID)
+                if (friendLst[i].relationship == 2 && friendLst[i].target_character_id != GameSystem.PlayerManager.Instance.player.PlayerUID)
                 {
                     myFriendLst.Add(friendLst[i]);
                 }

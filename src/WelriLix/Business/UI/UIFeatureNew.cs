@@ -14,6 +14,13 @@ namespace WelriLix.Business.UI {
         /// Unique instance
         /// </summary>
 		private static UIFeatureNew _instance;
+
+        /// <summary>
+        /// Tips keys of a pet's red dots (TipsManager tips types): combinable from pieces, star up, wake up.
+        /// </summary>
+        public const string PetInfo_PetPieceCombineNewKey = "13";
+        public const string PetInfo_PetStarUpNewKey = "14";
+        public const string PetInfo_PetWakeUpNewKey = "16";
 		
         /// <summary>
         /// Dictionary of tips on dynamic

@@ -5,7 +5,6 @@ using WelriLix.Module.UI;
 using WelriLix;
 using WelriLix.Business.UI;
 
-using gameLogicManager = GameSystem.GameLogicManager;
 
 namespace WelriLix.Business.UI
 {
