@@ -80,7 +80,7 @@ namespace WelriLix.Business.UI
 
             // A config entry qualifies if you hold at least one of its fragments, or own a pet
             // whose fragment id matches, even with zero fragments.
-            foreach (var donation in Business.PrototypeStorage.Instance.dict_guild_donate_config.Values)//捐赠申请配置表 可申请的宠物
+            foreach (var donation in PrototypeStorage.Instance.dict_guild_donate_config.Values)//捐赠申请配置表 可申请的宠物
             {
                 if (Business.UI.UIFeaturePet.GetPetPieceCount(donation.id) > 0)
                 {

@@ -42,7 +42,7 @@ namespace WelriLix.Business.UI
             set
             {
                 progress = value;
-                onUpdateProgress(3, progress, Business.PrototypeStorage.Instance.s_guild_setting.guild_stage_member_point);
+                onUpdateProgress(3, progress, PrototypeStorage.Instance.s_guild_setting.guild_stage_member_point);
             }
         }
 
@@ -83,10 +83,10 @@ namespace WelriLix.Business.UI
             {
                 // Converted to a percentage before storing: stage_prgress 300 of total 1200 gives
                 // 25.
-                _progress = progress_info.stage_prgress * 100f / Business.PrototypeStorage.Instance.s_guild_setting.guild_stage_total_point;
+                _progress = progress_info.stage_prgress * 100f / PrototypeStorage.Instance.s_guild_setting.guild_stage_total_point;
                 // Progress at or above the total counts as complete; a complete stage never sets
                 // the difficulty image.
-                if (progress_info.stage_prgress >= Business.PrototypeStorage.Instance.s_guild_setting.guild_stage_total_point)
+                if (progress_info.stage_prgress >= PrototypeStorage.Instance.s_guild_setting.guild_stage_total_point)
                 {
                     stat = Stage_stat.Complete;
                 }

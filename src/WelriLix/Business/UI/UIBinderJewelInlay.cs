@@ -58,7 +58,7 @@ namespace WelriLix.Business.UI
             // The slot type comes from the shared key written by the equipment slot cell, which
             // must exist before this panel opens.
             EquipmentSlotType slotType = (EquipmentSlotType)TD.val["EquipmentDetail_slotType"];
-            equipSlot = PlayerManager.Instance.player.equipmentSlots.Slots[slotType];
+            equipSlot = GameSystem.PlayerManager.Instance.player.equipmentSlots.Slots[slotType];
             onUpdateSonItem(9, equipSlot.equipment);
             OnUpdateJewelSlots();
         }

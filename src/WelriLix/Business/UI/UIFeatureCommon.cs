@@ -394,7 +394,7 @@ namespace WelriLix.Business.UI
                     // Jump_BagTypeID to pick its category.
                     TD.val["Jump_BagTypeID"] = id;
                     UIHub.instance.CloseUI(UIPanelType.EquipLvSectionUp);
-                    UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)Common.HallToolBarSharedType.Backpack);
+                    UINotifyMgr.Broadcast<int>("u2u_jump-to-mainmenu", (int)UIEnum_MainMenu.Bag);
                     break;
                 case UIEnum_JumpType.Shop:
                     TD.val["Jump_ShopTypeID"] = id;
@@ -689,7 +689,7 @@ namespace WelriLix.Business.UI
             {
                 result = UIEnum_Missionstatus.Done;
             }
-            else if (o.RelatedUI != UIEnum_JumpType.None)
+            else if ((int)o.RelatedUI != (int)UIEnum_JumpType.None)
             {
                 result = UIEnum_Missionstatus.G0;
             }
@@ -753,7 +753,7 @@ namespace WelriLix.Business.UI
                 {
                     result = UIEnum_Missionstatus.Reward;
                 }
-                else if (q.RelatedUI != UIEnum_JumpType.None)
+                else if ((int)q.RelatedUI != (int)UIEnum_JumpType.None)
                 {
                     result = UIEnum_Missionstatus.G0;
                 }
