@@ -299,23 +299,26 @@ namespace WelriLix.Module.UI
         /// </summary>
         public static void SetState(GameObject go, UIStateType state)
         {
-            switch (state)
+            if ((state & (UIStateType.Enable | UIStateType.Disable)) != 0)
             {
-                case UIStateType.Show:
-                case UIStateType.Hide:
-                    UIGameObject.ToggleItem(go, state == UIStateType.Show);
-                    return;
-                case UIStateType.Enable:
-                case UIStateType.Disable:
-                    foreach (var w in go.GetComponents<UIActionBase>()) w.SetStateType(state);
-                    var btn = go.GetComponent<Button>();
-                    if (btn != null) btn.interactable = state == UIStateType.Enable;
-                    return;
+                var s = (state & UIStateType.Enable) != 0 ? UIStateType.Enable : UIStateType.Disable;
+                foreach (var w in go.GetComponents<UIActionBase>()) w.SetStateType(s);
+                var btn = go.GetComponent<Button>();
+                if (btn != null) btn.interactable = s == UIStateType.Enable;
+            }
+            if ((state & (UIStateType.Show | UIStateType.Hide)) != 0)
+            {
+                UIGameObject.ToggleItem(go, (state & UIStateType.Show) != 0);
+            }
+            var rest = state & ~(UIStateType.Show | UIStateType.Hide | UIStateType.Enable | UIStateType.Disable);
+            if (rest == UIStateType.None)
+            {
+                return;
             }
             var visual = go.GetComponent<UIStateVisual>();
-            if (visual != null) visual.SetState(state);
+            if (visual != null) visual.SetState(rest);
             var anim = go.GetComponent<UIStateAnimator>();
-            if (anim != null) anim.Play(state, null);
+            if (anim != null) anim.Play(rest, null);
         }
 
         GameObject FindOrMake(string name)
