@@ -1,41 +1,41 @@
 namespace WelriLix.Business.UI
 {
     // Widget ids of panels, passed to UIBinder.onUpdate*. Where the panel's UIHandler.Objs_ table
-    // names the widget, the id is that value (noted beside it); the others are ids of their own,
-    // unique across these tables, so each names one widget of its panel.
+    // names the widget, the id is that value; the others are ids of their own, unique across these
+    // tables, so each names one widget of its panel.
 
     public static class UIText
     {
-        public const int UIBinderAddFriend_Input_TextMeshPro = 1001;
+        public const int UIBinderAddFriend_Input_TextMeshPro = (int)UIHandler.Objs_AddFriend.Txt_PlaceHolder;
         public const int UIBinderAddFriend_Search = 1002;
         public const int UIBinderLevelInfo_Battle = 1003;
-        public const int UIBinderLevelInfo_BossName = 1004;
-        public const int UIBinderLevelInfo_BossTitle = 1005;
-        public const int UIBinderLevelInfo_Chapter = 1006;
-        public const int UIBinderLevelInfo_Drop = 1007;
+        public const int UIBinderLevelInfo_BossName = (int)UIHandler.Objs_LevelInfo.Txt_BossName;
+        public const int UIBinderLevelInfo_BossTitle = (int)UIHandler.Objs_LevelInfo.Txt_BossNameTitle;
+        public const int UIBinderLevelInfo_Chapter = (int)UIHandler.Objs_LevelInfo.Txt_LevelName;
+        public const int UIBinderLevelInfo_Drop = (int)UIHandler.Objs_LevelInfo.Txt_DropTxt;
         public const int UIBinderLevelInfo_DropTitle = 1008;
-        public const int UIBinderLevelInfo_SweepNum = 1009;
-        public const int UIBinderLevelInfo_SweepNumTitle = 1010;
+        public const int UIBinderLevelInfo_SweepNum = (int)UIHandler.Objs_LevelInfo.Txt_SweepNum;
+        public const int UIBinderLevelInfo_SweepNumTitle = (int)UIHandler.Objs_LevelInfo.Txt_SweepNumTitle;
         public const int UIBinderLevelInfo_Tip = 1011;
         public const int UIBinderOffLineAward_Title = 1012;
         public const int UIBinderQuickBattle_Cost = 1013;
-        public const int UIBinderQuickBattle_Des = 1014;
-        public const int UIBinderQuickBattle_LeftQuickBattleNum = 1015;
+        public const int UIBinderQuickBattle_Des = (int)UIHandler.Objs_QuickBattle.Txt_QuickBattleDes;
+        public const int UIBinderQuickBattle_LeftQuickBattleNum = (int)UIHandler.Objs_QuickBattle.Txt_QuickBattleLeftDes;
         public const int UIBinderQuickBattle_LeftQuickBattleTitle = 1016;
-        public const int UIBinderQuickBattle_Num = 1017;
+        public const int UIBinderQuickBattle_Num = (int)UIHandler.Objs_QuickBattle.Txt_Num;
         public const int UIBinderQuickBattle_OverTimeTip = 1018;
-        public const int UIBinderQuickBattle_QuickBattle = 1019;
-        public const int UIBinderSelectSweepNum_LeftNum = 1020;
-        public const int UIBinderSelectSweepNum_LeftNumTitle = 1021;
+        public const int UIBinderQuickBattle_QuickBattle = (int)UIHandler.Objs_QuickBattle.Btn_QuickBattle;
+        public const int UIBinderSelectSweepNum_LeftNum = (int)UIHandler.Objs_SelectSweepNum.Txt_LeftNum;
+        public const int UIBinderSelectSweepNum_LeftNumTitle = (int)UIHandler.Objs_SelectSweepNum.Txt_LeftNumTitle;
         public const int UIBinderSelectSweepNum_Num = 1022;
-        public const int UIBinderSelectSweepNum_SweepNum = 1023;
+        public const int UIBinderSelectSweepNum_SweepNum = (int)UIHandler.Objs_SelectSweepNum.Txt_SweepNum;
     }
 
     public static class ListView
     {
-        public const int UIBinderAddFriend_SearchList = 1024;
-        public const int UIBinderLevelInfo_DropList = 1025;
-        public const int UIBinderOffLineAward_Award = 1026;
+        public const int UIBinderAddFriend_SearchList = (int)UIHandler.Objs_AddFriend.Lst_AddFriend;
+        public const int UIBinderLevelInfo_DropList = (int)UIHandler.Objs_LevelInfo.Lst_DropItems;
+        public const int UIBinderOffLineAward_Award = (int)UIHandler.Objs_OffLineAward.Lst_Awards;
     }
 
     public static class UITextType
@@ -53,11 +53,11 @@ namespace WelriLix.Business.UI
         public const int Label_IntroValue = 1037;
         public const int Label_LVup = 1038;
         public const int Label_Level = 1039;
-        public const int Label_Name = 1;   // Objs_ItemCharaProfInfo.Txt_Name
-        public const int Label_NameJobChange = 3;   // Objs_CharaMain.Txt_BtnNameJobChange
-        public const int Label_NameProps = 1;   // Objs_CharaMain.Txt_BtnNameProps
-        public const int Label_NameReborn = 4;   // Objs_CharaMain.Txt_BtnNameReborn
-        public const int Label_NameSkill = 2;   // Objs_CharaMain.Txt_BtnNameSkill
+        public const int Label_Name = (int)UIHandler.Objs_ItemCharaProfInfo.Txt_Name;
+        public const int Label_NameJobChange = (int)UIHandler.Objs_CharaMain.Txt_BtnNameJobChange;
+        public const int Label_NameProps = (int)UIHandler.Objs_CharaMain.Txt_BtnNameProps;
+        public const int Label_NameReborn = (int)UIHandler.Objs_CharaMain.Txt_BtnNameReborn;
+        public const int Label_NameSkill = (int)UIHandler.Objs_CharaMain.Txt_BtnNameSkill;
         public const int Label_NextRebirthIntro = 1040;
         public const int Label_Private = 1041;
         public const int Label_Prop = 1042;
@@ -146,7 +146,7 @@ namespace WelriLix.Business.UI
         public const int UIStateType_Button_LVup = 1117;
         public const int UIStateType_Button_LVupName = 1118;
         public const int UIStateType_Button_Private = 1119;
-        public const int UIStateType_Button_Reborn = 11;   // Objs_CharaMain.Btn_Reborn
+        public const int UIStateType_Button_Reborn = (int)UIHandler.Objs_CharaMain.Btn_Reborn;
         public const int UIStateType_Button_RebornName = 1120;
         public const int UIStateType_Button_Replace = 1121;
         public const int UIStateType_Button_ReplaceName = 1122;
@@ -220,21 +220,21 @@ namespace WelriLix.Business.UI
 
     public static class UIBtn
     {
-        public const int UIBinderLevelInfo_FightBossOrSweep = 1177;
-        public const int UIBinderOffLineAward_Close = 1178;
-        public const int UIBinderQuickBattle_QuickBattle = 1179;
-        public const int UIBinderSelectSweepNum_Sweep = 1180;
+        public const int UIBinderLevelInfo_FightBossOrSweep = (int)UIHandler.Objs_LevelInfo.Btn_Sweep;
+        public const int UIBinderOffLineAward_Close = (int)UIHandler.Objs_OffLineAward.Btn_MakeSure;
+        public const int UIBinderQuickBattle_QuickBattle = (int)UIHandler.Objs_QuickBattle.Btn_QuickBattle;
+        public const int UIBinderSelectSweepNum_Sweep = (int)UIHandler.Objs_SelectSweepNum.Btn_Sweep;
     }
 
     public static class UIBindeElement
     {
         public const int container_equipedItem = 1181;
-        public const int count = 3;   // Objs_ItemLevelupMeterial.Txt_Count
+        public const int count = (int)UIHandler.Objs_ItemLevelupMeterial.Txt_Count;
         public const int equipList = 1182;
         public const int equipList_equipInsert = 1183;
-        public const int icon = 1;   // Objs_ItemLevelupMeterial.Img_Icon
+        public const int icon = (int)UIHandler.Objs_ItemLevelupMeterial.Img_Icon;
         public const int iconBg = 1184;
-        public const int iconOverlay = 4;   // Objs_ItemLevelupMeterial.Img_IconOverlay
+        public const int iconOverlay = (int)UIHandler.Objs_ItemLevelupMeterial.Img_IconOverlay;
         public const int jewelList = 1185;
         public const int jewelList_equipInsert = 1186;
         public const int textEquiped = 1187;
@@ -275,8 +275,8 @@ namespace WelriLix.Business.UI
         public const int BTN_GROUP3 = 1210;
         public const int BTN_GROUP3_3 = 1211;
         public const int CONTENT_LIST = 1212;
-        public const int ICON_ALLAWARD1 = 13;   // Objs_GuildInfo_CopyAward.Txt_AllAward1
-        public const int ICON_ALLAWARD2 = 14;   // Objs_GuildInfo_CopyAward.Txt_AllAward2
+        public const int ICON_ALLAWARD1 = (int)UIHandler.Objs_GuildInfo_CopyAward.Txt_AllAward1;
+        public const int ICON_ALLAWARD2 = (int)UIHandler.Objs_GuildInfo_CopyAward.Txt_AllAward2;
         public const int ICON_IFAWARD1 = 1213;
         public const int ICON_IFAWARD2 = 1214;
         public const int PARENT_AWARD2 = 1215;
@@ -284,25 +284,25 @@ namespace WelriLix.Business.UI
         public const int PRO_TXT = 1217;
         public const int TITLE_IMG = 1218;
         public const int TITLE_IMG2 = 1219;
-        public const int TXT_ALLAWARD1 = 13;   // Objs_GuildInfo_CopyAward.Txt_AllAward1
-        public const int TXT_ALLAWARD2 = 14;   // Objs_GuildInfo_CopyAward.Txt_AllAward2
-        public const int TXT_ALLAWARD3 = 11;   // Objs_GuildInfo_CopyAward.Txt_AllAward3
-        public const int TXT_ALLAWARD4 = 12;   // Objs_GuildInfo_CopyAward.Txt_AllAward4
+        public const int TXT_ALLAWARD1 = (int)UIHandler.Objs_GuildInfo_CopyAward.Txt_AllAward1;
+        public const int TXT_ALLAWARD2 = (int)UIHandler.Objs_GuildInfo_CopyAward.Txt_AllAward2;
+        public const int TXT_ALLAWARD3 = (int)UIHandler.Objs_GuildInfo_CopyAward.Txt_AllAward3;
+        public const int TXT_ALLAWARD4 = (int)UIHandler.Objs_GuildInfo_CopyAward.Txt_AllAward4;
         public const int TXT_CAP = 1220;
         public const int TXT_DAMAGE = 1221;
-        public const int TXT_FAWARD1 = 7;   // Objs_GuildInfo_CopyAward.Txt_FAward1
-        public const int TXT_FAWARD2 = 8;   // Objs_GuildInfo_CopyAward.Txt_FAward2
-        public const int TXT_FAWARD3 = 5;   // Objs_GuildInfo_CopyAward.Txt_FAward3
-        public const int TXT_FAWARD4 = 6;   // Objs_GuildInfo_CopyAward.Txt_FAward4
-        public const int TXT_STAGE = 34;   // Objs_GuildInfo_CopyAward.Txt_stage
-        public const int TXT_TECH = 22;   // Objs_GuildInfo_CopyAward.Txt_Tech
+        public const int TXT_FAWARD1 = (int)UIHandler.Objs_GuildInfo_CopyAward.Txt_FAward1;
+        public const int TXT_FAWARD2 = (int)UIHandler.Objs_GuildInfo_CopyAward.Txt_FAward2;
+        public const int TXT_FAWARD3 = (int)UIHandler.Objs_GuildInfo_CopyAward.Txt_FAward3;
+        public const int TXT_FAWARD4 = (int)UIHandler.Objs_GuildInfo_CopyAward.Txt_FAward4;
+        public const int TXT_STAGE = (int)UIHandler.Objs_GuildInfo_CopyAward.Txt_stage;
+        public const int TXT_TECH = (int)UIHandler.Objs_GuildInfo_CopyAward.Txt_Tech;
     }
 
     public static class EnumGuildInfoCopyAwardItem
     {
         public const int ICON_IMG = 1222;
-        public const int TXT_NAME = 2;   // Objs_GuildInfo_ItemCopyAward.Txt_Name
-        public const int TXT_NUMBER = 3;   // Objs_GuildInfo_ItemCopyAward.Txt_Number
+        public const int TXT_NAME = (int)UIHandler.Objs_GuildInfo_ItemCopyAward.Txt_Name;
+        public const int TXT_NUMBER = (int)UIHandler.Objs_GuildInfo_ItemCopyAward.Txt_Number;
     }
 
     public static class EnumGuildInfoCopyChapter
@@ -314,87 +314,87 @@ namespace WelriLix.Business.UI
     {
         public const int BTN_CHALLENGE_TXT1 = 1224;
         public const int BTN_CHALLENGE_TXT3 = 1225;
-        public const int ICON_ALLAWARD3 = 28;   // Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward3
-        public const int ICON_ALLAWARD4 = 29;   // Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward4
-        public const int ICON_ALLAward1 = 7;   // Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward1
-        public const int ICON_ALLAward2 = 8;   // Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward2
+        public const int ICON_ALLAWARD3 = (int)UIHandler.Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward3;
+        public const int ICON_ALLAWARD4 = (int)UIHandler.Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward4;
+        public const int ICON_ALLAward1 = (int)UIHandler.Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward1;
+        public const int ICON_ALLAward2 = (int)UIHandler.Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward2;
         public const int IMG_BG = 1226;
         public const int IMG_SLD = 1227;
         public const int PARENT_CHALLENGE = 1228;
         public const int PARENT_CHALLENGE1 = 1229;
         public const int PARENT_CHALLENGE2 = 1230;
         public const int PARENT_CHALLENGE3 = 1231;
-        public const int TITLE = 1;   // Objs_GuildInfo_CopyMainStageDetail.Img_Title
-        public const int TXT_ALLAWARD1 = 7;   // Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward1
-        public const int TXT_ALLAWARD2 = 8;   // Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward2
-        public const int TXT_ALLAWARD3 = 28;   // Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward3
-        public const int TXT_ALLAWARD4 = 29;   // Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward4
+        public const int TITLE = (int)UIHandler.Objs_GuildInfo_CopyMainStageDetail.Img_Title;
+        public const int TXT_ALLAWARD1 = (int)UIHandler.Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward1;
+        public const int TXT_ALLAWARD2 = (int)UIHandler.Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward2;
+        public const int TXT_ALLAWARD3 = (int)UIHandler.Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward3;
+        public const int TXT_ALLAWARD4 = (int)UIHandler.Objs_GuildInfo_CopyMainStageDetail.Txt_AllAward4;
         public const int TXT_AWARD1 = 1232;
         public const int TXT_AWARD2 = 1233;
-        public const int TXT_DIFFICULTY = 3;   // Objs_GuildInfo_CopyMainStageDetail.Txt_Difficulty
-        public const int TXT_FAWARD1 = 5;   // Objs_GuildInfo_CopyMainStageDetail.Txt_FAward1
-        public const int TXT_FAWARD2 = 6;   // Objs_GuildInfo_CopyMainStageDetail.Txt_FAward2
-        public const int TXT_FAWARD3 = 24;   // Objs_GuildInfo_CopyMainStageDetail.Txt_FAward3
-        public const int TXT_FAWARD4 = 25;   // Objs_GuildInfo_CopyMainStageDetail.Txt_FAward4
-        public const int TXT_MAXFIGHTING = 4;   // Objs_GuildInfo_CopyMainStageDetail.Txt_MaxFighting
-        public const int TXT_PERCENTAGE = 14;   // Objs_GuildInfo_CopyMainStageDetail.Txt_Percentage
+        public const int TXT_DIFFICULTY = (int)UIHandler.Objs_GuildInfo_CopyMainStageDetail.Txt_Difficulty;
+        public const int TXT_FAWARD1 = (int)UIHandler.Objs_GuildInfo_CopyMainStageDetail.Txt_FAward1;
+        public const int TXT_FAWARD2 = (int)UIHandler.Objs_GuildInfo_CopyMainStageDetail.Txt_FAward2;
+        public const int TXT_FAWARD3 = (int)UIHandler.Objs_GuildInfo_CopyMainStageDetail.Txt_FAward3;
+        public const int TXT_FAWARD4 = (int)UIHandler.Objs_GuildInfo_CopyMainStageDetail.Txt_FAward4;
+        public const int TXT_MAXFIGHTING = (int)UIHandler.Objs_GuildInfo_CopyMainStageDetail.Txt_MaxFighting;
+        public const int TXT_PERCENTAGE = (int)UIHandler.Objs_GuildInfo_CopyMainStageDetail.Txt_Percentage;
         public const int TXT_STAGE_NME = 1234;
     }
 
     public static class EnumGuildInfoItemChapterAwardPreview
     {
         public const int ICON_IMG = 1235;
-        public const int ICON_OVERLAY = 5;   // Objs_ItemGuild_ChapterAwardPreview.Img_IconOverlay
+        public const int ICON_OVERLAY = (int)UIHandler.Objs_ItemGuild_ChapterAwardPreview.Img_IconOverlay;
         public const int ICON_QUALITY = 1236;
-        public const int TXT_NAME = 1;   // Objs_ItemGuild_ChapterAwardPreview.Txt_Name
+        public const int TXT_NAME = (int)UIHandler.Objs_ItemGuild_ChapterAwardPreview.Txt_Name;
         public const int TXT_NUMBER = 1237;
     }
 
     public static class EnumGuildInfoItemDetail
     {
         public const int BTN_CHO_CHAPTER = 1238;
-        public const int IMG_BG = 10;   // Objs_ItemGuild_CopyChapterDetail.Img_Bg
+        public const int IMG_BG = (int)UIHandler.Objs_ItemGuild_CopyChapterDetail.Img_Bg;
         public const int IMG_LOCK = 1239;
         public const int IMG_SLD = 1240;
         public const int Img_far_bg = 1241;
         public const int TEXT_CHAPTER = 1242;
-        public const int TXT_CHAPTER_NAME = 1;   // Objs_ItemGuild_CopyChapterDetail.Txt_ChapterName
-        public const int TXT_DIFFICULTY = 2;   // Objs_ItemGuild_CopyChapterDetail.Txt_Difficulty
-        public const int TXT_NEW = 12;   // Objs_ItemGuild_CopyChapterDetail.Img_New
+        public const int TXT_CHAPTER_NAME = (int)UIHandler.Objs_ItemGuild_CopyChapterDetail.Txt_ChapterName;
+        public const int TXT_DIFFICULTY = (int)UIHandler.Objs_ItemGuild_CopyChapterDetail.Txt_Difficulty;
+        public const int TXT_NEW = (int)UIHandler.Objs_ItemGuild_CopyChapterDetail.Img_New;
         public const int TXT_PRO = 1243;
         public const int TXT_PRO_PER = 1244;
-        public const int TXT_STATE = 5;   // Objs_ItemGuild_CopyChapterDetail.Txt_State
+        public const int TXT_STATE = (int)UIHandler.Objs_ItemGuild_CopyChapterDetail.Txt_State;
     }
 
     public enum Txt
     {
-        Txt_CoolTime = 10,   // Objs_ItemSkillInfo.Txt_CoolTime
+        Txt_CoolTime = (int)UIHandler.Objs_ItemSkillInfo.Txt_CoolTime,
         Txt_CoolTimeName = 1245,
         Txt_CostNum = 1246,
         Txt_CurrentRunename = 1247,
-        Txt_Des = 5,   // Objs_ItemSkillInfo.Txt_Des
+        Txt_Des = (int)UIHandler.Objs_ItemSkillInfo.Txt_Des,
         Txt_DesAndRuneDesInCharaSkill = 1248,
-        Txt_Level = 9,   // Objs_ItemSkillInfo.Txt_Level
-        Txt_LevelNeed = 3,   // Objs_ItemSkill.Txt_LevelNeed
-        Txt_Name = 3,   // Objs_ItemSkillInfo.Txt_Name
-        Txt_NameAndLevel = 2,   // Objs_ItemSkillInfo.Txt_NameAndLevel
+        Txt_Level = (int)UIHandler.Objs_ItemSkillInfo.Txt_Level,
+        Txt_LevelNeed = (int)UIHandler.Objs_ItemSkill.Txt_LevelNeed,
+        Txt_Name = (int)UIHandler.Objs_ItemSkillInfo.Txt_Name,
+        Txt_NameAndLevel = (int)UIHandler.Objs_ItemSkillInfo.Txt_NameAndLevel,
         Txt_No_Skill = 1249,
-        Txt_RuneName = 8,   // Objs_ItemSkillInfo.Txt_RuneName
+        Txt_RuneName = (int)UIHandler.Objs_ItemSkillInfo.Txt_RuneName,
         Txt_SkillName = 1250,
         Txt_Star = 1251,
-        Txt_UnLockLevel = 9,   // Objs_ItemSkill.Txt_UnLockLevel
-        txt_Runename = 8,   // Objs_ItemSkillInfo.Txt_RuneName
+        Txt_UnLockLevel = (int)UIHandler.Objs_ItemSkill.Txt_UnLockLevel,
+        txt_Runename = (int)UIHandler.Objs_ItemSkillInfo.Txt_RuneName,
     }
 
     public enum Img
     {
-        Btn_Lock = 2,   // Objs_ItemSkillSlot.Img_Lock
-        Img_Add = 1,   // Objs_ItemSkillSlot.Img_Add
-        Img_Icon = 1,   // Objs_ItemSkillInfo.Img_Icon
-        Img_New = 2,   // Objs_ItemSkillSmall.Img_New
+        Btn_Lock = (int)UIHandler.Objs_ItemSkillSlot.Img_Lock,
+        Img_Add = (int)UIHandler.Objs_ItemSkillSlot.Img_Add,
+        Img_Icon = (int)UIHandler.Objs_ItemSkillInfo.Img_Icon,
+        Img_New = (int)UIHandler.Objs_ItemSkillSmall.Img_New,
         Img_New1 = 1252,
         Img_Replace = 1253,
-        Img_RuneIcon = 7,   // Objs_ItemSkillInfo.Img_RuneIcon
+        Img_RuneIcon = (int)UIHandler.Objs_ItemSkillInfo.Img_RuneIcon,
     }
 
     public enum Btn
@@ -404,7 +404,7 @@ namespace WelriLix.Business.UI
         Btn_NotEnough = 1256,
         Btn_Star = 1257,
         Btn_UnLock = 1258,
-        Img_Cost = 2,   // Objs_ItemSkill.Txt_Cost
+        Img_Cost = (int)UIHandler.Objs_ItemSkill.Txt_Cost,
     }
 
     public enum UIInfo
@@ -422,12 +422,12 @@ namespace WelriLix.Business.UI
 
     public enum enUIBinder_CharaInfo
     {
-        Career = 7,   // Objs_ItemCharaInfo.Txt_Career
+        Career = (int)UIHandler.Objs_ItemCharaInfo.Txt_Career,
         CareerTip = 1264,
         CharAvatar = 1265,
         CharName = 1266,
         Chara = 1267,
-        Force = 5,   // Objs_ItemCharaInfo.Txt_Force
+        Force = (int)UIHandler.Objs_ItemCharaInfo.Txt_Force,
         ForceTip = 1268,
         Friendliness = 1269,
         FriendlyTip = 1270,
@@ -443,54 +443,54 @@ namespace WelriLix.Business.UI
 
     public enum enUIBinder_CharaInfoByChara
     {
-        Career = 9,   // Objs_ItemCharaInfoByChara.Txt_Career
+        Career = (int)UIHandler.Objs_ItemCharaInfoByChara.Txt_Career,
         CharaIcon = 1279,
         CharaName = 1280,
         Exp = 1281,
         Friendliness = 1282,
-        Level = 8,   // Objs_ItemCharaInfoByChara.Txt_Level
-        OnlineStatus = 12,   // Objs_ItemCharaInfoByChara.Txt_OnlineStatus
+        Level = (int)UIHandler.Objs_ItemCharaInfoByChara.Txt_Level,
+        OnlineStatus = (int)UIHandler.Objs_ItemCharaInfoByChara.Txt_OnlineStatus,
         OnlineStatusTitle = 1283,
         Power = 1284,
         PowerValue = 1285,
-        RebirthIcon = 2,   // Objs_ItemCharaInfoByChara.Img_RebirthIcon
+        RebirthIcon = (int)UIHandler.Objs_ItemCharaInfoByChara.Img_RebirthIcon,
         VipIcon = 1286,
     }
 
     public enum enUIBinder_CharaInfoInArenaMain
     {
-        ArenaCurrcyIcon = 19,   // Objs_ItemCharaInfoInArenaMain.Img_ArenaCurrcyIcon
+        ArenaCurrcyIcon = (int)UIHandler.Objs_ItemCharaInfoInArenaMain.Img_ArenaCurrcyIcon,
         ArenaRankValue = 1287,
         ArenaRumen = 1288,
-        ArenaScore = 14,   // Objs_ItemCharaInfoInArenaMain.Txt_ArenaScore
+        ArenaScore = (int)UIHandler.Objs_ItemCharaInfoInArenaMain.Txt_ArenaScore,
         ArenaScoreIcon = 1289,
-        ArenaScoreTitle = 13,   // Objs_ItemCharaInfoInArenaMain.Txt_ArenaScoreTitle
+        ArenaScoreTitle = (int)UIHandler.Objs_ItemCharaInfoInArenaMain.Txt_ArenaScoreTitle,
         ArenaScoreUpLevelTip = 1290,
         ArenaScoreValue = 1291,
-        ArenaSuccessAddCurrcy = 20,   // Objs_ItemCharaInfoInArenaMain.Txt_ArenaSuccessAddCurrcy
-        ArenaSuccessAddScore = 18,   // Objs_ItemCharaInfoInArenaMain.Txt_ArenaSuccessAddScore
-        ArenaSuccessCount = 12,   // Objs_ItemCharaInfoInArenaMain.Txt_ArenaSuccessCount
-        ArenaSuccessTitle = 17,   // Objs_ItemCharaInfoInArenaMain.Txt_ArenaSuccessTitle
+        ArenaSuccessAddCurrcy = (int)UIHandler.Objs_ItemCharaInfoInArenaMain.Txt_ArenaSuccessAddCurrcy,
+        ArenaSuccessAddScore = (int)UIHandler.Objs_ItemCharaInfoInArenaMain.Txt_ArenaSuccessAddScore,
+        ArenaSuccessCount = (int)UIHandler.Objs_ItemCharaInfoInArenaMain.Txt_ArenaSuccessCount,
+        ArenaSuccessTitle = (int)UIHandler.Objs_ItemCharaInfoInArenaMain.Txt_ArenaSuccessTitle,
         ArenaUpLevelPer = 1292,
-        Career = 3,   // Objs_ItemCharaInfoInArenaMain.Txt_Career
+        Career = (int)UIHandler.Objs_ItemCharaInfoInArenaMain.Txt_Career,
         CharAvatar = 1293,
         CharName = 1294,
-        Force = 6,   // Objs_ItemCharaInfoInArenaMain.Txt_Force
-        ForceTitle = 7,   // Objs_ItemCharaInfoInArenaMain.Txt_Force_Title
+        Force = (int)UIHandler.Objs_ItemCharaInfoInArenaMain.Txt_Force,
+        ForceTitle = (int)UIHandler.Objs_ItemCharaInfoInArenaMain.Txt_Force_Title,
         LvTip = 1295,
-        LvTitle = 5,   // Objs_ItemCharaInfoInArenaMain.Txt_Lv_Title
+        LvTitle = (int)UIHandler.Objs_ItemCharaInfoInArenaMain.Txt_Lv_Title,
         RebirthIcon = 1296,
         VipIcon = 1297,
     }
 
     public enum enUIBinder_CharaInfoInBattle
     {
-        Career = 3,   // Objs_ItemCharaInfoInBattle.Img_Career
+        Career = (int)UIHandler.Objs_ItemCharaInfoInBattle.Img_Career,
         CharAvatar = 1298,
         CharName = 1299,
         ExpGo = 1300,
         ExpTip = 1301,
-        Force = 5,   // Objs_ItemCharaInfoInBattle.Txt_Force
+        Force = (int)UIHandler.Objs_ItemCharaInfoInBattle.Txt_Force,
         LvTip = 1302,
         RebirthIcon = 1303,
         VipIcon = 1304,
