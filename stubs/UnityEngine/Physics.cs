@@ -1,0 +1,329 @@
+// Stand-in for the Unity engine: colliders, Rigidbody, CharacterController and Physics queries; only trigger enter/exit is simulated.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Headless;
+
+namespace UnityEngine
+{
+    public enum ForceMode
+    {
+        Force = 0,
+        Acceleration = 5,
+        Impulse = 1,
+        VelocityChange = 2
+    }
+
+    [Flags]
+    public enum CollisionFlags
+    {
+        None = 0,
+        Sides = 1,
+        Above = 2,
+        Below = 4
+    }
+
+    public enum QueryTriggerInteraction
+    {
+        UseGlobal = 0,
+        Ignore = 1,
+        Collide = 2
+    }
+
+    public class Collider : Component
+    {
+        [SerializeField] bool m_Enabled = true;
+        [SerializeField] bool m_IsTrigger;
+
+        public bool enabled
+        {
+            get { return m_Enabled; }
+            set { m_Enabled = value; }
+        }
+
+        public bool isTrigger
+        {
+            get { return m_IsTrigger; }
+            set { m_IsTrigger = value; }
+        }
+
+        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+
+        public Bounds bounds { get { return new Bounds(WorldCenter, Vector3.one * (Radius * 2f)); } }
+
+        internal virtual Vector3 WorldCenter { get { return transform.position; } }
+
+        internal virtual float Radius { get { return 0.5f; } }
+
+        // distance from p to this collider's surface (<= 0 inside)
+        internal virtual float Distance(Vector3 p) { return Vector3.Distance(p, WorldCenter) - Radius; }
+
+        internal static float MaxScale(Transform t)
+        {
+            var s = t.lossyScale;
+            return Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z)));
+        }
+
+        internal override void EngineEnable()
+        {
+            if (!Physics.s_Colliders.Contains(this)) Physics.s_Colliders.Add(this);
+        }
+
+        internal override void EngineDisable() { Physics.s_Colliders.Remove(this); }
+    }
+
+    public class SphereCollider : Collider
+    {
+        [SerializeField] Vector3 m_Center;
+        [SerializeField] float m_Radius = 0.5f;
+
+        public Vector3 center { get { return m_Center; } set { m_Center = value; } }
+
+        public float radius { get { return m_Radius; } set { m_Radius = value; } }
+
+        internal override Vector3 WorldCenter { get { return transform.TransformPoint(m_Center); } }
+
+        internal override float Radius { get { return m_Radius * MaxScale(transform); } }
+    }
+
+    public class BoxCollider : Collider
+    {
+        [SerializeField] Vector3 m_Center;
+        [SerializeField] Vector3 m_Size = Vector3.one;
+
+        public Vector3 center { get { return m_Center; } set { m_Center = value; } }
+
+        public Vector3 size { get { return m_Size; } set { m_Size = value; } }
+
+        internal override Vector3 WorldCenter { get { return transform.TransformPoint(m_Center); } }
+
+        internal override float Radius { get { return Vector3.Scale(m_Size, transform.lossyScale).magnitude * 0.5f; } }
+
+        internal override float Distance(Vector3 p)
+        {
+            var local = Quaternion.Inverse(transform.rotation) * (p - WorldCenter);
+            var half = Vector3.Scale(m_Size, transform.lossyScale) * 0.5f;
+            var d = new Vector3(Mathf.Abs(local.x) - Mathf.Abs(half.x), Mathf.Abs(local.y) - Mathf.Abs(half.y), Mathf.Abs(local.z) - Mathf.Abs(half.z));
+            var outside = new Vector3(Mathf.Max(d.x, 0f), Mathf.Max(d.y, 0f), Mathf.Max(d.z, 0f));
+            return outside.magnitude + Mathf.Min(Mathf.Max(d.x, Mathf.Max(d.y, d.z)), 0f);
+        }
+    }
+
+    public class CapsuleCollider : Collider
+    {
+        [SerializeField] Vector3 m_Center;
+        [SerializeField] float m_Radius = 0.5f;
+        [SerializeField] float m_Height = 2f;
+        [SerializeField] int m_Direction = 1;
+
+        public Vector3 center { get { return m_Center; } set { m_Center = value; } }
+
+        public float radius { get { return m_Radius; } set { m_Radius = value; } }
+
+        public float height { get { return m_Height; } set { m_Height = value; } }
+
+        public int direction { get { return m_Direction; } set { m_Direction = value; } }
+
+        internal override Vector3 WorldCenter { get { return transform.TransformPoint(m_Center); } }
+
+        internal override float Radius { get { return m_Radius * MaxScale(transform); } }
+
+        internal override float Distance(Vector3 p)
+        {
+            var axis = m_Direction == 0 ? Vector3.right : m_Direction == 2 ? Vector3.forward : Vector3.up;
+            axis = transform.TransformDirection(axis);
+            float half = Mathf.Max(0f, m_Height * MaxScale(transform) * 0.5f - Radius);
+            var c = WorldCenter;
+            float t = Mathf.Clamp(Vector3.Dot(p - c, axis), -half, half);
+            return Vector3.Distance(p, c + axis * t) - Radius;
+        }
+    }
+
+    public class MeshCollider : Collider
+    {
+    }
+
+    public class Rigidbody : Component
+    {
+        [SerializeField] float m_Mass = 1f;
+        [SerializeField] bool m_IsKinematic;
+        [SerializeField] bool m_UseGravity = true;
+        [SerializeField] Vector3 m_Velocity;
+
+        public float mass { get { return m_Mass; } set { m_Mass = value; } }
+
+        public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
+
+        public bool useGravity { get { return m_UseGravity; } set { m_UseGravity = value; } }
+
+        public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
+
+        public Vector3 position
+        {
+            get { return transform.position; }
+            set { transform.position = value; }
+        }
+
+        public void MovePosition(Vector3 position) { transform.position = position; }
+
+        public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
+
+        public void AddForce(Vector3 force) { }
+
+        public void AddForce(Vector3 force, ForceMode mode) { }
+    }
+
+    public class CharacterController : Collider
+    {
+        [SerializeField] Vector3 m_Center;
+        [SerializeField] float m_Radius = 0.5f;
+        [SerializeField] float m_Height = 2f;
+        [SerializeField] float m_SlopeLimit = 45f;
+        [SerializeField] float m_StepOffset = 0.3f;
+        [NonSerialized] Vector3 m_Velocity;
+        [NonSerialized] int m_MoveFrame = -1;
+
+        public Vector3 center { get { return m_Center; } set { m_Center = value; } }
+
+        public float radius { get { return m_Radius; } set { m_Radius = value; } }
+
+        public float height { get { return m_Height; } set { m_Height = value; } }
+
+        public float slopeLimit { get { return m_SlopeLimit; } set { m_SlopeLimit = value; } }
+
+        public float stepOffset { get { return m_StepOffset; } set { m_StepOffset = value; } }
+
+        public Vector3 velocity { get { return m_MoveFrame >= Time.frameCount - 1 ? m_Velocity : Vector3.zero; } }
+
+        public bool isGrounded { get { return true; } }
+
+        internal override Vector3 WorldCenter { get { return transform.TransformPoint(m_Center); } }
+
+        internal override float Radius { get { return m_Radius * MaxScale(transform); } }
+
+        public CollisionFlags Move(Vector3 motion)
+        {
+            if (!enabled || !gameObject.activeInHierarchy) return CollisionFlags.None;
+            transform.position += motion;
+            float dt = Time.deltaTime;
+            m_Velocity = dt > 0f ? motion / dt : Vector3.zero;
+            m_MoveFrame = Time.frameCount;
+            return CollisionFlags.Below;
+        }
+
+        public bool SimpleMove(Vector3 speed)
+        {
+            Move(new Vector3(speed.x, 0f, speed.z) * Time.deltaTime);
+            return true;
+        }
+    }
+
+    public static class Physics
+    {
+        internal static readonly List<Collider> s_Colliders = new List<Collider>();
+        static readonly HashSet<KeyValuePair<Collider, Collider>> s_Touching = new HashSet<KeyValuePair<Collider, Collider>>();
+
+        public const int DefaultRaycastLayers = -5;
+        public const int AllLayers = -1;
+
+        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
+
+        static IEnumerable<Collider> Live(int layerMask)
+        {
+            foreach (var c in s_Colliders.ToArray())
+                if (Object.Alive(c) && c.enabled && c.gameObject.activeInHierarchy && ((1 << c.gameObject.layer) & layerMask) != 0) yield return c;
+        }
+
+        public static bool CheckSphere(Vector3 position, float radius) { return CheckSphere(position, radius, DefaultRaycastLayers); }
+
+        public static bool CheckSphere(Vector3 position, float radius, int layerMask)
+        {
+            foreach (var c in Live(layerMask))
+                if (!c.isTrigger && c.Distance(position) <= radius) return true;
+            return false;
+        }
+
+        public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, AllLayers); }
+
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
+        {
+            var list = new List<Collider>();
+            foreach (var c in Live(layerMask))
+                if (c.Distance(position) <= radius) list.Add(c);
+            return list.ToArray();
+        }
+
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
+
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
+
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
+        {
+            hitInfo = new RaycastHit();
+            float best = maxDistance;
+            bool hit = false;
+            foreach (var c in Live(layerMask))
+            {
+                if (c.isTrigger) continue;
+                // ray against the collider's bounding sphere
+                var oc = ray.origin - c.WorldCenter;
+                float b = Vector3.Dot(oc, ray.direction);
+                float disc = b * b - (oc.sqrMagnitude - c.Radius * c.Radius);
+                if (disc < 0f) continue;
+                float t = -b - Mathf.Sqrt(disc);
+                if (t < 0f) t = -b + Mathf.Sqrt(disc);
+                if (t < 0f || t > best) continue;
+                best = t;
+                hit = true;
+                hitInfo.m_Point = ray.GetPoint(t);
+                hitInfo.m_Normal = (hitInfo.m_Point - c.WorldCenter).normalized;
+                hitInfo.m_Distance = t;
+                hitInfo.m_Collider = c;
+            }
+            return hit;
+        }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
+        {
+            RaycastHit h;
+            return Raycast(new Ray(origin, direction), out h, maxDistance, DefaultRaycastLayers);
+        }
+
+        // Trigger enter/exit between a moving body (Rigidbody or CharacterController) and trigger colliders.
+        internal static void Step()
+        {
+            var colliders = new List<Collider>(Live(AllLayers));
+            var now = new HashSet<KeyValuePair<Collider, Collider>>();
+            foreach (var body in colliders)
+            {
+                bool mover = body is CharacterController || body.attachedRigidbody != null;
+                if (!mover || body.isTrigger) continue;
+                foreach (var trig in colliders)
+                {
+                    if (!trig.isTrigger || ReferenceEquals(trig, body)) continue;
+                    if (trig.transform.IsChildOf(body.transform.root) && body.transform.IsChildOf(trig.transform.root)) continue;
+                    if (trig.Distance(body.WorldCenter) <= body.Radius) now.Add(new KeyValuePair<Collider, Collider>(body, trig));
+                }
+            }
+            foreach (var pair in now)
+            {
+                if (s_Touching.Contains(pair)) continue;
+                Runtime.SendMessage(pair.Value.gameObject, "OnTriggerEnter", pair.Key);
+                if (Object.Alive(pair.Key) && Object.Alive(pair.Value)) Runtime.SendMessage(pair.Key.gameObject, "OnTriggerEnter", pair.Value);
+            }
+            foreach (var pair in s_Touching)
+            {
+                if (now.Contains(pair) || !Object.Alive(pair.Key) || !Object.Alive(pair.Value)) continue;
+                Runtime.SendMessage(pair.Value.gameObject, "OnTriggerExit", pair.Key);
+                if (Object.Alive(pair.Key) && Object.Alive(pair.Value)) Runtime.SendMessage(pair.Key.gameObject, "OnTriggerExit", pair.Value);
+            }
+            s_Touching.Clear();
+            foreach (var pair in now) s_Touching.Add(pair);
+        }
+
+        internal static void Clear()
+        {
+            s_Colliders.Clear();
+            s_Touching.Clear();
+        }
+    }
+}

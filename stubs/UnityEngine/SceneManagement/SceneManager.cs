@@ -1,0 +1,111 @@
+// Stand-in for the Unity engine: scenes by name; loading gives an empty scene (scenes are not written), a Single load destroys what is not DontDestroyOnLoad.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Headless;
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode
+    {
+        Single = 0,
+        Additive = 1
+    }
+
+    public struct Scene
+    {
+        internal string m_Name;
+        internal int m_Index;
+
+        public string name { get { return m_Name; } }
+
+        public int buildIndex { get { return m_Index; } }
+
+        public bool isLoaded { get { return m_Name != null; } }
+
+        public bool IsValid() { return m_Name != null; }
+
+        public GameObject[] GetRootGameObjects()
+        {
+            var list = new List<GameObject>();
+            foreach (var go in Runtime.LiveObjects())
+                if (go.m_Transform.m_Parent == null && !go.m_DontDestroy && m_Name == SceneManager.s_Active.m_Name) list.Add(go);
+            return list.ToArray();
+        }
+    }
+
+    public static class SceneManager
+    {
+        internal static Scene s_Active = new Scene { m_Name = "Main", m_Index = 0 };
+        static readonly List<KeyValuePair<Scene, AsyncOperation>> s_Pending = new List<KeyValuePair<Scene, AsyncOperation>>();
+        static readonly List<LoadSceneMode> s_PendingModes = new List<LoadSceneMode>();
+
+        public static event Action<Scene, LoadSceneMode> sceneLoaded;
+
+        public static int sceneCount { get { return 1; } }
+
+        public static int sceneCountInBuildSettings { get { return 1; } }
+
+        public static Scene GetActiveScene() { return s_Active; }
+
+        public static Scene GetSceneAt(int index) { return s_Active; }
+
+        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
+
+        public static void LoadScene(string sceneName, LoadSceneMode mode) { Queue(new Scene { m_Name = sceneName, m_Index = -1 }, mode); }
+
+        public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
+
+        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { Queue(new Scene { m_Name = "Scene" + sceneBuildIndex, m_Index = sceneBuildIndex }, mode); }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return Queue(new Scene { m_Name = sceneName, m_Index = -1 }, mode); }
+
+        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return Queue(new Scene { m_Name = "Scene" + sceneBuildIndex, m_Index = sceneBuildIndex }, LoadSceneMode.Single); }
+
+        static AsyncOperation Queue(Scene scene, LoadSceneMode mode)
+        {
+            var op = new AsyncOperation();
+            s_Pending.Add(new KeyValuePair<Scene, AsyncOperation>(scene, op));
+            s_PendingModes.Add(mode);
+            return op;
+        }
+
+        // Scene loads happen at the start of the next frame, as in Unity.
+        internal static void ProcessPending()
+        {
+            while (s_Pending.Count > 0)
+            {
+                var item = s_Pending[0];
+                var mode = s_PendingModes[0];
+                s_Pending.RemoveAt(0);
+                s_PendingModes.RemoveAt(0);
+                if (!item.Value.allowSceneActivation)
+                {
+                    item.Value.m_Progress = 0.9f;
+                    s_Pending.Insert(0, item);
+                    s_PendingModes.Insert(0, mode);
+                    return;
+                }
+                if (mode == LoadSceneMode.Single)
+                {
+                    foreach (var go in Runtime.LiveObjects())
+                        if (!go.m_Destroyed && go.m_Transform.m_Parent == null && !go.m_DontDestroy) Runtime.DestroyNow(go);
+                    s_Active = item.Key;
+                    Time.s_LevelLoadTime = Time.s_Time;
+                }
+                item.Value.Complete();
+                var h = sceneLoaded;
+                if (h != null) h(item.Key, mode);
+            }
+        }
+
+        internal static void Reset()
+        {
+            s_Pending.Clear();
+            s_PendingModes.Clear();
+            s_Active = new Scene { m_Name = "Main", m_Index = 0 };
+            sceneLoaded = null;
+        }
+    }
+}
