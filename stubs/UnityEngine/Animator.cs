@@ -304,6 +304,12 @@ namespace UnityEngine
                 runs.Add(run);
             }
             m_Runs = runs.ToArray();
+            InitParameters();
+        }
+
+        void InitParameters()
+        {
+            if (!Alive(m_Controller)) return;
             foreach (var p in m_Controller.m_Parameters)
             {
                 if (p.Value == AnimatorControllerParameterType.Float && !m_Floats.ContainsKey(p.Key)) m_Floats[p.Key] = 0f;
@@ -506,7 +512,17 @@ namespace UnityEngine
 
         public void CrossFade(string stateName, float normalizedTransitionDuration, int layer) { Play(stateName, layer, 0f); }
 
+        // Back to the default state on the next update, parameters back to their defaults.
         public void Rebind()
+        {
+            ResetStates();
+            m_Floats.Clear();
+            m_Ints.Clear();
+            m_Bools.Clear();
+            InitParameters();
+        }
+
+        void ResetStates()
         {
             if (m_Runs == null) return;
             foreach (var run in m_Runs)
@@ -516,6 +532,9 @@ namespace UnityEngine
                 run.time = 0f;
             }
         }
+
+        // A disabled Animator starts again from its default state when enabled.
+        internal override void EngineDisable() { ResetStates(); }
 
         public void Update(float deltaTime) { EngineUpdate(deltaTime); }
 

@@ -17,6 +17,50 @@ namespace UnityEngine
 
     public static class JsonUtility
     {
+        // Server data may carry a bool as 0/1 or "true", and a number where a string is expected.
+        sealed class LenientBool : JsonConverter<bool>
+        {
+            public override bool Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
+            {
+                switch (reader.TokenType)
+                {
+                    case JsonTokenType.True: return true;
+                    case JsonTokenType.False: return false;
+                    case JsonTokenType.Number: return reader.GetDouble() != 0;
+                    case JsonTokenType.String:
+                        var v = reader.GetString();
+                        double d;
+                        if (double.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d)) return d != 0;
+                        return string.Equals(v, "true", StringComparison.OrdinalIgnoreCase);
+                    default: return false;
+                }
+            }
+
+            public override void Write(Utf8JsonWriter writer, bool value, JsonSerializerOptions options) { writer.WriteBooleanValue(value); }
+        }
+
+        sealed class LenientString : JsonConverter<string>
+        {
+            public override bool HandleNull { get { return true; } }
+
+            public override string Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
+            {
+                switch (reader.TokenType)
+                {
+                    case JsonTokenType.String: return reader.GetString();
+                    case JsonTokenType.Null: return "";
+                    case JsonTokenType.Number:
+                    case JsonTokenType.True:
+                    case JsonTokenType.False:
+                        using (var doc = JsonDocument.ParseValue(ref reader)) return doc.RootElement.GetRawText();
+                    default:
+                        using (var doc = JsonDocument.ParseValue(ref reader)) return doc.RootElement.GetRawText();
+                }
+            }
+
+            public override void Write(Utf8JsonWriter writer, string value, JsonSerializerOptions options) { writer.WriteStringValue(value ?? ""); }
+        }
+
         static readonly JsonSerializerOptions s_Options = MakeOptions(false);
         static readonly JsonSerializerOptions s_Pretty = MakeOptions(true);
 
@@ -33,6 +77,7 @@ namespace UnityEngine
                 AllowTrailingCommas = true,
                 ReadCommentHandling = JsonCommentHandling.Skip,
                 Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping,
+                Converters = { new LenientBool(), new LenientString() },
             };
         }
 
@@ -65,6 +110,9 @@ namespace UnityEngine
         public static string ToJson(object obj, bool prettyPrint)
         {
             if (obj == null) return "";
+            // like Unity, only an object with fields serializes; a bare collection or value gives {}
+            var t = obj.GetType();
+            if (t.IsPrimitive || t.IsEnum || obj is string || obj is System.Collections.IEnumerable) return "{}";
             return JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? s_Pretty : s_Options);
         }
 
