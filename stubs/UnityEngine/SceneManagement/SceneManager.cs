@@ -63,6 +63,14 @@ namespace UnityEngine.SceneManagement
 
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return Queue(new Scene { m_Name = "Scene" + sceneBuildIndex, m_Index = sceneBuildIndex }, LoadSceneMode.Single); }
 
+        // Additive scenes hold nothing headless, so unloading one only completes.
+        public static AsyncOperation UnloadSceneAsync(string sceneName)
+        {
+            var op = new AsyncOperation();
+            op.Complete();
+            return op;
+        }
+
         static AsyncOperation Queue(Scene scene, LoadSceneMode mode)
         {
             var op = new AsyncOperation();
