@@ -288,33 +288,36 @@ namespace UnityEngine
             return Raycast(new Ray(origin, direction), out h, maxDistance, DefaultRaycastLayers);
         }
 
-        // Trigger enter/exit between a moving body (Rigidbody or CharacterController) and trigger colliders.
+        static bool Mover(Collider c) { return c is CharacterController || c.attachedRigidbody != null; }
+
+        // Trigger enter/exit: a trigger collider and another collider overlap and one of the two moves
+        // as a body (has a Rigidbody or is a CharacterController). Both objects get the message.
         internal static void Step()
         {
             var colliders = new List<Collider>(Live(AllLayers));
             var now = new HashSet<KeyValuePair<Collider, Collider>>();
-            foreach (var body in colliders)
+            foreach (var trig in colliders)
             {
-                bool mover = body is CharacterController || body.attachedRigidbody != null;
-                if (!mover || body.isTrigger) continue;
-                foreach (var trig in colliders)
+                if (!trig.isTrigger) continue;
+                foreach (var other in colliders)
                 {
-                    if (!trig.isTrigger || ReferenceEquals(trig, body)) continue;
-                    if (trig.transform.IsChildOf(body.transform.root) && body.transform.IsChildOf(trig.transform.root)) continue;
-                    if (trig.Distance(body.WorldCenter) <= body.Radius) now.Add(new KeyValuePair<Collider, Collider>(body, trig));
+                    if (ReferenceEquals(trig, other) || ReferenceEquals(trig.transform.root, other.transform.root)) continue;
+                    if (!Mover(trig) && !Mover(other)) continue;
+                    if (other.isTrigger && other.m_InstanceId < trig.m_InstanceId) continue;
+                    if (trig.Distance(other.WorldCenter) <= other.Radius) now.Add(new KeyValuePair<Collider, Collider>(trig, other));
                 }
             }
             foreach (var pair in now)
             {
                 if (s_Touching.Contains(pair)) continue;
-                Runtime.SendMessage(pair.Value.gameObject, "OnTriggerEnter", pair.Key);
-                if (Object.Alive(pair.Key) && Object.Alive(pair.Value)) Runtime.SendMessage(pair.Key.gameObject, "OnTriggerEnter", pair.Value);
+                Runtime.SendMessage(pair.Key.gameObject, "OnTriggerEnter", pair.Value);
+                if (Object.Alive(pair.Key) && Object.Alive(pair.Value)) Runtime.SendMessage(pair.Value.gameObject, "OnTriggerEnter", pair.Key);
             }
             foreach (var pair in s_Touching)
             {
                 if (now.Contains(pair) || !Object.Alive(pair.Key) || !Object.Alive(pair.Value)) continue;
-                Runtime.SendMessage(pair.Value.gameObject, "OnTriggerExit", pair.Key);
-                if (Object.Alive(pair.Key) && Object.Alive(pair.Value)) Runtime.SendMessage(pair.Key.gameObject, "OnTriggerExit", pair.Value);
+                Runtime.SendMessage(pair.Key.gameObject, "OnTriggerExit", pair.Value);
+                if (Object.Alive(pair.Key) && Object.Alive(pair.Value)) Runtime.SendMessage(pair.Value.gameObject, "OnTriggerExit", pair.Key);
             }
             s_Touching.Clear();
             foreach (var pair in now) s_Touching.Add(pair);
