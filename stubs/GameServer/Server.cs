@@ -248,6 +248,15 @@ namespace GameServer
                         return new Reply(ErrorNameTaken, "This name is taken.");
                     return CharacterList(acc);
                 }
+                case "DeleteCharacter":
+                {
+                    int.TryParse(Field("character_id"), out int id);
+                    var ch = acc == null ? null : _store.Character(id);
+                    if (ch == null || ch.AccountId != acc.Id)
+                        return new Reply(ErrorNoCharacter, "This character does not exist.");
+                    _store.DeleteCharacter(ch);
+                    return CharacterList(acc);
+                }
                 case "EnterCharacter":
                 {
                     int.TryParse(Field("character_id"), out int id);
@@ -266,6 +275,8 @@ namespace GameServer
                 return new Reply(ErrorUnpaid, "The payment was not confirmed.");
             if (!_store.Protocols.ContainsKey(protocol))
                 return new Reply(ErrorUnknownProtocol, "Unknown request " + protocol + ".");
+            if (protocol == "EndBattle")
+                _store.EndBattle(me, f);
             _store.Apply(me, protocol, f);
             return Records(new Reply(), me, protocol);
         }

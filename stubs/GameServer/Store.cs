@@ -45,8 +45,9 @@ namespace GameServer
 
     /// <summary>
     /// data/prototype/*.json: the prototype tables (an array of rows, or one object for a *_setting).
-    /// data/character.json: the records a new character starts with; "$x" is replaced by the text and "#x" by the
-    /// number of x (char, account, now, the request's fields).
+    /// data/character.json: the records a new character starts with ("table@2": rows only career 2 gets); "$x" is
+    /// replaced by the text and "#x" by the number of x (char, account, now, name, avatar, career, profession, the
+    /// request's fields).
     /// data/world.json: other players' records (rankings, search results, chat rooms ...), by reply key.
     /// data/protocols.json: per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields}}.
     /// </summary>
@@ -121,6 +122,8 @@ namespace GameServer
 
         public Character Character(int id) => _characters.TryGetValue(id, out var ch) ? ch : null;
 
+        public void DeleteCharacter(Character ch) => _characters.Remove(ch.Id);
+
         public Character CharacterByToken(string token) => string.IsNullOrEmpty(token) ? null : _characters.Values.FirstOrDefault(c => c.Token == token);
 
         public IEnumerable<Character> CharactersOf(Account acc) => _characters.Values.Where(c => c.AccountId == acc.Id).OrderBy(c => c.Id);
@@ -135,12 +138,18 @@ namespace GameServer
             var values = new Dictionary<string, string>
             {
                 ["char"] = ch.Id.ToString(), ["account"] = acc.Id.ToString(), ["now"] = Now(),
-                ["name"] = name, ["avatar"] = avatar, ["career"] = career.ToString(),
+                ["name"] = name, ["avatar"] = avatar, ["career"] = career.ToString(), ["profession"] = (career * 100 + 1).ToString(),
             };
             foreach (var kv in _template)
             {
+                string[] key = kv.Key.Split('@');
+                if (key.Length > 1 && key[1] != career.ToString())
+                    continue;
                 var rows = kv.Value is JsonArray ? (JsonArray)Fill(kv.Value, values) : new JsonArray(Fill(kv.Value, values));
-                ch.Records[kv.Key] = rows;
+                if (ch.Records.TryGetValue(key[0], out var have))
+                    foreach (var row in rows.ToArray()) { rows.Remove(row); have.Add(row); }
+                else
+                    ch.Records[key[0]] = rows;
             }
             _characters[ch.Id] = ch;
             return ch;
@@ -168,7 +177,7 @@ namespace GameServer
                         ch.Records[kv.Key] = rows = new JsonArray();
                     var row = (JsonObject)Fill(kv.Value, values);
                     if (!row.ContainsKey("id"))
-                        row["id"] = rows.Select(r => (int)r["id"]).DefaultIfEmpty(0).Max() + 1;
+                        row["id"] = rows.Select(r => Int(r["id"])).DefaultIfEmpty(0).Max() + 1;
                     rows.Add(row);
                 }
             }
@@ -183,6 +192,32 @@ namespace GameServer
                 }
             }
         }
+
+        /// <summary>
+        /// A won battle (result 1) pays the stage's gold and exp; a won boss battle (StartBattle's is_boss) moves the
+        /// character on to the stage of the same kind with the next progress, as the idle battle's next level.
+        /// </summary>
+        public void EndBattle(Character ch, Dictionary<string, string> fields)
+        {
+            var stages = ((JsonArray)_prototype["stage_config"]).Select(n => (JsonObject)n).ToList();
+            var stage = stages.FirstOrDefault(s => Int(s["id"]).ToString() == fields.GetValueOrDefault("stage_id"));
+            if (fields.GetValueOrDefault("result") != "1" || stage == null)
+                return;
+            var ci = ch.Row("character_info");
+            ci["gold"] = Int(ci["gold"]) + Int(stage["gold"]);
+            ci["exp"] = Int(ci["exp"]) + Int(stage["exp"]);
+            if (Int(ch.Row("battle_info")["is_boss"]) != 1)
+                return;
+            var next = stages.FirstOrDefault(s => Int(s["type_enum"]) == Int(stage["type_enum"]) && Int(s["progress"]) == Int(stage["progress"]) + 1);
+            if (next == null)
+                return;
+            ci["stage"] = Int(next["id"]);
+            ci["progress"] = Int(next["progress"]);
+            var statistic = ch.Row("character_statistic_info");
+            statistic["stage_progress"] = Math.Max(Int(statistic["stage_progress"]), Int(next["progress"]));
+        }
+
+        static int Int(JsonNode n) => n == null ? 0 : int.Parse(n.ToJsonString());
 
         /// <summary>
         /// A reply key's records: dict_ keys are other players' (world.json); others are the character's own table
