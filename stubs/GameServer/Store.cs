@@ -49,7 +49,8 @@ namespace GameServer
     /// replaced by the text and "#x" by the number of x (char, account, now, name, avatar, career, profession, the
     /// request's fields).
     /// data/world.json: other players' records (rankings, search results, chat rooms ...), by reply key.
-    /// data/protocols.json: per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields}}.
+    /// data/protocols.json: per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields}};
+    /// an entry "Name?field=value" adds rows or sets fields only for requests with that value.
     /// </summary>
     sealed class Store
     {
@@ -166,8 +167,18 @@ namespace GameServer
         /// <summary>The "add" rows and "set" fields of the protocol's entry, filled from the request.</summary>
         public void Apply(Character ch, string protocol, Dictionary<string, string> fields)
         {
-            if (!(Protocols[protocol] is JsonObject entry))
-                return;
+            foreach (var kv in Protocols.ToList())
+            {
+                // "Name?field=value" entries apply only to requests with that field value.
+                string[] key = kv.Key.Split('?', '=');
+                if (key[0] == protocol && kv.Value is JsonObject entry
+                    && (key.Length == 1 || key.Length == 3 && fields.GetValueOrDefault(key[1]) == key[2]))
+                    Apply(ch, entry, fields);
+            }
+        }
+
+        void Apply(Character ch, JsonObject entry, Dictionary<string, string> fields)
+        {
             var values = new Dictionary<string, string>(fields) { ["char"] = ch.Id.ToString(), ["account"] = ch.AccountId.ToString(), ["now"] = Now() };
             if (entry["add"] is JsonObject add)
             {
