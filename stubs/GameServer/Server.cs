@@ -49,12 +49,13 @@ namespace GameServer
         public const int ErrorNoCharacter = 1004;
         public const int ErrorUnpaid = 3001;
 
-        static readonly JsonSerializerOptions JsonOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+        internal static readonly JsonSerializerOptions JsonOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
         readonly HttpListener _listener = new HttpListener();
         readonly List<LoggedRequest> _requests = new List<LoggedRequest>();
         readonly object _lock = new object();
         readonly Store _store;
+        ChatGateway _chat;
         Task _loop;
 
         /// <summary>Where each request line is also written (the player's console); null writes nowhere.</summary>
@@ -83,12 +84,15 @@ namespace GameServer
 
         public void Start()
         {
+            _chat = new ChatGateway(_store, _lock, line => Log?.WriteLine(line));
+            _store.WorldValues["gateway"] = _chat.Address;
             _listener.Start();
             _loop = Task.Run(Loop);
         }
 
         public void Dispose()
         {
+            _chat?.Dispose();
             try { _listener.Stop(); _listener.Close(); } catch (ObjectDisposedException) { }
         }
 

@@ -60,6 +60,8 @@ namespace GameServer
         JsonObject _template;
         JsonObject _world;
         public JsonObject Protocols;
+        /// <summary>"$x" values of world.json and the prototype tables (gateway: the chat gateway's address).</summary>
+        public readonly Dictionary<string, string> WorldValues = new Dictionary<string, string>();
 
         readonly List<Account> _accounts = new List<Account>();
         readonly Dictionary<int, Character> _characters = new Dictionary<int, Character>();
@@ -91,20 +93,20 @@ namespace GameServer
 
         public static string NewToken() => Guid.NewGuid().ToString("N");
 
-        /// <summary>One row per table; updatetime is a digest of the table, so a changed table is fetched again.</summary>
+        /// <summary>One row per table; updatetime is a digest of the table as sent, so a changed table is fetched again.</summary>
         public JsonArray PrototypeConfig()
         {
             var rows = new JsonArray();
             int id = 1;
             foreach (var kv in _prototype)
             {
-                byte[] hash = SHA1.HashData(Encoding.UTF8.GetBytes(kv.Value.ToJsonString()));
+                byte[] hash = SHA1.HashData(Encoding.UTF8.GetBytes(Table(kv.Key).ToJsonString()));
                 rows.Add(new JsonObject { ["id"] = id++, ["name"] = kv.Key, ["updatetime"] = Convert.ToHexString(hash, 0, 8), ["ver"] = "1" });
             }
             return rows;
         }
 
-        public JsonNode Table(string name) => _prototype.TryGetValue(name, out var node) ? node.DeepClone() : null;
+        public JsonNode Table(string name) => _prototype.TryGetValue(name, out var node) ? Fill(node, WorldValues) : null;
 
         public Account CreateAccount(string name, string password)
         {
@@ -239,7 +241,7 @@ namespace GameServer
             string bare = key.StartsWith("both_") ? key.Substring(5) : key;
             if (!key.StartsWith("dict_") && ch.Records.TryGetValue(bare, out var rows))
                 return rows.DeepClone();
-            return _world.TryGetPropertyValue(key, out var node) ? node.DeepClone() : null;
+            return _world.TryGetPropertyValue(key, out var node) ? Fill(node, WorldValues) : null;
         }
 
         static JsonNode Fill(JsonNode node, Dictionary<string, string> values)
