@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine.Headless;
+using WelriLix.Util.Notify;
+using Xunit;
+
+// The engine, the notification hub and the client's storages are process-wide, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>The client's own senders, HttpManager and DataManager over the engine loop, against the stand-in server.</summary>
+public class NetTests : IDisposable
+{
+    readonly GameServer.Server server = new GameServer.Server();
+    readonly string dir = Path.Combine(Path.GetTempPath(), "net-tests-" + Guid.NewGuid().ToString("N"));
+
+    public NetTests()
+    {
+        Engine.Reset(dir);
+        server.Start();
+        ProtocolManager.baseUrl = server.BaseUrl;
+        HttpManager.is_busy = false;
+        DataManager.ClearMyStorageData();
+        DataStorage.Instance.my_account_info = null;
+        DataStorage.Instance.dict_character_info.Clear();
+        PrototypeStorage.Instance.dict_prototype_config.Clear();
+    }
+
+    public void Dispose()
+    {
+        server.Dispose();
+        if (Directory.Exists(dir))
+            Directory.Delete(dir, true);
+    }
+
+    /// <summary>Runs the loop until the protocol's Server_ notification and returns its code.</summary>
+    static int Await(string protocol, Action send)
+    {
+        int? code = null;
+        Action<int> done = c => code = c;
+        NotifyMgr.AddListener("Server_" + protocol, done);
+        send();
+        Engine.RunUntil(() => code.HasValue, 300);
+        NotifyMgr.RemoveListener("Server_" + protocol, done);
+        Assert.True(code.HasValue, protocol + " got no answer");
+        return code.Value;
+    }
+
+    [Fact]
+    public void GuestFetchesTablesCreatesAndEntersACharacter()
+    {
+        bool loaded = false;
+        Action onLoaded = () => loaded = true;
+        NotifyMgr.AddListener("Server_PrototypeComplete_Progress", onLoaded);
+        DataManager.initPrototype(true);
+        Assert.True(Engine.RunUntil(() => loaded, 300));
+        NotifyMgr.RemoveListener("Server_PrototypeComplete_Progress", onLoaded);
+        Assert.Equal("OK", DataParserHelper.getMessage(4015));
+        Assert.True(PrototypeStorage.Instance.dict_stage_config.ContainsKey(101001));
+        Assert.Equal(0, PrototypeStorage.Instance.s_shop_setting.approve_version);
+        Assert.True(File.Exists(Path.Combine(dir, "Storage", "dict_prototype_config.txt")));
+
+        Assert.Equal(0, Await("CreateAccount", () => Protocol_login.CreateAccount("[auto]", "123456", 0, string.Empty)));
+        account_info account = DataStorage.Instance.my_account_info;
+        Assert.StartsWith("guest", account.account);
+        Assert.Equal(0, Await("LoginAccount", () => Protocol_login.LoginAccount(account.account, "123456")));
+        string token = DataStorage.Instance.my_account_info.account_token;
+
+        Assert.Equal(0, Await("CreateCharacter", () => Protocol_login.CreateCharacter(token, "Hero", "avatar_2", 2)));
+        character_info created = DataStorage.Instance.dict_character_info.Values.Single(c => c.account_id == account.id);
+        Assert.Equal("Hero", created.name);
+        Assert.Equal(201, created.profession);
+
+        Assert.Equal(0, Await("EnterCharacter", () => Protocol_login.EnterCharacter(token, created.id)));
+        DataStorage ds = DataStorage.Instance;
+        Assert.Equal(created.id, DataManager.my_character_id);
+        Assert.NotEqual("0", ds.my_character_info.access_token);
+        Assert.Equal(50, ds.my_character_statistic_info.bagslot_num);
+        Assert.Equal(8, ds.my_equipslot_info_arr.Count);
+        Assert.Contains(ds.my_item_info_arr, i => i.item_id == 120101 && i.part == 1);
+        Assert.Contains(ds.my_skill_info_arr, s => s.skill_id == 2101);
+
+        // The lobby's first calls: both wait in HttpManager's queue and go out one after the other.
+        Assert.Equal(0, Await("GetAllEmail", () =>
+        {
+            Protocol_utility.GetTopLeaderBoard(1, 0, 100);
+            Protocol_utility.GetAllEmail(0, 20);
+        }));
+        Assert.Equal(3, ds.dict_lb_battle_power_info.Count);
+        Assert.Equal("Welcome", ds.my_mail_info_arr[0].title);
+
+        Assert.Equal(new[] { "GetPrototypeConfig", "GetPrototypeStorage", "CreateAccount", "LoginAccount", "CreateCharacter", "EnterCharacter", "GetTopLeaderBoard", "GetAllEmail" },
+            server.Requests.Select(r => r.Protocol));
+        Assert.Equal("avatar_2", server.Requests[4].Fields["avatar"]);
+        Assert.Equal(ds.my_character_info.access_token, server.Requests.Last().AccessToken);
+    }
+
+    [Fact]
+    public void WrongPasswordIsAnsweredWithTheServersError()
+    {
+        Assert.Equal(0, Await("CreateAccount", () => Protocol_login.CreateAccount("[auto]", "123456", 0, string.Empty)));
+        int shown = 0;
+        Action<int> show = c => shown = c;
+        NotifyMgr.AddListener("Storage_error_code", show);
+        bool failed = false;
+        HttpManager.Instance.ignore_bz = true;
+        int code = Await("LoginAccount", () =>
+        {
+            Protocol_login.LoginAccount(DataStorage.Instance.my_account_info.account, "654321");
+            ProtocolManager.SetHttpCallback(null, () => failed = true);
+        });
+        HttpManager.Instance.ignore_bz = false;
+        NotifyMgr.RemoveListener("Storage_error_code", show);
+
+        Assert.Equal(GameServer.Server.ErrorWrongPassword, code);
+        Assert.Equal(code, shown);
+        Assert.True(failed);
+        Assert.Equal("Wrong account name or password.", DataManager.getLastError.desc);
+        Assert.Equal("654321", server.Requests.Last().Fields["password"]);
+    }
+
+    [Fact]
+    public void ErrorCodeComesFirstAndOwnRecordsAreFiltered()
+    {
+        DataStorage ds = DataStorage.Instance;
+        string reply = "{\"error_code\":\"{\\\"code\\\":7,\\\"desc\\\":\\\"busy\\\"}\","
+            + "\"character_info\":\"[{\\\"id\\\":5,\\\"name\\\":\\\"Five\\\"}]\","
+            + "\"item_info\":\"[{\\\"id\\\":1,\\\"item_id\\\":300001,\\\"character_id\\\":6}]\","
+            + "\"dict_skill_info\":\"[{\\\"character_id\\\":6,\\\"skill_id\\\":1101}]\"}";
+        Assert.Equal(7, DataManager.parseServerData(reply, "EnterCharacter"));
+        // An error before character_info keeps the own character; the row still lands among the others.
+        Assert.Null(ds.my_character_info);
+        Assert.Equal("Five", ds.dict_character_info[5].name);
+        // Only rows owned by the own character reach my_*_arr; dict_ keys fill only the per-character lists.
+        Assert.Empty(ds.my_item_info_arr);
+        Assert.Empty(ds.my_skill_info_arr);
+        Assert.Equal(1101, ds.dict_skill_info_arr[6][0].skill_id);
+    }
+
+    [Fact]
+    public void FailedTransportRetriesOnlyRetryProtocols()
+    {
+        ProtocolManager.baseUrl = "http://127.0.0.1:1/";
+        // SyncSetting has retry 0: its handler gets 404 and the queue moves on.
+        Assert.Equal(404, Await("SyncSetting", () => Protocol_character.SyncSetting("auto_skill", 1, 0, 0, 0, 0)));
+        Assert.False(HttpManager.is_busy);
+
+        // GetPrototypeConfig has retry 1: the request is held (is_busy) until the dialog's Confirm retries it.
+        Protocol_prototype.GetPrototypeConfig();
+        Engine.Run(5);
+        Assert.True(HttpManager.is_busy);
+        ProtocolManager.baseUrl = server.BaseUrl;
+        Assert.Equal(0, Await("GetPrototypeConfig", () => HttpManager.Instance.RetryRequest("GetPrototypeConfig", Protocol_prototype.rep_GetPrototypeConfig, new Dictionary<string, string>())));
+        Assert.False(HttpManager.is_busy);
+        Assert.Equal("GetPrototypeConfig", server.Requests.Single().Protocol);
+    }
+}
