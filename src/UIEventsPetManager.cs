@@ -1,9 +1,6 @@
 using WelriLix.Util.Notify;
-using PelriZo;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using RPGGame;
-using UI;
 
 /// <summary>
 /// Placeholder component with no behaviour.

@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using WelriLix.Business.UI;
 using WelriLix.Module.UI;
-using PathologicalGames;
 using WelriLix.Module.UI.HUDText;
-using DarkTonic.MasterAudio;
 
 [System.Serializable]
 class MainTownMenu
@@ -206,7 +204,7 @@ public class UIMainTown : MonoBehaviour
     void SetControllerEnable()
     {
         if (!isShow) return;
-        UIEnum_Special topPanel = UIHub.instance.GetHolderToppest();
+        UIEnum_Special topPanel = (UIEnum_Special)UIHub.instance.GetHolderToppest();
         // For this top panel the camera is left in whatever state it already has.
         if ((int)topPanel == 76) return;
         // Panning is enabled only while the town itself is the topmost holder.

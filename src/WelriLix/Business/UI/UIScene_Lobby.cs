@@ -1,8 +1,6 @@
 namespace WelriLix.Business.UI
 {
-    using WelriLix.Business.Rule;
     using WelriLix.Module.Asset;
-    using WelriLix.Module.Audio;
     using WelriLix.Module.Cameras;
     using WelriLix.Module.Guide;
     using WelriLix.Module.UI;
@@ -193,7 +191,7 @@ namespace WelriLix.Business.UI
         {
             CameraManager.Instance.SetActive(isActive);
             AudioManager.Instance.SetBattleSoundEffectOnOff(isActive);
-            AudioManager.Instance.SwitchBGMType(isActive ? BGMTypeEnum.Battle : BGMTypeEnum.Lobby);
+            AudioManager.Instance.SwitchBGMType(isActive ? BGMTypeEnum.BATTLE_BGM : BGMTypeEnum.MAINTOWN_BGM);
         }
 
         /// <summary>
