@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Utility;
-using ars_escape.protocol;
 
 namespace GameSystem
 {

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using Utility.JobSystem;
 using WelriLix.Util.Notify;
-using ars_escape.protocol;
 
 namespace GameSystem
 {

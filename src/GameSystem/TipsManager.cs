@@ -5,7 +5,6 @@ using UnityEngine.SceneManagement;
 using WelriLix.Util.Notify;
 using GameSystem.ItemSystem;
 using WelriLix.Business.UI;
-using ars_escape.protocol;
 
 namespace GameSystem
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using GameSystem.ItemSystem;
 using WelriLix.Util.Notify;
-using ars_escape.protocol;
 
 namespace GameSystem.ItemSystem
 {

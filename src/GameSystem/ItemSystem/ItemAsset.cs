@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using ars_escape.protocol;
 
 namespace GameSystem.ItemSystem
 {
