@@ -1,5 +1,3 @@
-using WelriLix.Util.Command;
-using WelriLix.Util.Logger;
 using WelriLix.Util.Notify;
 using Utility;
 using UnityEngine;

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using WelriLix.Module.UI;
-using WelriLix.Game;
 using UnityEngine.UI;
 
 

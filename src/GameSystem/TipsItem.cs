@@ -1,4 +1,3 @@
-using WelriLix.Module.Json;
 using WelriLix.Util.Notify;
 
 namespace GameSystem

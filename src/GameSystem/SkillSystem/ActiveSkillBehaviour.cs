@@ -1,6 +1,5 @@
 using UnityEngine;
 using WelriLix.Util;
-using WelriLix.Util.Audio;
 
 #pragma warning disable
 namespace GameSystem.SkillSystem
