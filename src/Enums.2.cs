@@ -272,7 +272,6 @@ public enum StageType
     RobStage = 6,
     GuildRaidStage = 7,
     GuildWarStage = 8,
-    GuildRaid = GuildRaidStage,
 }
 
 public enum FriendType

@@ -53,7 +53,7 @@ namespace GameSystem {
             Clear();//单一数据库,清空数据
             base.UpdateByPrototype();
             foreach (stage_config config in PrototypeStorage.Instance.dict_stage_config.Values) {
-                if (config.type_enum == (int)StageType.ArenaStage) {
+                if (config.type_enum == (int)ENUM_STAGE.ENUM_STAGE_ARENA) {
                     // A duplicate id in config updates the existing asset instead of adding a
                     // second one.
                     StageAsset asset = this.GetById(config.id);

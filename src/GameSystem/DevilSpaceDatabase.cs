@@ -50,7 +50,7 @@ namespace GameSystem {
             Clear();//单一数据库,清空数据
             base.UpdateByPrototype();
             foreach (stage_config config in PrototypeStorage.Instance.dict_stage_config.Values) {
-                if (config.type_enum == (int)StageType.DevilSpace) {
+                if (config.type_enum == (int)ENUM_STAGE.ENUM_STAGE_DEMON_SPACE) {
                     // Reuses an asset with the same id, so duplicate ids collapse into one entry
                     // updated by the last row.
                     StageAsset asset = this.GetById(config.id);

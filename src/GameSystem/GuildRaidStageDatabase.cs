@@ -49,7 +49,7 @@ namespace GameSystem {
             Clear();//单一数据库,清空数据
             base.UpdateByPrototype();
             foreach (stage_config config in PrototypeStorage.Instance.dict_stage_config.Values) {
-                if (config.type_enum == (int)StageType.GuildRaid) {
+                if (config.type_enum == (int)ENUM_STAGE.ENUM_STAGE_GUILD_STAGE) {
                     StageAsset asset = this.GetById(config.id);
                     if (asset == null) {
                         asset = new StageAsset();

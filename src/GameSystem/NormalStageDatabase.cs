@@ -47,7 +47,7 @@ namespace GameSystem {
             // call.
             Objects.Clear();//单一数据库,清空数据
             foreach (stage_config config in PrototypeStorage.Instance.dict_stage_config.Values) {
-                if (config.type_enum == (int)StageType.SingleplayStage) {
+                if (config.type_enum == (int)ENUM_STAGE.ENUM_STAGE_NORMAL) {
                     // Same id seen twice updates one asset rather than adding a duplicate.
                     StageAsset asset = this.GetById(config.id);
                     if (asset == null) {

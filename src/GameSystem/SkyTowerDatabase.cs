@@ -49,7 +49,7 @@ namespace GameSystem {
             Clear();//单一数据库,清空数据
             base.UpdateByPrototype();
             foreach (stage_config config in PrototypeStorage.Instance.dict_stage_config.Values) {
-                if (config.type_enum == (int)StageType.SkyTower) {
+                if (config.type_enum == (int)ENUM_STAGE.ENUM_STAGE_SKY_TOWER) {
                     // Duplicate ids reuse the same asset, last row winning.
                     StageAsset asset = this.GetById(config.id);
                     if (asset == null) {
