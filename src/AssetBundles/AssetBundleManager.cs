@@ -9,8 +9,6 @@ namespace AssetBundles
 	/// </summary>
 	public class AssetBundleManager : MonoBehaviour
 	{
-		const string ManifestBundleName = "Android";
-
 		public static string BaseDownloadingURL = string.Empty;
 		public static AssetBundleManifest m_AssetBundleManifest = null;
 		public static Dictionary<string, LoadedAssetBundle> m_LoadedAssetBundles = new Dictionary<string, LoadedAssetBundle>();
@@ -26,12 +24,12 @@ namespace AssetBundles
 
 		public static void SetSourceAssetBundleURL(string absolutePath)
 		{
-			BaseDownloadingURL = absolutePath;
+			BaseDownloadingURL = absolutePath + Utility.GetPlatformName() + "/";
 		}
 
 		public static void SetSourceAssetBundleDirectory(string relativePath)
 		{
-			BaseDownloadingURL = "file://" + Application.persistentDataPath + "/" + relativePath;
+			BaseDownloadingURL = "file://" + Application.persistentDataPath + "/" + relativePath + Utility.GetPlatformName() + "/";
 		}
 
 		/// <summary>
@@ -43,8 +41,9 @@ namespace AssetBundles
 			GameObject go = new GameObject("AssetBundleManager", typeof(AssetBundleManager));
 			DontDestroyOnLoad(go);
 
-			LoadAssetBundle(ManifestBundleName, true);
-			AssetBundleLoadManifestOperation operation = new AssetBundleLoadManifestOperation(ManifestBundleName, "AssetBundleManifest", typeof(AssetBundleManifest));
+			string manifestBundleName = Utility.GetPlatformName();
+			LoadAssetBundle(manifestBundleName, true);
+			AssetBundleLoadManifestOperation operation = new AssetBundleLoadManifestOperation(manifestBundleName, "AssetBundleManifest", typeof(AssetBundleManifest));
 			m_InProgressOperations.Add(operation);
 			return operation;
 		}
