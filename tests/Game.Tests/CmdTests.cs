@@ -1,0 +1,157 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using GameSystem;
+using UnityEngine;
+using UnityEngine.Headless;
+using WelriLix.Module.UI;
+using WelriLix.Util.Notify;
+using Xunit;
+
+// Developer tools and audio: the CUDLR console, automation, the test panels, music over the FMOD stand-in.
+public class CmdTests
+{
+    // A stand-in server on this machine, with the client's base url pointed at it, the prototype
+    // tables loaded and a fresh character entered.
+    static GameServer.Server StartServer()
+    {
+        Engine.Reset(Path.Combine(Path.GetTempPath(), "cmdtests"));
+        var server = new GameServer.Server();
+        server.Start();
+        ProtocolManager.baseUrl = server.BaseUrl;
+        return server;
+    }
+
+    static GameServer.Server EnterGame()
+    {
+        var server = StartServer();
+        DataManager.initPrototype(false);
+        Assert.True(Engine.RunUntil(() => PrototypeStorage.Instance.dict_automation_task_config.Count > 0 && !HttpManager.is_busy, 600));
+        Protocol_login.CreateAccount("cmd" + Guid.NewGuid().ToString("N").Substring(0, 8), "123456", 0, "");
+        Engine.RunUntil(() => !HttpManager.is_busy, 300);
+        string token = DataStorage.Instance.my_account_info.account_token;
+        Protocol_login.CreateCharacter(token, "Tester", "1", 1);
+        Engine.RunUntil(() => !HttpManager.is_busy, 300);
+        Protocol_login.EnterCharacter(token, DataStorage.Instance.dict_character_info.Keys.Last());
+        Assert.True(Engine.RunUntil(() => !HttpManager.is_busy, 300));
+        return server;
+    }
+
+    static string[] Sent(GameServer.Server server, int from)
+    {
+        return server.Requests.Skip(from).Select(r => r.Protocol).ToArray();
+    }
+
+    [Fact]
+    public void ConsoleRunsTypedCommandWithItsArguments()
+    {
+        Engine.Reset();
+        Assert.True(CUDLR.Console.Run("game speed 2"));
+        Assert.Equal(2f, Time.timeScale);
+        CUDLR.Console.Run("game speed 1");
+    }
+
+    [Fact]
+    public void ConsoleTakesLongestWholeWordNameIgnoringCase()
+    {
+        GameDebug.IsAutoAttack = false;
+        // "ai attack" wins over "ai"; "attackx" is not the word "attack", so that line runs "ai".
+        Assert.True(CUDLR.Console.Run("ai attackx on"));
+        Assert.False(GameDebug.IsAutoAttack);
+        Assert.True(CUDLR.Console.Run("AI Attack on"));
+        Assert.True(GameDebug.IsAutoAttack);
+        Assert.False(CUDLR.Console.Run("no such command"));
+        GameDebug.IsAutoAttack = false;
+    }
+
+    [Fact]
+    public void AutomationTaskRunsItsCommandsInOrder()
+    {
+        using (var server = EnterGame())
+        {
+            var button = new GameObject("Btn_Close").AddComponent<UIButton>();
+            int clicks = 0;
+            button.onCallEvent = (id, payload) => clicks++;
+            Engine.Step();
+
+            int from = server.Requests.Count;
+            var manager = AutomationManager.Instance;
+            manager.setTask(PrototypeStorage.Instance.dict_automation_task_config[2]);
+            manager.Play();
+            Assert.True(Engine.RunUntil(() => !manager.isPlaying(), 30 * 30));
+
+            // SyncSetting saves the chosen task; then log, protocol, console (GM), wait, UI click, log.
+            Assert.Equal(new[] { "SyncSetting", "GMSaveAutomationLog", "GetAllEmail", "GMSetLevel", "GMSaveAutomationLog" }, Sent(server, from));
+            Assert.Equal(1, clicks);
+            Assert.Equal(10, DataStorage.Instance.my_character_info.level);
+        }
+    }
+
+    [Fact]
+    public void AudioSetupFinishesAndMusicFollowsTheGameMode()
+    {
+        Engine.Reset();
+        PrototypeStorage.Instance.dict_sound_config[(int)BGMFmodEventEnum.BGM_FMODEVENT_BOSS] = new sound_config { audio = "music/bgm_boss" };
+        PrototypeStorage.Instance.dict_sound_config[(int)BGMFmodEventEnum.BGM_FMODEVENT_GAMEOVER] = new sound_config { audio = "music/bgm_gameover" };
+        var entrance = new GameObject("GameEntrance");
+        var animator = entrance.AddComponent<Animator>();
+        entrance.AddComponent<GameEntrance>();
+        var music = new GameObject("MusicManager").AddComponent<MusicManager>();
+        Engine.Step();
+
+        AudioManager.Instance.SetBGMVolume(0.5f);
+        AudioManager.Instance.LoadAudio();
+        Engine.Run(3);
+        Assert.True(animator.GetBool("AudioLoadComplete"));
+
+        var current = typeof(MusicManager).GetField("currentBGM_FmodEvent", BindingFlags.NonPublic | BindingFlags.Instance);
+        GameModeSingleplay.Instance.TriggerFightBoss();
+        Assert.Equal("event:/music/bgm_boss", ((FMOD.Studio.EventInstance)current.GetValue(music)).path);
+        NotifyMgr.Broadcast("game_game_lose");
+        Assert.Equal("event:/music/bgm_gameover", ((FMOD.Studio.EventInstance)current.GetValue(music)).path);
+    }
+
+    [Fact]
+    public void ProtocolTestPanelSendsTheProtocolOfItsButton()
+    {
+        using (var server = StartServer())
+        {
+            new GameObject("ProtocolTest").AddComponent<ProtocolTest>();
+            Engine.Step();
+            Engine.Command("button prototype.GetPrototypeConfig");
+            Engine.Step();
+            Assert.True(Engine.RunUntil(() => !HttpManager.is_busy, 300));
+            Assert.Equal(new[] { "GetPrototypeConfig" }, Sent(server, 0));
+        }
+    }
+
+    [Fact]
+    public void ProtocolTestManualRunsItsParserChecks()
+    {
+        Engine.Reset();
+        var panel = new GameObject("ProtocolTestManual").AddComponent<ProtocolTestManual>();
+        typeof(ProtocolTestManual).GetField("parse_module", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(panel, true);
+        Engine.Step();
+        var log = new System.Collections.Generic.List<string>();
+        Application.LogCallback onLog = (text, stack, type) => log.Add(text);
+        Application.logMessageReceived += onLog;
+        Engine.Command("button RollItem_0");
+        Engine.Step();
+        Application.logMessageReceived -= onLog;
+        Assert.Contains("(20001@1),(20002@1),(20003@1),[2=0.1]", log);
+        Assert.Contains(log, l => l.StartsWith("ID :20001"));
+    }
+
+    [Fact]
+    public void CombatSandboxRunsADuel()
+    {
+        Engine.Reset();
+        new GameObject("testChara").AddComponent<testChara>();
+        Engine.Step();
+        Engine.Command("button NextPage");
+        Engine.Step();
+        Engine.Command("button Fight");
+        Assert.True(Engine.RunUntil(() => Engine.Command("screen").Contains("\"1\""), 120 * 30));
+    }
+}
