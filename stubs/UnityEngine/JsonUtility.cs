@@ -1,0 +1,141 @@
+// Stand-in for the Unity engine: JsonUtility with Unity's field rules (public or [SerializeField] fields, no properties), done by System.Text.Json.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+using System.Text.Json.Serialization.Metadata;
+using UnityEngine.Headless;
+
+namespace UnityEngine
+{
+    public interface ISerializationCallbackReceiver
+    {
+        void OnBeforeSerialize();
+        void OnAfterDeserialize();
+    }
+
+    public static class JsonUtility
+    {
+        // Server data may carry a bool as 0/1 or "true", and a number where a string is expected.
+        sealed class LenientBool : JsonConverter<bool>
+        {
+            public override bool Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
+            {
+                switch (reader.TokenType)
+                {
+                    case JsonTokenType.True: return true;
+                    case JsonTokenType.False: return false;
+                    case JsonTokenType.Number: return reader.GetDouble() != 0;
+                    case JsonTokenType.String:
+                        var v = reader.GetString();
+                        double d;
+                        if (double.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d)) return d != 0;
+                        return string.Equals(v, "true", StringComparison.OrdinalIgnoreCase);
+                    default: return false;
+                }
+            }
+
+            public override void Write(Utf8JsonWriter writer, bool value, JsonSerializerOptions options) { writer.WriteBooleanValue(value); }
+        }
+
+        sealed class LenientString : JsonConverter<string>
+        {
+            public override bool HandleNull { get { return true; } }
+
+            public override string Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
+            {
+                switch (reader.TokenType)
+                {
+                    case JsonTokenType.String: return reader.GetString();
+                    case JsonTokenType.Null: return "";
+                    case JsonTokenType.Number:
+                    case JsonTokenType.True:
+                    case JsonTokenType.False:
+                        using (var doc = JsonDocument.ParseValue(ref reader)) return doc.RootElement.GetRawText();
+                    default:
+                        using (var doc = JsonDocument.ParseValue(ref reader)) return doc.RootElement.GetRawText();
+                }
+            }
+
+            public override void Write(Utf8JsonWriter writer, string value, JsonSerializerOptions options) { writer.WriteStringValue(value ?? ""); }
+        }
+
+        static readonly JsonSerializerOptions s_Options = MakeOptions(false);
+        static readonly JsonSerializerOptions s_Pretty = MakeOptions(true);
+
+        static JsonSerializerOptions MakeOptions(bool pretty)
+        {
+            var resolver = new DefaultJsonTypeInfoResolver();
+            resolver.Modifiers.Add(UnityRules);
+            return new JsonSerializerOptions
+            {
+                IncludeFields = true,
+                WriteIndented = pretty,
+                TypeInfoResolver = resolver,
+                NumberHandling = JsonNumberHandling.AllowReadingFromString | JsonNumberHandling.AllowNamedFloatingPointLiterals,
+                AllowTrailingCommas = true,
+                ReadCommentHandling = JsonCommentHandling.Skip,
+                Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping,
+                Converters = { new LenientBool(), new LenientString() },
+            };
+        }
+
+        static void UnityRules(JsonTypeInfo info)
+        {
+            if (info.Kind != JsonTypeInfoKind.Object) return;
+            var type = info.Type;
+            info.Properties.Clear();
+            foreach (var f in SerializedFields.Of(type))
+            {
+                if (typeof(Object).IsAssignableFrom(f.FieldType)) continue;
+                if (!SerializedFields.IsSerializableType(f.FieldType)) continue;
+                var field = f;
+                var p = info.CreateJsonPropertyInfo(field.FieldType, field.Name);
+                p.Get = o => field.GetValue(o);
+                p.Set = (o, v) => field.SetValue(o, v);
+                info.Properties.Add(p);
+            }
+            if (info.CreateObject == null && !type.IsAbstract && !type.IsInterface)
+                info.CreateObject = () => Activator.CreateInstance(type, true);
+            if (typeof(ISerializationCallbackReceiver).IsAssignableFrom(type))
+            {
+                info.OnSerializing = o => ((ISerializationCallbackReceiver)o).OnBeforeSerialize();
+                info.OnDeserialized = o => ((ISerializationCallbackReceiver)o).OnAfterDeserialize();
+            }
+        }
+
+        public static string ToJson(object obj) { return ToJson(obj, false); }
+
+        public static string ToJson(object obj, bool prettyPrint)
+        {
+            if (obj == null) return "";
+            // like Unity, only an object with fields serializes; a bare collection or value gives {}
+            var t = obj.GetType();
+            if (t.IsPrimitive || t.IsEnum || obj is string || obj is System.Collections.IEnumerable) return "{}";
+            return JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? s_Pretty : s_Options);
+        }
+
+        public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
+
+        public static object FromJson(string json, Type type)
+        {
+            if (string.IsNullOrEmpty(json)) return null;
+            if (type == null) throw new ArgumentNullException("type");
+            if (typeof(Object).IsAssignableFrom(type)) throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + ".'");
+            if (json.TrimStart().StartsWith("[")) throw new ArgumentException("JSON must represent an object type.");
+            return JsonSerializer.Deserialize(json, type, s_Options);
+        }
+
+        public static void FromJsonOverwrite(string json, object objectToOverwrite)
+        {
+            if (string.IsNullOrEmpty(json) || objectToOverwrite == null) return;
+            var fresh = JsonSerializer.Deserialize(json, objectToOverwrite.GetType(), s_Options);
+            using (var doc = JsonDocument.Parse(json))
+            {
+                foreach (var f in SerializedFields.Of(objectToOverwrite.GetType()))
+                    if (doc.RootElement.TryGetProperty(f.Name, out _)) f.SetValue(objectToOverwrite, f.GetValue(fresh));
+            }
+        }
+    }
+}
