@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using WelriLix.Module.UI;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 namespace WelriLix.Business.UI
 {
