@@ -25,10 +25,13 @@ namespace WelriLix.Module.UI
             {
                 btn = gameObject.AddComponent<Button>();
             }
-            btn.onClick.AddListener(OnClick);
+            btn.onClick.AddListener(OnAction);
         }
 
-        void OnClick()
+        /// <summary>
+        /// The button's press: its event goes to the panel.
+        /// </summary>
+        public void OnAction()
         {
             if (isEnable && onCallEvent != null)
             {
