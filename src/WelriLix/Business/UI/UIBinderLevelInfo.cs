@@ -235,7 +235,7 @@ namespace WelriLix.Business.UI
             {
                 // The cutscene runs only while the BUFF_FAST_TOAL buff is present, and only the
                 // first config entry for this stage with begin_timing 1 is played.
-                if (PlayerManager.Instance.player.Buffs.GetBuff(GameSystem.SkillSystem.BuffType.BUFF_FAST_TOAL) != null)
+                if (PlayerManager.Instance.player.Buffs.GetBuff(GameSystem.BuffType.BUFF_FAST_TOAL) != null)
                 {
                     foreach (var cutInfo in PrototypeStorage.Instance.dict_cutscene_config.Values)
                     {
@@ -254,7 +254,7 @@ namespace WelriLix.Business.UI
                 //Boss
                 if (_Stage.DisplayLevel != DataStorage.Instance.my_character_info.progress)
                 {
-                    if (PlayerManager.Instance.player.Buffs.GetBuff(GameSystem.SkillSystem.BuffType.BUFF_FAST_TOAL) != null)
+                    if (PlayerManager.Instance.player.Buffs.GetBuff(GameSystem.BuffType.BUFF_FAST_TOAL) != null)
                     {
                         // If the boss fight for this same stage is already running, only a tip is
                         // shown instead of starting it again.

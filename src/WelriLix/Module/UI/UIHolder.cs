@@ -63,13 +63,9 @@ namespace WelriLix.Module.UI
                     Bind(w);
                 }
             }
-            var evts = UIHub.GetIdEnum("Evts_", typeID);
-            if (evts != null)
+            foreach (int id in UIHub.GetEventIds(typeID))
             {
-                foreach (int id in Enum.GetValues(evts))
-                {
-                    if (id != 0) GetEvt(id);
-                }
+                GetEvt(id);
             }
         }
 
@@ -162,6 +158,7 @@ namespace WelriLix.Module.UI
                 if (tab == null)
                 {
                     tab = new GameObject(go.name + "_" + i);
+                    tab.AddComponent<RectTransform>();
                     tab.transform.SetParent(go.transform, false);
                     int idx = i;
                     GetOrAdd<Button>(tab).onClick.AddListener(() => OnCallEvent(evtId, new object[] { idx, insID }));
@@ -327,6 +324,7 @@ namespace WelriLix.Module.UI
             if (go == null)
             {
                 go = new GameObject(name);
+                go.AddComponent<RectTransform>();
                 go.transform.SetParent(transform, false);
             }
             return go;

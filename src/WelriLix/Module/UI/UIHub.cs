@@ -224,6 +224,7 @@ namespace WelriLix.Module.UI
             var prefab = Resources.Load<GameObject>("UI/" + prefabName);
             GameObject go = prefab != null ? Instantiate(prefab) : new GameObject();
             go.name = prefabName;
+            go.AddComponent<RectTransform>();
             go.transform.SetParent(parent, false);
             go.SetActive(true);
             return go;
@@ -531,6 +532,29 @@ namespace WelriLix.Module.UI
         public static Type GetIdEnum(string kind, UIPanelType t)
         {
             return typeof(UIHandler).GetNestedType(kind + t, BindingFlags.Public | BindingFlags.NonPublic);
+        }
+
+        /// <summary>
+        /// The panel's event ids: its Evts_ table, or else the ids of its [UIActionAtt] methods.
+        /// </summary>
+        public static List<int> GetEventIds(UIPanelType t)
+        {
+            var ids = new List<int>();
+            var e = GetIdEnum("Evts_", t);
+            if (e != null)
+            {
+                foreach (int id in Enum.GetValues(e))
+                {
+                    if (id != 0 && !ids.Contains(id)) ids.Add(id);
+                }
+                return ids;
+            }
+            foreach (var key in Handlers.actions.Keys)
+            {
+                if ((UIPanelType)(key >> 32) == t) ids.Add((int)(uint)key);
+            }
+            ids.Sort();
+            return ids;
         }
 
         public static string GetIdName(string kind, UIPanelType t, int id, string fallback)
