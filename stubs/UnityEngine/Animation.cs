@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: the legacy Animation component and AnimationClip; clips play by time only.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,7 +7,6 @@ namespace UnityEngine
     {
         Default = 0,
         Once = 1,
-        Clamp = 1,
         Loop = 2,
         PingPong = 4,
         ClampForever = 8
@@ -23,15 +21,8 @@ namespace UnityEngine
     public class AnimationClip : Object
     {
         [SerializeField] internal float m_Length = 1f;
-        [SerializeField] WrapMode m_WrapMode;
 
         public float length { get { return m_Length; } }
-
-        public WrapMode wrapMode
-        {
-            get { return m_WrapMode; }
-            set { m_WrapMode = value; }
-        }
     }
 
     public sealed class AnimationState
@@ -39,9 +30,7 @@ namespace UnityEngine
         internal AnimationClip m_Clip;
         internal string m_Name;
 
-        public string name { get { return m_Name; } }
-
-        public AnimationClip clip { get { return m_Clip; } }
+        internal AnimationState() { }
 
         public float length { get { return m_Clip == null ? 0f : m_Clip.length; } }
 
@@ -49,26 +38,15 @@ namespace UnityEngine
 
         public int layer { get; set; }
 
-        public float speed { get; set; } = 1f;
-
-        public float time { get; set; }
-
-        public float normalizedTime { get; set; }
-
-        public float weight { get; set; }
-
-        public bool enabled { get; set; }
-
         public static implicit operator bool(AnimationState exists) { return exists != null; }
     }
 
-    public class Animation : Behaviour, IEnumerable
+    public class Animation : Behaviour
     {
         [SerializeField] AnimationClip m_Clip;
         [SerializeField] AnimationClip[] m_Clips = new AnimationClip[0];
         [SerializeField] WrapMode m_WrapMode;
         [SerializeField] AnimationCullingType m_CullingType;
-        [SerializeField] bool m_PlayAutomatically = true;
         [System.NonSerialized] Dictionary<string, AnimationState> m_States;
         [System.NonSerialized] AnimationState m_Playing;
         [System.NonSerialized] float m_PlayStart;
@@ -95,12 +73,6 @@ namespace UnityEngine
             }
         }
 
-        public AnimationClip clip
-        {
-            get { return m_Clip; }
-            set { m_Clip = value; }
-        }
-
         public WrapMode wrapMode
         {
             get { return m_WrapMode; }
@@ -111,12 +83,6 @@ namespace UnityEngine
         {
             get { return m_CullingType; }
             set { m_CullingType = value; }
-        }
-
-        public bool playAutomatically
-        {
-            get { return m_PlayAutomatically; }
-            set { m_PlayAutomatically = value; }
         }
 
         public bool isPlaying
@@ -130,34 +96,12 @@ namespace UnityEngine
             }
         }
 
-        public bool Play()
-        {
-            if (m_Clip == null) return false;
-            return Play(m_Clip.name);
-        }
-
-        public bool Play(string animation)
+        public void CrossFade(string animation)
         {
             var s = this[animation];
-            if (s == null) return false;
+            if (s == null) return;
             m_Playing = s;
             m_PlayStart = Time.time;
-            return true;
         }
-
-        public void CrossFade(string animation) { Play(animation); }
-
-        public void CrossFade(string animation, float fadeLength) { Play(animation); }
-
-        public void Stop() { m_Playing = null; }
-
-        public bool IsPlaying(string name) { return isPlaying && m_Playing.name == name; }
-
-        public void AddClip(AnimationClip clip, string newName)
-        {
-            States[newName] = new AnimationState { m_Clip = clip, m_Name = newName };
-        }
-
-        public IEnumerator GetEnumerator() { return new List<AnimationState>(States.Values).GetEnumerator(); }
     }
 }

@@ -5,7 +5,7 @@ using UnityEngine.Headless;
 
 namespace UnityEngine
 {
-    public enum AnimatorControllerParameterType
+    internal enum AnimatorControllerParameterType
     {
         Float = 1,
         Int = 3,
@@ -13,29 +13,12 @@ namespace UnityEngine
         Trigger = 9
     }
 
-    public enum AnimatorCullingMode
-    {
-        AlwaysAnimate = 0,
-        CullUpdateTransforms = 1,
-        CullCompletely = 2
-    }
-
     public class RuntimeAnimatorController : Object
     {
         internal readonly Dictionary<string, AnimatorControllerParameterType> m_Parameters = new Dictionary<string, AnimatorControllerParameterType>();
         internal readonly List<ControllerLayer> m_Layers = new List<ControllerLayer>();
 
-        public AnimationClip[] animationClips
-        {
-            get
-            {
-                var list = new List<AnimationClip>();
-                foreach (var l in m_Layers)
-                    foreach (var s in l.states)
-                        list.Add(new AnimationClip { name = s.name, m_Length = s.length });
-                return list.ToArray();
-            }
-        }
+        internal RuntimeAnimatorController() { }
     }
 
     internal sealed class ControllerLayer
@@ -84,9 +67,6 @@ namespace UnityEngine
         internal int m_ShortName;
         internal int m_Tag;
         internal float m_NormalizedTime;
-        internal float m_Length;
-        internal float m_Speed;
-        internal bool m_Loop;
 
         public bool IsName(string name)
         {
@@ -96,31 +76,14 @@ namespace UnityEngine
 
         public bool IsTag(string tag) { return Animator.StringToHash(tag) == m_Tag; }
 
-        public int fullPathHash { get { return m_FullPath; } }
-
-        public int shortNameHash { get { return m_ShortName; } }
-
-        public int nameHash { get { return m_FullPath; } }
-
-        public int tagHash { get { return m_Tag; } }
-
         public float normalizedTime { get { return m_NormalizedTime; } }
-
-        public float length { get { return m_Length; } }
-
-        public float speed { get { return m_Speed; } }
-
-        public bool loop { get { return m_Loop; } }
     }
 
     public struct AnimatorClipInfo
     {
         internal AnimationClip m_Clip;
-        internal float m_Weight;
 
         public AnimationClip clip { get { return m_Clip; } }
-
-        public float weight { get { return m_Weight; } }
     }
 
     public abstract class StateMachineBehaviour : ScriptableObject
@@ -128,8 +91,6 @@ namespace UnityEngine
         public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateMove(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateIK(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateMachineEnter(Animator animator, int stateMachinePathHash) { }
         public virtual void OnStateMachineExit(Animator animator, int stateMachinePathHash) { }
     }
@@ -137,9 +98,6 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         [SerializeField] RuntimeAnimatorController m_Controller;
-        [SerializeField] float m_Speed = 1f;
-        [SerializeField] bool m_ApplyRootMotion;
-        [SerializeField] AnimatorCullingMode m_CullingMode;
 
         [NonSerialized] readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
         [NonSerialized] readonly Dictionary<string, int> m_Ints = new Dictionary<string, int>();
@@ -167,29 +125,9 @@ namespace UnityEngine
             }
         }
 
-        public float speed
-        {
-            get { return m_Speed; }
-            set { m_Speed = value; }
-        }
-
-        public bool applyRootMotion
-        {
-            get { return m_ApplyRootMotion; }
-            set { m_ApplyRootMotion = value; }
-        }
-
-        public AnimatorCullingMode cullingMode
-        {
-            get { return m_CullingMode; }
-            set { m_CullingMode = value; }
-        }
-
         public bool isInitialized { get { return Alive(m_Controller) && isActiveAndEnabled; } }
 
-        public int layerCount { get { return Alive(m_Controller) ? m_Controller.m_Layers.Count : 0; } }
-
-        public static int StringToHash(string name)
+        internal static int StringToHash(string name)
         {
             // a stable 32-bit FNV-1a hash of the name
             unchecked
@@ -207,8 +145,6 @@ namespace UnityEngine
         // ---- parameters ----
         public void SetFloat(string name, float value) { m_Floats[name] = value; }
 
-        public void SetFloat(int id, float value) { SetFloat(NameOf(id), value); }
-
         public float GetFloat(string name)
         {
             float v;
@@ -225,8 +161,6 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value) { m_Bools[name] = value; }
 
-        public void SetBool(int id, bool value) { SetBool(NameOf(id), value); }
-
         public bool GetBool(string name)
         {
             bool v;
@@ -235,19 +169,7 @@ namespace UnityEngine
 
         public void SetTrigger(string name) { m_Bools[name] = true; }
 
-        public void SetTrigger(int id) { SetTrigger(NameOf(id)); }
-
         public void ResetTrigger(string name) { m_Bools[name] = false; }
-
-        string NameOf(int id)
-        {
-            if (Alive(m_Controller))
-                foreach (var p in m_Controller.m_Parameters.Keys)
-                    if (StringToHash(p) == id) return p;
-            foreach (var k in m_Bools.Keys) if (StringToHash(k) == id) return k;
-            foreach (var k in m_Floats.Keys) if (StringToHash(k) == id) return k;
-            return id.ToString();
-        }
 
         float Value(string name)
         {
@@ -268,18 +190,6 @@ namespace UnityEngine
                     foreach (var b in list)
                         if (b is T) return (T)b;
             return null;
-        }
-
-        public T[] GetBehaviours<T>() where T : StateMachineBehaviour
-        {
-            var result = new List<T>();
-            Prepare();
-            if (m_Runs != null)
-                foreach (var run in m_Runs)
-                    foreach (var list in run.behaviours.Values)
-                        foreach (var b in list)
-                            if (b is T) result.Add((T)b);
-            return result.ToArray();
         }
 
         void Prepare()
@@ -326,9 +236,6 @@ namespace UnityEngine
             info.m_FullPath = StringToHash(run.layer.name + "." + run.state.name);
             info.m_ShortName = StringToHash(run.state.name);
             info.m_Tag = StringToHash(run.state.tag);
-            info.m_Length = run.state.length;
-            info.m_Speed = run.state.speed;
-            info.m_Loop = run.state.loop;
             info.m_NormalizedTime = run.state.length > 0f ? run.time / run.state.length : 0f;
             return info;
         }
@@ -421,7 +328,7 @@ namespace UnityEngine
                         Enter(run, i, def, 0f);
                         continue;
                     }
-                    run.time += dt * m_Speed * run.state.speed;
+                    run.time += dt * run.state.speed;
                     ControllerTransition fire = null;
                     foreach (var tr in run.layer.anyState)
                         if (run.state.name != tr.to && Passes(tr, run)) { fire = tr; break; }
@@ -457,25 +364,12 @@ namespace UnityEngine
         {
             if (m_Runs == null || layerIndex >= m_Runs.Length || m_Runs[layerIndex].state == null) return new AnimatorClipInfo[0];
             var s = m_Runs[layerIndex].state;
-            return new[] { new AnimatorClipInfo { m_Clip = new AnimationClip { name = s.name, m_Length = s.length }, m_Weight = 1f } };
+            return new[] { new AnimatorClipInfo { m_Clip = new AnimationClip { name = s.name, m_Length = s.length } } };
         }
-
-        public bool HasState(int layerIndex, int stateID)
-        {
-            if (!Alive(m_Controller) || layerIndex >= m_Controller.m_Layers.Count) return false;
-            var layer = m_Controller.m_Layers[layerIndex];
-            foreach (var s in layer.states)
-                if (StringToHash(s.name) == stateID || StringToHash(layer.name + "." + s.name) == stateID) return true;
-            return false;
-        }
-
-        public void Play(string stateName) { Play(stateName, -1, 0f); }
-
-        public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
 
         public void Play(int stateNameHash) { Play(stateNameHash, -1, float.NegativeInfinity); }
 
-        public void Play(int stateNameHash, int layer, float normalizedTime)
+        void Play(int stateNameHash, int layer, float normalizedTime)
         {
             Prepare();
             if (m_Runs == null) return;
@@ -508,10 +402,6 @@ namespace UnityEngine
             }
         }
 
-        public void CrossFade(string stateName, float normalizedTransitionDuration) { Play(stateName, -1, 0f); }
-
-        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer) { Play(stateName, layer, 0f); }
-
         // Back to the default state on the next update, parameters back to their defaults.
         public void Rebind()
         {
@@ -535,10 +425,6 @@ namespace UnityEngine
 
         // A disabled Animator starts again from its default state when enabled.
         internal override void EngineDisable() { ResetStates(); }
-
-        public void Update(float deltaTime) { EngineUpdate(deltaTime); }
-
-        public void StopPlayback() { }
 
         public void Stop() { }
     }

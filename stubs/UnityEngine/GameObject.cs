@@ -23,9 +23,7 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
 
-        public GameObject(string name) : this(name, null) { }
-
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             base.SetName(name);
             m_IsAsset = Runtime.s_LoadingAsset > 0;
@@ -34,8 +32,6 @@ namespace UnityEngine
             m_Transform = t;
             m_Components.Add(t);
             if (!m_IsAsset) Runtime.Register(this);
-            if (components != null)
-                foreach (var c in components) AddComponent(c);
         }
 
         public Transform transform { get { return m_Transform; } }
@@ -67,8 +63,6 @@ namespace UnityEngine
             set { m_Tag = value ?? "Untagged"; }
         }
 
-        public bool CompareTag(string tag) { return m_Tag == tag; }
-
         public void SetActive(bool value)
         {
             if (m_ActiveSelf == value) return;
@@ -79,12 +73,7 @@ namespace UnityEngine
         // ---- components ----
         public T AddComponent<T>() where T : Component
         {
-            return (T)AddComponent(typeof(T));
-        }
-
-        public Component AddComponent(Type componentType)
-        {
-            return Runtime.AddComponent(this, componentType, true);
+            return (T)Runtime.AddComponent(this, typeof(T), true);
         }
 
         public T GetComponent<T>()
@@ -92,14 +81,14 @@ namespace UnityEngine
             return (T)(object)GetComponent(typeof(T));
         }
 
-        public Component GetComponent(Type type)
+        internal Component GetComponent(Type type)
         {
             foreach (var c in m_Components)
                 if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
             return null;
         }
 
-        public Component GetComponent(string type)
+        internal Component GetComponent(string type)
         {
             foreach (var c in m_Components)
                 if (!c.m_Destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
@@ -114,24 +103,12 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public Component[] GetComponents(Type type)
+        public T GetComponentInChildren<T>()
         {
-            var list = new List<Component>();
-            foreach (var c in m_Components)
-                if (!c.m_Destroyed && type.IsInstanceOfType(c)) list.Add(c);
-            return list.ToArray();
+            return (T)(object)GetComponentInChildren(typeof(T), false);
         }
 
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-        }
-
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-
-        public Component GetComponentInChildren(Type type, bool includeInactive)
+        internal Component GetComponentInChildren(Type type, bool includeInactive)
         {
             foreach (var go in Walk(this, includeInactive))
             {
@@ -152,14 +129,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public void GetComponentsInChildren<T>(List<T> results) { GetComponentsInChildren<T>(false, results); }
-
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-        {
-            results.Clear();
-            results.AddRange(GetComponentsInChildren<T>(includeInactive));
-        }
-
         public T GetComponentInParent<T>()
         {
             for (var t = m_Transform; t != null; t = t.m_Parent)
@@ -170,21 +139,6 @@ namespace UnityEngine
                 if (c != null) return (T)(object)c;
             }
             return default(T);
-        }
-
-        public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            var list = new List<T>();
-            for (var t = m_Transform; t != null; t = t.m_Parent)
-            {
-                var go = t.m_GameObject;
-                if (!includeInactive && !go.activeInHierarchy && !go.m_IsAsset) continue;
-                foreach (var c in go.m_Components)
-                    if (!c.m_Destroyed && c is T) list.Add((T)(object)c);
-            }
-            return list.ToArray();
         }
 
         internal static IEnumerable<GameObject> Walk(GameObject root, bool includeInactive)
@@ -198,37 +152,13 @@ namespace UnityEngine
         }
 
         // ---- messages ----
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            bool found = Runtime.SendMessage(this, methodName, value);
-            if (!found && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
-
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
+        public void SendMessageUpwards(string methodName, SendMessageOptions options)
         {
             bool found = false;
             for (var t = m_Transform; t != null; t = t.m_Parent)
-                found |= Runtime.SendMessage(t.m_GameObject, methodName, value);
+                found |= Runtime.SendMessage(t.m_GameObject, methodName, null);
             if (!found && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            bool found = false;
-            foreach (var go in Walk(this, false))
-                found |= Runtime.SendMessage(go, methodName, parameter);
-            if (!found && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
         }
 
         // ---- find ----
@@ -261,16 +191,6 @@ namespace UnityEngine
             foreach (var go in Runtime.LiveObjects())
                 if (go.m_Tag == tag && go.activeInHierarchy) return go;
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var list = new List<GameObject>();
-            foreach (var go in Runtime.LiveObjects())
-                if (go.m_Tag == tag && go.activeInHierarchy) list.Add(go);
-            return list.ToArray();
         }
     }
 }

@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: Input, fed by the headless `key` command (no mouse or touch).
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -35,34 +34,23 @@ namespace UnityEngine
     {
         internal Vector2 m_Position;
         internal TouchPhase m_Phase;
-        internal int m_FingerId;
-        internal Vector2 m_DeltaPosition;
 
         public Vector2 position { get { return m_Position; } }
 
         public TouchPhase phase { get { return m_Phase; } }
-
-        public int fingerId { get { return m_FingerId; } }
-
-        public Vector2 deltaPosition { get { return m_DeltaPosition; } }
     }
 
     public class Gyroscope
     {
-        public bool enabled { get; set; }
-
-        public Vector3 rotationRate { get { return Vector3.zero; } }
-
-        public Quaternion attitude { get { return Quaternion.identity; } }
+        internal Gyroscope() { }
     }
 
     public static class Input
     {
         internal static readonly HashSet<KeyCode> s_Queued = new HashSet<KeyCode>();
         internal static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
-        static readonly Gyroscope s_Gyro = new Gyroscope();
 
-        // The keys queued by the `key` command count as pressed, down and up during the next frame.
+        // The keys queued by the `key` command count as pressed during the next frame.
         internal static void BeginFrame()
         {
             s_Down.Clear();
@@ -78,42 +66,11 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
 
-        public static bool GetKey(KeyCode key) { return s_Down.Contains(key); }
-
-        public static bool GetKeyUp(KeyCode key) { return s_Down.Contains(key); }
-
-        public static bool GetKeyDown(string name) { return GetKeyDown(Parse(name)); }
-
-        public static bool GetKey(string name) { return GetKey(Parse(name)); }
-
-        public static bool GetKeyUp(string name) { return GetKeyUp(Parse(name)); }
-
-        static KeyCode Parse(string name)
-        {
-            KeyCode k;
-            if (Enum.TryParse(name, true, out k)) return k;
-            if (name != null && name.Length == 1 && char.IsDigit(name[0])) return KeyCode.Alpha0 + (name[0] - '0');
-            if (name == "escape") return KeyCode.Escape;
-            return KeyCode.None;
-        }
-
-        public static bool anyKey { get { return s_Down.Count > 0; } }
-
-        public static bool anyKeyDown { get { return s_Down.Count > 0; } }
-
         public static bool GetMouseButtonDown(int button) { return s_Down.Contains(KeyCode.Mouse0 + button); }
 
         public static bool GetMouseButton(int button) { return s_Down.Contains(KeyCode.Mouse0 + button); }
 
-        public static bool GetMouseButtonUp(int button) { return s_Down.Contains(KeyCode.Mouse0 + button); }
-
         public static float GetAxis(string axisName) { return 0f; }
-
-        public static float GetAxisRaw(string axisName) { return 0f; }
-
-        public static bool GetButtonDown(string buttonName) { return false; }
-
-        public static bool GetButton(string buttonName) { return false; }
 
         public static Vector3 mousePosition { get { return new Vector3(Screen.width / 2f, Screen.height / 2f, 0f); } }
 
@@ -123,10 +80,5 @@ namespace UnityEngine
 
         public static int touchCount { get { return 0; } }
 
-        public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
-
-        public static bool multiTouchEnabled { get; set; } = true;
-
-        public static Gyroscope gyro { get { return s_Gyro; } }
     }
 }

@@ -61,17 +61,15 @@ namespace UnityEngine
             public override void Write(Utf8JsonWriter writer, string value, JsonSerializerOptions options) { writer.WriteStringValue(value ?? ""); }
         }
 
-        static readonly JsonSerializerOptions s_Options = MakeOptions(false);
-        static readonly JsonSerializerOptions s_Pretty = MakeOptions(true);
+        static readonly JsonSerializerOptions s_Options = MakeOptions();
 
-        static JsonSerializerOptions MakeOptions(bool pretty)
+        static JsonSerializerOptions MakeOptions()
         {
             var resolver = new DefaultJsonTypeInfoResolver();
             resolver.Modifiers.Add(UnityRules);
             return new JsonSerializerOptions
             {
                 IncludeFields = true,
-                WriteIndented = pretty,
                 TypeInfoResolver = resolver,
                 NumberHandling = JsonNumberHandling.AllowReadingFromString | JsonNumberHandling.AllowNamedFloatingPointLiterals,
                 AllowTrailingCommas = true,
@@ -105,15 +103,13 @@ namespace UnityEngine
             }
         }
 
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-
-        public static string ToJson(object obj, bool prettyPrint)
+        public static string ToJson(object obj)
         {
             if (obj == null) return "";
             // like Unity, only an object with fields serializes; a bare collection or value gives {}
             var t = obj.GetType();
             if (t.IsPrimitive || t.IsEnum || obj is string || obj is System.Collections.IEnumerable) return "{}";
-            return JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? s_Pretty : s_Options);
+            return JsonSerializer.Serialize(obj, obj.GetType(), s_Options);
         }
 
         public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
@@ -127,15 +123,5 @@ namespace UnityEngine
             return JsonSerializer.Deserialize(json, type, s_Options);
         }
 
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (string.IsNullOrEmpty(json) || objectToOverwrite == null) return;
-            var fresh = JsonSerializer.Deserialize(json, objectToOverwrite.GetType(), s_Options);
-            using (var doc = JsonDocument.Parse(json))
-            {
-                foreach (var f in SerializedFields.Of(objectToOverwrite.GetType()))
-                    if (doc.RootElement.TryGetProperty(f.Name, out _)) f.SetValue(objectToOverwrite, f.GetValue(fresh));
-            }
-        }
     }
 }

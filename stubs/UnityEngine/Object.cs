@@ -22,8 +22,6 @@ namespace UnityEngine
         internal virtual string GetName() { return m_Name; }
         internal virtual void SetName(string value) { m_Name = value; }
 
-        public int GetInstanceID() { return m_InstanceId; }
-
         internal static bool Alive(Object o)
         {
             return !ReferenceEquals(o, null) && !o.m_Destroyed;
@@ -53,14 +51,12 @@ namespace UnityEngine
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         // ---- lifetime ----
-        public static void Destroy(Object obj) { Destroy(obj, 0f); }
-
-        public static void Destroy(Object obj, float t)
+        public static void Destroy(Object obj)
         {
             if (!Alive(obj) || obj.m_DestroyQueued) return;
             if (obj is Transform) { Debug.LogError("Destroying the transform component is not permitted."); return; }
             obj.m_DestroyQueued = true;
-            Runtime.QueueDestroy(obj, t);
+            Runtime.QueueDestroy(obj);
         }
 
         public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
@@ -80,54 +76,9 @@ namespace UnityEngine
         }
 
         // ---- clone ----
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Clone(original, null, false, null, null);
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Cloner.Clone(original, parent, false, null, null);
-        }
-
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return Cloner.Clone(original, parent, instantiateInWorldSpace, null, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Cloner.Clone(original, null, true, position, rotation);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            return Cloner.Clone(original, parent, true, position, rotation);
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Cloner.Clone(original, null, false, null, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent, false, null, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent, worldPositionStays, null, null);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Cloner.Clone(original, null, true, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent, true, position, rotation);
+            return (T)Cloner.Clone(original);
         }
 
         // ---- find ----
@@ -136,7 +87,7 @@ namespace UnityEngine
             return (T)FindObjectOfType(typeof(T));
         }
 
-        public static Object FindObjectOfType(Type type)
+        internal static Object FindObjectOfType(Type type)
         {
             foreach (var o in Runtime.FindObjects(type)) return o;
             return null;
@@ -147,11 +98,6 @@ namespace UnityEngine
             var list = new List<T>();
             foreach (var o in Runtime.FindObjects(typeof(T))) list.Add((T)o);
             return list.ToArray();
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            return new List<Object>(Runtime.FindObjects(type)).ToArray();
         }
     }
 }

@@ -5,14 +5,6 @@ using UnityEngine.Headless;
 
 namespace UnityEngine
 {
-    public enum ForceMode
-    {
-        Force = 0,
-        Acceleration = 5,
-        Impulse = 1,
-        VelocityChange = 2
-    }
-
     [Flags]
     public enum CollisionFlags
     {
@@ -20,13 +12,6 @@ namespace UnityEngine
         Sides = 1,
         Above = 2,
         Below = 4
-    }
-
-    public enum QueryTriggerInteraction
-    {
-        UseGlobal = 0,
-        Ignore = 1,
-        Collide = 2
     }
 
     public class Collider : Component
@@ -46,9 +31,7 @@ namespace UnityEngine
             set { m_IsTrigger = value; }
         }
 
-        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
-
-        public Bounds bounds { get { return new Bounds(WorldCenter, Vector3.one * (Radius * 2f)); } }
+        internal Rigidbody attachedRigidbody { get { return gameObject.GetComponentInParent<Rigidbody>(); } }
 
         internal virtual Vector3 WorldCenter { get { return transform.position; } }
 
@@ -76,8 +59,6 @@ namespace UnityEngine
         [SerializeField] Vector3 m_Center;
         [SerializeField] float m_Radius = 0.5f;
 
-        public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-
         public float radius { get { return m_Radius; } set { m_Radius = value; } }
 
         internal override Vector3 WorldCenter { get { return transform.TransformPoint(m_Center); } }
@@ -89,10 +70,6 @@ namespace UnityEngine
     {
         [SerializeField] Vector3 m_Center;
         [SerializeField] Vector3 m_Size = Vector3.one;
-
-        public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-
-        public Vector3 size { get { return m_Size; } set { m_Size = value; } }
 
         internal override Vector3 WorldCenter { get { return transform.TransformPoint(m_Center); } }
 
@@ -115,14 +92,6 @@ namespace UnityEngine
         [SerializeField] float m_Height = 2f;
         [SerializeField] int m_Direction = 1;
 
-        public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-
-        public float radius { get { return m_Radius; } set { m_Radius = value; } }
-
-        public float height { get { return m_Height; } set { m_Height = value; } }
-
-        public int direction { get { return m_Direction; } set { m_Direction = value; } }
-
         internal override Vector3 WorldCenter { get { return transform.TransformPoint(m_Center); } }
 
         internal override float Radius { get { return m_Radius * MaxScale(transform); } }
@@ -138,38 +107,8 @@ namespace UnityEngine
         }
     }
 
-    public class MeshCollider : Collider
-    {
-    }
-
     public class Rigidbody : Component
     {
-        [SerializeField] float m_Mass = 1f;
-        [SerializeField] bool m_IsKinematic;
-        [SerializeField] bool m_UseGravity = true;
-        [SerializeField] Vector3 m_Velocity;
-
-        public float mass { get { return m_Mass; } set { m_Mass = value; } }
-
-        public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
-
-        public bool useGravity { get { return m_UseGravity; } set { m_UseGravity = value; } }
-
-        public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
-
-        public Vector3 position
-        {
-            get { return transform.position; }
-            set { transform.position = value; }
-        }
-
-        public void MovePosition(Vector3 position) { transform.position = position; }
-
-        public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
-
-        public void AddForce(Vector3 force) { }
-
-        public void AddForce(Vector3 force, ForceMode mode) { }
     }
 
     public class CharacterController : Collider
@@ -177,8 +116,6 @@ namespace UnityEngine
         [SerializeField] Vector3 m_Center;
         [SerializeField] float m_Radius = 0.5f;
         [SerializeField] float m_Height = 2f;
-        [SerializeField] float m_SlopeLimit = 45f;
-        [SerializeField] float m_StepOffset = 0.3f;
         [NonSerialized] Vector3 m_Velocity;
         [NonSerialized] int m_MoveFrame = -1;
 
@@ -186,15 +123,7 @@ namespace UnityEngine
 
         public float radius { get { return m_Radius; } set { m_Radius = value; } }
 
-        public float height { get { return m_Height; } set { m_Height = value; } }
-
-        public float slopeLimit { get { return m_SlopeLimit; } set { m_SlopeLimit = value; } }
-
-        public float stepOffset { get { return m_StepOffset; } set { m_StepOffset = value; } }
-
         public Vector3 velocity { get { return m_MoveFrame >= Time.frameCount - 1 ? m_Velocity : Vector3.zero; } }
-
-        public bool isGrounded { get { return true; } }
 
         internal override Vector3 WorldCenter { get { return transform.TransformPoint(m_Center); } }
 
@@ -209,12 +138,6 @@ namespace UnityEngine
             m_MoveFrame = Time.frameCount;
             return CollisionFlags.Below;
         }
-
-        public bool SimpleMove(Vector3 speed)
-        {
-            Move(new Vector3(speed.x, 0f, speed.z) * Time.deltaTime);
-            return true;
-        }
     }
 
     public static class Physics
@@ -222,18 +145,14 @@ namespace UnityEngine
         internal static readonly List<Collider> s_Colliders = new List<Collider>();
         static readonly HashSet<KeyValuePair<Collider, Collider>> s_Touching = new HashSet<KeyValuePair<Collider, Collider>>();
 
-        public const int DefaultRaycastLayers = -5;
-        public const int AllLayers = -1;
-
-        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
+        const int DefaultRaycastLayers = -5;
+        const int AllLayers = -1;
 
         static IEnumerable<Collider> Live(int layerMask)
         {
             foreach (var c in s_Colliders.ToArray())
                 if (Object.Alive(c) && c.enabled && c.gameObject.activeInHierarchy && ((1 << c.gameObject.layer) & layerMask) != 0) yield return c;
         }
-
-        public static bool CheckSphere(Vector3 position, float radius) { return CheckSphere(position, radius, DefaultRaycastLayers); }
 
         public static bool CheckSphere(Vector3 position, float radius, int layerMask)
         {
@@ -242,29 +161,15 @@ namespace UnityEngine
             return false;
         }
 
-        public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, AllLayers); }
-
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
-        {
-            var list = new List<Collider>();
-            foreach (var c in Live(layerMask))
-                if (c.Distance(position) <= radius) list.Add(c);
-            return list.ToArray();
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
+        // Against each collider's bounding sphere.
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
             hitInfo = new RaycastHit();
-            float best = maxDistance;
+            float best = Mathf.Infinity;
             bool hit = false;
-            foreach (var c in Live(layerMask))
+            foreach (var c in Live(DefaultRaycastLayers))
             {
                 if (c.isTrigger) continue;
-                // ray against the collider's bounding sphere
                 var oc = ray.origin - c.WorldCenter;
                 float b = Vector3.Dot(oc, ray.direction);
                 float disc = b * b - (oc.sqrMagnitude - c.Radius * c.Radius);
@@ -275,17 +180,8 @@ namespace UnityEngine
                 best = t;
                 hit = true;
                 hitInfo.m_Point = ray.GetPoint(t);
-                hitInfo.m_Normal = (hitInfo.m_Point - c.WorldCenter).normalized;
-                hitInfo.m_Distance = t;
-                hitInfo.m_Collider = c;
             }
             return hit;
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
-        {
-            RaycastHit h;
-            return Raycast(new Ray(origin, direction), out h, maxDistance, DefaultRaycastLayers);
         }
 
         static bool Mover(Collider c) { return c is CharacterController || c.attachedRigidbody != null; }

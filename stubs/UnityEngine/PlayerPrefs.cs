@@ -44,7 +44,7 @@ namespace UnityEngine
             Save();
         }
 
-        public static void Save()
+        static void Save()
         {
             if (s_Values == null) return;
             File.WriteAllText(FilePath, JsonSerializer.Serialize(s_Values));
@@ -63,41 +63,32 @@ namespace UnityEngine
             if (Values.Remove(key)) Save();
         }
 
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
-
         public static void SetInt(string key, int value) { Put(key, value); }
 
         public static void SetFloat(string key, float value) { Put(key, value); }
 
         public static void SetString(string key, string value) { Put(key, value ?? ""); }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
-
-        public static int GetInt(string key, int defaultValue)
+        public static int GetInt(string key)
         {
+            int defaultValue = 0;
             JsonElement e;
             int v;
             if (Values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out v)) return v;
             return defaultValue;
         }
 
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-
-        public static float GetFloat(string key, float defaultValue)
+        public static float GetFloat(string key)
         {
+            float defaultValue = 0f;
             JsonElement e;
             if (Values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.Number) return e.GetSingle();
             return defaultValue;
         }
 
-        public static string GetString(string key) { return GetString(key, ""); }
-
-        public static string GetString(string key, string defaultValue)
+        public static string GetString(string key)
         {
+            string defaultValue = "";
             JsonElement e;
             if (Values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.String) return e.GetString();
             return defaultValue;

@@ -14,8 +14,6 @@ namespace UnityEngine
 
         public static T Load<T>(string path) where T : Object { return (T)Assets.Load(path, typeof(T)); }
 
-        public static Object[] LoadAll(string path) { return Assets.LoadAll(path, typeof(Object)).ToArray(); }
-
         public static Object[] LoadAll(string path, Type systemTypeInstance) { return Assets.LoadAll(path, systemTypeInstance).ToArray(); }
 
         public static T[] LoadAll<T>(string path) where T : Object
@@ -25,8 +23,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-
         public static ResourceRequest LoadAsync(string path, Type type)
         {
             var req = new ResourceRequest();
@@ -35,21 +31,13 @@ namespace UnityEngine
             return req;
         }
 
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
-
-        public static void UnloadAsset(Object assetToUnload) { }
-
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            var op = new AsyncOperation();
-            op.Complete();
-            return op;
-        }
     }
 
     public class ResourceRequest : AsyncOperation
     {
         internal Object m_Asset;
+
+        internal ResourceRequest() { }
 
         public Object asset { get { return m_Asset; } }
     }
@@ -58,9 +46,7 @@ namespace UnityEngine
     {
         internal byte[] m_Bytes = new byte[0];
 
-        public TextAsset() { }
-
-        public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text ?? ""); }
+        internal TextAsset() { }
 
         public string text
         {
@@ -70,8 +56,6 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(m_Bytes, skip, m_Bytes.Length - skip);
             }
         }
-
-        public byte[] bytes { get { return m_Bytes; } }
 
         public override string ToString() { return text; }
     }

@@ -18,15 +18,7 @@ namespace UnityEngine
 
         public static float deltaTime { get { return s_InFixed ? s_FixedDeltaTime : s_DeltaTime; } }
 
-        public static float unscaledTime { get { return s_UnscaledTime; } }
-
-        public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
-
-        public static float fixedDeltaTime
-        {
-            get { return s_FixedDeltaTime; }
-            set { s_FixedDeltaTime = value > 0f ? value : 0.0001f; }
-        }
+        internal static float unscaledTime { get { return s_UnscaledTime; } }
 
         public static float timeScale
         {
@@ -37,8 +29,6 @@ namespace UnityEngine
         public static int frameCount { get { return s_FrameCount; } }
 
         public static float realtimeSinceStartup { get { return s_UnscaledTime; } }
-
-        public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }
 
         internal static void Reset()
         {

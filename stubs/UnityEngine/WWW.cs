@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         static readonly List<WWW> s_Pending = new List<WWW>();
@@ -16,7 +16,6 @@ namespace UnityEngine
         Task m_Task;
         byte[] m_Bytes = new byte[0];
         string m_Error;
-        Dictionary<string, string> m_ResponseHeaders = new Dictionary<string, string>();
         volatile bool m_Done;
 
         public WWW(string url) : this(url, null, null) { }
@@ -58,8 +57,6 @@ namespace UnityEngine
                 using (var resp = await s_Client.SendAsync(req).ConfigureAwait(false))
                 {
                     m_Bytes = await resp.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-                    foreach (var h in resp.Headers) m_ResponseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
-                    foreach (var h in resp.Content.Headers) m_ResponseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
                     if (!resp.IsSuccessStatusCode) m_Error = (int)resp.StatusCode + " " + resp.ReasonPhrase;
                 }
             }
@@ -85,27 +82,17 @@ namespace UnityEngine
 
         public override bool keepWaiting { get { return !m_Done; } }
 
-        public string url { get { return m_Url; } }
-
         public bool isDone { get { return m_Done; } }
 
         public float progress { get { return m_Done ? 1f : 0f; } }
-
-        public float uploadProgress { get { return m_Done ? 1f : 0f; } }
 
         public string error { get { return m_Done ? m_Error : null; } }
 
         public byte[] bytes { get { return m_Done ? m_Bytes : new byte[0]; } }
 
-        public int bytesDownloaded { get { return bytes.Length; } }
-
         public string text { get { return m_Done ? Encoding.UTF8.GetString(m_Bytes) : ""; } }
 
-        public Dictionary<string, string> responseHeaders { get { return m_ResponseHeaders; } }
-
         public AssetBundle assetBundle { get { return null; } }
-
-        public Texture2D texture { get { return new Texture2D(2, 2) { name = m_Url }; } }
 
         public static WWW LoadFromCacheOrDownload(string url, int version) { return LoadFromCacheOrDownload(url, version, 0u); }
 
@@ -119,11 +106,6 @@ namespace UnityEngine
             return new WWW(url, "Asset bundles are not available headless: " + url);
         }
 
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? ""); }
-
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s ?? ""); }
-
-        public void Dispose() { }
     }
 
     public class WWWForm
@@ -131,8 +113,6 @@ namespace UnityEngine
         readonly List<KeyValuePair<string, string>> m_Fields = new List<KeyValuePair<string, string>>();
 
         public void AddField(string fieldName, string value) { m_Fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
-
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
 
         public byte[] data
         {
@@ -148,7 +128,7 @@ namespace UnityEngine
             }
         }
 
-        public Dictionary<string, string> headers
+        internal Dictionary<string, string> headers
         {
             get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; }
         }
@@ -160,9 +140,7 @@ namespace UnityEngine
 
         Hash128(string text) { m_Text = text; }
 
-        public static Hash128 Parse(string hashString) { return new Hash128(hashString); }
-
-        public bool isValid { get { return !string.IsNullOrEmpty(m_Text); } }
+        internal static Hash128 Parse(string hashString) { return new Hash128(hashString); }
 
         public override string ToString() { return m_Text ?? "00000000000000000000000000000000"; }
     }
@@ -171,18 +149,9 @@ namespace UnityEngine
     {
         public static AssetBundle LoadFromFile(string path) { return null; }
 
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path)
-        {
-            var r = new AssetBundleCreateRequest();
-            r.Complete();
-            return r;
-        }
-
         public Object LoadAsset(string name) { return null; }
 
         public Object LoadAsset(string name, Type type) { return null; }
-
-        public T LoadAsset<T>(string name) where T : Object { return null; }
 
         public AssetBundleRequest LoadAssetAsync(string name, Type type)
         {
@@ -200,23 +169,14 @@ namespace UnityEngine
 
     public class AssetBundleRequest : AsyncOperation
     {
+        internal AssetBundleRequest() { }
+
         public Object asset { get { return null; } }
 
-        public Object[] allAssets { get { return new Object[0]; } }
-    }
-
-    public class AssetBundleCreateRequest : AsyncOperation
-    {
-        public AssetBundle assetBundle { get { return null; } }
     }
 
     public class AssetBundleManifest : Object
     {
-        public string[] GetAllAssetBundles() { return new string[0]; }
-
-        public string[] GetAllDependencies(string assetBundleName) { return new string[0]; }
-
-        public Hash128 GetAssetBundleHash(string assetBundleName) { return Hash128.Parse(""); }
     }
 
     public static class Caching

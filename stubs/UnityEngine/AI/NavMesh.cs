@@ -14,31 +14,22 @@ namespace UnityEngine.AI
     {
         internal Vector3 m_Position;
         internal Vector3 m_Normal;
-        internal float m_Distance;
-        internal bool m_Hit;
 
         public Vector3 position { get { return m_Position; } set { m_Position = value; } }
 
         public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
 
-        public float distance { get { return m_Distance; } set { m_Distance = value; } }
-
-        public bool hit { get { return m_Hit; } set { m_Hit = value; } }
     }
 
     public sealed class NavMeshPath
     {
         internal Vector3[] m_Corners = new Vector3[0];
-        internal NavMeshPathStatus m_Status = NavMeshPathStatus.PathInvalid;
 
         public Vector3[] corners { get { return m_Corners; } }
-
-        public NavMeshPathStatus status { get { return m_Status; } }
 
         public void ClearCorners()
         {
             m_Corners = new Vector3[0];
-            m_Status = NavMeshPathStatus.PathInvalid;
         }
     }
 
@@ -48,14 +39,13 @@ namespace UnityEngine.AI
 
         public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
         {
-            hit = new NavMeshHit { m_Position = sourcePosition, m_Normal = Vector3.up, m_Distance = 0f, m_Hit = true };
+            hit = new NavMeshHit { m_Position = sourcePosition, m_Normal = Vector3.up };
             return true;
         }
 
         public static bool CalculatePath(Vector3 sourcePosition, Vector3 targetPosition, int areaMask, NavMeshPath path)
         {
             path.m_Corners = new[] { sourcePosition, targetPosition };
-            path.m_Status = NavMeshPathStatus.PathComplete;
             return true;
         }
     }
@@ -70,12 +60,9 @@ namespace UnityEngine.AI
         [SerializeField] float m_BaseOffset;
         [SerializeField] float m_Radius = 0.5f;
         [SerializeField] float m_Height = 2f;
-        [SerializeField] bool m_UpdatePosition = true;
-        [SerializeField] bool m_UpdateRotation = true;
         [System.NonSerialized] Vector3 m_Destination;
         [System.NonSerialized] bool m_HasPath;
         [System.NonSerialized] bool m_IsStopped;
-        [System.NonSerialized] Vector3 m_Velocity;
 
         public float speed { get { return m_Speed; } set { m_Speed = value; } }
         public float angularSpeed { get { return m_AngularSpeed; } set { m_AngularSpeed = value; } }
@@ -85,22 +72,11 @@ namespace UnityEngine.AI
         public float baseOffset { get { return m_BaseOffset; } set { m_BaseOffset = value; } }
         public float radius { get { return m_Radius; } set { m_Radius = value; } }
         public float height { get { return m_Height; } set { m_Height = value; } }
-        public bool updatePosition { get { return m_UpdatePosition; } set { m_UpdatePosition = value; } }
-        public bool updateRotation { get { return m_UpdateRotation; } set { m_UpdateRotation = value; } }
-
         public bool isOnNavMesh { get { return isActiveAndEnabled; } }
 
         public bool pathPending { get { return false; } }
 
-        public bool hasPath { get { return m_HasPath; } }
-
         public NavMeshPathStatus pathStatus { get { return m_HasPath ? NavMeshPathStatus.PathComplete : NavMeshPathStatus.PathInvalid; } }
-
-        public bool isStopped
-        {
-            get { return m_IsStopped; }
-            set { m_IsStopped = value; }
-        }
 
         public Vector3 destination
         {
@@ -130,28 +106,6 @@ namespace UnityEngine.AI
             }
         }
 
-        public Vector3 velocity
-        {
-            get { return m_Velocity; }
-            set { m_Velocity = value; }
-        }
-
-        public Vector3 nextPosition
-        {
-            get { return transform.position; }
-            set { }
-        }
-
-        public NavMeshPath path
-        {
-            get
-            {
-                var p = new NavMeshPath();
-                if (m_HasPath) NavMesh.CalculatePath(transform.position, m_Destination, NavMesh.AllAreas, p);
-                return p;
-            }
-        }
-
         public bool SetDestination(Vector3 target)
         {
             if (!isOnNavMesh) return false;
@@ -160,33 +114,12 @@ namespace UnityEngine.AI
             return true;
         }
 
-        public bool SetPath(NavMeshPath path)
-        {
-            if (path == null || path.m_Corners.Length == 0) return false;
-            return SetDestination(path.m_Corners[path.m_Corners.Length - 1]);
-        }
-
-        public void ResetPath()
-        {
-            m_HasPath = false;
-            m_Velocity = Vector3.zero;
-        }
-
         public void Stop() { m_IsStopped = true; }
 
         public void Resume() { m_IsStopped = false; }
 
-        public bool Warp(Vector3 newPosition)
-        {
-            transform.position = newPosition;
-            return true;
-        }
-
-        public void Move(Vector3 offset) { transform.position += offset; }
-
         internal void EngineUpdate(float dt)
         {
-            m_Velocity = Vector3.zero;
             if (!m_HasPath || m_IsStopped || dt <= 0f) return;
             var pos = transform.position;
             var to = m_Destination - pos;
@@ -195,13 +128,9 @@ namespace UnityEngine.AI
             if (dist <= m_StoppingDistance || dist < 1E-04f) return;
             float step = Mathf.Min(m_Speed * dt, dist - m_StoppingDistance);
             var dir = to / dist;
-            m_Velocity = dir * m_Speed;
-            if (m_UpdatePosition) transform.position = new Vector3(pos.x + dir.x * step, pos.y, pos.z + dir.z * step);
-            if (m_UpdateRotation) transform.rotation = Quaternion.LookRotation(dir);
+            transform.position = new Vector3(pos.x + dir.x * step, pos.y, pos.z + dir.z * step);
+            transform.rotation = Quaternion.LookRotation(dir);
         }
     }
 
-    public class NavMeshObstacle : Behaviour
-    {
-    }
 }

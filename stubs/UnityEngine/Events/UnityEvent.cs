@@ -6,20 +6,13 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     [Serializable]
     public abstract class UnityEventBase
     {
         [NonSerialized] internal readonly List<Delegate> m_Calls = new List<Delegate>();
 
-        public void RemoveAllListeners() { m_Calls.Clear(); }
-
-        public int GetPersistentEventCount() { return 0; }
-
         internal void Add(Delegate d) { if (d != null) m_Calls.Add(d); }
-
-        internal void Remove(Delegate d) { m_Calls.Remove(d); }
 
         internal void Raise(params object[] args)
         {
@@ -42,8 +35,6 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction call) { Add(call); }
 
-        public void RemoveListener(UnityAction call) { Remove(call); }
-
         public void Invoke() { Raise(); }
     }
 
@@ -52,18 +43,6 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction<T0> call) { Add(call); }
 
-        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
-
-        public void Invoke(T0 arg0) { Raise(arg0); }
-    }
-
-    [Serializable]
-    public abstract class UnityEvent<T0, T1> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1> call) { Add(call); }
-
-        public void RemoveListener(UnityAction<T0, T1> call) { Remove(call); }
-
-        public void Invoke(T0 arg0, T1 arg1) { Raise(arg0, arg1); }
+        internal void Invoke(T0 arg0) { Raise(arg0); }
     }
 }

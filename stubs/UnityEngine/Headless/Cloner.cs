@@ -55,7 +55,7 @@ namespace UnityEngine.Headless
     {
         static readonly object Skip = new object();
 
-        internal static Object Clone(Object original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot)
+        internal static Object Clone(Object original)
         {
             if (!Object.Alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             var srcGo = original as GameObject;
@@ -79,20 +79,7 @@ namespace UnityEngine.Headless
                 Runtime.s_LoadingAsset = saved;
             }
             root.name = srcGo.name + "(Clone)";
-            var rt = root.m_Transform;
-            var st = srcGo.m_Transform;
-            if (parent != null)
-            {
-                rt.m_Parent = parent;
-                parent.m_Children.Add(rt);
-                if (worldStays && !pos.HasValue)
-                {
-                    rt.position = st.position;
-                    rt.rotation = st.rotation;
-                }
-            }
-            if (pos.HasValue) rt.position = pos.Value;
-            if (rot.HasValue) rt.rotation = rot.Value;
+            // the clone is a scene root with the original's local position, rotation and scale
             if (!root.m_IsAsset) Runtime.Refresh(root);
             return (Object)map[original];
         }

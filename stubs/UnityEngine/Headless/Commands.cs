@@ -103,20 +103,14 @@ namespace UnityEngine.Headless
             string error;
             var go = Resolve(arg, out error);
             if (go == null) return error;
-            var data = new PointerEventData(EventSystem.current);
+            var data = new PointerEventData();
             data.button = PointerEventData.InputButton.Left;
-            data.clickCount = 1;
-            data.clickTime = Time.unscaledTime;
             var rt = go.m_Transform as RectTransform;
             data.position = rt != null ? (Vector2)rt.position : Vector2.zero;
-            data.pressPosition = data.position;
-            data.pointerEnter = go;
-            data.eligibleForClick = true;
             ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerEnterHandler);
             var down = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler);
             var clickTarget = ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
-            data.pointerPress = clickTarget ?? down;
-            ExecuteEvents.Execute(data.pointerPress ?? go, data, ExecuteEvents.pointerUpHandler);
+            ExecuteEvents.Execute(clickTarget ?? down ?? go, data, ExecuteEvents.pointerUpHandler);
             GameObject clicked = null;
             if (clickTarget != null && ExecuteEvents.Execute(clickTarget, data, ExecuteEvents.pointerClickHandler)) clicked = clickTarget;
             ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerExitHandler);
@@ -135,10 +129,8 @@ namespace UnityEngine.Headless
             if (go == null) return error;
             var field = go.GetComponent<InputField>() ?? go.GetComponentInChildren<InputField>();
             if (field == null) return "no InputField at " + PathOf(go.m_Transform);
-            if (!field.IsInteractable()) return "InputField at " + PathOf(go.m_Transform) + " is not interactable";
-            field.ActivateInputField();
-            field.text = text;
-            field.DeactivateInputField();
+            if (!field.interactable) return "InputField at " + PathOf(go.m_Transform) + " is not interactable";
+            field.Type(text);
             return "typed into " + PathOf(field.transform) + ": " + field.text;
         }
 
@@ -147,9 +139,9 @@ namespace UnityEngine.Headless
         {
             var parent = go.m_Transform.m_Parent;
             if (go.GetComponent<Canvas>() != null)
-                return parent == null || parent.GetComponentInParent<Canvas>() == null;
+                return parent == null || parent.gameObject.GetComponentInParent<Canvas>() == null;
             if (!(go.m_Transform is RectTransform)) return false;
-            return parent == null || (!(parent is RectTransform) && parent.GetComponentInParent<Canvas>() == null);
+            return parent == null || (!(parent is RectTransform) && parent.gameObject.GetComponentInParent<Canvas>() == null);
         }
 
         static string Screen()
@@ -208,7 +200,7 @@ namespace UnityEngine.Headless
                 if (c is IPointerClickHandler || c is IPointerDownHandler || c is IPointerUpHandler)
                 {
                     var sel = c as Selectable;
-                    if (sel != null && !sel.IsInteractable()) disabled = true;
+                    if (sel != null && !sel.interactable) disabled = true;
                     else clickable = true;
                 }
             }

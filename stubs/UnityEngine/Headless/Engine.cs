@@ -11,11 +11,6 @@ namespace UnityEngine.Headless
         // Game time of one frame, before Time.timeScale.
         public const float FrameTime = 1f / 30f;
 
-        static bool s_QuitRequested;
-
-        // Set once the game called Application.Quit (OnApplicationQuit has run); the player stops then.
-        public static bool QuitRequested { get { return s_QuitRequested; } }
-
         public static void Reset() { Reset(null); }
 
         // Destroys every object and resets time, input, scenes, prefs and the asset cache.
@@ -34,15 +29,15 @@ namespace UnityEngine.Headless
             Random.InitState(0);
             PlayerPrefs.Forget();
             if (persistentDataPath != null) Application.s_PersistentDataPath = persistentDataPath;
-            s_QuitRequested = false;
         }
 
-        internal static void RequestQuit()
+        // The application quits: OnApplicationQuit on every live script, then every object is destroyed.
+        public static void Quit()
         {
-            if (s_QuitRequested) return;
             foreach (var c in Runtime.LiveComponents())
                 if (c is MonoBehaviour && c.m_Awoken && !c.m_Destroyed) Messages.Call(c, "OnApplicationQuit");
-            s_QuitRequested = true;
+            Runtime.Clear();
+            Scheduler.Clear();
         }
 
         static IEnumerable<MonoBehaviour> Active()
@@ -77,7 +72,7 @@ namespace UnityEngine.Headless
         }
 
         // Runs one frame: scene loads, Start, FixedUpdate, physics triggers, Update, coroutines, Invoke,
-        // navigation, animators, LateUpdate, OnGUI, end-of-frame coroutines and the destroy queue.
+        // navigation, animators, LateUpdate, OnGUI and the destroy queue.
         public static void Step()
         {
             WWW.WaitPending();
@@ -99,7 +94,6 @@ namespace UnityEngine.Headless
                 {
                     Time.s_FixedTime += Time.s_FixedDeltaTime;
                     Call("FixedUpdate");
-                    Scheduler.Tick(Scheduler.Phase.Fixed);
                     Physics.Step();
                 }
                 if (fixedSteps >= 10) Time.s_FixedTime = Time.s_Time;
@@ -110,7 +104,7 @@ namespace UnityEngine.Headless
             }
 
             Call("Update");
-            Scheduler.Tick(Scheduler.Phase.Update);
+            Scheduler.Tick();
 
             float dt = Time.s_DeltaTime;
             foreach (var c in Runtime.LiveComponents())
@@ -133,7 +127,6 @@ namespace UnityEngine.Headless
             Call("OnGUI");
             GUI.s_Pressed = null;
 
-            Scheduler.Tick(Scheduler.Phase.EndOfFrame);
             Runtime.ProcessDestroyQueue();
         }
 

@@ -11,7 +11,7 @@ namespace UnityEngine.Headless
         static readonly List<GameObject> s_Objects = new List<GameObject>();
         internal static readonly List<Component> s_Components = new List<Component>();
         internal static readonly List<ScriptableObject> s_ScriptableObjects = new List<ScriptableObject>();
-        static readonly List<KeyValuePair<Object, float>> s_DestroyQueue = new List<KeyValuePair<Object, float>>();
+        static readonly List<Object> s_DestroyQueue = new List<Object>();
 
         internal static void Register(GameObject go) { s_Objects.Add(go); }
 
@@ -61,8 +61,7 @@ namespace UnityEngine.Headless
                 return go.m_Transform;
             }
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var rt in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                    if (rt != null && go.GetComponent(rt) == null) AddComponent(go, rt, lifecycle);
+                if (req.m_Type0 != null && go.GetComponent(req.m_Type0) == null) AddComponent(go, req.m_Type0, lifecycle);
             var comp = CreateRaw(go, type);
             if (lifecycle && !go.m_IsAsset) RefreshComponent(comp);
             return comp;
@@ -138,23 +137,12 @@ namespace UnityEngine.Headless
             }
         }
 
-        internal static void QueueDestroy(Object obj, float delay)
-        {
-            s_DestroyQueue.Add(new KeyValuePair<Object, float>(obj, delay <= 0f ? float.MinValue : Time.time + delay));
-        }
+        internal static void QueueDestroy(Object obj) { s_DestroyQueue.Add(obj); }
 
         internal static void ProcessDestroyQueue()
         {
-            var due = new List<Object>();
-            for (int i = 0; i < s_DestroyQueue.Count; i++)
-            {
-                if (s_DestroyQueue[i].Value <= Time.time)
-                {
-                    due.Add(s_DestroyQueue[i].Key);
-                    s_DestroyQueue.RemoveAt(i);
-                    i--;
-                }
-            }
+            var due = s_DestroyQueue.ToArray();
+            s_DestroyQueue.Clear();
             foreach (var o in due) if (!o.m_Destroyed) DestroyNow(o);
         }
 

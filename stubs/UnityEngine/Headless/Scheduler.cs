@@ -7,8 +7,6 @@ namespace UnityEngine.Headless
 {
     internal static class Scheduler
     {
-        internal enum Phase { Fixed, Update, EndOfFrame }
-
         static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
 
@@ -17,7 +15,6 @@ namespace UnityEngine.Headless
             public MonoBehaviour owner;
             public string method;
             public float due;
-            public float repeat;
         }
 
         // per coroutine: when it was suspended and on what
@@ -91,15 +88,13 @@ namespace UnityEngine.Headless
             Finish(co);
         }
 
-        static bool Ready(Coroutine co, Phase phase)
+        // What a suspended coroutine waits on: a frame (null or anything else), game seconds,
+        // another coroutine, or an operation; a CustomYieldInstruction or WWW sits on the stack itself.
+        static bool Ready(Coroutine co)
         {
             WaitState ws;
             if (!s_Wait.TryGetValue(co, out ws)) return false;
             var y = co.m_Wait;
-            if (y is WaitForEndOfFrame) return phase == Phase.EndOfFrame;
-            if (phase == Phase.EndOfFrame) return false;
-            if (y is WaitForFixedUpdate) return phase == Phase.Fixed && Time.frameCount > ws.frame;
-            if (phase == Phase.Fixed) return false;
             if (Time.frameCount <= ws.frame) return false;
             if (y is WaitForSeconds) return Time.time >= ws.until;
             var c = y as Coroutine;
@@ -109,46 +104,27 @@ namespace UnityEngine.Headless
             return true;
         }
 
-        internal static void Tick(Phase phase)
+        internal static void Tick()
         {
             foreach (var co in s_Coroutines.ToArray())
             {
                 if (co.m_Done) continue;
                 var owner = co.m_Owner;
                 if (!Object.Alive(owner) || !owner.m_GameObject.activeInHierarchy) { Finish(co); continue; }
-                if (!Ready(co, phase)) continue;
+                if (!Ready(co)) continue;
                 s_Wait.Remove(co);
                 co.m_Wait = null;
                 Advance(co);
             }
             s_Coroutines.RemoveAll(c => c.m_Done);
-            if (phase != Phase.Update) return;
             foreach (var inv in s_Invokes.ToArray())
             {
                 if (!Object.Alive(inv.owner)) { s_Invokes.Remove(inv); continue; }
                 if (Time.time < inv.due || !s_Invokes.Contains(inv)) continue;
-                if (inv.repeat > 0f) inv.due += inv.repeat;
-                else s_Invokes.Remove(inv);
+                s_Invokes.Remove(inv);
                 if (!Messages.Call(inv.owner, inv.method))
                     Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.method + " couldn't be called.");
             }
-        }
-
-        internal static void Stop(MonoBehaviour owner, Coroutine routine)
-        {
-            if (routine != null && ReferenceEquals(routine.m_Owner, owner)) Finish(routine);
-        }
-
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (var co in s_Coroutines.ToArray())
-                if (ReferenceEquals(co.m_Owner, owner) && ReferenceEquals(co.m_Routine, routine)) Finish(co);
-        }
-
-        internal static void Stop(MonoBehaviour owner, string methodName)
-        {
-            foreach (var co in s_Coroutines.ToArray())
-                if (ReferenceEquals(co.m_Owner, owner) && co.m_MethodName == methodName) Finish(co);
         }
 
         internal static void StopAll(MonoBehaviour owner)
@@ -157,19 +133,9 @@ namespace UnityEngine.Headless
                 if (ReferenceEquals(co.m_Owner, owner)) Finish(co);
         }
 
-        internal static void Invoke(MonoBehaviour owner, string method, float time, float repeat)
+        internal static void Invoke(MonoBehaviour owner, string method, float time)
         {
-            s_Invokes.Add(new InvokeEntry { owner = owner, method = method, due = Time.time + time, repeat = repeat });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            s_Invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return s_Invokes.Exists(i => ReferenceEquals(i.owner, owner) && i.method == method);
+            s_Invokes.Add(new InvokeEntry { owner = owner, method = method, due = Time.time + time });
         }
 
         internal static void Clear()

@@ -16,34 +16,16 @@ namespace UnityEngine
         LowerRight = 8
     }
 
-    public enum FontStyle
-    {
-        Normal = 0,
-        Bold = 1,
-        Italic = 2,
-        BoldAndItalic = 3
-    }
-
     public class GUIStyleState
     {
-        public Color textColor { get; set; } = Color.black;
+        internal GUIStyleState() { }
 
-        public Texture2D background { get; set; }
+        public Color textColor { get; set; } = Color.black;
     }
 
     public class GUIStyle
     {
         readonly GUIStyleState m_Normal = new GUIStyleState();
-
-        public GUIStyle() { }
-
-        public GUIStyle(GUIStyle other)
-        {
-            fontSize = other.fontSize;
-            alignment = other.alignment;
-            fontStyle = other.fontStyle;
-            m_Normal.textColor = other.m_Normal.textColor;
-        }
 
         public GUIStyleState normal { get { return m_Normal; } }
 
@@ -51,42 +33,15 @@ namespace UnityEngine
 
         public TextAnchor alignment { get; set; }
 
-        public FontStyle fontStyle { get; set; }
-
-        public bool wordWrap { get; set; }
-
-        public bool richText { get; set; }
-
-        public static implicit operator GUIStyle(string str) { return new GUIStyle(); }
     }
 
     public sealed class GUISkin : Object
     {
-        readonly GUIStyle m_Label = new GUIStyle();
-        readonly GUIStyle m_Button = new GUIStyle();
         readonly GUIStyle m_TextField = new GUIStyle();
-        readonly GUIStyle m_Box = new GUIStyle();
 
-        public GUIStyle label { get { return m_Label; } }
-
-        public GUIStyle button { get { return m_Button; } }
+        internal GUISkin() { }
 
         public GUIStyle textField { get { return m_TextField; } }
-
-        public GUIStyle box { get { return m_Box; } }
-    }
-
-    public class GUIContent
-    {
-        public string text { get; set; }
-
-        public GUIContent() { }
-
-        public GUIContent(string text) { this.text = text; }
-    }
-
-    public sealed class GUILayoutOption
-    {
     }
 
     public static class GUIUtility
@@ -122,29 +77,13 @@ namespace UnityEngine
 
         public delegate void WindowFunction(int id);
 
-        public static GUISkin skin { get { return s_Skin; } set { } }
+        public static GUISkin skin { get { return s_Skin; } }
 
         public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
 
-        public static Color color { get; set; } = Color.white;
-
         public static Color contentColor { get; set; } = Color.white;
 
-        public static Color backgroundColor { get; set; } = Color.white;
-
-        public static bool enabled { get; set; } = true;
-
-        public static int depth { get; set; }
-
-        public static bool changed { get; set; }
-
         public static bool Button(Rect position, string text) { return Press(text); }
-
-        public static bool Button(Rect position, string text, GUIStyle style) { return Press(text); }
-
-        public static bool Button(Rect position, GUIContent content) { return Press(content == null ? null : content.text); }
-
-        public static bool RepeatButton(Rect position, string text) { return Press(text); }
 
         public static void Label(Rect position, string text) { Show(text); }
 
@@ -153,12 +92,6 @@ namespace UnityEngine
         public static void Box(Rect position, string text) { Show(text); }
 
         public static string TextField(Rect position, string text) { return text; }
-
-        public static string TextField(Rect position, string text, GUIStyle style) { return text; }
-
-        public static string TextArea(Rect position, string text) { return text; }
-
-        public static bool Toggle(Rect position, bool value, string text) { return Press(text) ? !value : value; }
 
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return scrollPosition; }
 
@@ -171,49 +104,17 @@ namespace UnityEngine
             return clientRect;
         }
 
-        public static void DragWindow() { }
-
         public static void DragWindow(Rect position) { }
     }
 
     public static class GUILayout
     {
-        public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Press(text); }
-
-        public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return GUI.Press(text); }
-
-        public static void Label(string text, params GUILayoutOption[] options) { GUI.Show(text); }
-
-        public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { GUI.Show(text); }
-
-        public static string TextField(string text, params GUILayoutOption[] options) { return text; }
-
-        public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return GUI.Press(text) ? !value : value; }
-
-        public static void BeginHorizontal(params GUILayoutOption[] options) { }
+        public static void BeginHorizontal() { }
 
         public static void EndHorizontal() { }
 
-        public static void BeginVertical(params GUILayoutOption[] options) { }
+        public static void BeginVertical() { }
 
         public static void EndVertical() { }
-
-        public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { return scrollPosition; }
-
-        public static void EndScrollView() { }
-
-        public static void BeginArea(Rect screenRect) { }
-
-        public static void EndArea() { }
-
-        public static void Space(float pixels) { }
-
-        public static void FlexibleSpace() { }
-
-        public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
-
-        public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
-
-        public static GUILayoutOption ExpandWidth(bool expand) { return new GUILayoutOption(); }
     }
 }

@@ -15,8 +15,6 @@ namespace UnityEngine
             { "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 }
         };
 
-        public int value { get { return m_Mask; } set { m_Mask = value; } }
-
         public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
 
         public static implicit operator LayerMask(int intVal) { var m = new LayerMask(); m.m_Mask = intVal; return m; }
@@ -33,14 +31,6 @@ namespace UnityEngine
                 s_Layers[layerName] = layer;
                 return layer;
             }
-        }
-
-        public static string LayerToName(int layer)
-        {
-            lock (s_Layers)
-                foreach (var kv in s_Layers)
-                    if (kv.Value == layer) return kv.Key;
-            return "";
         }
 
         public static int GetMask(params string[] layerNames)

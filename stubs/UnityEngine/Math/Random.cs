@@ -6,13 +6,11 @@ namespace UnityEngine
     public static class Random
     {
         static uint s0, s1, s2, s3;
-        static int s_Seed;
 
         static Random() { InitState(0); }
 
-        public static void InitState(int seed)
+        internal static void InitState(int seed)
         {
-            s_Seed = seed;
             unchecked
             {
                 s0 = (uint)seed;
@@ -20,12 +18,6 @@ namespace UnityEngine
                 s2 = s1 * 1812433253u + 1u;
                 s3 = s2 * 1812433253u + 1u;
             }
-        }
-
-        public static int seed
-        {
-            get { return s_Seed; }
-            set { InitState(value); }
         }
 
         static uint Next()
@@ -57,24 +49,5 @@ namespace UnityEngine
             }
         }
 
-        public static Vector3 insideUnitSphere
-        {
-            get
-            {
-                var dir = onUnitSphere;
-                return dir * Mathf.Pow(value, 1f / 3f);
-            }
-        }
-
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                float z = Range(-1f, 1f);
-                float angle = Range(0f, Mathf.PI * 2f);
-                float r = Mathf.Sqrt(1f - z * z);
-                return new Vector3(r * Mathf.Cos(angle), r * Mathf.Sin(angle), z);
-            }
-        }
     }
 }

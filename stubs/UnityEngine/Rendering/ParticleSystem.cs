@@ -35,10 +35,6 @@ namespace UnityEngine
             set { m_Loop = value; }
         }
 
-        public float duration { get { return m_Duration; } }
-
-        public bool isPlaying { get { return m_Playing; } }
-
         public bool isStopped { get { return !m_Playing; } }
 
         public void Play() { Play(true); }
@@ -57,12 +53,6 @@ namespace UnityEngine
             if (withChildren) foreach (var p in GetComponentsInChildren<ParticleSystem>(true)) p.m_Playing = false;
         }
 
-        public void Pause() { m_Playing = false; }
-
-        public void Clear() { }
-
         public void Clear(bool withChildren) { }
-
-        public void Simulate(float t) { }
     }
 }

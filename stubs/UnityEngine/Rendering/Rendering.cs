@@ -4,40 +4,13 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Shader : Object
-    {
-        public static Shader Find(string name) { return new Shader { name = name }; }
-
-        public static int PropertyToID(string name) { return Animator.StringToHash(name); }
-    }
-
     public class Material : Object
     {
-        [SerializeField] Shader m_Shader;
         [SerializeField] Color m_Color = Color.white;
-        [SerializeField] Texture m_MainTexture;
-        [NonSerialized] readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
-        [NonSerialized] readonly Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
-
-        public Material(Shader shader) { m_Shader = shader; }
-
-        public Material(Material source)
-        {
-            m_Shader = source.m_Shader;
-            m_Color = source.m_Color;
-            m_MainTexture = source.m_MainTexture;
-            foreach (var kv in source.m_Floats) m_Floats[kv.Key] = kv.Value;
-            foreach (var kv in source.m_Colors) m_Colors[kv.Key] = kv.Value;
-            name = source.name;
-        }
+        [SerializeField] List<string> m_FloatNames = new List<string>();
+        [SerializeField] List<float> m_FloatValues = new List<float>();
 
         internal Material() { }
-
-        public Shader shader
-        {
-            get { return m_Shader; }
-            set { m_Shader = value; }
-        }
 
         public Color color
         {
@@ -45,33 +18,13 @@ namespace UnityEngine
             set { m_Color = value; }
         }
 
-        public Texture mainTexture
-        {
-            get { return m_MainTexture; }
-            set { m_MainTexture = value; }
-        }
-
         public bool HasProperty(string name) { return true; }
 
-        public void SetFloat(string name, float value) { m_Floats[name] = value; }
-
-        public float GetFloat(string name)
+        public void SetFloat(string name, float value)
         {
-            float v;
-            return m_Floats.TryGetValue(name, out v) ? v : 0f;
-        }
-
-        public void SetColor(string name, Color value)
-        {
-            if (name == "_Color") m_Color = value;
-            m_Colors[name] = value;
-        }
-
-        public Color GetColor(string name)
-        {
-            Color c;
-            if (m_Colors.TryGetValue(name, out c)) return c;
-            return name == "_Color" ? m_Color : Color.white;
+            int i = m_FloatNames.IndexOf(name);
+            if (i < 0) { m_FloatNames.Add(name); m_FloatValues.Add(value); }
+            else m_FloatValues[i] = value;
         }
     }
 
@@ -79,6 +32,8 @@ namespace UnityEngine
     {
         [SerializeField] int m_Width = 2;
         [SerializeField] int m_Height = 2;
+
+        internal Texture() { }
 
         public virtual int width
         {
@@ -93,33 +48,15 @@ namespace UnityEngine
         }
     }
 
-    public enum TextureFormat
-    {
-        Alpha8 = 1,
-        RGB24 = 3,
-        RGBA32 = 4,
-        ARGB32 = 5
-    }
-
     public class Texture2D : Texture
     {
         internal Texture2D() { }
 
-        public Texture2D(int width, int height)
+        internal Texture2D(int width, int height)
         {
             this.width = width;
             this.height = height;
         }
-
-        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
-
-        public static Texture2D whiteTexture { get { return new Texture2D(4, 4) { name = "white" }; } }
-
-        public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
-
-        public void Apply() { }
-
-        public byte[] EncodeToPNG() { return new byte[0]; }
     }
 
     public enum RenderTextureFormat
@@ -139,12 +76,6 @@ namespace UnityEngine
             this.height = height;
         }
 
-        public RenderTexture(int width, int height, int depth)
-        {
-            this.width = width;
-            this.height = height;
-        }
-
         public bool autoGenerateMips { get; set; }
 
         public bool Create() { m_Created = true; return true; }
@@ -156,43 +87,20 @@ namespace UnityEngine
 
     public class Mesh : Object
     {
+        internal Mesh() { }
+
         public void Clear() { }
     }
 
     public class Sprite : Object
     {
-        [SerializeField] Texture2D m_Texture;
-        [SerializeField] Rect m_Rect;
-
-        public Texture2D texture { get { return m_Texture; } }
-
-        public Rect rect { get { return m_Rect; } }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            var s = new Sprite();
-            s.m_Texture = texture;
-            s.m_Rect = rect;
-            s.name = texture == null ? "" : texture.name;
-            return s;
-        }
-    }
-
-    public class Font : Object
-    {
+        internal Sprite() { }
     }
 
     public class Renderer : Component
     {
-        [SerializeField] bool m_Enabled = true;
         [SerializeField] Material[] m_Materials = new Material[0];
         [SerializeField] int m_SortingOrder;
-
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set { m_Enabled = value; }
-        }
 
         public Material material
         {
@@ -208,31 +116,13 @@ namespace UnityEngine
             }
         }
 
-        public Material sharedMaterial
-        {
-            get { return material; }
-            set { material = value; }
-        }
-
-        public Material[] materials
-        {
-            get { return m_Materials; }
-            set { m_Materials = value ?? new Material[0]; }
-        }
-
-        public Material[] sharedMaterials
-        {
-            get { return m_Materials; }
-            set { m_Materials = value ?? new Material[0]; }
-        }
-
         public int sortingOrder
         {
             get { return m_SortingOrder; }
             set { m_SortingOrder = value; }
         }
 
-        public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
+        public bool isVisible { get { return gameObject.activeInHierarchy; } }
 
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.one); } }
     }
@@ -241,28 +131,10 @@ namespace UnityEngine
     {
     }
 
-    public class MeshFilter : Component
-    {
-        [SerializeField] Mesh m_Mesh;
-
-        public Mesh mesh
-        {
-            get { return m_Mesh; }
-            set { m_Mesh = value; }
-        }
-
-        public Mesh sharedMesh
-        {
-            get { return m_Mesh; }
-            set { m_Mesh = value; }
-        }
-    }
-
     public class SkinnedMeshRenderer : Renderer
     {
         [SerializeField] Transform[] m_Bones = new Transform[0];
         [SerializeField] Transform m_RootBone;
-        [SerializeField] Mesh m_Mesh;
 
         public Transform[] bones
         {
@@ -275,27 +147,6 @@ namespace UnityEngine
             get { return m_RootBone; }
             set { m_RootBone = value; }
         }
-
-        public Mesh sharedMesh
-        {
-            get { return m_Mesh; }
-            set { m_Mesh = value; }
-        }
-    }
-
-    public class LineRenderer : Renderer
-    {
-    }
-
-    public class TrailRenderer : Renderer
-    {
-    }
-
-    public enum LightType
-    {
-        Spot = 0,
-        Directional = 1,
-        Point = 2
     }
 
     public class Light : Behaviour
@@ -336,7 +187,6 @@ namespace UnityEngine
         public static Color ambientSkyColor { get; set; }
         public static Color ambientEquatorColor { get; set; }
         public static Color ambientGroundColor { get; set; }
-        public static Color ambientLight { get; set; }
     }
 
     public enum CameraClearFlags
@@ -353,7 +203,6 @@ namespace UnityEngine
         [SerializeField] float m_FieldOfView = 60f;
         [SerializeField] bool m_Orthographic;
         [SerializeField] float m_OrthographicSize = 5f;
-        [SerializeField] float m_NearClipPlane = 0.3f;
         [SerializeField] float m_FarClipPlane = 1000f;
         [SerializeField] float m_Depth;
         [SerializeField] int m_CullingMask = -1;
@@ -369,27 +218,15 @@ namespace UnityEngine
                 foreach (var o in Headless.Runtime.FindObjects(typeof(Camera)))
                 {
                     var c = (Camera)o;
-                    if (c.enabled && c.CompareTag("MainCamera")) return c;
+                    if (c.enabled && c.gameObject.tag == "MainCamera") return c;
                 }
                 return null;
-            }
-        }
-
-        public static Camera[] allCameras
-        {
-            get
-            {
-                var list = new List<Camera>();
-                foreach (var o in Headless.Runtime.FindObjects(typeof(Camera)))
-                    if (((Camera)o).enabled) list.Add((Camera)o);
-                return list.ToArray();
             }
         }
 
         public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
         public bool orthographic { get { return m_Orthographic; } set { m_Orthographic = value; } }
         public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
-        public float nearClipPlane { get { return m_NearClipPlane; } set { m_NearClipPlane = value; } }
         public float farClipPlane { get { return m_FarClipPlane; } set { m_FarClipPlane = value; } }
         public float depth { get { return m_Depth; } set { m_Depth = value; } }
         public int cullingMask { get { return m_CullingMask; } set { m_CullingMask = value; } }
@@ -398,8 +235,8 @@ namespace UnityEngine
         public RenderTexture targetTexture { get { return m_TargetTexture; } set { m_TargetTexture = value; } }
         public bool useOcclusionCulling { get { return m_UseOcclusionCulling; } set { m_UseOcclusionCulling = value; } }
         public float aspect { get { return pixelWidth / (float)pixelHeight; } }
-        public int pixelWidth { get { return m_TargetTexture != null ? m_TargetTexture.width : Screen.width; } }
-        public int pixelHeight { get { return m_TargetTexture != null ? m_TargetTexture.height : Screen.height; } }
+        int pixelWidth { get { return m_TargetTexture != null ? m_TargetTexture.width : Screen.width; } }
+        int pixelHeight { get { return m_TargetTexture != null ? m_TargetTexture.height : Screen.height; } }
 
         // A pinhole projection with the camera's own transform; orthographic cameras map world units by orthographicSize.
         public Vector3 WorldToScreenPoint(Vector3 position)
@@ -433,25 +270,12 @@ namespace UnityEngine
             return transform.position + transform.rotation * local;
         }
 
-        public Vector3 WorldToViewportPoint(Vector3 position)
-        {
-            var s = WorldToScreenPoint(position);
-            return new Vector3(s.x / pixelWidth, s.y / pixelHeight, s.z);
-        }
-
-        public Vector3 ViewportToWorldPoint(Vector3 position)
-        {
-            return ScreenToWorldPoint(new Vector3(position.x * pixelWidth, position.y * pixelHeight, position.z));
-        }
-
         public Ray ScreenPointToRay(Vector3 position)
         {
             var p = ScreenToWorldPoint(new Vector3(position.x, position.y, 1f));
             var origin = m_Orthographic ? ScreenToWorldPoint(new Vector3(position.x, position.y, 0f)) : transform.position;
             return new Ray(origin, p - origin);
         }
-
-        public void Render() { }
     }
 }
 

@@ -14,15 +14,8 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         internal string m_Name;
-        internal int m_Index;
 
         public string name { get { return m_Name; } }
-
-        public int buildIndex { get { return m_Index; } }
-
-        public bool isLoaded { get { return m_Name != null; } }
-
-        public bool IsValid() { return m_Name != null; }
 
         public GameObject[] GetRootGameObjects()
         {
@@ -35,33 +28,19 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        internal static Scene s_Active = new Scene { m_Name = "Main", m_Index = 0 };
+        internal static Scene s_Active = new Scene { m_Name = "Main" };
         static readonly List<KeyValuePair<Scene, AsyncOperation>> s_Pending = new List<KeyValuePair<Scene, AsyncOperation>>();
         static readonly List<LoadSceneMode> s_PendingModes = new List<LoadSceneMode>();
 
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
-
         public static int sceneCount { get { return 1; } }
-
-        public static int sceneCountInBuildSettings { get { return 1; } }
-
-        public static Scene GetActiveScene() { return s_Active; }
 
         public static Scene GetSceneAt(int index) { return s_Active; }
 
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
 
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { Queue(new Scene { m_Name = sceneName, m_Index = -1 }, mode); }
+        public static void LoadScene(string sceneName, LoadSceneMode mode) { Queue(new Scene { m_Name = sceneName }, mode); }
 
-        public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
-
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { Queue(new Scene { m_Name = "Scene" + sceneBuildIndex, m_Index = sceneBuildIndex }, mode); }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return Queue(new Scene { m_Name = sceneName, m_Index = -1 }, mode); }
-
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return Queue(new Scene { m_Name = "Scene" + sceneBuildIndex, m_Index = sceneBuildIndex }, LoadSceneMode.Single); }
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return Queue(new Scene { m_Name = sceneName }, mode); }
 
         // Additive scenes hold nothing headless, so unloading one only completes.
         public static AsyncOperation UnloadSceneAsync(string sceneName)
@@ -88,13 +67,6 @@ namespace UnityEngine.SceneManagement
                 var mode = s_PendingModes[0];
                 s_Pending.RemoveAt(0);
                 s_PendingModes.RemoveAt(0);
-                if (!item.Value.allowSceneActivation)
-                {
-                    item.Value.m_Progress = 0.9f;
-                    s_Pending.Insert(0, item);
-                    s_PendingModes.Insert(0, mode);
-                    return;
-                }
                 if (mode == LoadSceneMode.Single)
                 {
                     foreach (var go in Runtime.LiveObjects())
@@ -103,8 +75,6 @@ namespace UnityEngine.SceneManagement
                     Time.s_LevelLoadTime = Time.s_Time;
                 }
                 item.Value.Complete();
-                var h = sceneLoaded;
-                if (h != null) h(item.Key, mode);
             }
         }
 
@@ -112,8 +82,7 @@ namespace UnityEngine.SceneManagement
         {
             s_Pending.Clear();
             s_PendingModes.Clear();
-            s_Active = new Scene { m_Name = "Main", m_Index = 0 };
-            sceneLoaded = null;
+            s_Active = new Scene { m_Name = "Main" };
         }
     }
 }
