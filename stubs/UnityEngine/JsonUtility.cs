@@ -120,7 +120,40 @@ namespace UnityEngine
             if (type == null) throw new ArgumentNullException("type");
             if (typeof(Object).IsAssignableFrom(type)) throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + ".'");
             if (json.TrimStart().StartsWith("[")) throw new ArgumentException("JSON must represent an object type.");
-            return JsonSerializer.Deserialize(json, type, s_Options);
+            try
+            {
+                return JsonSerializer.Deserialize(json, type, s_Options);
+            }
+            catch (JsonException)
+            {
+                // Like Unity's reader, a value of the wrong shape leaves that field at its default.
+                using (var doc = JsonDocument.Parse(json))
+                    return Lenient(doc.RootElement, type);
+            }
+        }
+
+        static object Lenient(JsonElement el, Type type)
+        {
+            if (el.ValueKind != JsonValueKind.Object || type.IsPrimitive || type == typeof(string))
+                return JsonSerializer.Deserialize(el.GetRawText(), type, s_Options);
+            var obj = Activator.CreateInstance(type, true);
+            foreach (var f in SerializedFields.Of(type))
+            {
+                JsonElement v;
+                if (typeof(Object).IsAssignableFrom(f.FieldType) || !SerializedFields.IsSerializableType(f.FieldType) || !el.TryGetProperty(f.Name, out v)) continue;
+                try
+                {
+                    f.SetValue(obj, JsonSerializer.Deserialize(v.GetRawText(), f.FieldType, s_Options));
+                }
+                catch (JsonException)
+                {
+                    try { f.SetValue(obj, Lenient(v, f.FieldType)); }
+                    catch (JsonException) { }
+                }
+            }
+            var receiver = obj as ISerializationCallbackReceiver;
+            if (receiver != null) receiver.OnAfterDeserialize();
+            return obj;
         }
 
     }

@@ -156,6 +156,10 @@ public class EngineTests
         Assert.Equal(120, setting.reroll_price);
         Assert.Equal(300, setting.pet_exp_per_hour);
         Assert.Equal(50, setting.double_income_price);
+        // a value of the wrong shape leaves only that field at its default
+        setting = JsonUtility.FromJson<pet_adventure_setting>("{\"reroll_price\":[1],\"pet_exp_per_hour\":3}");
+        Assert.Equal(100, setting.reroll_price);
+        Assert.Equal(3, setting.pet_exp_per_hour);
         var err = JsonUtility.FromJson<error_code>(JsonUtility.ToJson(new error_code { code = 7, desc = "busy" }));
         Assert.Equal(7, err.code);
         Assert.Equal("busy", err.desc);
