@@ -27,6 +27,7 @@ namespace UnityEngine.Headless
             GUI.s_Buttons.Clear();
             GUI.s_Labels.Clear();
             Random.InitState(0);
+            Screen.SetResolution(1280, 720, false);
             PlayerPrefs.Forget();
             if (persistentDataPath != null) Application.s_PersistentDataPath = persistentDataPath;
         }

@@ -1,4 +1,4 @@
-// Stand-in for the uGUI part of the Unity engine: Selectable controls (Button, Toggle, Slider, InputField, ScrollRect) holding values and raising events.
+// Stand-in for the Unity engine (uGUI): Selectable controls (Button, Toggle, Slider, InputField, ScrollRect) holding values and raising events.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
