@@ -73,6 +73,16 @@ namespace UnityEngine
             }
         }
 
+        public AnimationClip clip
+        {
+            get { return m_Clip; }
+            set
+            {
+                m_Clip = value;
+                m_States = null;
+            }
+        }
+
         public WrapMode wrapMode
         {
             get { return m_WrapMode; }
@@ -96,6 +106,13 @@ namespace UnityEngine
             }
         }
 
+        public bool Play()
+        {
+            if (m_Clip == null) return false;
+            CrossFade(m_Clip.name);
+            return m_Playing != null;
+        }
+
         public void CrossFade(string animation)
         {
             var s = this[animation];
@@ -103,5 +120,7 @@ namespace UnityEngine
             m_Playing = s;
             m_PlayStart = Time.time;
         }
+
+        public void Stop() { m_Playing = null; }
     }
 }

@@ -23,7 +23,9 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
 
-        public GameObject(string name)
+        public GameObject(string name) : this(name, null) { }
+
+        public GameObject(string name, params Type[] components)
         {
             base.SetName(name);
             m_IsAsset = Runtime.s_LoadingAsset > 0;
@@ -32,6 +34,8 @@ namespace UnityEngine
             m_Transform = t;
             m_Components.Add(t);
             if (!m_IsAsset) Runtime.Register(this);
+            if (components != null)
+                foreach (var c in components) Runtime.AddComponent(this, c, true);
         }
 
         public Transform transform { get { return m_Transform; } }

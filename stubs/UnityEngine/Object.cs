@@ -78,7 +78,12 @@ namespace UnityEngine
         // ---- clone ----
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Cloner.Clone(original);
+            return (T)Cloner.Clone(original, null);
+        }
+
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        {
+            return (T)Cloner.Clone(original, parent);
         }
 
         // ---- find ----

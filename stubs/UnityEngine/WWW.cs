@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         static readonly List<WWW> s_Pending = new List<WWW>();
@@ -82,6 +82,8 @@ namespace UnityEngine
 
         public override bool keepWaiting { get { return !m_Done; } }
 
+        public string url { get { return m_Url; } }
+
         public bool isDone { get { return m_Done; } }
 
         public float progress { get { return m_Done ? 1f : 0f; } }
@@ -93,6 +95,8 @@ namespace UnityEngine
         public string text { get { return m_Done ? Encoding.UTF8.GetString(m_Bytes) : ""; } }
 
         public AssetBundle assetBundle { get { return null; } }
+
+        public void Dispose() { }
 
         public static WWW LoadFromCacheOrDownload(string url, int version) { return LoadFromCacheOrDownload(url, version, 0u); }
 
@@ -177,6 +181,9 @@ namespace UnityEngine
 
     public class AssetBundleManifest : Object
     {
+        public string[] GetAllAssetBundles() { return new string[0]; }
+
+        public Hash128 GetAssetBundleHash(string assetBundleName) { return new Hash128(); }
     }
 
     public static class Caching

@@ -55,7 +55,8 @@ namespace UnityEngine.Headless
     {
         static readonly object Skip = new object();
 
-        internal static Object Clone(Object original)
+        // The clone keeps the original's local position, rotation and scale, under parent if one is given.
+        internal static Object Clone(Object original, Transform parent)
         {
             if (!Object.Alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             var srcGo = original as GameObject;
@@ -79,7 +80,11 @@ namespace UnityEngine.Headless
                 Runtime.s_LoadingAsset = saved;
             }
             root.name = srcGo.name + "(Clone)";
-            // the clone is a scene root with the original's local position, rotation and scale
+            if (parent != null)
+            {
+                root.m_Transform.m_Parent = parent;
+                parent.m_Children.Add(root.m_Transform);
+            }
             if (!root.m_IsAsset) Runtime.Refresh(root);
             return (Object)map[original];
         }

@@ -16,7 +16,7 @@ namespace UnityEngine
         public static float Tan(float f) { return (float)Math.Tan(f); }
         internal static float Sqrt(float f) { return (float)Math.Sqrt(f); }
         public static float Abs(float f) { return Math.Abs(f); }
-        internal static float Min(float a, float b) { return a < b ? a : b; }
+        public static float Min(float a, float b) { return a < b ? a : b; }
         public static int Min(int a, int b) { return a < b ? a : b; }
         public static float Max(float a, float b) { return a > b ? a : b; }
         public static int Max(int a, int b) { return a > b ? a : b; }

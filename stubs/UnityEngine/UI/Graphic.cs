@@ -167,6 +167,13 @@ namespace UnityEngine.UI
 
     public class CanvasScaler : UIBehaviour
     {
+        [SerializeField] Vector2 m_ReferenceResolution = new Vector2(800f, 600f);
+
+        public Vector2 referenceResolution
+        {
+            get { return m_ReferenceResolution; }
+            set { m_ReferenceResolution = value; }
+        }
     }
 
     public class GraphicRaycaster : UIBehaviour

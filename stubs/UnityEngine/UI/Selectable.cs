@@ -170,5 +170,11 @@ namespace UnityEngine.UI
 
     public class ScrollRect : UIBehaviour
     {
+        [SerializeField] bool m_Horizontal = true;
+        [SerializeField] bool m_Vertical = true;
+
+        public bool horizontal { get { return m_Horizontal; } set { m_Horizontal = value; } }
+
+        public bool vertical { get { return m_Vertical; } set { m_Vertical = value; } }
     }
 }
