@@ -1,0 +1,73 @@
+// Stand-in for the Unity player: starts the game server stand-in, builds the first scene and runs the engine loop on
+// the commands typed on stdin (click, type, key, button, frames N, screen, help, quit), printing each one's output.
+//
+// The game advances only on `frames N` (N frames of 1/30 s game time; an HTTP reply is waited for within its frame),
+// so a person reading the screen and a script piping commands see the same, repeatable run:
+//     printf 'frames 200\nscreen\n' | dotnet run --project stubs/Player
+// `click`, `type`, `key` and `button` take effect in the frames run after them. End of input or `quit` stops.
+// Settings: --server URL (or GAME_SERVER_URL) uses that game server instead of starting the stand-in on a free
+// 127.0.0.1 port; --data DIR (or GAME_DATA_DIR) is Application.persistentDataPath (default: a new folder under the
+// system temp folder, removed at the end, as the stand-in server forgets its accounts too).
+// Game and server logs go to stderr, command output to stdout.
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.Headless;
+
+namespace Player
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            string serverUrl = Setting(args, "--server", "GAME_SERVER_URL");
+            string dataPath = Setting(args, "--data", "GAME_DATA_DIR");
+            bool ownData = dataPath == null;
+            if (ownData)
+            {
+                dataPath = Path.Combine(Path.GetTempPath(), "game-player-" + Guid.NewGuid().ToString("N"));
+            }
+
+            GameServer.Server server = null;
+            if (serverUrl == null)
+            {
+                server = new GameServer.Server();
+                server.Log = Console.Error;
+                server.Start();
+                serverUrl = server.BaseUrl;
+            }
+
+            try
+            {
+                Engine.Reset(dataPath);
+                Scene.Build(serverUrl);
+                Console.WriteLine("game server " + serverUrl + ", data " + dataPath + "; type help");
+                bool prompt = !Console.IsInputRedirected;
+                while (!Engine.QuitRequested)
+                {
+                    if (prompt) Console.Write("> ");
+                    string line = Console.ReadLine();
+                    if (line == null || line.Trim() == "quit") break;
+                    string output = Engine.Command(line);
+                    if (line.Trim() == "help") output += "\nquit                stop the game";
+                    if (output.Length > 0) Console.WriteLine(output);
+                }
+                Application.Quit();
+            }
+            finally
+            {
+                if (server != null) server.Dispose();
+                if (ownData && Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
+            }
+            return 0;
+        }
+
+        static string Setting(string[] args, string option, string variable)
+        {
+            int i = Array.IndexOf(args, option);
+            if (i >= 0 && i + 1 < args.Length) return args[i + 1];
+            string value = Environment.GetEnvironmentVariable(variable);
+            return string.IsNullOrEmpty(value) ? null : value;
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine.Headless;
+using WelriLix.Business.UI;
+using WelriLix.Module.UI;
+using Xunit;
+
+/// <summary>The start as the player runs it: the first scene, then frames until the login screen.</summary>
+public class StartTests : IDisposable
+{
+    readonly GameServer.Server server = new GameServer.Server();
+    readonly string dir = Path.Combine(Path.GetTempPath(), "start-tests-" + Guid.NewGuid().ToString("N"));
+
+    public void Dispose()
+    {
+        server.Dispose();
+        if (Directory.Exists(dir))
+            Directory.Delete(dir, true);
+    }
+
+    [Fact]
+    public void LaunchFetchesTheTablesAndOpensTheLoginScreen()
+    {
+        server.Start();
+        Engine.Reset(dir);
+        Player.Scene.Build(server.BaseUrl);
+
+        Assert.True(Engine.RunUntil(() => UIHub.instance.GetHolders(UIPanelType.LoginMain).Any(), 900));
+        var protocols = server.Requests.Select(r => r.Protocol).ToList();
+        Assert.Contains("GetPrototypeConfig", protocols);
+        Assert.Contains("GetPrototypeStorage", protocols);
+    }
+}
