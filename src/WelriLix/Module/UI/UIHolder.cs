@@ -35,6 +35,7 @@ namespace WelriLix.Module.UI
 
         private Dictionary<int, GameObject> objDict = new Dictionary<int, GameObject>();
         private Dictionary<int, GameObject> evtDict = new Dictionary<int, GameObject>();
+        private HashSet<GameObject> wiredTabs = new HashSet<GameObject>();
         private bool inScreen = true;
         private int lockerTyp;
 
@@ -154,15 +155,7 @@ namespace WelriLix.Module.UI
             int evtId = UIHub.GetIdValue("Evts_", typeID, go.name);
             for (int i = 0; i < names.Count; i++)
             {
-                var tab = FindChild(go.transform, go.name + "_" + i);
-                if (tab == null)
-                {
-                    tab = new GameObject(go.name + "_" + i);
-                    tab.AddComponent<RectTransform>();
-                    tab.transform.SetParent(go.transform, false);
-                    int idx = i;
-                    GetOrAdd<Button>(tab).onClick.AddListener(() => OnCallEvent(evtId, new object[] { idx, insID }));
-                }
+                var tab = EnsureTab(go, evtId, i);
                 tab.SetActive(true);
                 GetOrAdd<Text>(tab).text = names[i];
             }
@@ -172,14 +165,43 @@ namespace WelriLix.Module.UI
             }
         }
 
+        /// <summary>
+        /// Selects the tab as a click on it would: its look, then the group's event.
+        /// </summary>
         public void SetGroupIdx(int objId, int idx)
         {
             var go = GetObj(objId);
+            int evtId = UIHub.GetIdValue("Evts_", typeID, go.name);
+            EnsureTab(go, evtId, idx);
             for (int i = 0; i < go.transform.childCount; i++)
             {
                 var visual = go.transform.GetChild(i).GetComponent<UIStateVisual>();
                 if (visual != null) visual.SetState(i == idx ? UIStateType.Selected : UIStateType.Deselected);
             }
+            if (evtId != 0)
+            {
+                OnCallEvent(evtId, new object[] { idx, insID });
+            }
+        }
+
+        /// <summary>
+        /// The group's tab i (made when missing), whose click sends the group's event with its index.
+        /// </summary>
+        GameObject EnsureTab(GameObject group, int evtId, int i)
+        {
+            GameObject tab = i < group.transform.childCount ? group.transform.GetChild(i).gameObject : null;
+            for (int n = group.transform.childCount; n <= i; n++)
+            {
+                tab = new GameObject(group.name + "_" + n);
+                tab.AddComponent<RectTransform>();
+                tab.transform.SetParent(group.transform, false);
+            }
+            if (evtId != 0 && wiredTabs.Add(tab))
+            {
+                int idx = i;
+                GetOrAdd<Button>(tab).onClick.AddListener(() => OnCallEvent(evtId, new object[] { idx, insID }));
+            }
+            return tab;
         }
 
         public void SetList<T>(int objId, List<T> items)
@@ -256,7 +278,11 @@ namespace WelriLix.Module.UI
             }
             else if (name.StartsWith("Tab") || name.StartsWith("Gro"))
             {
-                // a tab group: its tabs are made by onUpdateGroupNames
+                // a tab group: each tab (the prefab's, or one made by onUpdateGroupNames) sends its index
+                for (int i = 0; i < go.transform.childCount; i++)
+                {
+                    EnsureTab(go, evtId, i);
+                }
             }
             else
             {

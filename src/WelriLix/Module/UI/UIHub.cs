@@ -177,6 +177,7 @@ namespace WelriLix.Module.UI
             RegisterHolder(holder);
             var binder = CreateBinder(holder);
             holder.InitView();
+            var embedded = StartEmbedded(holder);
 
             if (bgInsID != 0)
             {
@@ -192,11 +193,35 @@ namespace WelriLix.Module.UI
             {
                 binder.OnStart();
             }
+            foreach (var b in embedded)
+            {
+                b.OnStart();
+            }
             UINotifyMgr.Broadcast<int>("ui_open_holder", holder.insID);
             UINotifyMgr.Broadcast<int>("UI_LoadUIPanel", (int)t);
             UINotifyMgr.Broadcast<int>("UI_LoadUIPanel4MainTown", (int)t);
             UINotifyMgr.Broadcast<UIPanelType>("UI_LoadUIPanel4LobbyMainMenu", t);
             return go;
+        }
+
+        /// <summary>
+        /// The panels a prefab embeds (a holder of a panel type under the panel's own): they get
+        /// their binder and start with the panel.
+        /// </summary>
+        List<UIBinder> StartEmbedded(UIHolder panel)
+        {
+            var binders = new List<UIBinder>();
+            foreach (var h in panel.GetComponentsInChildren<UIHolder>(true))
+            {
+                if (h == panel || h.typeID == UIPanelType.None || UILinker.instance.GetBinder(h.insID) != null) continue;
+                h.isEmbed = true;
+                h.parentHolderInsID = panel.insID;
+                RegisterHolder(h);
+                var b = CreateBinder(h);
+                h.InitView();
+                if (b != null) binders.Add(b);
+            }
+            return binders;
         }
 
         /// <summary>
