@@ -38,9 +38,9 @@ namespace WelriLix.Business.UI
                 { 0, new System.Collections.Generic.List<int>() { (int)UIPanelType.Test} },
                 { 1, new System.Collections.Generic.List<int>()
                     {
-                        (int)UIPanelType.BattleMain,        // 首页
+                        (int)UIPanelType.CommonTop,         // 首页
                         (int)UIPanelType.CommonBottom,      // 地图升级
-                        (int)UIPanelType.CommonTop,         // 好感度
+                        (int)UIPanelType.BattleMain,        // 好感度
                     }
                 },
                 { 3, new System.Collections.Generic.List<int>() { (int)UIPanelType.Test} },
