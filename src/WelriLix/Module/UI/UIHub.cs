@@ -87,7 +87,7 @@ namespace WelriLix.Module.UI
             UIBinder binder = null;
             if (Handlers.binders.TryGetValue(holder.typeID, out factory))
             {
-                binder = factory.Invoke(UIHandler.instance, new object[] { holder.insID }) as UIBinder;
+                binder = Call(factory, new object[] { holder.insID }) as UIBinder;
             }
             UILinker.instance.SetBinder(holder.insID, binder);
             return binder;
@@ -406,7 +406,7 @@ namespace WelriLix.Module.UI
             MethodInfo action;
             if (Handlers.actions.TryGetValue(ActionKey(t, evtId), out action))
             {
-                action.Invoke(UIHandler.instance, new object[] { arr });
+                Call(action, new object[] { arr });
             }
             else
             {
@@ -424,7 +424,7 @@ namespace WelriLix.Module.UI
             isNotifyOn = isAdd;
             foreach (var m in isAdd ? Handlers.notifyAdd : Handlers.notifyRemove)
             {
-                m.Invoke(UIHandler.instance, null);
+                Call(m, null);
             }
         }
 
@@ -607,6 +607,22 @@ namespace WelriLix.Module.UI
             UIPanelType t;
             if (Enum.TryParse("Item" + key, out t) || Enum.TryParse(key, out t)) return t;
             return UIPanelType.None;
+        }
+
+        /// <summary>
+        /// Runs a UIHandler method; what it throws comes out as itself.
+        /// </summary>
+        static object Call(MethodInfo m, object[] args)
+        {
+            try
+            {
+                return m.Invoke(UIHandler.instance, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
+            }
         }
 
         static long ActionKey(UIPanelType t, int evtId)
