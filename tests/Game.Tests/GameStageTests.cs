@@ -10,28 +10,38 @@ using Xunit;
 
 public class GameStageTests
 {
-    static void Call(string reply, Action send)
+    static void Answered(string reply, Action send)
     {
         int code = -1;
         Action<int> done = c => code = c;
         NotifyMgr.AddListener(reply, done);
         send();
-        Assert.True(Engine.RunUntil(() => code >= 0, 300), reply + " not answered");
+        bool answered = Engine.RunUntil(() => code >= 0, 300);
         NotifyMgr.RemoveListener(reply, done);
+        Assert.True(answered, reply + " not answered");
         Assert.Equal(0, code);
     }
 
-    // A guest account and a warrior, entered the way the login screens do it.
-    static PlayerManager LogIn()
+    // What the start and the login screens do before a stage: the prototype tables and the
+    // databases, a guest account and a warrior entered.
+    static void LogIn()
     {
-        Call("Server_CreateAccount", () => Protocol_login.CreateAccount("[auto]", "123456", 0, ""));
+        bool loaded = false;
+        Action done = () => loaded = true;
+        NotifyMgr.AddListener("Server_PrototypeComplete_Progress", done);
+        DataManager.initPrototype(true);
+        Assert.True(Engine.RunUntil(() => loaded && DatabaseManager.Instance.Inited, 600));
+        NotifyMgr.RemoveListener("Server_PrototypeComplete_Progress", done);
+        DatabaseManager.Instance.UpdateByPrototype();
+
+        Answered("Server_CreateAccount", () => Protocol_login.CreateAccount("[auto]", "123456", 0, ""));
         string token = DataStorage.Instance.my_account_info.account_token;
-        Call("Server_CreateCharacter", () => Protocol_login.CreateCharacter(token, "Hero", "1", (int)CharacterClassType.Warrior));
-        int id = DataStorage.Instance.dict_character_info.Keys.First();
-        Call("Server_EnterCharacter", () => Protocol_login.EnterCharacter(token, id));
+        Answered("Server_CreateCharacter", () => Protocol_login.CreateCharacter(token, "Hero", "1", (int)CharacterClassType.Warrior));
+        character_info info = DataStorage.Instance.dict_character_info.Values.First();
         PlayerManager mgr = new PlayerManager();
-        mgr.CreateByStorage(DataStorage.Instance.my_character_info);
-        return mgr;
+        mgr.CreateByStorage(info);
+        PlayerManager.Instance = mgr;
+        Answered("Server_EnterCharacter", () => Protocol_login.EnterCharacter(token, info.id));
     }
 
     [Fact]
@@ -43,9 +53,9 @@ public class GameStageTests
         {
             server.Start();
             ProtocolManager.baseUrl = server.BaseUrl;
-            PlayerManager.Instance = LogIn();
+            LogIn();
 
-            // The spawners a map scene holds.
+            // The spawners a map scene holds; the scene itself loads empty.
             new GameObject("PlayerSpawner").AddComponent<PlayerSpawner>();
             foreach (Vector3 pos in new[] { new Vector3(8, 0, 0), new Vector3(0, 0, 8), new Vector3(-8, 0, 0), new Vector3(0, 0, -8) })
             {
@@ -54,22 +64,26 @@ public class GameStageTests
                 go.AddComponent<MonsterSpawner>();
             }
 
-            GameRoot.Instance.StartGame();
-            GameModeSingleplay mode = GameRoot.Instance.singlePlayMode;
-            Assert.True(Engine.RunUntil(() => ActorManager.Instance.Monsters.Count >= 3, 30 * 30), "no wave spawned");
+            GameManager.Instance.EnterGame();
+            Assert.True(Engine.RunUntil(() => server.Requests.Any(r => r.Protocol == "StartBattle"), 30 * 30), "no battle began");
             Player player = ActorManager.Instance.player;
-            int wave = ActorManager.Instance.Monsters.Count;
-            Assert.InRange(wave, 3, 4);
-
             bool buffed = false;
             player.Buffs.OnAddBuff += (s, e) => buffed = true;
+            Assert.True(Engine.RunUntil(() => ActorManager.Instance.Monsters.Count >= 3, 30 * 5), "no wave spawned");
+            Assert.InRange(ActorManager.Instance.Monsters.Count, 3, 4);
+
             Assert.True(Engine.RunUntil(() => server.Requests.Any(r => r.Protocol == "EndBattle"), 30 * 120), "the wave did not end");
             LoggedRequest begin = server.Requests.First(r => r.Protocol == "StartBattle");
             LoggedRequest end = server.Requests.First(r => r.Protocol == "EndBattle");
             Assert.Equal("101001", begin.Fields["stage_id"]);
+            Assert.Equal("101001", end.Fields["stage_id"]);
             Assert.Equal(((int)BattleResultType.Win).ToString(), end.Fields["result"]);
+            Assert.True(ActorManager.Instance.Monsters.All(m => m.IsDead()));
             Assert.False(player.IsDead());
-            Assert.True(buffed);
+            Assert.True(buffed, "no skill buff was applied");
+
+            // The server's answer lets the next wave in.
+            Assert.True(Engine.RunUntil(() => server.Requests.Count(r => r.Protocol == "StartBattle") == 2, 30 * 30), "no next wave");
         }
     }
 }
