@@ -49,12 +49,13 @@ namespace GameServer
         public const int ErrorNoCharacter = 1004;
         public const int ErrorUnpaid = 3001;
 
-        static readonly JsonSerializerOptions JsonOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+        internal static readonly JsonSerializerOptions JsonOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
         readonly HttpListener _listener = new HttpListener();
         readonly List<LoggedRequest> _requests = new List<LoggedRequest>();
         readonly object _lock = new object();
         readonly Store _store;
+        ChatGateway _chat;
         Task _loop;
 
         /// <summary>Where each request line is also written (the player's console); null writes nowhere.</summary>
@@ -83,12 +84,15 @@ namespace GameServer
 
         public void Start()
         {
+            _chat = new ChatGateway(_store, _lock, line => Log?.WriteLine(line));
+            _store.WorldValues["gateway"] = _chat.Address;
             _listener.Start();
             _loop = Task.Run(Loop);
         }
 
         public void Dispose()
         {
+            _chat?.Dispose();
             try { _listener.Stop(); _listener.Close(); } catch (ObjectDisposedException) { }
         }
 
@@ -248,6 +252,15 @@ namespace GameServer
                         return new Reply(ErrorNameTaken, "This name is taken.");
                     return CharacterList(acc);
                 }
+                case "DeleteCharacter":
+                {
+                    int.TryParse(Field("character_id"), out int id);
+                    var ch = acc == null ? null : _store.Character(id);
+                    if (ch == null || ch.AccountId != acc.Id)
+                        return new Reply(ErrorNoCharacter, "This character does not exist.");
+                    _store.DeleteCharacter(ch);
+                    return CharacterList(acc);
+                }
                 case "EnterCharacter":
                 {
                     int.TryParse(Field("character_id"), out int id);
@@ -266,6 +279,8 @@ namespace GameServer
                 return new Reply(ErrorUnpaid, "The payment was not confirmed.");
             if (!_store.Protocols.ContainsKey(protocol))
                 return new Reply(ErrorUnknownProtocol, "Unknown request " + protocol + ".");
+            if (protocol == "EndBattle")
+                _store.EndBattle(me, f);
             _store.Apply(me, protocol, f);
             return Records(new Reply(), me, protocol);
         }
