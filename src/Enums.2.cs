@@ -124,6 +124,7 @@ public enum ShopType
     VIP = 5,
     Fashion = 6,
     Melting = 7,
+    JiFeng = 8,
     INVALID = None
 }
 
