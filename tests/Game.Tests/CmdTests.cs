@@ -133,14 +133,14 @@ public class CmdTests
         var panel = new GameObject("ProtocolTestManual").AddComponent<ProtocolTestManual>();
         typeof(ProtocolTestManual).GetField("parse_module", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(panel, true);
         Engine.Step();
-        var log = new System.Collections.Generic.List<string>();
-        Application.LogCallback onLog = (text, stack, type) => log.Add(text);
-        Application.logMessageReceived += onLog;
+        var log = new StringWriter();
+        var stderr = Console.Error;
+        Console.SetError(log);
         Engine.Command("button RollItem_0");
         Engine.Step();
-        Application.logMessageReceived -= onLog;
-        Assert.Contains("(20001@1),(20002@1),(20003@1),[2=0.1]", log);
-        Assert.Contains(log, l => l.StartsWith("ID :20001"));
+        Console.SetError(stderr);
+        Assert.Contains("(20001@1),(20002@1),(20003@1),[2=0.1]", log.ToString());
+        Assert.Contains("ID :20001", log.ToString());
     }
 
     [Fact]
