@@ -16,7 +16,10 @@ public class CmdTests
     // tables loaded and a fresh character entered.
     static GameServer.Server StartServer()
     {
-        Engine.Reset(Path.Combine(Path.GetTempPath(), "cmdtests"));
+        string dir = Path.Combine(Path.GetTempPath(), "cmd-tests");
+        if (Directory.Exists(dir)) Directory.Delete(dir, true);
+        Engine.Reset(dir);
+        HttpManager.is_busy = false;
         var server = new GameServer.Server();
         server.Start();
         ProtocolManager.baseUrl = server.BaseUrl;
@@ -26,8 +29,10 @@ public class CmdTests
     static GameServer.Server EnterGame()
     {
         var server = StartServer();
+        PrototypeStorage.Instance.dict_prototype_config.Clear();
+        PrototypeStorage.Instance.dict_automation_task_config.Clear();
         DataManager.initPrototype(false);
-        Assert.True(Engine.RunUntil(() => PrototypeStorage.Instance.dict_automation_task_config.Count > 0 && !HttpManager.is_busy, 600));
+        Assert.True(Engine.RunUntil(() => PrototypeStorage.Instance.dict_automation_task_config.ContainsKey(2) && !HttpManager.is_busy, 600));
         Protocol_login.CreateAccount("cmd" + Guid.NewGuid().ToString("N").Substring(0, 8), "123456", 0, "");
         Engine.RunUntil(() => !HttpManager.is_busy, 300);
         string token = DataStorage.Instance.my_account_info.account_token;
@@ -110,6 +115,7 @@ public class CmdTests
         Assert.Equal("event:/music/bgm_boss", ((FMOD.Studio.EventInstance)current.GetValue(music)).path);
         NotifyMgr.Broadcast("game_game_lose");
         Assert.Equal("event:/music/bgm_gameover", ((FMOD.Studio.EventInstance)current.GetValue(music)).path);
+        GameEntrance.Instance.Release();
     }
 
     [Fact]
@@ -130,6 +136,7 @@ public class CmdTests
     public void ProtocolTestManualRunsItsParserChecks()
     {
         Engine.Reset();
+        GameDebug.SwitchDebugLog(true);
         var panel = new GameObject("ProtocolTestManual").AddComponent<ProtocolTestManual>();
         typeof(ProtocolTestManual).GetField("parse_module", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(panel, true);
         Engine.Step();
