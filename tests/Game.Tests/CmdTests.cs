@@ -82,9 +82,14 @@ public class CmdTests
 
             int from = server.Requests.Count;
             var manager = AutomationManager.Instance;
+            // The task the Dict screen picks, started from the AutomatedTestMain screen (cheats on).
             manager.setTask(PrototypeStorage.Instance.dict_automation_task_config[2]);
-            manager.Play();
+            GameDebug.CheatOpen = 1;
+            Assert.True(CUDLR.Console.Run("load ui 2"));
+            Engine.Command("click UI_AutomatedTestMain/Btn_Start");
+            Assert.True(manager.isPlaying());
             Assert.True(Engine.RunUntil(() => !manager.isPlaying(), 30 * 30));
+            GameDebug.CheatOpen = 0;
 
             // SyncSetting saves the chosen task; then log, protocol, console (GM), wait, UI click, log.
             Assert.Equal(new[] { "SyncSetting", "GMSaveAutomationLog", "GetAllEmail", "GMSetLevel", "GMSaveAutomationLog" }, Sent(server, from));
