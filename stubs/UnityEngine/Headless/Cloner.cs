@@ -55,7 +55,8 @@ namespace UnityEngine.Headless
     {
         static readonly object Skip = new object();
 
-        internal static Object Clone(Object original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot)
+        // The clone keeps the original's local position, rotation and scale, under parent if one is given.
+        internal static Object Clone(Object original, Transform parent)
         {
             if (!Object.Alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             var srcGo = original as GameObject;
@@ -79,20 +80,11 @@ namespace UnityEngine.Headless
                 Runtime.s_LoadingAsset = saved;
             }
             root.name = srcGo.name + "(Clone)";
-            var rt = root.m_Transform;
-            var st = srcGo.m_Transform;
             if (parent != null)
             {
-                rt.m_Parent = parent;
-                parent.m_Children.Add(rt);
-                if (worldStays && !pos.HasValue)
-                {
-                    rt.position = st.position;
-                    rt.rotation = st.rotation;
-                }
+                root.m_Transform.m_Parent = parent;
+                parent.m_Children.Add(root.m_Transform);
             }
-            if (pos.HasValue) rt.position = pos.Value;
-            if (rot.HasValue) rt.rotation = rot.Value;
             if (!root.m_IsAsset) Runtime.Refresh(root);
             return (Object)map[original];
         }

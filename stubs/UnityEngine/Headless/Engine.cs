@@ -11,11 +11,6 @@ namespace UnityEngine.Headless
         // Game time of one frame, before Time.timeScale.
         public const float FrameTime = 1f / 30f;
 
-        static bool s_QuitRequested;
-
-        // Set once the game called Application.Quit (OnApplicationQuit has run); the player stops then.
-        public static bool QuitRequested { get { return s_QuitRequested; } }
-
         public static void Reset() { Reset(null); }
 
         // Destroys every object and resets time, input, scenes, prefs and the asset cache.
@@ -32,17 +27,18 @@ namespace UnityEngine.Headless
             GUI.s_Buttons.Clear();
             GUI.s_Labels.Clear();
             Random.InitState(0);
+            Screen.SetResolution(1280, 720, false);
             PlayerPrefs.Forget();
             if (persistentDataPath != null) Application.s_PersistentDataPath = persistentDataPath;
-            s_QuitRequested = false;
         }
 
-        internal static void RequestQuit()
+        // The application quits: OnApplicationQuit on every live script, then every object is destroyed.
+        public static void Quit()
         {
-            if (s_QuitRequested) return;
             foreach (var c in Runtime.LiveComponents())
                 if (c is MonoBehaviour && c.m_Awoken && !c.m_Destroyed) Messages.Call(c, "OnApplicationQuit");
-            s_QuitRequested = true;
+            Runtime.Clear();
+            Scheduler.Clear();
         }
 
         static IEnumerable<MonoBehaviour> Active()
@@ -77,7 +73,7 @@ namespace UnityEngine.Headless
         }
 
         // Runs one frame: scene loads, Start, FixedUpdate, physics triggers, Update, coroutines, Invoke,
-        // navigation, animators, LateUpdate, OnGUI, end-of-frame coroutines and the destroy queue.
+        // navigation, animators, LateUpdate, OnGUI and the destroy queue.
         public static void Step()
         {
             WWW.WaitPending();
@@ -99,7 +95,6 @@ namespace UnityEngine.Headless
                 {
                     Time.s_FixedTime += Time.s_FixedDeltaTime;
                     Call("FixedUpdate");
-                    Scheduler.Tick(Scheduler.Phase.Fixed);
                     Physics.Step();
                 }
                 if (fixedSteps >= 10) Time.s_FixedTime = Time.s_Time;
@@ -110,7 +105,7 @@ namespace UnityEngine.Headless
             }
 
             Call("Update");
-            Scheduler.Tick(Scheduler.Phase.Update);
+            Scheduler.Tick();
 
             float dt = Time.s_DeltaTime;
             foreach (var c in Runtime.LiveComponents())
@@ -133,7 +128,6 @@ namespace UnityEngine.Headless
             Call("OnGUI");
             GUI.s_Pressed = null;
 
-            Scheduler.Tick(Scheduler.Phase.EndOfFrame);
             Runtime.ProcessDestroyQueue();
         }
 
