@@ -16,7 +16,10 @@ public class CmdTests
     // tables loaded and a fresh character entered.
     static GameServer.Server StartServer()
     {
-        Engine.Reset(Path.Combine(Path.GetTempPath(), "cmdtests"));
+        string dir = Path.Combine(Path.GetTempPath(), "cmd-tests");
+        if (Directory.Exists(dir)) Directory.Delete(dir, true);
+        Engine.Reset(dir);
+        HttpManager.is_busy = false;
         var server = new GameServer.Server();
         server.Start();
         ProtocolManager.baseUrl = server.BaseUrl;
@@ -26,8 +29,10 @@ public class CmdTests
     static GameServer.Server EnterGame()
     {
         var server = StartServer();
+        PrototypeStorage.Instance.dict_prototype_config.Clear();
+        PrototypeStorage.Instance.dict_automation_task_config.Clear();
         DataManager.initPrototype(false);
-        Assert.True(Engine.RunUntil(() => PrototypeStorage.Instance.dict_automation_task_config.Count > 0 && !HttpManager.is_busy, 600));
+        Assert.True(Engine.RunUntil(() => PrototypeStorage.Instance.dict_automation_task_config.ContainsKey(2) && !HttpManager.is_busy, 600));
         Protocol_login.CreateAccount("cmd" + Guid.NewGuid().ToString("N").Substring(0, 8), "123456", 0, "");
         Engine.RunUntil(() => !HttpManager.is_busy, 300);
         string token = DataStorage.Instance.my_account_info.account_token;
@@ -77,9 +82,14 @@ public class CmdTests
 
             int from = server.Requests.Count;
             var manager = AutomationManager.Instance;
+            // The task the Dict screen picks, started from the AutomatedTestMain screen (cheats on).
             manager.setTask(PrototypeStorage.Instance.dict_automation_task_config[2]);
-            manager.Play();
+            GameDebug.CheatOpen = 1;
+            Assert.True(CUDLR.Console.Run("load ui 2"));
+            Engine.Command("click UI_AutomatedTestMain/Btn_Start");
+            Assert.True(manager.isPlaying());
             Assert.True(Engine.RunUntil(() => !manager.isPlaying(), 30 * 30));
+            GameDebug.CheatOpen = 0;
 
             // SyncSetting saves the chosen task; then log, protocol, console (GM), wait, UI click, log.
             Assert.Equal(new[] { "SyncSetting", "GMSaveAutomationLog", "GetAllEmail", "GMSetLevel", "GMSaveAutomationLog" }, Sent(server, from));
@@ -110,6 +120,7 @@ public class CmdTests
         Assert.Equal("event:/music/bgm_boss", ((FMOD.Studio.EventInstance)current.GetValue(music)).path);
         NotifyMgr.Broadcast("game_game_lose");
         Assert.Equal("event:/music/bgm_gameover", ((FMOD.Studio.EventInstance)current.GetValue(music)).path);
+        GameEntrance.Instance.Release();
     }
 
     [Fact]
@@ -130,17 +141,18 @@ public class CmdTests
     public void ProtocolTestManualRunsItsParserChecks()
     {
         Engine.Reset();
+        GameDebug.SwitchDebugLog(true);
         var panel = new GameObject("ProtocolTestManual").AddComponent<ProtocolTestManual>();
         typeof(ProtocolTestManual).GetField("parse_module", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(panel, true);
         Engine.Step();
-        var log = new System.Collections.Generic.List<string>();
-        Application.LogCallback onLog = (text, stack, type) => log.Add(text);
-        Application.logMessageReceived += onLog;
+        var log = new StringWriter();
+        var stderr = Console.Error;
+        Console.SetError(log);
         Engine.Command("button RollItem_0");
         Engine.Step();
-        Application.logMessageReceived -= onLog;
-        Assert.Contains("(20001@1),(20002@1),(20003@1),[2=0.1]", log);
-        Assert.Contains(log, l => l.StartsWith("ID :20001"));
+        Console.SetError(stderr);
+        Assert.Contains("(20001@1),(20002@1),(20003@1),[2=0.1]", log.ToString());
+        Assert.Contains("ID :20001", log.ToString());
     }
 
     [Fact]
