@@ -11,10 +11,9 @@
 // Game and server logs go to stderr, command output to stdout.
 using System;
 using System.IO;
-using UnityEngine;
 using UnityEngine.Headless;
 
-namespace Player
+namespace Host
 {
     public static class Program
     {
@@ -43,7 +42,7 @@ namespace Player
                 Scene.Build(serverUrl);
                 Console.WriteLine("game server " + serverUrl + ", data " + dataPath + "; type help");
                 bool prompt = !Console.IsInputRedirected;
-                while (!Engine.QuitRequested)
+                while (true)
                 {
                     if (prompt) Console.Write("> ");
                     string line = Console.ReadLine();
@@ -52,7 +51,7 @@ namespace Player
                     if (line.Trim() == "help") output += "\nquit                stop the game";
                     if (output.Length > 0) Console.WriteLine(output);
                 }
-                Application.Quit();
+                Engine.Quit();
             }
             finally
             {

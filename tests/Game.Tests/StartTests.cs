@@ -24,7 +24,7 @@ public class StartTests : IDisposable
     {
         server.Start();
         Engine.Reset(dir);
-        Player.Scene.Build(server.BaseUrl);
+        Host.Scene.Build(server.BaseUrl);
 
         Assert.True(Engine.RunUntil(() => UIHub.instance.GetHolders(UIPanelType.LoginMain).Any(), 900));
         var protocols = server.Requests.Select(r => r.Protocol).ToList();
