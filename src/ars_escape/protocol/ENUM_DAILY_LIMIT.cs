@@ -52,5 +52,10 @@ namespace ars_escape.protocol
 		ENUM_DAILY_LIMIT_DAILY_SIGNIN_ONCE_COUNT = 1060,
 		ENUM_DAILY_LIMIT_DAILY_SIGNIN_COUNT = 1061,
 		ENUM_DAILY_LIMIT_DAILY_MARKET_CHEST_COMMIT = 1062,
+		// Shop limits the tips check; no dailyrefresh row uses these numbers, so none has uses left.
+		ENUM_DAILY_LIMIT_SUPER_SHOP = 1071,
+		ENUM_DAILY_LIMIT_SECRET_SHOP = 1072,
+		ENUM_DAILY_LIMIT_GUILD_SHOP = 1073,
+		ENUM_DAILY_LIMIT_DAILY_SHOP = 1074,
 	}
 }

@@ -20,6 +20,8 @@ namespace ars_escape.protocol
 		ENUM_ITEM_TYPE_OTHER = 8,
 		ENUM_ITEM_TYPE_CHEST = 9,
 		ENUM_ITEM_TYPE_AVATAR = 10,
+		// Suit enchant items (an enchant_config id as item_id), melted into suits.
+		ENUM_ITEM_TYPE_MIX = 11,
 		ENUM_ITEM_TYPE_RUNE = 21,
 		ENUM_ITEM_TYPE_SKILL = 22,
 	}
