@@ -48,7 +48,6 @@ public class GameStageTests
     public void SingleplayStageFightsAWaveAndReportsTheResult()
     {
         Engine.Reset(Path.Combine(Path.GetTempPath(), "game-stage-" + Guid.NewGuid().ToString("N")));
-        UnityEngine.Random.InitState(7);
         using (Server server = new Server())
         {
             server.Start();
@@ -83,7 +82,7 @@ public class GameStageTests
             Assert.True(buffed, "no skill buff was applied");
 
             // The server's answer lets the next wave in.
-            Assert.True(Engine.RunUntil(() => server.Requests.Count(r => r.Protocol == "StartBattle") == 2, 30 * 30), "no next wave");
+            Assert.True(Engine.RunUntil(() => server.Requests.Count(r => r.Protocol == "StartBattle") == 2 && !HttpManager.is_busy, 30 * 30), "no next wave");
         }
     }
 }

@@ -1,0 +1,98 @@
+using GameSystem;
+using GameSystem.SkillSystem;
+using UnityEngine;
+using UnityEngine.Headless;
+using Xunit;
+
+public class GameRulesTests
+{
+    static Character Make(int templateId, Alignment side)
+    {
+        Character chara = new Character(CharacterDatabase.Instance.GetById(templateId));
+        chara.ActorAlignment = side;
+        return chara;
+    }
+
+    static float Stat(Character chara, ActorStatType type)
+    {
+        return chara.Stats.CreateOrGetStat(type).StatValue;
+    }
+
+    [Fact]
+    public void LevelScalesStatsAndRefillsHealth()
+    {
+        Engine.Reset();
+        Character hero = Make(1, Alignment.Player);
+        ActorVital hp = hero.Stats.GetStat<ActorVital>(ActorStatType.Health);
+        hp.CurrentValue = 10;
+
+        hero.Stats.CharacterLevel = 4;
+
+        // Health 300 plus level^2, attack 30 plus level^1.2.
+        Assert.Equal(316f, hp.StatValue);
+        Assert.Equal(316f, hp.CurrentValue);
+        Assert.Equal(30f + Mathf.Pow(4, 1.2f), Stat(hero, ActorStatType.AttackPower), 3);
+    }
+
+    [Fact]
+    public void HitIsDodgedParriedImmuneOrLandsThroughShieldAndArmour()
+    {
+        Engine.Reset();
+        Character hero = Make(1, Alignment.Player);
+        Character mob = Make(101, Alignment.Monster);
+        hero.Stats.CreateOrGetStat(ActorStatType.CriticalRate).StatBaseValue = 0;
+        Skill attack = SkillManager.CreateSkill(1);
+        attack.Caster = hero;
+        SkillDamage damage = ObjectPool<SkillDamage>.GetInstance().GetObjectFromPool();
+        damage.DamageType = SkillDamageType.Physical;
+        damage.BaseValue = 80;
+        SkillResultType result = SkillResultType.None;
+        SkillCalculator.Instance.OnResult += (s, e) => result = e.Result.ResultType;
+        ActorVital hp = mob.Stats.GetStat<ActorVital>(ActorStatType.Health);
+        float full = hp.CurrentValue;
+
+        mob.Stats.CreateOrGetStat(ActorStatType.DodgeRate).StatBaseValue = 1;
+        SkillCalculator.Instance.StartCalculate(attack, damage, mob);
+        Assert.Equal(SkillResultType.Dodge, result);
+
+        mob.Stats.CreateOrGetStat(ActorStatType.DodgeRate).StatBaseValue = 0;
+        mob.Stats.CreateOrGetStat(ActorStatType.ParryRate).StatBaseValue = 1;
+        SkillCalculator.Instance.StartCalculate(attack, damage, mob);
+        Assert.Equal(SkillResultType.Parry, result);
+        Assert.Equal(full, hp.CurrentValue);
+
+        mob.Stats.CreateOrGetStat(ActorStatType.ParryRate).StatBaseValue = 0;
+        mob.CharaStates.AddState(CharacterStateType.Invincible);
+        SkillCalculator.Instance.StartCalculate(attack, damage, mob);
+        Assert.Equal(SkillResultType.Immune, result);
+        mob.CharaStates.RemoveState(CharacterStateType.Invincible);
+
+        // 80 (give or take 5%) halved by the armour, then 30 of it taken by the shield.
+        mob.Stats.CreateOrGetStat(ActorStatType.DamageReduce).StatBaseValue = 0.5f;
+        ActorVital shield = (ActorVital)mob.Stats.CreateOrGetAttribute(ActorStatType.Shield);
+        shield.StatBaseValue = 30;
+        shield.SetToMax();
+        SkillCalculator.Instance.StartCalculate(attack, damage, mob);
+        Assert.Equal(SkillResultType.Hit, result);
+        Assert.InRange(full - hp.CurrentValue, 38 - 30, 42 - 30);
+        Assert.Equal(0f, shield.CurrentValue);
+    }
+
+    [Fact]
+    public void BuffRaisesAStatForItsDurationThenLetsGo()
+    {
+        Engine.Reset();
+        Character hero = Make(1, Alignment.Player);
+        float attack = Stat(hero, ActorStatType.AttackPower);
+        Buff fury = SkillManager.CreateBuff(101);
+        fury.Caster = hero;
+        fury.Owner = hero;
+
+        hero.Buffs.AddBuff(fury);
+        Assert.Equal(attack * 1.2f, Stat(hero, ActorStatType.AttackPower), 3);
+
+        Engine.Run(30 * 6);
+        Assert.Equal(attack, Stat(hero, ActorStatType.AttackPower), 3);
+        Assert.Null(hero.Buffs.GetBuff(101));
+    }
+}
