@@ -99,6 +99,25 @@ public class CmdTests
     }
 
     [Fact]
+    public void LinkedTaskRunsAllItsCommandsThenItsParentGoesOn()
+    {
+        Engine.Reset();
+        var commands = PrototypeStorage.Instance.dict_automation_command_config;
+        string[] lines = { "Set 1 To %trace%", "Link 9101", "Set %trace%4 To %trace%", "Set %trace%2 To %trace%", "Set %trace%3 To %trace%" };
+        for (int i = 0; i < lines.Length; i++)
+        {
+            commands[9001 + i] = new automation_command_config { id = 9001 + i, command_string = lines[i], wait_time = 0 };
+        }
+        PrototypeStorage.Instance.dict_automation_task_config[9101] = new automation_task_config { id = 9101, command = "9004,9005" };
+        var task = new AutomationTask { config = new automation_task_config { id = 9100, command = "9001,9002,9003" } };
+        task.initCommands();
+        AutomationManager.Instance.setTaskIns(task);
+        AutomationManager.Instance.Play();
+        Assert.True(Engine.RunUntil(() => !AutomationManager.Instance.isPlaying(), 300));
+        Assert.Equal("1234", AutomationCommandHelper.getString("trace"));
+    }
+
+    [Fact]
     public void AudioSetupFinishesAndMusicFollowsTheGameMode()
     {
         Engine.Reset();
