@@ -87,7 +87,7 @@ namespace WelriLix.Module.UI
             UIBinder binder = null;
             if (Handlers.binders.TryGetValue(holder.typeID, out factory))
             {
-                binder = factory.Invoke(UIHandler.instance, new object[] { holder.insID }) as UIBinder;
+                binder = Call(factory, new object[] { holder.insID }) as UIBinder;
             }
             UILinker.instance.SetBinder(holder.insID, binder);
             return binder;
@@ -177,6 +177,7 @@ namespace WelriLix.Module.UI
             RegisterHolder(holder);
             var binder = CreateBinder(holder);
             holder.InitView();
+            var embedded = StartEmbedded(holder);
 
             if (bgInsID != 0)
             {
@@ -192,11 +193,35 @@ namespace WelriLix.Module.UI
             {
                 binder.OnStart();
             }
+            foreach (var b in embedded)
+            {
+                b.OnStart();
+            }
             UINotifyMgr.Broadcast<int>("ui_open_holder", holder.insID);
             UINotifyMgr.Broadcast<int>("UI_LoadUIPanel", (int)t);
             UINotifyMgr.Broadcast<int>("UI_LoadUIPanel4MainTown", (int)t);
             UINotifyMgr.Broadcast<UIPanelType>("UI_LoadUIPanel4LobbyMainMenu", t);
             return go;
+        }
+
+        /// <summary>
+        /// The panels a prefab embeds (a holder of a panel type under the panel's own): they get
+        /// their binder and start with the panel.
+        /// </summary>
+        List<UIBinder> StartEmbedded(UIHolder panel)
+        {
+            var binders = new List<UIBinder>();
+            foreach (var h in panel.GetComponentsInChildren<UIHolder>(true))
+            {
+                if (h == panel || h.typeID == UIPanelType.None || UILinker.instance.GetBinder(h.insID) != null) continue;
+                h.isEmbed = true;
+                h.parentHolderInsID = panel.insID;
+                RegisterHolder(h);
+                var b = CreateBinder(h);
+                h.InitView();
+                if (b != null) binders.Add(b);
+            }
+            return binders;
         }
 
         /// <summary>
@@ -381,7 +406,7 @@ namespace WelriLix.Module.UI
             MethodInfo action;
             if (Handlers.actions.TryGetValue(ActionKey(t, evtId), out action))
             {
-                action.Invoke(UIHandler.instance, new object[] { arr });
+                Call(action, new object[] { arr });
             }
             else
             {
@@ -399,7 +424,7 @@ namespace WelriLix.Module.UI
             isNotifyOn = isAdd;
             foreach (var m in isAdd ? Handlers.notifyAdd : Handlers.notifyRemove)
             {
-                m.Invoke(UIHandler.instance, null);
+                Call(m, null);
             }
         }
 
@@ -582,6 +607,22 @@ namespace WelriLix.Module.UI
             UIPanelType t;
             if (Enum.TryParse("Item" + key, out t) || Enum.TryParse(key, out t)) return t;
             return UIPanelType.None;
+        }
+
+        /// <summary>
+        /// Runs a UIHandler method; what it throws comes out as itself.
+        /// </summary>
+        static object Call(MethodInfo m, object[] args)
+        {
+            try
+            {
+                return m.Invoke(UIHandler.instance, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
+            }
         }
 
         static long ActionKey(UIPanelType t, int evtId)
