@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine.Headless;
 using WelriLix.Util.Notify;
 using Xunit;
@@ -15,20 +16,37 @@ public class NetTests : IDisposable
     readonly GameServer.Server server = new GameServer.Server();
     readonly string dir = Path.Combine(Path.GetTempPath(), "net-tests-" + Guid.NewGuid().ToString("N"));
 
+    // Listeners earlier tests left on the process-wide hub (screens, a player) would take this test's replies;
+    // they are set aside while it runs.
+    static readonly Dictionary<string, List<Delegate>> Listeners =
+        (Dictionary<string, List<Delegate>>)typeof(NotifyMgr).GetField("listeners", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+    readonly Dictionary<string, List<Delegate>> setAside = new Dictionary<string, List<Delegate>>(Listeners);
+
     public NetTests()
     {
+        Listeners.Clear();
         Engine.Reset(dir);
         server.Start();
         ProtocolManager.baseUrl = server.BaseUrl;
+        ForgetCharacter();
+        PrototypeStorage.Instance.dict_prototype_config.Clear();
+    }
+
+    /// <summary>The client's storage holds no account or character, and no request is in flight.</summary>
+    static void ForgetCharacter()
+    {
         HttpManager.is_busy = false;
         DataManager.ClearMyStorageData();
         DataStorage.Instance.my_account_info = null;
         DataStorage.Instance.dict_character_info.Clear();
-        PrototypeStorage.Instance.dict_prototype_config.Clear();
     }
 
     public void Dispose()
     {
+        ForgetCharacter();
+        Listeners.Clear();
+        foreach (var kv in setAside)
+            Listeners[kv.Key] = kv.Value;
         server.Dispose();
         if (Directory.Exists(dir))
             Directory.Delete(dir, true);
