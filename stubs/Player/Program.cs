@@ -3,8 +3,9 @@
 //
 // The game advances only on `frames N` (N frames of 1/30 s game time; an HTTP reply is waited for within its frame),
 // so a person reading the screen and a script piping commands see the same, repeatable run:
-//     printf 'frames 200\nscreen\n' | dotnet run --project stubs/Player
-// `click`, `type`, `key` and `button` take effect in the frames run after them. End of input or `quit` stops.
+//     printf 'frames 450\nscreen\n' | dotnet run --project stubs/Player
+// (about 450 frames bring the login screen). `key` and `button` take effect in the frames run after them.
+// End of input or `quit` stops.
 // Settings: --server URL (or GAME_SERVER_URL) uses that game server instead of starting the stand-in on a free
 // 127.0.0.1 port; --data DIR (or GAME_DATA_DIR) is Application.persistentDataPath (default: a new folder under the
 // system temp folder, removed at the end, as the stand-in server forgets its accounts too).
@@ -40,7 +41,8 @@ namespace Host
             {
                 Engine.Reset(dataPath);
                 Scene.Build(serverUrl);
-                Console.WriteLine("game server " + serverUrl + ", data " + dataPath + "; type help");
+                Console.WriteLine("game server " + serverUrl + ", data " + dataPath);
+                Console.WriteLine("the game moves only on 'frames N' (30 a second); 'help' lists the commands");
                 bool prompt = !Console.IsInputRedirected;
                 while (true)
                 {
