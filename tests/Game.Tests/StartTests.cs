@@ -14,6 +14,7 @@ public class StartTests : IDisposable
 
     public void Dispose()
     {
+        Engine.Quit();
         server.Dispose();
         if (Directory.Exists(dir))
             Directory.Delete(dir, true);
