@@ -1,0 +1,45 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+
+/// <summary>
+/// Runs the game as its player does (stubs/Player, with its own stand-in server) on typed commands,
+/// and gives back what it printed: the commands' output on Out, the game and server logs on Log.
+/// </summary>
+public sealed class PlayerProcess
+{
+    public string Out;
+    public string Log;
+
+    /// <summary>The commands that take a new player from the launch to the lobby as a guest.</summary>
+    public static readonly string[] ToLobby =
+    {
+        "frames 450",
+        "click UIRoot/UI_LoginMain/Btn_LoginByAnonymous",
+        "frames 200",
+    };
+
+    public static PlayerProcess Play(params string[] commands)
+    {
+        var info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Player.dll") + "\"")
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+            UseShellExecute = false,
+        };
+        using var process = Process.Start(info);
+        var output = process.StandardOutput.ReadToEndAsync();
+        var log = process.StandardError.ReadToEndAsync();
+        foreach (string command in commands.Append("quit"))
+            process.StandardInput.WriteLine(command);
+        process.StandardInput.Close();
+        if (!process.WaitForExit(180000))
+        {
+            process.Kill(true);
+            throw new TimeoutException("the player did not stop: " + string.Join(" | ", commands));
+        }
+        return new PlayerProcess { Out = output.Result, Log = log.Result };
+    }
+}
