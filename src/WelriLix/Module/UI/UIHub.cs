@@ -225,7 +225,8 @@ namespace WelriLix.Module.UI
         }
 
         /// <summary>
-        /// An item panel made inside a list or another panel; its binder gets its data later.
+        /// An item panel made inside a list or another panel; its binder (and those of the items
+        /// its prefab embeds) gets its data later.
         /// </summary>
         public GameObject CreateItem(UIPanelType t, string prefabName, Transform parent, int parentInsID)
         {
@@ -238,6 +239,7 @@ namespace WelriLix.Module.UI
             RegisterHolder(holder);
             CreateBinder(holder);
             holder.InitView();
+            StartEmbedded(holder);
             return go;
         }
 
