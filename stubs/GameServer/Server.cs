@@ -282,7 +282,7 @@ namespace GameServer
             if (protocol == "EndBattle")
                 _store.EndBattle(me, f);
             _store.Apply(me, protocol, f);
-            return Records(new Reply(), me, protocol);
+            return Records(new Reply(), me, protocol, f);
         }
 
         /// <summary>character_info rows of the account's characters, with their items and equipment slots for the select screen.</summary>
@@ -301,10 +301,10 @@ namespace GameServer
         }
 
         /// <summary>The reply keys protocols.json lists for the protocol, from the character's records or the world's.</summary>
-        Reply Records(Reply reply, Character ch, string protocol)
+        Reply Records(Reply reply, Character ch, string protocol, Dictionary<string, string> fields = null)
         {
             foreach (string key in _store.ReplyKeys(protocol))
-                reply.Add(key, _store.Resolve(ch, key));
+                reply.Add(key, _store.Filter(protocol, key, _store.Resolve(ch, key), fields));
             return reply;
         }
     }

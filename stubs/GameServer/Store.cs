@@ -48,8 +48,13 @@ namespace GameServer
     /// data/character.json: the records a new character starts with ("table@2": rows only career 2 gets); "$x" is
     /// replaced by the text and "#x" by the number of x (char, account, now, name, avatar, career, profession, the
     /// request's fields).
-    /// data/world.json: other players' records (rankings, search results, chat rooms ...), by reply key.
-    /// data/protocols.json: per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields}};
+    /// data/world.json: other players' records (rankings, search results, chat rooms ...), by reply key; a character's
+    /// own "dict_x" table (other players' rows about this character) comes before the world's.
+    /// data/protocols.json: per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields},
+    /// "inc": {table: fields}, "remove": {table: {field: value}}}; "set" (or "inc", adding the numbers) changes the first
+    /// row, or the rows its "where": {field: value} picks; "filter": {key: {field: value}} sends only the key's rows holding the
+    /// value (or not having the field);
+    /// "remove" drops the rows whose field holds the value (or one of a comma-separated list of values);
     /// an entry "Name?field=value" adds rows or sets fields only for requests with that value.
     /// </summary>
     sealed class Store
@@ -182,6 +187,18 @@ namespace GameServer
         void Apply(Character ch, JsonObject entry, Dictionary<string, string> fields)
         {
             var values = new Dictionary<string, string>(fields) { ["char"] = ch.Id.ToString(), ["account"] = ch.AccountId.ToString(), ["now"] = Now() };
+            if (entry["remove"] is JsonObject remove)
+            {
+                foreach (var kv in remove)
+                {
+                    if (ch.Records.TryGetValue(kv.Key, out var rows))
+                    {
+                        var where = (JsonObject)Fill(kv.Value, values);
+                        foreach (var row in rows.Where(r => Matches(r, where)).ToArray())
+                            rows.Remove(row);
+                    }
+                }
+            }
             if (entry["add"] is JsonObject add)
             {
                 foreach (var kv in add)
@@ -194,17 +211,42 @@ namespace GameServer
                     rows.Add(row);
                 }
             }
-            if (entry["set"] is JsonObject set)
+            Change(ch, entry["set"] as JsonObject, values, false);
+            Change(ch, entry["inc"] as JsonObject, values, true);
+        }
+
+        /// <summary>"set" (or "inc": add to) fields of a table's first row, or of the rows its "where" picks.</summary>
+        void Change(Character ch, JsonObject changes, Dictionary<string, string> values, bool inc)
+        {
+            foreach (var kv in changes ?? new JsonObject())
             {
-                foreach (var kv in set)
-                {
-                    if (!ch.Records.TryGetValue(kv.Key, out var rows) || rows.Count == 0)
-                        continue;
-                    foreach (var field in (JsonObject)Fill(kv.Value, values))
-                        rows[0][field.Key] = field.Value?.DeepClone();
-                }
+                if (!ch.Records.TryGetValue(kv.Key, out var rows) || rows.Count == 0)
+                    continue;
+                var change = (JsonObject)Fill(kv.Value, values);
+                var where = change["where"] as JsonObject;
+                change.Remove("where");
+                foreach (var row in where == null ? new[] { rows[0] } : rows.Where(r => Matches(r, where)).ToArray())
+                    foreach (var field in change)
+                        row[field.Key] = inc ? JsonValue.Create(Int(row[field.Key]) + Int(field.Value)) : field.Value?.DeepClone();
             }
         }
+
+        /// <summary>
+        /// The protocol's "filter": {key: {field: value}} keeps, of the key's rows, those that hold the request's value
+        /// in the field or have no such field (an empty value keeps every row).
+        /// </summary>
+        public JsonNode Filter(string protocol, string key, JsonNode rows, Dictionary<string, string> fields)
+        {
+            if (!(rows is JsonArray array) || !(Protocols[protocol] is JsonObject entry) || !(entry["filter"]?[key] is JsonObject filter))
+                return rows;
+            var where = (JsonObject)Fill(filter, fields ?? new Dictionary<string, string>());
+            return new JsonArray(array.Where(r => where.All(w => w.Value?.ToString() == "" || !((JsonObject)r).ContainsKey(w.Key)
+                || Matches(r, new JsonObject { [w.Key] = w.Value.DeepClone() }))).Select(r => r.DeepClone()).ToArray());
+        }
+
+        /// <summary>Each field of the row holds the value, or one of the comma-separated values.</summary>
+        static bool Matches(JsonNode row, JsonObject where) =>
+            where.All(w => w.Value != null && w.Value.ToString().Split(',').Contains(row[w.Key]?.ToString()));
 
         /// <summary>
         /// A won battle (result 1) pays the stage's gold and exp; a won boss battle (StartBattle's is_boss) moves the
@@ -233,13 +275,13 @@ namespace GameServer
         static int Int(JsonNode n) => n == null ? 0 : int.Parse(n.ToJsonString());
 
         /// <summary>
-        /// A reply key's records: dict_ keys are other players' (world.json); others are the character's own table
-        /// (both_ stripped), or the world's when the character has none.
+        /// A reply key's records: the character's own table (both_ stripped; a dict_ table holds other players' rows
+        /// about the character), or the world's (other players', world.json) when the character has none.
         /// </summary>
         public JsonNode Resolve(Character ch, string key)
         {
             string bare = key.StartsWith("both_") ? key.Substring(5) : key;
-            if (!key.StartsWith("dict_") && ch.Records.TryGetValue(bare, out var rows))
+            if (ch.Records.TryGetValue(bare, out var rows))
                 return rows.DeepClone();
             return _world.TryGetPropertyValue(key, out var node) ? Fill(node, WorldValues) : null;
         }
