@@ -444,17 +444,17 @@ namespace WelriLix.Business.UI
     public enum enUIBinder_CharaInfoByChara
     {
         Career = (int)UIHandler.Objs_ItemCharaInfoByChara.Txt_Career,
-        CharaIcon = 1279,
-        CharaName = 1280,
-        Exp = 1281,
-        Friendliness = 1282,
+        CharaIcon = (int)UIHandler.Objs_ItemCharaInfoByChara.Img_Avter,
+        CharaName = (int)UIHandler.Objs_ItemCharaInfoByChara.Txt_NickName,
+        Exp = (int)UIHandler.Objs_ItemCharaInfoByChara.Txt_LevelTitle,
+        Friendliness = (int)UIHandler.Objs_ItemCharaInfoByChara.Txt_Friendness,
         Level = (int)UIHandler.Objs_ItemCharaInfoByChara.Txt_Level,
         OnlineStatus = (int)UIHandler.Objs_ItemCharaInfoByChara.Txt_OnlineStatus,
         OnlineStatusTitle = 1283,
-        Power = 1284,
-        PowerValue = 1285,
+        Power = (int)UIHandler.Objs_ItemCharaInfoByChara.Txt_FightTitle,
+        PowerValue = (int)UIHandler.Objs_ItemCharaInfoByChara.Txt_Fight,
         RebirthIcon = (int)UIHandler.Objs_ItemCharaInfoByChara.Img_RebirthIcon,
-        VipIcon = 1286,
+        VipIcon = (int)UIHandler.Objs_ItemCharaInfoByChara.Img_Vip,
     }
 
     public enum enUIBinder_CharaInfoInArenaMain
