@@ -276,7 +276,8 @@ namespace WelriLix.Module.UI
         {
             var go = Obj(objId);
             if (go == null) return;
-            UIHolder.GetOrAdd<Toggle>(go).isOn = isOn;
+            // the binder shows its state; the toggle's action runs only on the player's click
+            UIHolder.GetOrAdd<Toggle>(go).SetIsOnWithoutNotify(isOn);
         }
 
         void ViewIptInitStr(int objId, string text)
