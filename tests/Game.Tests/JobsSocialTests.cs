@@ -1,0 +1,141 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// The social jobs as the player runs them from the lobby: chat, the tutorial guide, friends, guild.
+public class JobsSocialTests
+{
+    static PlayerProcess Play(params string[] commands) => PlayerProcess.Play(PlayerProcess.ToLobby.Concat(commands).ToArray());
+
+    static int Count(string text, string part) => Regex.Matches(text, Regex.Escape(part)).Count;
+
+    // What each "screen" printed: element i is the i-th screen (and the commands' output after it).
+    static string[] Screens(PlayerProcess run) => run.Out.Split("\nUIRoot\n");
+
+    const string Chat = "UIRoot/UI_ChatMain";
+    const string Friends = "UIRoot/UI_FriendMain";
+
+    // The guide waits while the server notice the lobby opens with is on top.
+    const string CloseNotice = "click UIRoot/UI_WebView/Btn_Close";
+
+    static readonly string[] OpenChat = { "click UIRoot/UI_BattleMain/Btn_Chat", "frames 30", "click UIRoot/UI_BattleMain/Btn_ExpandShortChat", "frames 30" };
+
+    static readonly string[] OpenFriends =
+    {
+        "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0", "frames 30",
+        "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle[5]/Btn_Check", "frames 30",
+    };
+
+    [Fact]
+    public void ChatSendsALineToTheRoomAndMovesToAnotherRoom()
+    {
+        var run = Play(OpenChat.Concat(new[]
+        {
+            "type " + Chat + "/Con_Input/Input_Field hello-all", "click " + Chat + "/Con_Input/Btn_SendOut", "frames 30", "screen",
+            "click " + Chat + "/Con_WorldChat/Btn_SelectRoom", "frames 10",
+            "click " + Chat + "/Con_Rooms/Lst_PublicChannels/UI_ItemChanel[1]/Btn_Selected", "frames 30", "screen",
+        }).ToArray());
+
+        Assert.Contains("CHAT say {\"cmd\":\"say\",\"content\":\"hello-all\"", run.Log);
+        Assert.Contains("Txt_MyMes  \"hello-all\"", run.Out);
+        Assert.Contains("\"cmd\":\"login\",\"room_id\":3", run.Log);
+        Assert.Contains("POST /SyncSetting.php setting=last_chat_room_list arg_1=3 arg_2=1", run.Log);
+    }
+
+    [Fact]
+    public void ChatRefusesALineWithinTheSpeakCooldown()
+    {
+        var run = Play(OpenChat.Concat(new[]
+        {
+            "type " + Chat + "/Con_Input/Input_Field one", "click " + Chat + "/Con_Input/Btn_SendOut", "frames 10",
+            "type " + Chat + "/Con_Input/Input_Field two", "click " + Chat + "/Con_Input/Btn_SendOut", "frames 10",
+            "click " + Chat + "/Btn_Short", "frames 5", "click UIRoot/UI_BattleMain/Btn_ExpandShortChat", "frames 5", "screen",
+        }).ToArray());
+
+        Assert.Equal(1, Count(run.Log, "CHAT say"));
+        Assert.Contains("Txt_SystemMess  \"speak too fast\"", run.Out);
+    }
+
+    [Fact]
+    public void GuideWelcomesThenLeadsToTheBossButtonAndCompletesItsGroup()
+    {
+        var run = Play(CloseNotice, "frames 5", "screen", "click Guide/Desc/KnowBtn", "frames 5", "screen", "click UIRoot/UI_BattleMain/ButtonFightBoss", "frames 30", "screen");
+
+        Assert.Contains("\"Welcome, hero! Your warrior fights the monsters by himself.\"", run.Out);
+        Assert.Contains("\"Tap here to challenge the boss.\"", run.Out);
+        Assert.Contains("[click Guide/Hollow/SimulateBtn]", run.Out);
+        Assert.Equal(1, Count(run.Log, "POST /GuideComplete.php id=1 "));
+        Assert.EndsWith("Guide", run.Out.TrimEnd());
+    }
+
+    [Fact]
+    public void GuideSkipButtonComesAfterItsTimeAndCompletesTheGroup()
+    {
+        var run = Play(CloseNotice, "frames 5", "screen", "frames 160", "screen", "click Guide/ForcePassBtn", "frames 5", "screen");
+
+        var screens = Screens(run);
+        Assert.DoesNotContain("[click Guide/ForcePassBtn]", screens[1]);
+        Assert.Contains("[click Guide/ForcePassBtn]", screens[2]);
+        Assert.Contains("POST /GuideComplete.php id=1 ", run.Log);
+        Assert.DoesNotContain("Welcome, hero!", screens[3]);
+    }
+
+    [Fact]
+    public void FriendsListGiftsRequestsUpToTheLimitAndDelete()
+    {
+        string requests = Friends + "/con_MyFriendApply/Lst_MyFriendApply/UI_ItemFriendApply[0]/Btn_Accept";
+        var run = Play(OpenFriends.Concat(new[]
+        {
+            "click " + Friends + "/Con_MyFriend/Lst_MyFriends/UI_ItemFriend/Btn_SayHello", "frames 30", "screen",
+            "click " + Friends + "/Tabs_Menu/Tabs_Menu_1", "frames 10",
+            "click " + Friends + "/Con_ReceiveGifts/Lst_ReceiveGift/UI_ItemReceiveGift/Btn_GetNormalGift", "frames 30",
+            "click " + Friends + "/Tabs_Menu/Tabs_Menu_4", "frames 30", "click " + requests, "frames 30", "click " + requests, "frames 30", "screen",
+            "click UIRoot/UI_CheckDialog_Notify/Btn_Confirm", "frames 5",
+            "click " + Friends + "/Tabs_Menu/Tabs_Menu_0", "frames 30", "screen",
+            "click " + Friends + "/Con_MyFriend/Btn_Delete", "frames 10",
+            "click " + Friends + "/Con_DeleteFriend/Lst_DeleteFriend/UI_ItemDeleteFriend[0]/Tog_Select", "frames 5",
+            "click " + Friends + "/Con_DeleteFriend/Btn_DeleteFriend", "frames 30", "click " + Friends + "/Con_DeleteFriend/Btn_Back", "frames 5", "screen",
+        }).ToArray());
+
+        Assert.Contains("Txt_NickName  \"Aria\"", run.Out);
+        Assert.Contains("POST /FriendSendGift.php friend_id=20001 gift_type=1 ", run.Log);
+        Assert.Contains("\"Hellos left: 4  Gifts left: 1\"", run.Out);
+        Assert.Contains("POST /FriendReceiveGift.php friend_id=20001 gift_type=1 ", run.Log);
+        // Cato is accepted; Borin's request finds the list full (friend_max 2) and is not sent.
+        Assert.Equal(1, Count(run.Log, "POST /FriendAccept.php"));
+        Assert.Contains("POST /FriendAccept.php friends_info_id=20003 agree=1 ", run.Log);
+        var screens = Screens(run);
+        Assert.Contains("Txt_Des  \"Your friend list is full\"", screens[2]);
+        Assert.Contains("\"Friends 2/2\"", screens[3]);
+        Assert.Contains("\"Friend coins: 70\"", screens[3]);
+        Assert.Contains("POST /FriendDelete.php friend_ids=20001 ", run.Log);
+        Assert.Contains("\"Friends 1/2\"", screens[4]);
+        Assert.DoesNotContain("Aria", screens[4]);
+    }
+
+    [Fact]
+    public void FriendsSearchAndApplyBlockFromThePlayerCardAndBorrowAPet()
+    {
+        var run = Play(OpenFriends.Concat(new[]
+        {
+            "click " + Friends + "/Con_MyFriend/Btn_Add", "frames 30",
+            "type UIRoot/UI_AddFriend/Imput_UserNameOrId Cato", "click UIRoot/UI_AddFriend/Btn_Search", "frames 30", "screen",
+            "click UIRoot/UI_AddFriend/Lst_AddFriend/UI_ItemAddFriend[0]/Btn_AddFriend", "frames 30", "click UIRoot/UI_AddFriend/Btn_Close", "frames 5",
+            "click " + Friends + "/Tabs_Menu/Tabs_Menu_3", "frames 30", "click " + Friends + "/Con_FriendShipStrengthed/Con_UnLock/Btn_Replace", "frames 30",
+            "click UIRoot/UI_SelectHelpPet/Lst_PetLst/UI_ItemFriendPetInfo/Btn_Select", "frames 5", "click UIRoot/UI_SelectHelpPet/Btn_Confirm", "frames 30", "screen",
+            "click " + Friends + "/Tabs_Menu/Tabs_Menu_0", "frames 30",
+            "click " + Friends + "/Con_MyFriend/Lst_MyFriends/UI_ItemFriend/Con_SonFriendCharaInfo/Btn_Avatar", "frames 30",
+            "click UIRoot/UI_CharaInfo_Socail_S/Obj_11/Evt_5", "frames 30", "screen",
+        }).ToArray());
+
+        var screens = Screens(run);
+        Assert.Contains("POST /FriendSearch.php search_info=Cato ", run.Log);
+        Assert.Contains("Txt_NickName  \"Cato\"", screens[1]);
+        Assert.DoesNotContain("\"Borin\"", screens[1]);
+        Assert.Contains("POST /FriendApply.php target_id=20003 ", run.Log);
+        Assert.Contains("POST /FriendPetToSlot.php pet_uid=20001 ", run.Log);
+        Assert.Matches("Con_PetInfo\\s+Txt_Name  \"Owl\"", screens[2]);
+        Assert.Contains("POST /BlockCharacter.php character_id=20001 ", run.Log);
+        Assert.Contains("Obj_10  \"Blocked\"", screens[3]);
+    }
+}
