@@ -607,7 +607,8 @@ namespace WelriLix.Module.UI
             int i = objName.IndexOf('_');
             string key = i < 0 ? objName : objName.Substring(i + 1);
             UIPanelType t;
-            if (Enum.TryParse("Item" + key, out t) || Enum.TryParse(key, out t)) return t;
+            // a numeric key (the Obj_4 of a panel with no Objs_ names) names no item type
+            if (key.Length > 0 && !char.IsDigit(key[0]) && (Enum.TryParse("Item" + key, out t) || Enum.TryParse(key, out t))) return t;
             return UIPanelType.None;
         }
 
