@@ -276,7 +276,7 @@ namespace WelriLix.Module.UI
                 w.curEventID = evtId;
                 Bind(w);
             }
-            else if (name.StartsWith("Tab") || name.StartsWith("Gro"))
+            else if (name.StartsWith("Tab") || name.StartsWith("Gro") || name.EndsWith("_Menu"))
             {
                 // a tab group: each tab (the prefab's, or one made by onUpdateGroupNames) sends its index
                 for (int i = 0; i < go.transform.childCount; i++)
