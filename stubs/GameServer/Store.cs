@@ -50,7 +50,7 @@ namespace GameServer
     /// request's fields).
     /// data/world.json: other players' records (rankings, search results, chat rooms ...), by reply key; a character's
     /// own "dict_x" table (other players' rows about this character) comes before the world's.
-    /// data/protocols.json: per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields},
+    /// data/protocols.json (whose "$x"/"#x" also take char_name, char_avatar and char_guild): per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields},
     /// "inc": {table: fields}, "remove": {table: {field: value}}}; "set" (or "inc", adding the numbers) changes the first
     /// row, or the rows its "where": {field: value} picks; "filter": {key: {field: value}} sends only the key's rows holding the
     /// value (or not having the field);
@@ -186,7 +186,12 @@ namespace GameServer
 
         void Apply(Character ch, JsonObject entry, Dictionary<string, string> fields)
         {
-            var values = new Dictionary<string, string>(fields) { ["char"] = ch.Id.ToString(), ["account"] = ch.AccountId.ToString(), ["now"] = Now() };
+            var ci = ch.Row("character_info");
+            var values = new Dictionary<string, string>(fields)
+            {
+                ["char"] = ch.Id.ToString(), ["account"] = ch.AccountId.ToString(), ["now"] = Now(),
+                ["char_name"] = (string)ci["name"], ["char_avatar"] = (string)ci["avatar"], ["char_guild"] = ci["guild_id"]?.ToString(),
+            };
             if (entry["remove"] is JsonObject remove)
             {
                 foreach (var kv in remove)
