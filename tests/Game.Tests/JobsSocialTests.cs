@@ -14,6 +14,7 @@ public class JobsSocialTests
 
     const string Chat = "UIRoot/UI_ChatMain";
     const string Friends = "UIRoot/UI_FriendMain";
+    const string Guild = "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle[4]/Btn_Check";
 
     // The guide waits while the server notice the lobby opens with is on top.
     const string CloseNotice = "click UIRoot/UI_WebView/Btn_Close";
@@ -137,5 +138,70 @@ public class JobsSocialTests
         Assert.Matches("Con_PetInfo\\s+Txt_Name  \"Owl\"", screens[2]);
         Assert.Contains("POST /BlockCharacter.php character_id=20001 ", run.Log);
         Assert.Contains("Obj_10  \"Blocked\"", screens[3]);
+    }
+
+    [Fact]
+    public void GuildJoinThenMembersPrayerScienceShopDonationDungeon()
+    {
+        var run = Play(new[]
+        {
+            "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0", "frames 30", Guild, "frames 30",
+            "click UIRoot/UI_GuildNo_Main/Lst_Guild/UI_ItemGuildInfo_GuildNo_Apply[0]/Btn_apply", "frames 30",
+            "click UIRoot/UI_GuildNo_Main/Btn_Close", "frames 10", Guild, "frames 30",
+            "click UIRoot/UI_GuildMain/Btn_GuildLeaguer", "frames 30", "screen",
+            "click UIRoot/UI_GuildMain/Group_Func/Group_Func_0", "frames 30",
+            "click UIRoot/UI_GuildFn_PrayMain/Lst_GuildPrayType/UI_ItemGuildPray_Type[1]/Btn_Pray", "frames 30", "screen",
+            "click UIRoot/UI_GuildMain/Group_Func/Group_Func_2", "frames 30",
+            "click UIRoot/UI_GuildFn_ScienceMain/Lst_GuildScienceDetail/UI_ItemGuildScienceDetail[0]/Btn_GuildLock", "frames 30",
+            "click UIRoot/UI_GuildMain/Group_Func/Group_Func_4", "frames 30",
+            "click UIRoot/UI_GuildFn_ShopMain/Obj_4/UI_ItemGuildShop[0]/Btn_Buy", "frames 30",
+            "click UIRoot/UI_GuildFn_ShopMain/Obj_4/UI_ItemGuildShop[1]/Btn_Buy", "frames 1", "screen",
+            "click UIRoot/UI_GuildMain/Group_Func/Group_Func_5", "frames 30",
+            "click UIRoot/UI_GuildFn_PetMain/Lst_PetApplyDetail/UI_ItemGuildPetDonation_other/Btn_Donation", "frames 30", "screen",
+            "click UIRoot/UI_GuildMain/Group_Func/Group_Func_3", "frames 30",
+            "click UIRoot/UI_GuildFn_CopyMain/StageLst/UI_ItemGuild_CopyMainStage[0]/Btn_Detail", "frames 30", "screen",
+            "frames 150", "click UIRoot/UI_GuildMain/Group_Func/Group_Func_1", "frames 1", "screen",
+        });
+
+        var screens = Screens(run);
+        Assert.Contains("POST /GuildJoin.php guild_id=1 ", run.Log);
+        Assert.Contains("Txt_Name  \"Aria\"", screens[1]);
+        Assert.Contains("Txt_Name  \"Hero1\"", screens[1]);
+        // One prayer a day: after it the prayers are spent and every prayer button is off.
+        Assert.Contains("POST /GuildPray.php type=2 ", run.Log);
+        Assert.Contains("Txt_Speed_num  \"Prays left today: 0\"", screens[2]);
+        Assert.DoesNotContain("Btn_Pray  [click", screens[2]);
+        Assert.Contains("POST /GuildTechUnlock.php skill_id=2 ", run.Log);
+        // 500 contribution buys one 300 item; the second finds 200 left and is refused.
+        Assert.Equal(1, Count(run.Log, "POST /GuildShopBuy.php"));
+        Assert.Contains("\"Not enough contribution\"", screens[3]);
+        Assert.Contains("POST /GuildDonateSend.php request_id=1 num=1 ", run.Log);
+        Assert.Contains("Txt_Percentage  \"3/10\"", screens[4]);
+        Assert.Contains("UI_GuildInfo_CopyMainStageDetail", screens[5]);
+        // Training waits for level 30; the new character is level 1.
+        Assert.Contains("\"Guild training opens at level 30\"", screens[6]);
+        Assert.DoesNotContain("GuildTrain", run.Log);
+    }
+
+    [Fact]
+    public void GuildSearchFindsByNameAndCreatingNeedsTheDiamonds()
+    {
+        var run = Play(new[]
+        {
+            "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0", "frames 30", Guild, "frames 30",
+            "type UIRoot/UI_GuildNo_Main/Ipt_Search Wolves", "click UIRoot/UI_GuildNo_Main/Btn_Search", "frames 30", "screen",
+            "click UIRoot/UI_GuildInfo_SearchResult/Btn_Close", "frames 5",
+            "click UIRoot/UI_GuildNo_Main/Btn_Create", "frames 10",
+            "type UIRoot/UI_GuildNo_Create/Ipt_Naming Owls", "click UIRoot/UI_GuildNo_Create/Btn_Create", "frames 5", "screen",
+        });
+
+        var screens = Screens(run);
+        Assert.Contains("POST /GuildSearch.php keyword=Wolves ", run.Log);
+        string result = screens[1].Substring(screens[1].IndexOf("UI_GuildInfo_SearchResult"));
+        Assert.Contains("Text_name  \"Wolves\"", result);
+        Assert.DoesNotContain("\"Dragons\"", result);
+        // 200 diamonds create a guild; the new character has 100.
+        Assert.Contains("Txt_Des  \"Not enough diamonds\"", screens[2]);
+        Assert.DoesNotContain("GuildCreate", run.Log);
     }
 }
