@@ -29,6 +29,8 @@ public class GameStageTests
         bool loaded = false;
         Action done = () => loaded = true;
         NotifyMgr.AddListener("Server_PrototypeComplete_Progress", done);
+        // A test before may have loaded the tables in an engine that has been reset since.
+        DatabaseManager.Instance.InitDatabases();
         DataManager.initPrototype(true);
         Assert.True(Engine.RunUntil(() => loaded && DatabaseManager.Instance.Inited, 600));
         NotifyMgr.RemoveListener("Server_PrototypeComplete_Progress", done);
@@ -37,7 +39,7 @@ public class GameStageTests
         Answered("Server_CreateAccount", () => Protocol_login.CreateAccount("[auto]", "123456", 0, ""));
         string token = DataStorage.Instance.my_account_info.account_token;
         Answered("Server_CreateCharacter", () => Protocol_login.CreateCharacter(token, "Hero", "1", (int)CharacterClassType.Warrior));
-        character_info info = DataStorage.Instance.dict_character_info.Values.First();
+        character_info info = DataStorage.Instance.dict_character_info.Values.Single(c => c.account_id == DataStorage.Instance.my_account_info.id);
         PlayerManager mgr = new PlayerManager();
         mgr.CreateByStorage(info);
         PlayerManager.Instance = mgr;
