@@ -17,7 +17,10 @@ public sealed class PlayerProcess
     {
         "frames 450",
         "click UIRoot/UI_LoginMain/Btn_LoginByAnonymous",
-        "frames 200",
+        "frames 100",
+        "type UIRoot/UI_Login_Chara_Create/Ipt_Naming Hero1",
+        "click UIRoot/UI_Login_Chara_Create/Btn_FinishRegister",
+        "frames 600",
     };
 
     public static PlayerProcess Play(params string[] commands)
