@@ -182,6 +182,13 @@ public class CmdTests
         Engine.Step();
         Engine.Command("button NextPage");
         Engine.Step();
+        // What a developer types into the duel page's fields: ids, levels and skills of both players.
+        string[] typed = { "1", "10", "1", "2", "3" };
+        for (int line = 0; line < typed.Length; line++)
+        {
+            testBattlePanel.Instance.GetButton(0, line).TextValue = typed[line];
+            testBattlePanel.Instance.GetButton(1, line).TextValue = typed[line];
+        }
         Engine.Command("button Fight");
         Assert.True(Engine.RunUntil(() => Engine.Command("screen").Contains("\"1\""), 120 * 30));
     }
