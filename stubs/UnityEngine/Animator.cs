@@ -125,7 +125,7 @@ namespace UnityEngine
             }
         }
 
-        public bool isInitialized { get { return Alive(m_Controller) && isActiveAndEnabled; } }
+        public bool isInitialized { get { return Alive(m_Controller) && gameObject.activeInHierarchy; } }
 
         internal static int StringToHash(string name)
         {
@@ -423,8 +423,8 @@ namespace UnityEngine
             }
         }
 
-        // A disabled Animator starts again from its default state when enabled.
-        internal override void EngineDisable() { ResetStates(); }
+        // A disabled Animator starts again from its default state, with its parameters at their defaults, when enabled.
+        internal override void EngineDisable() { Rebind(); }
 
         public void Stop() { }
     }

@@ -43,7 +43,7 @@ public class FrameworkTests
     [Fact]
     public void JobWaitsOnGameClockAndRealClock()
     {
-        Engine.Reset();
+        GameWorld.Reset();
         Time.timeScale = 0.5f;
         bool[] scaled = new bool[1];
         bool[] real = new bool[1];
@@ -61,7 +61,7 @@ public class FrameworkTests
     [Fact]
     public void KilledJobStopsAndPausedJobWaits()
     {
-        Engine.Reset();
+        GameWorld.Reset();
         bool[] killed = new bool[1];
         bool[] paused = new bool[1];
         Job k = Job.Make(Wait(null, killed));
@@ -81,7 +81,7 @@ public class FrameworkTests
     [Fact]
     public void TimeWatcherFiresOnceAfterItsDelay()
     {
-        Engine.Reset();
+        GameWorld.Reset();
         int fired = 0;
         TimeWatcher.instance.AddWatcher("fw_test_watch", 500, false, () => fired++, true);
         Engine.Run(10);   // 0.33 s
@@ -94,7 +94,7 @@ public class FrameworkTests
     [Fact]
     public void DatabaseManagerLoadsEveryDatabaseFromResources()
     {
-        Engine.Reset();
+        GameWorld.Reset();
         DatabaseManager.Instance.InitDatabases();
         Assert.True(Engine.RunUntil(() => DatabaseManager.Instance.Inited, 300));
         Assert.DoesNotContain(null, DatabaseManager.Instance.Databases);

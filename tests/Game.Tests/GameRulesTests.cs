@@ -21,7 +21,7 @@ public class GameRulesTests
     [Fact]
     public void LevelScalesStatsAndRefillsHealth()
     {
-        Engine.Reset();
+        GameWorld.Reset();
         Character hero = Make(1, Alignment.Player);
         ActorVital hp = hero.Stats.GetStat<ActorVital>(ActorStatType.Health);
         hp.CurrentValue = 10;
@@ -37,7 +37,7 @@ public class GameRulesTests
     [Fact]
     public void HitIsDodgedParriedImmuneOrLandsThroughShieldAndArmour()
     {
-        Engine.Reset();
+        GameWorld.Reset();
         Character hero = Make(1, Alignment.Player);
         Character mob = Make(101, Alignment.Monster);
         hero.Stats.CreateOrGetStat(ActorStatType.CriticalRate).StatBaseValue = 0;
@@ -81,7 +81,7 @@ public class GameRulesTests
     [Fact]
     public void BuffRaisesAStatForItsDurationThenLetsGo()
     {
-        Engine.Reset();
+        GameWorld.Reset();
         Character hero = Make(1, Alignment.Player);
         float attack = Stat(hero, ActorStatType.AttackPower);
         Buff fury = SkillManager.CreateBuff(101);

@@ -49,7 +49,7 @@ public class GameStageTests
     [Fact]
     public void SingleplayStageFightsAWaveAndReportsTheResult()
     {
-        Engine.Reset(Path.Combine(Path.GetTempPath(), "game-stage-" + Guid.NewGuid().ToString("N")));
+        GameWorld.Reset(Path.Combine(Path.GetTempPath(), "game-stage-" + Guid.NewGuid().ToString("N")));
         using (Server server = new Server())
         {
             server.Start();

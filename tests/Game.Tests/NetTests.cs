@@ -16,16 +16,9 @@ public class NetTests : IDisposable
     readonly GameServer.Server server = new GameServer.Server();
     readonly string dir = Path.Combine(Path.GetTempPath(), "net-tests-" + Guid.NewGuid().ToString("N"));
 
-    // Listeners earlier tests left on the process-wide hub (screens, a player) would take this test's replies;
-    // they are set aside while it runs.
-    static readonly Dictionary<string, List<Delegate>> Listeners =
-        (Dictionary<string, List<Delegate>>)typeof(NotifyMgr).GetField("listeners", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-    readonly Dictionary<string, List<Delegate>> setAside = new Dictionary<string, List<Delegate>>(Listeners);
-
     public NetTests()
     {
-        Listeners.Clear();
-        Engine.Reset(dir);
+        GameWorld.Reset(dir);
         server.Start();
         ProtocolManager.baseUrl = server.BaseUrl;
         ForgetCharacter();
@@ -44,9 +37,6 @@ public class NetTests : IDisposable
     public void Dispose()
     {
         ForgetCharacter();
-        Listeners.Clear();
-        foreach (var kv in setAside)
-            Listeners[kv.Key] = kv.Value;
         server.Dispose();
         if (Directory.Exists(dir))
             Directory.Delete(dir, true);

@@ -24,7 +24,7 @@ public class StartTests : IDisposable
     public void LaunchFetchesTheTablesAndOpensTheLoginScreen()
     {
         server.Start();
-        Engine.Reset(dir);
+        GameWorld.Reset(dir);
         Host.Scene.Build(server.BaseUrl);
 
         Assert.True(Engine.RunUntil(() => UIHub.instance.GetHolders(UIPanelType.LoginMain).Any(), 900));

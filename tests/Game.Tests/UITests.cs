@@ -12,7 +12,7 @@ public class UITests
     [Fact]
     public void SceneEnterOpensItsPanelWhoseButtonRunsItsAction()
     {
-        Engine.Reset();
+        GameWorld.Reset();
         UILogic.instance.OnStart();
         try
         {
@@ -41,7 +41,7 @@ public class UITests
     [Fact]
     public void AnEventRunsTheActionOfItsIdOnItsOwnPanel()
     {
-        Engine.Reset();
+        GameWorld.Reset();
         var pressed = new List<string>();
         var btns = new Dictionary<UIEnum_CheckDlgBtnType, string> { { UIEnum_CheckDlgBtnType.Confirm, "OK" }, { UIEnum_CheckDlgBtnType.Cancel, "No" } };
         UIHub.instance.LoadCheckDialog_Notify("notify", btns, b => pressed.Add("notify " + b));
@@ -59,7 +59,7 @@ public class UITests
     [Fact]
     public void NotifyMethodsAreRegisteredWhileTheUIRuns()
     {
-        Engine.Reset();
+        GameWorld.Reset();
         var hub = UIHub.instance;
         hub.HandleNotifyEvts(true);
         hub.LoadUI(UIPanelType.PetTreasureHuntDetail);
@@ -76,7 +76,7 @@ public class UITests
     [Fact]
     public void ListItemsStartTheirBindersWithTheirElement()
     {
-        Engine.Reset();
+        GameWorld.Reset();
         var holder = UIHub.instance.LoadUI(UIPanelType.Tip_ValsChange).GetComponent<UIHolder>();
         var binder = holder.GetBinder<UIBinderTipValsChange>();
         var lst = holder.GetObj((int)UIBinder_Tip_ValsChange.BoxEnum.NoTitleList).AddComponent<UIList>();

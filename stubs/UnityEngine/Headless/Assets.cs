@@ -377,7 +377,9 @@ namespace UnityEngine.Headless
             if (typeof(Object).IsAssignableFrom(t)) return Reference(v, t, root);
             if (v.ValueKind == JsonValueKind.Object && !typeof(Delegate).IsAssignableFrom(t) && !t.IsAbstract)
             {
-                object obj = Activator.CreateInstance(t, true);
+                // like the engine's serializer, a class without a parameterless constructor is made without one
+                object obj = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                    ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
                 ApplyFields(obj, v, root);
                 return obj;
             }
