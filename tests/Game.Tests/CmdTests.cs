@@ -12,13 +12,13 @@ using Xunit;
 // Developer tools and audio: the CUDLR console, automation, the test panels, music over the FMOD stand-in.
 public class CmdTests
 {
-    // A stand-in server on this machine, with the client's base url pointed at it, the prototype
-    // tables loaded and a fresh character entered.
+    // A fresh game and a stand-in server on this machine, the client's base url pointed at it; EnterGame
+    // also loads the prototype tables and enters a new character.
     static GameServer.Server StartServer()
     {
         string dir = Path.Combine(Path.GetTempPath(), "cmd-tests");
         if (Directory.Exists(dir)) Directory.Delete(dir, true);
-        Engine.Reset(dir);
+        GameWorld.Reset(dir);
         HttpManager.is_busy = false;
         var server = new GameServer.Server();
         server.Start();
@@ -29,8 +29,6 @@ public class CmdTests
     static GameServer.Server EnterGame()
     {
         var server = StartServer();
-        PrototypeStorage.Instance.dict_prototype_config.Clear();
-        PrototypeStorage.Instance.dict_automation_task_config.Clear();
         DataManager.initPrototype(false);
         Assert.True(Engine.RunUntil(() => PrototypeStorage.Instance.dict_automation_task_config.ContainsKey(2) && !HttpManager.is_busy, 600));
         Protocol_login.CreateAccount("cmd" + Guid.NewGuid().ToString("N").Substring(0, 8), "123456", 0, "");
@@ -51,7 +49,7 @@ public class CmdTests
     [Fact]
     public void ConsoleRunsTypedCommandWithItsArguments()
     {
-        Engine.Reset();
+        GameWorld.Reset();
         Assert.True(CUDLR.Console.Run("game speed 2"));
         Assert.Equal(2f, Time.timeScale);
         CUDLR.Console.Run("game speed 1");
@@ -101,7 +99,7 @@ public class CmdTests
     [Fact]
     public void LinkedTaskRunsAllItsCommandsThenItsParentGoesOn()
     {
-        Engine.Reset();
+        GameWorld.Reset();
         var commands = PrototypeStorage.Instance.dict_automation_command_config;
         string[] lines = { "Set 1 To %trace%", "Link 9101", "Set %trace%4 To %trace%", "Set %trace%2 To %trace%", "Set %trace%3 To %trace%" };
         for (int i = 0; i < lines.Length; i++)
@@ -120,7 +118,7 @@ public class CmdTests
     [Fact]
     public void AudioSetupFinishesAndMusicFollowsTheGameMode()
     {
-        Engine.Reset();
+        GameWorld.Reset();
         PrototypeStorage.Instance.dict_sound_config[(int)BGMFmodEventEnum.BGM_FMODEVENT_BOSS] = new sound_config { audio = "music/bgm_boss" };
         PrototypeStorage.Instance.dict_sound_config[(int)BGMFmodEventEnum.BGM_FMODEVENT_GAMEOVER] = new sound_config { audio = "music/bgm_gameover" };
         var entrance = new GameObject("GameEntrance");
@@ -139,7 +137,6 @@ public class CmdTests
         Assert.Equal("event:/music/bgm_boss", ((FMOD.Studio.EventInstance)current.GetValue(music)).path);
         NotifyMgr.Broadcast("game_game_lose");
         Assert.Equal("event:/music/bgm_gameover", ((FMOD.Studio.EventInstance)current.GetValue(music)).path);
-        GameEntrance.Instance.Release();
     }
 
     [Fact]
@@ -159,7 +156,7 @@ public class CmdTests
     [Fact]
     public void ProtocolTestManualRunsItsParserChecks()
     {
-        Engine.Reset();
+        GameWorld.Reset();
         GameDebug.SwitchDebugLog(true);
         var panel = new GameObject("ProtocolTestManual").AddComponent<ProtocolTestManual>();
         typeof(ProtocolTestManual).GetField("parse_module", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(panel, true);
@@ -177,7 +174,7 @@ public class CmdTests
     [Fact]
     public void CombatSandboxRunsADuel()
     {
-        Engine.Reset();
+        GameWorld.Reset();
         new GameObject("testChara").AddComponent<testChara>();
         Engine.Step();
         Engine.Command("button NextPage");
