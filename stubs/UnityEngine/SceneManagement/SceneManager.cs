@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: scenes by name; loading gives an empty scene (scenes are not written), a Single load destroys what is not DontDestroyOnLoad.
+// Stand-in for the Unity engine: scenes by name; a load brings in the prefab Resources/Scenes/<name> when one stands there (else the scene is empty), a Single load destroys what is not DontDestroyOnLoad.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Headless;
@@ -42,9 +42,17 @@ namespace UnityEngine.SceneManagement
 
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return Queue(new Scene { m_Name = sceneName }, mode); }
 
-        // Additive scenes hold nothing headless, so unloading one only completes.
+        // The objects each loaded scene brought in, destroyed when it is unloaded.
+        static readonly Dictionary<string, GameObject> s_Contents = new Dictionary<string, GameObject>();
+
         public static AsyncOperation UnloadSceneAsync(string sceneName)
         {
+            GameObject content;
+            if (s_Contents.TryGetValue(sceneName, out content))
+            {
+                s_Contents.Remove(sceneName);
+                Object.Destroy(content);
+            }
             var op = new AsyncOperation();
             op.Complete();
             return op;
@@ -74,6 +82,13 @@ namespace UnityEngine.SceneManagement
                     s_Active = item.Key;
                     Time.s_LevelLoadTime = Time.s_Time;
                 }
+                var prefab = Resources.Load<GameObject>("Scenes/" + item.Key.m_Name);
+                if (prefab != null)
+                {
+                    var content = Object.Instantiate(prefab);
+                    content.name = prefab.name;
+                    s_Contents[item.Key.m_Name] = content;
+                }
                 item.Value.Complete();
             }
         }
@@ -82,6 +97,7 @@ namespace UnityEngine.SceneManagement
         {
             s_Pending.Clear();
             s_PendingModes.Clear();
+            s_Contents.Clear();
             s_Active = new Scene { m_Name = "Main" };
         }
     }
