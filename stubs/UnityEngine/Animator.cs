@@ -423,8 +423,9 @@ namespace UnityEngine
             }
         }
 
-        // A disabled Animator starts again from its default state, with its parameters at their defaults, when enabled.
-        internal override void EngineDisable() { Rebind(); }
+        // An Animator whose object is deactivated starts again from its default state, with its parameters at their
+        // defaults; one whose component alone is disabled keeps its state and parameters (a pause).
+        internal override void EngineDisable() { if (!gameObject.activeInHierarchy) Rebind(); }
 
         public void Stop() { }
     }
