@@ -276,7 +276,8 @@ namespace WelriLix.Module.UI
         {
             var go = Obj(objId);
             if (go == null) return;
-            UIHolder.GetOrAdd<Toggle>(go).isOn = isOn;
+            // the view shows the value; only a person's click sends the toggle's event
+            UIHolder.GetOrAdd<Toggle>(go).SetIsOnWithoutNotify(isOn);
         }
 
         void ViewIptInitStr(int objId, string text)
