@@ -281,6 +281,8 @@ namespace GameServer
                 return new Reply(ErrorUnknownProtocol, "Unknown request " + protocol + ".");
             if (protocol == "EndBattle")
                 _store.EndBattle(me, f);
+            if (protocol == "StoryComplete")
+                _store.StoryComplete(me, f);
             _store.Apply(me, protocol, f);
             return Records(new Reply(), me, protocol);
         }

@@ -230,6 +230,24 @@ namespace GameServer
             statistic["stage_progress"] = Math.Max(Int(statistic["stage_progress"]), Int(next["progress"]));
         }
 
+        /// <summary>StoryComplete's id_str ("11,12,") records each story not yet recorded, under its chapter (story_config).</summary>
+        public void StoryComplete(Character ch, Dictionary<string, string> fields)
+        {
+            var stories = ((JsonArray)_prototype["story_config"]).Select(n => (JsonObject)n).ToList();
+            var rows = ch.Records["story_info"];
+            foreach (string id in fields.GetValueOrDefault("id_str", "").Split(',', StringSplitOptions.RemoveEmptyEntries))
+            {
+                var story = stories.FirstOrDefault(s => Int(s["id"]).ToString() == id);
+                if (story == null || rows.Any(r => Int(r["story_id"]) == Int(story["id"])))
+                    continue;
+                rows.Add(new JsonObject
+                {
+                    ["id"] = rows.Select(r => Int(r["id"])).DefaultIfEmpty(0).Max() + 1, ["character_id"] = ch.Id,
+                    ["story_id"] = Int(story["id"]), ["chapter_id"] = Int(story["chapter"]), ["finish_time"] = Now(),
+                });
+            }
+        }
+
         static int Int(JsonNode n) => n == null ? 0 : int.Parse(n.ToJsonString());
 
         /// <summary>
