@@ -1,0 +1,87 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>The lobby's jobs played from the start, as a person types them.</summary>
+public class JobsLobbyTests
+{
+    const string MajorTab = "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0";
+
+    static PlayerProcess Play(params string[] commands)
+    {
+        return PlayerProcess.Play(PlayerProcess.ToLobby.Concat(commands).ToArray());
+    }
+
+    static int Count(string text, string part)
+    {
+        return Regex.Matches(text, Regex.Escape(part)).Count;
+    }
+
+    [Fact]
+    public void LobbyMajorTabShowsTheTownMenusAndOneOpensItsScreen()
+    {
+        var run = Play(MajorTab, "frames 30", "screen",
+            "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle[7]/Btn_Check", "frames 30", "screen");
+
+        Assert.Contains("UI_MajorMain", run.Out);
+        Assert.Contains("Txt_MenuName  \"Mail\"", run.Out);
+        Assert.Contains("Txt_Num  \"100\"", run.Out);
+        Assert.Contains("UI_MailMain", run.Out);
+        Assert.Contains("POST /GetAllEmail.php start=0 count=20", run.Log);
+    }
+
+    [Fact]
+    public void StageMapShowsTheStageAndIdleSettingsSaveTheirToggles()
+    {
+        var run = Play("click UIRoot/UI_BattleMain/SonGeneral_ComnLeft/Btn_PVE", "frames 30",
+            "click UIRoot/UI_PVEMain/Lst_Chapter/UI_ItemPVECharpter/Lst_StageChapter1/UI_ItemStageInfo[0]/Btn_Level", "frames 30", "screen",
+            "click UIRoot/UI_LevelInfo/Btn_Close", "click UIRoot/UI_PVEMain/Btn_Close", "frames 5",
+            "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_2", "frames 5",
+            "click UIRoot/UI_BattleMain/SonGeneral_ComnLeft/Btn_OnHookSetting", "frames 5",
+            "click UIRoot/UI_OnHookSetting/Tog_Green", "frames 5");
+
+        Assert.Contains("Txt_CurrentStage  \"Current stage: Forest 1\"", run.Out);
+        Assert.Contains("Txt_BossName  \"Forest 1 boss\"", run.Out);
+        Assert.Contains("Btn_Sweep  \"Challenge boss\"", run.Out);
+        // Only the toggled quality changes: green is now sold, the others keep being kept.
+        Assert.Contains("POST /SyncSetting.php setting=sell_rare arg_1=0 arg_2=1 arg_3=0 arg_4=0 arg_5=0", run.Log);
+    }
+
+    [Fact]
+    public void QuickBattleShowsTheOfflineIncome()
+    {
+        var run = Play("click UIRoot/UI_BattleMain/SonGeneral_ComnLeft/Btn_QuickBattle", "frames 10", "screen",
+            "click UIRoot/UI_QuickBattle/Btn_QuickBattle", "frames 30", "screen");
+
+        Assert.Contains("Txt_Num  \"10\"", run.Out);
+        Assert.Contains("POST /QuickBattle.php", run.Log);
+        Assert.Contains("UI_AwardOffLine", run.Out);
+        Assert.Contains("\"Offline income\"", run.Out);
+        Assert.Contains("\"2h 0m 0s\"", run.Out);
+    }
+
+    [Fact]
+    public void RankingListsThePlayersAndOpensOnesDetail()
+    {
+        var run = Play(MajorTab, "frames 30", "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_1", "frames 30", "screen",
+            "click UIRoot/UI_RankMain/Con_FightRank/Lst_FightRank/UI_ItemCharaDetail1[1]/Btn_Avar", "frames 30", "screen");
+
+        Assert.Contains("POST /GetTopLeaderBoard.php leaderboard_type=1 start=0 count=100", run.Log);
+        Assert.Contains("Txt_CharacterName  \"Aria\"", run.Out);
+        Assert.Contains("Txt_CharacterName  \"Borin\"", run.Out);
+        Assert.Contains("POST /GetCharacterDetail.php character_id=20002", run.Log);
+        Assert.Contains("UI_CharaInfo_Socail", run.Out);
+    }
+
+    [Fact]
+    public void StoryRecordsTheUnlockedStoryOnceOnly()
+    {
+        var run = Play(MajorTab, "frames 30", "click UIRoot/UI_MajorMain/Btn_Story", "frames 30", "screen",
+            "click UIRoot/UI_StoryMain/Btn_Close", "frames 5", "click UIRoot/UI_MajorMain/Btn_Story", "frames 30");
+
+        Assert.Contains("UI_StoryMain", run.Out);
+        Assert.Contains("Txt_Name  \"Diamond\"", run.Out);
+        // Stage progress 1 unlocks story 11; once the server holds it, reopening sends nothing.
+        Assert.Equal(1, Count(run.Log, "POST /StoryComplete.php id_str=11,"));
+    }
+}
