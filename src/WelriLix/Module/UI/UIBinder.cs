@@ -276,7 +276,7 @@ namespace WelriLix.Module.UI
         {
             var go = Obj(objId);
             if (go == null) return;
-            // the view shows the value; only a person's click sends the toggle's event
+            // the binder shows the value; only the player's click raises the toggle's event
             UIHolder.GetOrAdd<Toggle>(go).SetIsOnWithoutNotify(isOn);
         }
 
