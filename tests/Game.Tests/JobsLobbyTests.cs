@@ -21,7 +21,7 @@ public class JobsLobbyTests
     public void LobbyMajorTabShowsTheTownMenusAndOneOpensItsScreen()
     {
         var run = Play(MajorTab, "frames 30", "screen",
-            "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle[7]/Btn_Check", "frames 30", "screen");
+            "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#8/Btn_Check", "frames 30", "screen");
 
         Assert.Contains("UI_MajorMain", run.Out);
         Assert.Contains("Txt_MenuName  \"Mail\"", run.Out);
@@ -34,7 +34,7 @@ public class JobsLobbyTests
     public void StageMapShowsTheStageAndIdleSettingsSaveTheirToggles()
     {
         var run = Play("click UIRoot/UI_BattleMain/SonGeneral_ComnLeft/Btn_PVE", "frames 30",
-            "click UIRoot/UI_PVEMain/Lst_Chapter/UI_ItemPVECharpter/Lst_StageChapter1/UI_ItemStageInfo[0]/Btn_Level", "frames 30", "screen",
+            "click UIRoot/UI_PVEMain/Lst_Chapter/UI_ItemPVECharpter/Lst_StageChapter1/UI_ItemStageInfo/Btn_Level", "frames 30", "screen",
             "click UIRoot/UI_LevelInfo/Btn_Close", "click UIRoot/UI_PVEMain/Btn_Close", "frames 5",
             "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_2", "frames 5",
             "click UIRoot/UI_BattleMain/SonGeneral_ComnLeft/Btn_OnHookSetting", "frames 5",
@@ -64,7 +64,7 @@ public class JobsLobbyTests
     public void RankingListsThePlayersAndOpensOnesDetail()
     {
         var run = Play(MajorTab, "frames 30", "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_1", "frames 30", "screen",
-            "click UIRoot/UI_RankMain/Con_FightRank/Lst_FightRank/UI_ItemCharaDetail1[1]/Btn_Avar", "frames 30", "screen");
+            "click UIRoot/UI_RankMain/Con_FightRank/Lst_FightRank/UI_ItemCharaDetail1#2/Btn_Avar", "frames 30", "screen");
 
         Assert.Contains("POST /GetTopLeaderBoard.php leaderboard_type=1 start=0 count=100", run.Log);
         Assert.Contains("Txt_CharacterName  \"Aria\"", run.Out);
