@@ -1,5 +1,8 @@
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using UnityEngine.Headless;
+using WelriLix.Business.UI;
 using Xunit;
 
 /// <summary>The lobby's jobs played from the start, as a person types them.</summary>
@@ -83,5 +86,35 @@ public class JobsLobbyTests
         Assert.Contains("Txt_Name  \"Diamond\"", run.Out);
         // Stage progress 1 unlocks story 11; once the server holds it, reopening sends nothing.
         Assert.Equal(1, Count(run.Log, "POST /StoryComplete.php id_str=11,"));
+    }
+
+    [Fact]
+    public void EvilStageLetsThePlayerPickAHelper()
+    {
+        // The town's menu shows no evil map (its entry would say "not open"); the debug console's "load ui" opens it.
+        string dir = Path.Combine(Path.GetTempPath(), "lobby-tests");
+        if (Directory.Exists(dir)) Directory.Delete(dir, true);
+        GameWorld.Reset(dir);
+        HttpManager.is_busy = false;
+        using (var server = new GameServer.Server())
+        {
+            server.Start();
+            ProtocolManager.baseUrl = server.BaseUrl;
+            PrototypeStorage.Instance.dict_prototype_config.Clear();
+            DataManager.initPrototype(false);
+            Assert.True(Engine.RunUntil(() => PrototypeStorage.Instance.dict_message_config.ContainsKey(4625) && !HttpManager.is_busy, 600));
+            UILogic.instance.OnStart();
+
+            Assert.True(CUDLR.Console.Run("load ui 1301"));
+            Engine.Command("click UI_Map_EvilMain/Lst_Evils/UI_ItemEvil/Btn_Normal");
+            Engine.Command("click UI_EvilStageDetail/Btn_SelectFriend");
+            Engine.Command("click UI_SelectHelperFriend/Lst_MyFriend/UI_ItemEvilUserSlot#2/Btn_Selected");
+            string screen = Engine.Command("screen");
+            UILogic.instance.OnEnd();
+
+            Assert.Contains("Txt_Title  \"Bounties\"", screen);
+            Assert.Contains("Txt_SelectFriend  \"Choose a helper\"", screen);
+            Assert.Contains("Txt_StrongHard  \"Strong Hard6\"", screen);
+        }
     }
 }
