@@ -89,6 +89,18 @@ public class JobsLobbyTests
     }
 
     [Fact]
+    public void CutscenePlaysItsLinesAndItsRewardShowsAsATip()
+    {
+        const string Next = "click UIRoot/root_Cutscene/UI_Module_Cutscene/Btn_Next";
+        var run = Play("click UIRoot/UI_BattleMain/ButtonCutscene", "frames 90", "screen", Next, "frames 90", "screen", Next, "frames 5", "screen");
+
+        Assert.Contains("Txt_Desc  \"Monsters are coming from the forest.\"", run.Out);
+        Assert.Contains("Txt_Desc  \"Go and stop them, hero!\"", run.Out);
+        Assert.Contains("POST /CutsceneComplete.php id=1", run.Log);
+        Assert.Contains("Txt_Str  \"Diamond x10\"", run.Out);
+    }
+
+    [Fact]
     public void EvilStageLetsThePlayerPickAHelper()
     {
         // The town's menu shows no evil map (its entry would say "not open"); the debug console's "load ui" opens it.
