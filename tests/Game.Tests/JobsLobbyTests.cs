@@ -67,13 +67,16 @@ public class JobsLobbyTests
     public void RankingListsThePlayersAndOpensOnesDetail()
     {
         var run = Play(MajorTab, "frames 30", "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_1", "frames 30", "screen",
-            "click UIRoot/UI_RankMain/Con_FightRank/Lst_FightRank/UI_ItemCharaDetail1#2/Btn_Avar", "frames 30", "screen");
+            "click UIRoot/UI_RankMain/Con_FightRank/Lst_FightRank/UI_ItemCharaDetail1#2/Btn_Avar", "frames 30", "screen",
+            "click UIRoot/UI_RankMain/Btn_MyRank", "frames 30", "screen");
 
         Assert.Contains("POST /GetTopLeaderBoard.php leaderboard_type=1 start=0 count=100", run.Log);
         Assert.Contains("Txt_CharacterName  \"Aria\"", run.Out);
         Assert.Contains("Txt_CharacterName  \"Borin\"", run.Out);
         Assert.Contains("POST /GetCharacterDetail.php character_id=20002", run.Log);
         Assert.Contains("UI_CharaInfo_Socail", run.Out);
+        Assert.Contains("POST /GetMyLeaderBoard.php leaderboard_type=1", run.Log);
+        Assert.Contains("Txt_PowerTxt1  \"Power 100\"", run.Out);
     }
 
     [Fact]
