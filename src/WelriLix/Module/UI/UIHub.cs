@@ -89,6 +89,10 @@ namespace WelriLix.Module.UI
             {
                 binder = Call(factory, new object[] { holder.insID }) as UIBinder;
             }
+            if (binder != null)
+            {
+                Handlers.binderNames[holder.typeID] = binder.GetType().Name.Substring("UIBinder".Length);
+            }
             UILinker.instance.SetBinder(holder.insID, binder);
             return binder;
         }
@@ -552,11 +556,18 @@ namespace WelriLix.Module.UI
         }
 
         /// <summary>
-        /// The panel's id table UIHandler.Objs_&lt;Panel&gt; or Evts_&lt;Panel&gt;, or null.
+        /// The panel's id table UIHandler.Objs_&lt;Panel&gt; or Evts_&lt;Panel&gt; (or, where the panel has
+        /// none, the one named after its binder: DetailEquip_Bag's UIBinderInventoryEquipDetail), or null.
         /// </summary>
         public static Type GetIdEnum(string kind, UIPanelType t)
         {
-            return typeof(UIHandler).GetNestedType(kind + t, BindingFlags.Public | BindingFlags.NonPublic);
+            var e = typeof(UIHandler).GetNestedType(kind + t, BindingFlags.Public | BindingFlags.NonPublic);
+            string binderName;
+            if (e == null && Handlers.binderNames.TryGetValue(t, out binderName))
+            {
+                e = typeof(UIHandler).GetNestedType(kind + binderName, BindingFlags.Public | BindingFlags.NonPublic);
+            }
+            return e;
         }
 
         /// <summary>
@@ -640,6 +651,7 @@ namespace WelriLix.Module.UI
             public static List<MethodInfo> notifyAdd = new List<MethodInfo>();
             public static List<MethodInfo> notifyRemove = new List<MethodInfo>();
             public static Dictionary<UIPanelType, UIPrefabDesc[]> descs = new Dictionary<UIPanelType, UIPrefabDesc[]>();
+            public static Dictionary<UIPanelType, string> binderNames = new Dictionary<UIPanelType, string>();
 
             static Handlers()
             {
