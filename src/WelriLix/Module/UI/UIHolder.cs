@@ -153,7 +153,7 @@ namespace WelriLix.Module.UI
         public void SetGroupNames(int objId, List<string> names)
         {
             var go = GetObj(objId);
-            int evtId = UIHub.GetIdValue("Evts_", typeID, go.name);
+            int evtId = GroupEvent(go);
             for (int i = 0; i < names.Count; i++)
             {
                 var tab = EnsureTab(go, evtId, i);
@@ -173,7 +173,7 @@ namespace WelriLix.Module.UI
         public void SetGroupIdx(int objId, int idx)
         {
             var go = GetObj(objId);
-            int evtId = UIHub.GetIdValue("Evts_", typeID, go.name);
+            int evtId = GroupEvent(go);
             EnsureTab(go, evtId, idx);
             for (int i = 0; i < go.transform.childCount; i++)
             {
@@ -185,6 +185,17 @@ namespace WelriLix.Module.UI
                 groupIdx[go] = idx;
                 OnCallEvent(evtId, new object[] { idx, insID });
             }
+        }
+
+        /// <summary>
+        /// The event a tab group sends: the Evts_ id of its name, or else that of its widget (a
+        /// group of a panel with no Evts_ table).
+        /// </summary>
+        int GroupEvent(GameObject group)
+        {
+            int evtId = UIHub.GetIdValue("Evts_", typeID, group.name);
+            var w = group.GetComponent<UIActionBase>();
+            return evtId == 0 && w != null ? w.curEventID : evtId;
         }
 
         /// <summary>
