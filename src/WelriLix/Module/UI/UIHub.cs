@@ -616,6 +616,8 @@ namespace WelriLix.Module.UI
             int i = objName.IndexOf('_');
             string key = i < 0 ? objName : objName.Substring(i + 1);
             UIPanelType t;
+            // a numeric key (Obj_1161, a widget id with no name) names no panel
+            if (key.Length == 0 || char.IsDigit(key[0])) return UIPanelType.None;
             if (Enum.TryParse("Item" + key, out t) || Enum.TryParse(key, out t)) return t;
             return UIPanelType.None;
         }
