@@ -48,6 +48,8 @@ namespace GameServer
         public const int ErrorNameTaken = 1003;
         public const int ErrorNoCharacter = 1004;
         public const int ErrorUnpaid = 3001;
+        /// <summary>An item request the character's records do not allow (too few items, gold short).</summary>
+        public const int ErrorRefused = 3101;
 
         internal static readonly JsonSerializerOptions JsonOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
@@ -281,6 +283,9 @@ namespace GameServer
                 return new Reply(ErrorUnknownProtocol, "Unknown request " + protocol + ".");
             if (protocol == "EndBattle")
                 _store.EndBattle(me, f);
+            string refused = _store.Items(me, protocol, f);
+            if (refused != null)
+                return new Reply(ErrorRefused, refused);
             _store.Apply(me, protocol, f);
             return Records(new Reply(), me, protocol);
         }

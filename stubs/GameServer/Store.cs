@@ -52,7 +52,7 @@ namespace GameServer
     /// data/protocols.json: per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields}};
     /// an entry "Name?field=value" adds rows or sets fields only for requests with that value.
     /// </summary>
-    sealed class Store
+    sealed partial class Store
     {
         public const int CharacterSlots = 3;
 
