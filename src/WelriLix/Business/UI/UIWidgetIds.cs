@@ -153,9 +153,9 @@ namespace WelriLix.Business.UI
         public const int UIStateType_Button_Shield = 1123;
         public const int UIStateType_Button_Skill = 1124;
         public const int UIStateType_Button_SkillName = 1125;
-        public const int UIStateType_Button_Strengthen = 1126;
+        public const int UIStateType_Button_Strengthen = (int)UIHandler.Objs_DetailEquip_Chara.Btn_BreakOut;
         public const int UIStateType_Button_StrengthenName = 1127;
-        public const int UIStateType_Button_StrengthenUp = 1128;
+        public const int UIStateType_Button_StrengthenUp = (int)UIHandler.Objs_DetailEquip_Chara.Btn_LvUp;
         public const int UIStateType_CheckBtnNames = 1129;
         public const int UIStateType_Curpro = 1130;
         public const int UIStateType_Group1 = 1131;
@@ -193,10 +193,10 @@ namespace WelriLix.Business.UI
 
     public static class UIItemType
     {
-        public const int UIItemType_CharaPropsPro = 1158;
-        public const int UIItemType_CharacterModel = 1159;
+        public const int UIItemType_CharaPropsPro = (int)UIHandler.Objs_CharaProps.SonItem_CharaInfo;
+        public const int UIItemType_CharacterModel = (int)UIHandler.Objs_CharaMain.SonItem_CharaInfo;
         public const int UIItemType_InDetailJewel = 1160;
-        public const int UIItemType_InfoEquip = 1161;
+        public const int UIItemType_InfoEquip = (int)UIHandler.Objs_DetailEquip_Chara.SonItem_Equip;
         public const int UIItemType_InfoEquipExtraSend = 1162;
         public const int UIItemType_InfoEquipSend = 1163;
         public const int UIItemType_InfoSocialFriend = 1164;
@@ -498,9 +498,9 @@ namespace WelriLix.Business.UI
 
     public enum enUIBinder_CharaInfoInCharaMain
     {
-        BaiscPropsLst = 1305,
-        Chara = 1306,
-        EquipsLst = 1307,
+        BaiscPropsLst = (int)UIHandler.Objs_ItemCharaInfoInCharaMain.Lst_BasicProps,
+        Chara = (int)UIHandler.Objs_ItemCharaInfoInCharaMain.RImg_Chara3DModule,
+        EquipsLst = (int)UIHandler.Objs_ItemCharaInfoInCharaMain.Lst_EquipSlots,
     }
 
     public static class UIPComn
