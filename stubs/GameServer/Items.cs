@@ -130,9 +130,9 @@ namespace GameServer
                     for (int i = 1; i <= 6; i++)
                     {
                         var item = F("item_id_" + i) == 0 ? null : Row(ch, "item_info", "id", F("item_id_" + i));
-                        if (item == null || Int(item["amount"]) <= 0 || Int(item["part"]) != 0)
+                        if (item == null || Int(item["part"]) != 0)
                             continue;
-                        item["amount"] = 0;
+                        ch.List("item_info").Remove(item);
                         // melting_result_config holds the melting value of each rarity
                         int rare = Int(Proto("item_config", Int(item["item_id"]))?["rare"]);
                         ci["melting_money"] = Int(ci["melting_money"]) + Int(Proto("melting_result_config", rare)?["melting_value"]);
@@ -188,7 +188,7 @@ namespace GameServer
         /// <summary>How many of the item (by its prototype id) the bag holds.</summary>
         static int Count(Character ch, int itemId) => Rows(ch, "item_info", "item_id", itemId).Where(r => Int(r["part"]) == 0).Sum(r => Int(r["amount"]));
 
-        /// <summary>Takes the items from the bag; false (and nothing taken) when it holds fewer.</summary>
+        /// <summary>Takes the items from the bag (an emptied stack's row goes); false (and nothing taken) when it holds fewer.</summary>
         static bool Take(Character ch, int itemId, int amount)
         {
             if (amount <= 0 || Count(ch, itemId) < amount)
@@ -198,6 +198,9 @@ namespace GameServer
                 int take = Math.Min(amount, Int(row["amount"]));
                 row["amount"] = Int(row["amount"]) - take;
                 amount -= take;
+                // an emptied stack is gone from the bag
+                if (Int(row["amount"]) == 0)
+                    ch.List("item_info").Remove(row);
             }
             return true;
         }
