@@ -1,0 +1,124 @@
+using System;
+using System.Linq;
+using Xunit;
+
+/// <summary>
+/// The items group's jobs played from the start as a person plays them: the bag (11), the character sheet (12),
+/// equipment (13), jewels (14) and the melting shop (15), and the rules they rest on.
+/// </summary>
+public class JobsItemsTests
+{
+    const string BagTab = "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_1";
+    const string CharaTab = "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_3";
+    const string Props = "UIRoot/UI_BagMain/Obj_9/Obj_4/UI_ItemCommonItem_Bag";
+    const string Slots = "UIRoot/UI_CharaMain/SonItem_CharaInfo/Lst_EquipSlots/UI_ItemEquipSlot";
+    const string JewelSlots = "UIRoot/UI_JewelInlay/Lst_Jewel/UI_ItemJewelSlot";
+
+    static PlayerProcess Play(params string[] commands) => PlayerProcess.Play(PlayerProcess.ToLobby.Concat(commands).Append("screen").ToArray());
+
+    /// <summary>The last screen the run printed.</summary>
+    static string Screen(PlayerProcess run) => run.Out.Substring(run.Out.LastIndexOf("\nUIRoot", StringComparison.Ordinal));
+
+    static int Requests(PlayerProcess run, string protocol) => run.Log.Split('\n').Count(l => l.StartsWith("POST /" + protocol + ".php"));
+
+    [Fact]
+    public void Job11_BagUsesAChestSellsAPotionAndGrows()
+    {
+        var run = Play(BagTab, "frames 30", "click UIRoot/UI_BagMain/Obj_6/Obj_6_2", "frames 5",
+            "click " + Props + "/Btn_Operate", "frames 5", "click UIRoot/UI_DetailProp_Bag/Btn_Use", "frames 30",
+            "click " + Props + "#2/Btn_Operate", "frames 5", "click UIRoot/UI_DetailProp_Bag/Btn_Sell", "frames 5",
+            "click UIRoot/UI_PropSell/Evt_2", "frames 30",
+            "click UIRoot/UI_BagMain/Evt_2", "frames 10", "click UIRoot/UI_CheckCostDialog/Btn_Confirm", "frames 60");
+        Assert.Contains("POST /UseItem.php id=900001 num=1", run.Log);
+        Assert.Contains("POST /SellItem.php item_id=700001 num=1", run.Log);
+        Assert.Contains("POST /BagExpand.php times=0", run.Log);
+        string screen = Screen(run);
+        Assert.Contains("\"Gold chest / x1\"", screen);
+        Assert.Contains("\"Iron ore / x11\"", screen);
+        Assert.Contains("\"Speed potion / x2\"", screen);
+        Assert.Contains("Obj_5  \"2/60\"", screen);
+        Assert.Contains("Txt_Num  \"1005\"", screen);
+    }
+
+    [Fact]
+    public void Job11_ASecondBagExpansionBeyondTheDiamondsHeldIsNotSent()
+    {
+        var run = Play(BagTab, "frames 30", "click UIRoot/UI_BagMain/Evt_2", "frames 10", "click UIRoot/UI_CheckCostDialog/Btn_Confirm", "frames 60",
+            "click UIRoot/UI_BagMain/Evt_2", "frames 10");
+        Assert.Equal(1, Requests(run, "BagExpand"));
+        Assert.Contains("UI_CheckDialog_Warning", Screen(run));
+        Assert.DoesNotContain("UI_CheckCostDialog", Screen(run));
+    }
+
+    [Fact]
+    public void Job12_CharacterSheetShowsTheBaseAndBattleAttributes()
+    {
+        var run = Play(CharaTab, "frames 30", "click UIRoot/UI_CharaMain/Btn_Props", "frames 10");
+        string screen = Screen(run);
+        Assert.Contains("UI_CharaMain", screen);
+        Assert.Contains("\"Strength\"", screen);
+        Assert.Contains("\"Warrior Weapon\"", screen);
+        Assert.Contains("UI_CharaProps", screen);
+        Assert.Contains("\"AttackPower\"", screen);
+        Assert.Contains("\"Hero1\"", screen);
+    }
+
+    [Fact]
+    public void Job13_EquipmentIsWornAndItsSlotLevelledUpOnlyToTheCharacterLevel()
+    {
+        var run = Play(CharaTab, "frames 30", "click " + Slots + "#3/Btn_Check", "frames 10",
+            "click UIRoot/UI_EquipSelect_Chara/Obj_1182/UI_ItemEquip_Chara_NotEquiped/Btn_Equip", "frames 30",
+            "click " + Slots + "/Btn_Check", "frames 10", "click UIRoot/UI_DetailEquip_Chara/Btn_LvUp", "frames 10",
+            "click UIRoot/UI_EquipLvUp/Btn_Levelup", "frames 30", "click UIRoot/UI_EquipLvUp/Btn_Levelup", "frames 10");
+        Assert.Contains("POST /EquipSlotWear.php part=3 item_id=3", run.Log);
+        Assert.Contains("POST /EquipSlotLevelup.php part=1 level=1", run.Log);
+        // a new character is level 1: the slot cannot pass it
+        Assert.Equal(1, Requests(run, "EquipSlotLevelup"));
+        string screen = Screen(run);
+        Assert.Contains("\"Warrior Armor +\"", screen);
+        Assert.Contains("Txt_EquipName  \"+1Warrior Weapon\"", screen);
+        Assert.Contains("\"The slot is at the highest level you can reach now\"", screen);
+    }
+
+    [Fact]
+    public void Job14_JewelsAreInlaidRemovedGivenASlotAndCombinedThreeToOne()
+    {
+        var run = Play(CharaTab, "frames 30", "click " + Slots + "/Btn_Check", "frames 10", "click UIRoot/UI_DetailEquip_Chara/Btn_Jewel", "frames 10",
+            "click " + JewelSlots + "/Btn_Click", "frames 10", "click UIRoot/UI_JewelSelect_Chara/Obj_1185/UI_ItemJewelEquip/Obj_EquipButton/Btn_Equip", "frames 30",
+            "click " + JewelSlots + "/Btn_Click", "frames 10", "click UIRoot/UI_JewelSelect_Chara/Obj_1181/Obj_RemoveEquipButton/Btn_RemoveFromSlot", "frames 30",
+            "click " + JewelSlots + "#2/Btn_Unlock/Btn_UnlockSlock", "frames 10", "click UIRoot/UI_CheckCostDialog/Btn_Confirm", "frames 30",
+            BagTab, "frames 30", "click UIRoot/UI_BagMain/Obj_6/Obj_6_1", "frames 5", "click UIRoot/UI_BagMain/Obj_8/Obj_2/UI_ItemCommonItem_Jewel/Btn_Operate", "frames 10",
+            "click UIRoot/UI_DetailJewel_Bag/Con_ComposeEquipButton/Btn_GoCompositeUI", "frames 10",
+            "click UIRoot/UI_JewelSelect_Combine/Obj_1185/UI_ItemJewelComposite/Btn_Composite", "frames 30",
+            // two Lv.1 jewels are left: their row's combine stays off
+            "click UIRoot/UI_JewelSelect_Combine/Obj_1185/UI_ItemJewelComposite#2/Btn_Composite", "frames 30");
+        Assert.Contains("POST /EquipSlotUseJewel.php part=1 jewel_slot=1 item_id=200101", run.Log);
+        Assert.Contains("POST /EquipSlotRemoveJewel.php part=1 jewel_slot=1", run.Log);
+        Assert.Contains("POST /EquipSlotAddJewelSlot.php part=1", run.Log);
+        Assert.Contains("POST /JewelCombine.php jewel_proto=200101", run.Log);
+        Assert.Equal(1, Requests(run, "JewelCombine"));
+        string screen = Screen(run);
+        Assert.Contains("\"Ruby Lv.2 / x1\"", screen);
+        Assert.Contains("Txt_LowerJewelCount  \"2/3\"", screen);
+    }
+
+    [Fact]
+    public void Job15_EquipmentIsMeltedAndMeltingValueBuysFromTheRefreshedShop()
+    {
+        var run = Play(BagTab, "frames 30", "click UIRoot/UI_BagMain/Evt_3", "frames 10", "click UIRoot/UI_MeltingShop/Con_Equips/Btn_Melting", "frames 10",
+            // it offers to wear the helmet and the armor first; both are declined
+            "click UIRoot/UI_CheckDialog_OneBtn/Btn_Close", "frames 10", "click UIRoot/UI_CheckDialog_OneBtn/Btn_Close", "frames 90",
+            "click UIRoot/UI_MeltingShop/Group_Tabs/Group_Tabs_1", "frames 30",
+            "click UIRoot/UI_MeltingShop/Con_ExchangeEquip/Lst_ProduceEquipment/UI_ItemMeltingExchangeEquip/Btn_ExchangeEquip", "frames 30",
+            "click UIRoot/UI_MeltingShop/Con_ExchangeEquip/Btn_Refresh", "frames 30");
+        Assert.Contains("POST /MeltingEquipment.php item_id_1=2 item_id_2=3 item_id_3=0", run.Log);
+        Assert.Contains("POST /BuyMeltingShop.php meltingshop_id=1", run.Log);
+        Assert.Contains("POST /RefreshMeltingShop.php type=1", run.Log);
+        string screen = Screen(run);
+        // 30 + 20 for the armor and the helmet, 30 paid for the weapon
+        Assert.Contains("Txt_CurrentMeltingValue  \"20\"", screen);
+        Assert.Contains("Obj_5  \"1/50\"", screen);
+        Assert.Contains("\"Warrior Weapon + / x1\"", screen);
+        Assert.Contains("Txt_MeltingCost  \"20\"", screen);
+    }
+}
