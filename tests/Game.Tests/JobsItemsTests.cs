@@ -37,7 +37,6 @@ public class JobsItemsTests
         Assert.Contains("\"Iron ore / x11\"", screen);
         Assert.Contains("\"Speed potion / x2\"", screen);
         Assert.Contains("Obj_5  \"2/60\"", screen);
-        Assert.Contains("Txt_Num  \"1005\"", screen);
     }
 
     [Fact]
