@@ -124,6 +124,16 @@ namespace GameServer
                     Give(ch, F("jewel_proto") + 1, 1);
                     return null;
                 }
+                case "EquipSlotUseEnchant":
+                {
+                    // the enchant paper (an enchant_config id as item id) and its cost make the part's slot one of the paper's suit
+                    var enchant = Proto("enchant_config", F("enchant_id"));
+                    if (enchant == null || Count(ch, F("enchant_id")) < 1 || !Pay(ch, (string)enchant["cost"]))
+                        return "The cost of this suit is not met.";
+                    Take(ch, F("enchant_id"), 1);
+                    Slot(ch, Int(enchant["part"]))["suit"] = Int(enchant["suitid"]);
+                    return null;
+                }
                 case "MeltingEquipment":
                 {
                     var ci = ch.Row("character_info");

@@ -25,8 +25,8 @@ public class JobsItemsTests
     public void Job11_BagUsesAChestSellsAPotionAndGrows()
     {
         var run = Play(BagTab, "frames 30", "click UIRoot/UI_BagMain/Obj_6/Obj_6_2", "frames 5",
-            "click " + Props + "/Btn_Operate", "frames 5", "click UIRoot/UI_DetailProp_Bag/Btn_Use", "frames 30",
-            "click " + Props + "#2/Btn_Operate", "frames 5", "click UIRoot/UI_DetailProp_Bag/Btn_Sell", "frames 5",
+            "click " + Props + "/Btn_Operate", "frames 5", "click UIRoot/UI_DetailProp_Bag/Obj_UsePanel/Btn_Use", "frames 30",
+            "click " + Props + "#2/Btn_Operate", "frames 5", "click UIRoot/UI_DetailProp_Bag/Obj_SellPanel/Btn_Sell", "frames 5",
             "click UIRoot/UI_PropSell/Evt_2", "frames 30",
             "click UIRoot/UI_BagMain/Evt_2", "frames 10", "click UIRoot/UI_CheckCostDialog/Btn_Confirm", "frames 60");
         Assert.Contains("POST /UseItem.php id=900001 num=1", run.Log);
@@ -119,5 +119,17 @@ public class JobsItemsTests
         Assert.Contains("Obj_5  \"1/50\"", screen);
         Assert.Contains("\"Warrior Weapon + / x1\"", screen);
         Assert.Contains("Txt_MeltingCost  \"20\"", screen);
+    }
+
+    [Fact]
+    public void Job15_ASuitIsMadeFromItsPaper()
+    {
+        var run = Play(BagTab, "frames 30", "click UIRoot/UI_BagMain/Evt_3", "frames 10", "click UIRoot/UI_MeltingShop/Group_Tabs/Group_Tabs_2", "frames 30",
+            "click UIRoot/UI_MeltShop_Suit/Lst_Papper/UI_ItemCommonItem_MeltPaper/Btn_CheckRecipe4Make", "frames 10",
+            "click UIRoot/UI_MeltShop_Suit/Con_SelectPaper/Btn_Make", "frames 30");
+        Assert.Contains("POST /EquipSlotUseEnchant.php part=1 enchant_id=11 item_id=11", run.Log);
+        string screen = Screen(run);
+        Assert.Contains("Txt_Name  \"Warrior hero set\"", screen);
+        Assert.DoesNotContain("Hero set paper", screen);
     }
 }
