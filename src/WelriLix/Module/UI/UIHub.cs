@@ -89,6 +89,10 @@ namespace WelriLix.Module.UI
             {
                 binder = Call(factory, new object[] { holder.insID }) as UIBinder;
             }
+            if (binder != null)
+            {
+                Handlers.binderNames[holder.typeID] = binder.GetType().Name.Substring("UIBinder".Length);
+            }
             UILinker.instance.SetBinder(holder.insID, binder);
             return binder;
         }
@@ -555,11 +559,18 @@ namespace WelriLix.Module.UI
         }
 
         /// <summary>
-        /// The panel's id table UIHandler.Objs_&lt;Panel&gt; or Evts_&lt;Panel&gt;, or null.
+        /// The panel's id table UIHandler.Objs_&lt;Panel&gt; or Evts_&lt;Panel&gt; (or, where the panel has
+        /// none, the one named after its binder: DetailEquip_Bag's UIBinderInventoryEquipDetail), or null.
         /// </summary>
         public static Type GetIdEnum(string kind, UIPanelType t)
         {
-            return typeof(UIHandler).GetNestedType(kind + t, BindingFlags.Public | BindingFlags.NonPublic);
+            var e = typeof(UIHandler).GetNestedType(kind + t, BindingFlags.Public | BindingFlags.NonPublic);
+            string binderName;
+            if (e == null && Handlers.binderNames.TryGetValue(t, out binderName))
+            {
+                e = typeof(UIHandler).GetNestedType(kind + binderName, BindingFlags.Public | BindingFlags.NonPublic);
+            }
+            return e;
         }
 
         /// <summary>
@@ -608,6 +619,8 @@ namespace WelriLix.Module.UI
             int i = objName.IndexOf('_');
             string key = i < 0 ? objName : objName.Substring(i + 1);
             UIPanelType t;
+            // a numeric key (Obj_1161, a widget id with no name) names no panel
+            if (key.Length == 0 || char.IsDigit(key[0])) return UIPanelType.None;
             if (Enum.TryParse("Item" + key, out t) || Enum.TryParse(key, out t)) return t;
             return UIPanelType.None;
         }
@@ -643,6 +656,7 @@ namespace WelriLix.Module.UI
             public static List<MethodInfo> notifyAdd = new List<MethodInfo>();
             public static List<MethodInfo> notifyRemove = new List<MethodInfo>();
             public static Dictionary<UIPanelType, UIPrefabDesc[]> descs = new Dictionary<UIPanelType, UIPrefabDesc[]>();
+            public static Dictionary<UIPanelType, string> binderNames = new Dictionary<UIPanelType, string>();
 
             static Handlers()
             {
