@@ -233,10 +233,13 @@ namespace WelriLix.Module.UI
         {
             var go = GetObj(objId);
             var son = go.GetComponent<UIHolder>();
-            if (son == null)
+            if (son == null || son.insID == 0)
             {
-                son = go.AddComponent<UIHolder>();
-                son.typeID = UIHub.GuessItemType(go.name);
+                if (son == null)
+                {
+                    son = go.AddComponent<UIHolder>();
+                    son.typeID = UIHub.GuessItemType(go.name);
+                }
                 son.isEmbed = true;
                 son.parentHolderInsID = insID;
                 UIHub.instance.RegisterHolder(son);
