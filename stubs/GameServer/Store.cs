@@ -49,7 +49,8 @@ namespace GameServer
     /// replaced by the text and "#x" by the number of x (char, account, now, name, avatar, career, profession, the
     /// request's fields).
     /// data/world.json: other players' records (rankings, search results, chat rooms ...), by reply key.
-    /// data/protocols.json: per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields}};
+    /// data/protocols.json: per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields}}
+    /// ("set" keys "table?field=value" pick the rows to set);
     /// an entry "Name?field=value" adds rows or sets fields only for requests with that value.
     /// </summary>
     sealed class Store
@@ -198,10 +199,15 @@ namespace GameServer
             {
                 foreach (var kv in set)
                 {
-                    if (!ch.Records.TryGetValue(kv.Key, out var rows) || rows.Count == 0)
+                    // "table?field=value" sets the rows whose field holds the value ("*": every row); "table" the first row.
+                    string[] key = kv.Key.Split('?', '=');
+                    if (!ch.Records.TryGetValue(key[0], out var rows) || rows.Count == 0)
                         continue;
-                    foreach (var field in (JsonObject)Fill(kv.Value, values))
-                        rows[0][field.Key] = field.Value?.DeepClone();
+                    var targets = key.Length < 3 ? new List<JsonNode> { rows[0] }
+                        : rows.Where(r => key[2] == "*" || Text(r[key[1]]) == Text(Fill(JsonValue.Create(key[2]), values))).ToList();
+                    foreach (var row in targets)
+                        foreach (var field in (JsonObject)Fill(kv.Value, values))
+                            row[field.Key] = field.Value?.DeepClone();
                 }
             }
         }
@@ -231,6 +237,8 @@ namespace GameServer
         }
 
         static int Int(JsonNode n) => n == null ? 0 : int.Parse(n.ToJsonString());
+
+        static string Text(JsonNode n) => n == null ? string.Empty : n.ToJsonString().Trim('"');
 
         /// <summary>
         /// A reply key's records: dict_ keys are other players' (world.json); others are the character's own table
