@@ -409,10 +409,10 @@ namespace WelriLix.Business.UI
 
     public enum UIInfo
     {
-        UIBinderItemSkillInfo = 1259,
-        UIBinderItemSkillInfo_t = 1260,
-        UIBinderItemSkillRune_t = 1261,
-        UIBinderItemSkillSmall_t = 1262,
+        UIBinderItemSkillInfo = (int)UIHandler.Objs_ItemSkill.Con_SonSkillInfo,
+        UIBinderItemSkillInfo_t = (int)UIHandler.Objs_ItemSkillSlot.Con_SonSkillInfo,
+        UIBinderItemSkillRune_t = (int)UIHandler.Objs_SkillRune.Lst_Runes,
+        UIBinderItemSkillSmall_t = (int)UIHandler.Objs_SkillRune.Lst_Skills,
     }
 
     public enum Ani
