@@ -11,7 +11,7 @@ namespace UnityEngine.Headless
     {
         const string Help =
             "screen              print the active UI: texts, images, clickable and typeable paths, IMGUI buttons\n" +
-            "click <path>        click a UI object (path like Canvas/Panel/Button, or a unique object name)\n" +
+            "click <path>        click a UI object (path like Canvas/Panel/Button, Lst/Item#2/Button for a list's second item, or a unique object name)\n" +
             "type <path> <text>  type text into an InputField and end the edit\n" +
             "key <KeyCode>       press a key during the next frame (e.g. key Escape)\n" +
             "button <label>      press the IMGUI button with that label during the next OnGUI\n" +
@@ -60,11 +60,24 @@ namespace UnityEngine.Headless
             }
         }
 
+        /// <summary>The object's path; the n-th active one of same-named siblings (a list's items) is "Name#n" from the second on.</summary>
         internal static string PathOf(Transform t)
         {
             var parts = new List<string>();
-            for (; t != null; t = t.m_Parent) parts.Insert(0, t.name);
+            for (; t != null; t = t.m_Parent) parts.Insert(0, Segment(t));
             return string.Join("/", parts);
+        }
+
+        static string Segment(Transform t)
+        {
+            if (t.m_Parent == null) return t.name;
+            int n = 0;
+            foreach (var c in t.m_Parent.m_Children)
+            {
+                if (c == t || (c.name == t.name && c.gameObject.activeSelf)) n++;
+                if (c == t) break;
+            }
+            return n <= 1 ? t.name : t.name + "#" + n;
         }
 
         static GameObject Resolve(string path, out string error)
