@@ -161,7 +161,7 @@ namespace WelriLix.Business.UI
         public const int UIStateType_Group1 = 1131;
         public const int UIStateType_Group2 = 1132;
         public const int UIStateType_Group3 = 1133;
-        public const int UIStateType_GroupSelect = 1134;
+        public const int UIStateType_GroupSelect = (int)UIHandler.Objs_CharaReborn.Tabs_Up;
         public const int UIStateType_NoJewelPanel = 1135;
         public const int UIStateType_PanelShow = 1136;
         public const int UIStateType_Remind_ChangeEquip = 1137;
@@ -202,11 +202,11 @@ namespace WelriLix.Business.UI
         public const int UIItemType_InfoSocialFriend = 1164;
         public const int UIItemType_Item_DetailEquipExtraProp = 1165;
         public const int UIItemType_Item_DetailEquipJewelProp = 1166;
-        public const int UIItemType_Item_JobInfo = 1167;
+        public const int UIItemType_Item_JobInfo = (int)UIHandler.Objs_CharaProfUp.SonItem_CharaInfo;
         public const int UIItemType_Item_TaskInfo = 1168;
-        public const int UIItemType_JobLv_1 = 1169;
-        public const int UIItemType_JobLv_2 = 1170;
-        public const int UIItemType_JobLv_3 = 1171;
+        public const int UIItemType_JobLv_1 = (int)UIHandler.Objs_CharaProfUp.Lst_Profs_3;
+        public const int UIItemType_JobLv_2 = (int)UIHandler.Objs_CharaProfUp.Lst_Profs_2;
+        public const int UIItemType_JobLv_3 = (int)UIHandler.Objs_CharaProfUp.Lst_Profs_1;
     }
 
     public static class UIImageType
