@@ -233,7 +233,7 @@ namespace WelriLix.Module.UI
         {
             var go = GetObj(objId);
             var son = go.GetComponent<UIHolder>();
-            if (son == null || son.insID == 0)
+            if (son == null || son.typeID != UIPanelType.None && UILinker.instance.GetBinder(son.insID) == null)
             {
                 if (son == null)
                 {
