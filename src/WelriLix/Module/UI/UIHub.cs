@@ -206,14 +206,15 @@ namespace WelriLix.Module.UI
 
         /// <summary>
         /// The panels a prefab embeds (a holder of a panel type under the panel's own): they get
-        /// their binder and start with the panel.
+        /// their binder and start with the panel. One the prefab holds hidden (a mode's container)
+        /// wakes only when shown, so it gets its binder when the panel sets it (UIHolder.SetSonItem).
         /// </summary>
         List<UIBinder> StartEmbedded(UIHolder panel)
         {
             var binders = new List<UIBinder>();
             foreach (var h in panel.GetComponentsInChildren<UIHolder>(true))
             {
-                if (h == panel || h.typeID == UIPanelType.None || UILinker.instance.GetBinder(h.insID) != null) continue;
+                if (h == panel || h.typeID == UIPanelType.None || !h.gameObject.activeInHierarchy || UILinker.instance.GetBinder(h.insID) != null) continue;
                 h.isEmbed = true;
                 h.parentHolderInsID = panel.insID;
                 RegisterHolder(h);
