@@ -50,7 +50,7 @@ namespace GameServer
     /// request's fields).
     /// data/world.json: other players' records (rankings, search results, chat rooms ...), by reply key.
     /// data/protocols.json: per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields}}
-    /// ("set" keys "table?field=value" pick the rows to set);
+    /// ("set" keys "table?field=value" pick the rows to set; a value "+=n" or "-=n" adds to or takes from the number);
     /// an entry "Name?field=value" adds rows or sets fields only for requests with that value.
     /// </summary>
     sealed class Store
@@ -207,7 +207,7 @@ namespace GameServer
                         : rows.Where(r => key[2] == "*" || Text(r[key[1]]) == Text(Fill(JsonValue.Create(key[2]), values))).ToList();
                     foreach (var row in targets)
                         foreach (var field in (JsonObject)Fill(kv.Value, values))
-                            row[field.Key] = field.Value?.DeepClone();
+                            row[field.Key] = Change(row[field.Key], field.Value, values);
                 }
             }
         }
@@ -239,6 +239,17 @@ namespace GameServer
         static int Int(JsonNode n) => n == null ? 0 : int.Parse(n.ToJsonString());
 
         static string Text(JsonNode n) => n == null ? string.Empty : n.ToJsonString().Trim('"');
+
+        /// <summary>The field's new value: "+=n" / "-=n" (n a number or "#x") add to or take from the old number.</summary>
+        static JsonNode Change(JsonNode old, JsonNode value, Dictionary<string, string> values)
+        {
+            if (value is JsonValue v && v.TryGetValue(out string s) && s.Length > 2 && (s.StartsWith("+=") || s.StartsWith("-=")))
+            {
+                int n = int.Parse(Text(Fill(JsonValue.Create(s.Substring(2)), values)));
+                return JsonValue.Create(Int(old) + (s[0] == '+' ? n : -n));
+            }
+            return value?.DeepClone();
+        }
 
         /// <summary>
         /// A reply key's records: dict_ keys are other players' (world.json); others are the character's own table
