@@ -50,7 +50,8 @@ namespace GameServer
     /// request's fields).
     /// data/world.json: other players' records (rankings, search results, chat rooms ...), by reply key.
     /// data/protocols.json: per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields}}
-    /// ("set" keys "table?field=value" pick the rows to set; a value "+=n" or "-=n" adds to or takes from the number);
+    /// ("set" keys "table?field=value" pick the rows to set; a value "+=n" or "-=n" adds to or takes from the number;
+    /// "remove": ["table?field=value"] drops the rows);
     /// an entry "Name?field=value" adds rows or sets fields only for requests with that value.
     /// </summary>
     sealed class Store
@@ -195,6 +196,16 @@ namespace GameServer
                     rows.Add(row);
                 }
             }
+            if (entry["remove"] is JsonArray remove)
+            {
+                foreach (var selector in remove)
+                {
+                    string[] key = ((string)selector).Split('?', '=');
+                    if (ch.Records.TryGetValue(key[0], out var rows))
+                        foreach (var row in rows.Where(r => Holds(r, key, values)).ToList())
+                            rows.Remove(row);
+                }
+            }
             if (entry["set"] is JsonObject set)
             {
                 foreach (var kv in set)
@@ -203,8 +214,7 @@ namespace GameServer
                     string[] key = kv.Key.Split('?', '=');
                     if (!ch.Records.TryGetValue(key[0], out var rows) || rows.Count == 0)
                         continue;
-                    var targets = key.Length < 3 ? new List<JsonNode> { rows[0] }
-                        : rows.Where(r => key[2] == "*" || Text(r[key[1]]) == Text(Fill(JsonValue.Create(key[2]), values))).ToList();
+                    var targets = key.Length < 3 ? new List<JsonNode> { rows[0] } : rows.Where(r => Holds(r, key, values)).ToList();
                     foreach (var row in targets)
                         foreach (var field in (JsonObject)Fill(kv.Value, values))
                             row[field.Key] = Change(row[field.Key], field.Value, values);
@@ -239,6 +249,10 @@ namespace GameServer
         static int Int(JsonNode n) => n == null ? 0 : int.Parse(n.ToJsonString());
 
         static string Text(JsonNode n) => n == null ? string.Empty : n.ToJsonString().Trim('"');
+
+        /// <summary>Whether the row's field holds the value of a "table?field=value" key ("*": any value).</summary>
+        static bool Holds(JsonNode row, string[] key, Dictionary<string, string> values) =>
+            key[2] == "*" || Text(row[key[1]]) == Text(Fill(JsonValue.Create(key[2]), values));
 
         /// <summary>The field's new value: "+=n" / "-=n" (n a number or "#x") add to or take from the old number.</summary>
         static JsonNode Change(JsonNode old, JsonNode value, Dictionary<string, string> values)
