@@ -36,6 +36,7 @@ namespace WelriLix.Module.UI
         private Dictionary<int, GameObject> objDict = new Dictionary<int, GameObject>();
         private Dictionary<int, GameObject> evtDict = new Dictionary<int, GameObject>();
         private HashSet<GameObject> wiredTabs = new HashSet<GameObject>();
+        private Dictionary<GameObject, int> groupIdx = new Dictionary<GameObject, int>();
         private bool inScreen = true;
         private int lockerTyp;
 
@@ -152,7 +153,7 @@ namespace WelriLix.Module.UI
         public void SetGroupNames(int objId, List<string> names)
         {
             var go = GetObj(objId);
-            int evtId = UIHub.GetIdValue("Evts_", typeID, go.name);
+            int evtId = GroupEvent(go);
             for (int i = 0; i < names.Count; i++)
             {
                 var tab = EnsureTab(go, evtId, i);
@@ -166,22 +167,35 @@ namespace WelriLix.Module.UI
         }
 
         /// <summary>
-        /// Selects the tab as a click on it would: its look, then the group's event.
+        /// Selects the tab as a click on it would: its look, then the group's event (only when the
+        /// selection changes, as a toggle set on again stays silent).
         /// </summary>
         public void SetGroupIdx(int objId, int idx)
         {
             var go = GetObj(objId);
-            int evtId = UIHub.GetIdValue("Evts_", typeID, go.name);
+            int evtId = GroupEvent(go);
             EnsureTab(go, evtId, idx);
             for (int i = 0; i < go.transform.childCount; i++)
             {
                 var visual = go.transform.GetChild(i).GetComponent<UIStateVisual>();
                 if (visual != null) visual.SetState(i == idx ? UIStateType.Selected : UIStateType.Deselected);
             }
-            if (evtId != 0)
+            if (evtId != 0 && !(groupIdx.TryGetValue(go, out int cur) && cur == idx))
             {
+                groupIdx[go] = idx;
                 OnCallEvent(evtId, new object[] { idx, insID });
             }
+        }
+
+        /// <summary>
+        /// The event a tab group sends: the Evts_ id of its name, or else that of its widget (a
+        /// group of a panel with no Evts_ table).
+        /// </summary>
+        int GroupEvent(GameObject group)
+        {
+            int evtId = UIHub.GetIdValue("Evts_", typeID, group.name);
+            var w = group.GetComponent<UIActionBase>();
+            return evtId == 0 && w != null ? w.curEventID : evtId;
         }
 
         /// <summary>
@@ -199,7 +213,7 @@ namespace WelriLix.Module.UI
             if (evtId != 0 && wiredTabs.Add(tab))
             {
                 int idx = i;
-                GetOrAdd<Button>(tab).onClick.AddListener(() => OnCallEvent(evtId, new object[] { idx, insID }));
+                GetOrAdd<Button>(tab).onClick.AddListener(() => { groupIdx[group] = idx; OnCallEvent(evtId, new object[] { idx, insID }); });
             }
             return tab;
         }
@@ -230,10 +244,13 @@ namespace WelriLix.Module.UI
         {
             var go = GetObj(objId);
             var son = go.GetComponent<UIHolder>();
-            if (son == null)
+            if (son == null || son.insID == 0 || son.typeID != UIPanelType.None && UILinker.instance.GetBinder(son.insID) == null)
             {
-                son = go.AddComponent<UIHolder>();
-                son.typeID = UIHub.GuessItemType(go.name);
+                if (son == null)
+                {
+                    son = go.AddComponent<UIHolder>();
+                    son.typeID = UIHub.GuessItemType(go.name);
+                }
                 son.isEmbed = true;
                 son.parentHolderInsID = insID;
                 UIHub.instance.RegisterHolder(son);
