@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: UnityEvent and UnityAction (runtime listeners only).
+// Stand-in for the Unity engine: UnityEvent and UnityAction (runtime listeners, and the persistent ones an asset names: a component's method).
 using System;
 using System.Collections.Generic;
 
@@ -7,15 +7,37 @@ namespace UnityEngine.Events
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
 
+    // A listener saved with the asset: the method (by name) of one of its components, as a prefab's button calling it.
+    [Serializable]
+    internal class PersistentCall
+    {
+        public Object m_Target;
+        public string m_MethodName;
+    }
+
     [Serializable]
     public abstract class UnityEventBase
     {
         [NonSerialized] internal readonly List<Delegate> m_Calls = new List<Delegate>();
+        [SerializeField] internal List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
 
         internal void Add(Delegate d) { if (d != null) m_Calls.Add(d); }
 
         internal void Raise(params object[] args)
         {
+            foreach (var p in m_PersistentCalls.ToArray())
+            {
+                if (!Object.Alive(p.m_Target)) continue;
+                var m = p.m_Target.GetType().GetMethod(p.m_MethodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
+                try
+                {
+                    m.Invoke(p.m_Target, m.GetParameters().Length == args.Length ? args : null);
+                }
+                catch (System.Reflection.TargetInvocationException e)
+                {
+                    Debug.LogException(e.InnerException ?? e);
+                }
+            }
             foreach (var d in m_Calls.ToArray())
             {
                 try
