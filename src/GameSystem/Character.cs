@@ -732,7 +732,6 @@ namespace GameSystem
 
                     skill.Level = 1;
                     SkillMgr.EquipSkill(SkillCollectionType.PVESkillBag, skillId, i);
-                    i++;
                 }
             }
             GameDebug.EndSample();
