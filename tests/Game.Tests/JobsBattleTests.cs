@@ -1,5 +1,10 @@
 using System;
 using System.Linq;
+using GameSystem;
+using GameSystem.ItemSystem;
+using GameSystem.SkillSystem;
+using UnityEngine;
+using UnityEngine.Headless;
 using Xunit;
 
 /// <summary>The battle jobs played from the start as a person types them, and the gameplay systems through their public calls.</summary>
@@ -65,5 +70,192 @@ public class JobsBattleTests
         Assert.Contains("Txt_BossName  \"Sky tower 4 boss\"", run.Out);
         Assert.Contains("Txt_LevelName  \"Sky tower 4\"", run.Out);
         Assert.Contains("POST /EndBattle.php stage_id=202001", run.Log);
+    }
+
+    // ---- the gameplay systems, through the calls the game makes ----
+
+    static Actor Spawn(int templateId, Alignment side, float x)
+    {
+        Actor actor = ActorManager.Instance.CreateMonsterByTemplateId(templateId);
+        actor.Chara.ActorAlignment = side;
+        actor.Init();
+        actor.transform.position = new Vector3(x, 0, 0);
+        return actor;
+    }
+
+    static float Health(Character chara)
+    {
+        return chara.Stats.GetStat<ActorVital>(ActorStatType.Health).CurrentValue;
+    }
+
+    static Skill Skill(int id, Character caster)
+    {
+        Skill skill = SkillManager.CreateSkill(id);
+        skill.Caster = caster;
+        return skill;
+    }
+
+    // A physical hit of the given value by the caster's normal attack, through the damage calculation.
+    static void Strike(Character caster, Character target, int value)
+    {
+        SkillDamage damage = ObjectPool<SkillDamage>.GetInstance().GetObjectFromPool();
+        damage.DamageType = SkillDamageType.Physical;
+        damage.BaseValue = value;
+        SkillCalculator.Instance.StartCalculate(Skill(1, caster), damage, target);
+    }
+
+    [Fact]
+    public void SkillCastStrikesAfterItsWindUpAndWaitsOutItsCooldown()
+    {
+        GameWorld.Reset();
+        Actor hero = Spawn(1, Alignment.Player, 0);
+        Actor mob = Spawn(101, Alignment.Monster, 1.5f);
+        Engine.Step();
+        float full = Health(mob.Chara);
+
+        SkillManager.CreateSkill(1101).Cast(hero.Chara, mob.Chara);
+        Engine.Run(5);
+        Assert.Equal(full, Health(mob.Chara));
+        Engine.Run(10);
+        // Slash strikes for 1.5 x attack power after 0.3 s and puts Battle fury on its caster.
+        Assert.InRange(full - Health(mob.Chara), 35, 50);
+        Assert.NotNull(hero.Chara.Buffs.GetBuff(101));
+        Assert.False(Skill(1101, hero.Chara).CheckCoolDown());
+        Engine.Run(30 * 4);
+        Assert.True(Skill(1101, hero.Chara).CheckCoolDown());
+    }
+
+    [Fact]
+    public void CharacterTemplateEquipsEachOfItsSkills()
+    {
+        GameWorld.Reset();
+        var template = new CharacterAsset();
+        template.CopyFrom(CharacterDatabase.Instance.GetById(1));
+        template.Skills.Add(1101);
+
+        var bag = (EquipableSkillBag)new Character(template).SkillMgr.GetSkillBag(SkillCollectionType.PVESkillBag);
+
+        Assert.Equal(new[] { 1, 1101 }, bag.Skills.Select(s => s.Id));
+    }
+
+    [Fact]
+    public void StunStopsCastingUntilItWearsOffAndACriticalHitDoublesTheDamage()
+    {
+        GameWorld.Reset();
+        Character hero = new Character(CharacterDatabase.Instance.GetById(1)) { ActorAlignment = Alignment.Player };
+        Character mob = new Character(CharacterDatabase.Instance.GetById(101)) { ActorAlignment = Alignment.Monster };
+        Buff stun = SkillManager.CreateBuff(102);
+        stun.Caster = hero;
+        stun.Owner = mob;
+
+        mob.Buffs.AddBuff(stun);
+        Assert.False(Skill(9001, mob).CheckConditions());
+        Engine.Run(30 * 3);
+        Assert.True(Skill(9001, mob).CheckConditions());
+
+        hero.Stats.CreateOrGetStat(ActorStatType.CriticalRate).StatBaseValue = 1;
+        hero.Stats.CreateOrGetStat(ActorStatType.CriticalDamage).StatBaseValue = 1;
+        mob.Stats.CreateOrGetStat(ActorStatType.DodgeRate).StatBaseValue = 0;
+        mob.Stats.CreateOrGetStat(ActorStatType.ParryRate).StatBaseValue = 0;
+        mob.Stats.CreateOrGetStat(ActorStatType.DamageReduce).StatBaseValue = 0;
+        float full = Health(mob);
+        Strike(hero, mob, 20);
+        // 20 doubled, give or take 5%.
+        Assert.InRange(full - Health(mob), 38, 42);
+    }
+
+    [Fact]
+    public void AutoBattleAiClosesInOnAnEnemyAndAttacksUntilItFalls()
+    {
+        GameWorld.Reset();
+        Actor hero = Spawn(1, Alignment.Player, 0);
+        Actor mob = Spawn(101, Alignment.Monster, 6);
+        Engine.Step();
+
+        hero.Chara.AI.Run();
+        hero.aiNaviAgent.Enable();
+        Engine.Run(30);
+        Assert.Same(mob.Chara, ((AISystem.AI_Normal)hero.Chara.AI).Target);
+        Assert.True(hero.transform.position.x > 3, "the hero did not close in");
+        Assert.True(Engine.RunUntil(() => mob.Chara.IsDead(), 30 * 10), "the enemy did not fall");
+        Engine.Run(30);
+        Assert.Null(((AISystem.AI_Normal)hero.Chara.AI).Target);
+    }
+
+    [Fact]
+    public void NavigationAgentWalksToItsTargetAndStandsWhileStopped()
+    {
+        GameWorld.Reset();
+        AINaviationAgent nav = Spawn(1, Alignment.Player, 0).aiNaviAgent;
+        Engine.Step();
+
+        nav.SetTarget(new Vector3(10, 0, 0));
+        Engine.Run(15);
+        Assert.True(nav.IsMoving());
+        nav.Stop(this);
+        Vector3 stoppedAt = nav.transform.position;
+        Engine.Run(30);
+        Assert.Equal(stoppedAt, nav.transform.position);
+        nav.SetTarget(new Vector3(10, 0, 0));
+        Assert.True(Engine.RunUntil(() => nav.HasReachedDestination(), 30 * 5));
+        Assert.InRange(nav.transform.position.x, 10 - nav.StoppingDistance - 0.1f, 10);
+
+        // The walkability grid over a floor with a rock on it.
+        var floor = new GameObject("Floor") { layer = LayerMask.NameToLayer("Walkable") };
+        floor.AddComponent<BoxCollider>();
+        floor.transform.localScale = new Vector3(20, 1, 20);
+        floor.transform.position = new Vector3(0, -0.5f, 0);
+        var rock = new GameObject("Rock") { layer = LayerMask.NameToLayer("Unwalkable") };
+        rock.AddComponent<BoxCollider>();
+        rock.transform.position = new Vector3(4, 0, 0);
+        var grid = new GameObject("Grid").AddComponent<PathGrid>();
+        grid.gridSize = new Vector2(20, 20);
+        grid.walkableMask = LayerMask.GetMask("Walkable");
+        grid.unwalkableMask = LayerMask.GetMask("Unwalkable");
+        Engine.Step();
+        Assert.True(grid.GetNodeFromPosition(Vector3.zero).walkable);
+        Assert.False(grid.GetNodeFromPosition(new Vector3(4, 0, 0)).walkable);
+    }
+
+    [Fact]
+    public void WornEquipmentAddsItsMainAttributeOnceAndTakesItOff()
+    {
+        GameWorld.Reset();
+        PrototypeStorage.Instance.dict_item_config[110101] = new item_config { id = 110101, name = "Warrior Weapon", rare = 2, level = 5, item_type = 1 };
+        PrototypeStorage.Instance.dict_equip_config[110101] = new equip_config { id = 110101, part = 1, career = 1, attrib_type = (int)ActorStatType.Health, attrib = 10 };
+        ItemDatabase.Instance.UpdateByPrototype();
+        var weapon = (Equipment)ItemManager.Instance.CreateItem(110101);
+        var hero = new Character(CharacterDatabase.Instance.GetById(1));
+        ActorStat health = hero.Stats.CreateOrGetStat(ActorStatType.Health);
+        float bare = health.StatValue;
+
+        hero.Equip(weapon);
+        hero.CalculateEquipment(true);
+        Assert.Equal(bare + 10, health.StatValue);
+        hero.UnEquip(weapon.Slot);
+        Assert.Equal(bare, health.StatValue);
+    }
+
+    [Fact]
+    public void StageObjectivesCountThePlayersKillsAndPooledObjectsComeBack()
+    {
+        GameWorld.Reset();
+        Actor hero = Spawn(1, Alignment.Player, 0);
+        Actor[] mobs = { Spawn(101, Alignment.Monster, 1), Spawn(101, Alignment.Monster, 1), Spawn(101, Alignment.Monster, 1) };
+        ((Monster)mobs[2].Chara).BossId = 7;
+        var kills = new StgObjKillMonster(2);
+        var boss = new StgObjKillBoss(7);
+
+        Strike(hero.Chara, mobs[0].Chara, 1000);
+        Strike(hero.Chara, mobs[1].Chara, 1000);
+        Assert.Equal(2, kills.Progress);
+        Assert.True(kills.Completed);
+        Assert.False(boss.Completed);
+        Strike(hero.Chara, mobs[2].Chara, 1000);
+        Assert.True(boss.Completed);
+
+        GameObject pooled = ObjectPool.GetPooledObject("DummyObject");
+        ObjectPool.ReturnObjectToPool(pooled);
+        Assert.Same(pooled, ObjectPool.GetPooledObject("DummyObject"));
     }
 }
