@@ -36,6 +36,7 @@ namespace WelriLix.Module.UI
         private Dictionary<int, GameObject> objDict = new Dictionary<int, GameObject>();
         private Dictionary<int, GameObject> evtDict = new Dictionary<int, GameObject>();
         private HashSet<GameObject> wiredTabs = new HashSet<GameObject>();
+        private Dictionary<GameObject, int> groupIdx = new Dictionary<GameObject, int>();
         private bool inScreen = true;
         private int lockerTyp;
 
@@ -166,7 +167,8 @@ namespace WelriLix.Module.UI
         }
 
         /// <summary>
-        /// Selects the tab as a click on it would: its look, then the group's event.
+        /// Selects the tab as a click on it would: its look, then the group's event (only when the
+        /// selection changes, as a toggle set on again stays silent).
         /// </summary>
         public void SetGroupIdx(int objId, int idx)
         {
@@ -178,8 +180,9 @@ namespace WelriLix.Module.UI
                 var visual = go.transform.GetChild(i).GetComponent<UIStateVisual>();
                 if (visual != null) visual.SetState(i == idx ? UIStateType.Selected : UIStateType.Deselected);
             }
-            if (evtId != 0)
+            if (evtId != 0 && !(groupIdx.TryGetValue(go, out int cur) && cur == idx))
             {
+                groupIdx[go] = idx;
                 OnCallEvent(evtId, new object[] { idx, insID });
             }
         }
@@ -199,7 +202,7 @@ namespace WelriLix.Module.UI
             if (evtId != 0 && wiredTabs.Add(tab))
             {
                 int idx = i;
-                GetOrAdd<Button>(tab).onClick.AddListener(() => OnCallEvent(evtId, new object[] { idx, insID }));
+                GetOrAdd<Button>(tab).onClick.AddListener(() => { groupIdx[group] = idx; OnCallEvent(evtId, new object[] { idx, insID }); });
             }
             return tab;
         }
