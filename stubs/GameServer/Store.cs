@@ -49,7 +49,8 @@ namespace GameServer
     /// replaced by the text and "#x" by the number of x (char, account, now, name, avatar, career, profession, the
     /// request's fields).
     /// data/world.json: other players' records (rankings, search results, chat rooms ...), by reply key.
-    /// data/protocols.json: per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields}};
+    /// data/protocols.json: per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields}}
+    /// ("+N"/"-N" adds to a field);
     /// an entry "Name?field=value" adds rows or sets fields only for requests with that value.
     /// </summary>
     sealed class Store
@@ -201,7 +202,7 @@ namespace GameServer
                     if (!ch.Records.TryGetValue(kv.Key, out var rows) || rows.Count == 0)
                         continue;
                     foreach (var field in (JsonObject)Fill(kv.Value, values))
-                        rows[0][field.Key] = field.Value?.DeepClone();
+                        rows[0][field.Key] = Step(field.Value) is int step ? Int(rows[0][field.Key]) + step : field.Value?.DeepClone();
                 }
             }
         }
@@ -231,6 +232,10 @@ namespace GameServer
         }
 
         static int Int(JsonNode n) => n == null ? 0 : int.Parse(n.ToJsonString());
+
+        /// <summary>A "set" value "+N" or "-N" adds N to the field (a count, a price, a reward); null for any other value.</summary>
+        static int? Step(JsonNode n) =>
+            n is JsonValue v && v.TryGetValue(out string s) && s.Length > 1 && (s[0] == '+' || s[0] == '-') && int.TryParse(s, out int step) ? step : null;
 
         /// <summary>
         /// A reply key's records: dict_ keys are other players' (world.json); others are the character's own table
