@@ -11,7 +11,7 @@ namespace UnityEngine.Headless
     {
         const string Help =
             "screen              print the active UI: texts, images, clickable and typeable paths, IMGUI buttons\n" +
-            "click <path>        click a UI object (path like Canvas/Panel/Button, or a unique object name)\n" +
+            "click <path>        click a UI object (path like Canvas/List/Item[1]/Button, or a unique object name)\n" +
             "type <path> <text>  type text into an InputField and end the edit\n" +
             "key <KeyCode>       press a key during the next frame (e.g. key Escape)\n" +
             "button <label>      press the IMGUI button with that label during the next OnGUI\n" +
@@ -60,11 +60,24 @@ namespace UnityEngine.Headless
             }
         }
 
+        // A name its siblings share gets its place among them: List/Item[0], List/Item[1].
         internal static string PathOf(Transform t)
         {
             var parts = new List<string>();
-            for (; t != null; t = t.m_Parent) parts.Insert(0, t.name);
+            for (; t != null; t = t.m_Parent) parts.Insert(0, t.name + SiblingIndex(t));
             return string.Join("/", parts);
+        }
+
+        static string SiblingIndex(Transform t)
+        {
+            if (t.m_Parent == null) return "";
+            int index = -1, count = 0;
+            foreach (var s in t.m_Parent.m_Children)
+            {
+                if (s == t) index = count;
+                if (s.name == t.name) count++;
+            }
+            return count > 1 ? "[" + index + "]" : "";
         }
 
         static GameObject Resolve(string path, out string error)
