@@ -279,6 +279,9 @@ namespace GameServer
                 return new Reply(ErrorUnpaid, "The payment was not confirmed.");
             if (!_store.Protocols.ContainsKey(protocol))
                 return new Reply(ErrorUnknownProtocol, "Unknown request " + protocol + ".");
+            var error = _store.Error(protocol, f);
+            if (error != null)
+                return new Reply((int)error["code"], (string)error["desc"]);
             if (protocol == "EndBattle")
                 _store.EndBattle(me, f);
             _store.Apply(me, protocol, f);

@@ -50,7 +50,7 @@ namespace GameServer
     /// request's fields).
     /// data/world.json: other players' records (rankings, search results, chat rooms ...), by reply key.
     /// data/protocols.json: per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields}}
-    /// ("+N"/"-N" adds to a field);
+    /// ("+N"/"-N" adds to a field), and "error": {"code", "desc"} refuses the request (a later entry's "error": null lifts it);
     /// an entry "Name?field=value" adds rows or sets fields only for requests with that value.
     /// </summary>
     sealed class Store
@@ -170,13 +170,29 @@ namespace GameServer
         /// <summary>The "add" rows and "set" fields of the protocol's entry, filled from the request.</summary>
         public void Apply(Character ch, string protocol, Dictionary<string, string> fields)
         {
+            foreach (var entry in Entries(protocol, fields))
+                Apply(ch, entry, fields);
+        }
+
+        /// <summary>The "error" ({"code", "desc"}) the request is refused with: the last one its entries name; null lifts it.</summary>
+        public JsonObject Error(string protocol, Dictionary<string, string> fields)
+        {
+            JsonObject error = null;
+            foreach (var entry in Entries(protocol, fields))
+                if (entry.TryGetPropertyValue("error", out var e))
+                    error = e as JsonObject;
+            return error;
+        }
+
+        IEnumerable<JsonObject> Entries(string protocol, Dictionary<string, string> fields)
+        {
             foreach (var kv in Protocols.ToList())
             {
                 // "Name?field=value" entries apply only to requests with that field value.
                 string[] key = kv.Key.Split('?', '=');
                 if (key[0] == protocol && kv.Value is JsonObject entry
                     && (key.Length == 1 || key.Length == 3 && fields.GetValueOrDefault(key[1]) == key[2]))
-                    Apply(ch, entry, fields);
+                    yield return entry;
             }
         }
 
