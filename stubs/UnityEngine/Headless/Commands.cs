@@ -12,7 +12,7 @@ namespace UnityEngine.Headless
         const string Help =
             "screen              print the active UI: texts, images, clickable and typeable paths, IMGUI buttons\n" +
             "click <path>        click a UI object (path like Canvas/List/Item[1]/Button, or a unique object name)\n" +
-            "type <path> <text>  type text into an InputField and end the edit\n" +
+            "type <path> <text>  type text into an InputField and end the edit (or drag a Slider to a value)\n" +
             "key <KeyCode>       press a key during the next frame (e.g. key Escape)\n" +
             "button <label>      press the IMGUI button with that label during the next OnGUI\n" +
             "frames <n>          run n frames (1/30 s of game time each)\n" +
@@ -141,6 +141,15 @@ namespace UnityEngine.Headless
             var go = Resolve(path, out error);
             if (go == null) return error;
             var field = go.GetComponent<InputField>() ?? go.GetComponentInChildren<InputField>();
+            var slider = go.GetComponent<Slider>();
+            float number;
+            if (field == null && slider != null && slider.interactable
+                && float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number))
+            {
+                // a value typed at a slider is where it is dragged to
+                slider.value = number;
+                return "moved " + PathOf(go.m_Transform) + " to " + slider.value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            }
             if (field == null) return "no InputField at " + PathOf(go.m_Transform);
             if (!field.interactable) return "InputField at " + PathOf(go.m_Transform) + " is not interactable";
             field.Type(text);
