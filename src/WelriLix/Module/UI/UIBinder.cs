@@ -276,7 +276,8 @@ namespace WelriLix.Module.UI
         {
             var go = Obj(objId);
             if (go == null) return;
-            UIHolder.GetOrAdd<Toggle>(go).isOn = isOn;
+            // the binder shows the value; only the player's click raises the toggle's event
+            UIHolder.GetOrAdd<Toggle>(go).SetIsOnWithoutNotify(isOn);
         }
 
         void ViewIptInitStr(int objId, string text)
