@@ -168,6 +168,10 @@ namespace WelriLix.Module.UI
                 return null;
             }
 
+            // The lobby's bottom menu first moves to the tab the panel belongs to (which clears
+            // the other tab's panels), so the panel opens on its own tab.
+            UINotifyMgr.Broadcast<UIPanelType>("UI_LoadUIPanel4LobbyMainMenu", t);
+
             int bgInsID = desc.dlgBG == UIEnum_DlgBG.None ? 0 : OpenDialogBg(desc.dlgBG);
 
             var go = MakePanel(desc.prefabName, transform);
@@ -200,7 +204,6 @@ namespace WelriLix.Module.UI
             UINotifyMgr.Broadcast<int>("ui_open_holder", holder.insID);
             UINotifyMgr.Broadcast<int>("UI_LoadUIPanel", (int)t);
             UINotifyMgr.Broadcast<int>("UI_LoadUIPanel4MainTown", (int)t);
-            UINotifyMgr.Broadcast<UIPanelType>("UI_LoadUIPanel4LobbyMainMenu", t);
             return go;
         }
 
