@@ -50,7 +50,7 @@ namespace GameServer
     /// request's fields).
     /// data/world.json: other players' records (rankings, search results, chat rooms ...), by reply key.
     /// data/protocols.json: per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields}}
-    /// ("+N"/"-N" adds to a field), and "error": {"code", "desc"} refuses the request (a later entry's "error": null lifts it);
+    /// ("+N"/"-N" adds to a field; "table@field=#x" sets the rows whose field holds the request's x), and "error": {"code", "desc"} refuses the request (a later entry's "error": null lifts it);
     /// an entry "Name?field=value" adds rows or sets fields only for requests with that value.
     /// </summary>
     sealed class Store
@@ -215,10 +215,14 @@ namespace GameServer
             {
                 foreach (var kv in set)
                 {
-                    if (!ch.Records.TryGetValue(kv.Key, out var rows) || rows.Count == 0)
+                    // "table@field=#x": the rows whose field holds the request's x; plain "table": the first row
+                    string[] key = kv.Key.Split('@', '=');
+                    if (!ch.Records.TryGetValue(key[0], out var rows) || rows.Count == 0)
                         continue;
-                    foreach (var field in (JsonObject)Fill(kv.Value, values))
-                        rows[0][field.Key] = Step(field.Value) is int step ? Int(rows[0][field.Key]) + step : field.Value?.DeepClone();
+                    string match = key.Length == 3 ? Fill(JsonValue.Create(key[2]), values).ToString() : null;
+                    foreach (var row in rows.Where(r => match == null ? r == rows[0] : r[key[1]]?.ToString() == match).ToList())
+                        foreach (var field in (JsonObject)Fill(kv.Value, values))
+                            row[field.Key] = Step(field.Value) is int step ? Int(row[field.Key]) + step : field.Value?.DeepClone();
                 }
             }
         }
