@@ -50,7 +50,8 @@ namespace GameServer
     /// request's fields).
     /// data/world.json: other players' records (rankings, search results, chat rooms ...), by reply key.
     /// data/protocols.json: per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields}}
-    /// ("+N"/"-N" adds to a field; "table@field=#x" sets the rows whose field holds the request's x), and "error": {"code", "desc"} refuses the request (a later entry's "error": null lifts it);
+    /// ("+N"/"-N" adds to a field; "table@field=#x" sets the rows whose field holds the request's x), "remove": [table@field=#x]
+    /// drops rows, and "error": {"code", "desc"} refuses the request (a later entry's "error": null lifts it);
     /// an entry "Name?field=value" adds rows or sets fields only for requests with that value.
     /// </summary>
     sealed class Store
@@ -214,17 +215,26 @@ namespace GameServer
             if (entry["set"] is JsonObject set)
             {
                 foreach (var kv in set)
-                {
-                    // "table@field=#x": the rows whose field holds the request's x; plain "table": the first row
-                    string[] key = kv.Key.Split('@', '=');
-                    if (!ch.Records.TryGetValue(key[0], out var rows) || rows.Count == 0)
-                        continue;
-                    string match = key.Length == 3 ? Fill(JsonValue.Create(key[2]), values).ToString() : null;
-                    foreach (var row in rows.Where(r => match == null ? r == rows[0] : r[key[1]]?.ToString() == match).ToList())
+                    foreach (var row in Rows(ch, kv.Key, values))
                         foreach (var field in (JsonObject)Fill(kv.Value, values))
                             row[field.Key] = Step(field.Value) is int step ? Int(row[field.Key]) + step : field.Value?.DeepClone();
-                }
             }
+            if (entry["remove"] is JsonArray remove)
+            {
+                foreach (var key in remove)
+                    foreach (var row in Rows(ch, (string)key, values))
+                        ch.Records[((string)key).Split('@')[0]].Remove(row);
+            }
+        }
+
+        /// <summary>"table@field=#x": the rows whose field holds the request's x; plain "table": the first row.</summary>
+        List<JsonNode> Rows(Character ch, string selector, Dictionary<string, string> values)
+        {
+            string[] key = selector.Split('@', '=');
+            if (!ch.Records.TryGetValue(key[0], out var rows) || rows.Count == 0)
+                return new List<JsonNode>();
+            string match = key.Length == 3 ? Fill(JsonValue.Create(key[2]), values).ToString() : null;
+            return rows.Where(r => match == null ? r == rows[0] : r[key[1]]?.ToString() == match).ToList();
         }
 
         /// <summary>
