@@ -25,10 +25,18 @@ public class JobsDailyTests
         return Regex.Matches(run.Log, "POST /" + protocol + @"\.php.* -> 0").Count;
     }
 
+    /// <summary>The lobby's feature title (0 missions, 3 market, 6 shop, 7 mail) clicked, then the given commands.</summary>
+    static PlayerProcess Town(int title, params string[] commands)
+    {
+        return Major(new[] { "screen", "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle[" + title + "]/Btn_Check", "frames 30" }
+            .Concat(commands).ToArray());
+    }
+
     /// <summary>Gold and diamonds on the top bar, screen by screen: gold, diamonds, gold, diamonds ...</summary>
     static int[] Money(PlayerProcess run)
     {
-        return Regex.Matches(run.Out, @"UI_ItemCurrency\n.*\n\s*Txt_Num  ""(\d+)""").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+        return Regex.Matches(run.Out, @"UI_CommonTop/Lst_Currency/UI_ItemCurrency\[\d\]/Btn_Charge\]\n\s*Txt_Num  ""(\d+)""")
+            .Select(m => int.Parse(m.Groups[1].Value)).ToArray();
     }
 
     static readonly string[] SignIn =
@@ -87,5 +95,153 @@ public class JobsDailyTests
         Assert.Equal(1, Requests(run, "CompleteTask"));
         Assert.Contains("Txt_OwnCount  \"130\"", run.Out);
         Assert.Contains("Txt_Des  \"Not enough diamonds\"", run.Out);
+    }
+
+    [Fact]
+    public void Job23_ADailyMissionAndItsActivityPointsAreClaimed()
+    {
+        var run = Major(SignIn.Concat(new[]
+        {
+            "click UIRoot/UI_SignMain/Btn_Close", "frames 10", "screen",
+            "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle[0]/Btn_Check", "frames 30",
+            "click UIRoot/UI_MissionMain/Lst_DailyMission/UI_ItemMission_ProfUpCondition[0]/Btn_MissionGet", "frames 60",
+            "click UIRoot/UI_MissionMain/Btn_ActivityAwardGet", "frames 60", "screen",
+        }).ToArray());
+
+        Assert.Contains("POST /CompleteTask.php task_id=1004", run.Log);
+        Assert.Contains("POST /CompleteTask.php task_id=1901", run.Log);
+        Assert.Contains("Txt_Complete  \"25/100\"", run.Out);
+        var money = Money(run);
+        Assert.Equal(money[0] + 200 + 500, money[2]);
+    }
+
+    const string Goods = "click UIRoot/UI_MarketMain/Plane_jewel_list/UI_ItemMarketGoods";
+
+    [Fact]
+    public void Job26_MarketGoodsAreBoughtRefreshedAndTheLuckyChestOpened()
+    {
+        var run = Town(3, Goods + "[0]/Btn_Buy", "frames 60", Goods + "[1]/Btn_Buy", "frames 60",
+            "click UIRoot/UI_MarketMain/Btn_ActivityAward", "frames 60", "click UIRoot/UI_MarketMain/Btn_Refresh", "frames 60", "screen");
+
+        Assert.Contains("POST /MarketBuy.php slot=1", run.Log);
+        Assert.Contains("POST /MarketBuy.php slot=2", run.Log);
+        Assert.Contains("POST /MarketChestOpen.php", run.Log);
+        Assert.Contains("POST /MarketRefresh.php use_gold=1", run.Log);
+        Assert.Contains("Txt_Left  \"2 left today\"", run.Out);
+        var money = Money(run);
+        Assert.Equal(new[] { money[0] - 500 - 100, money[1] - 20 + 20 }, money.Skip(2));
+    }
+
+    [Fact]
+    public void Job26_GoodsDearerThanTheGoldHeldAreNotBought()
+    {
+        var run = Town(3, Goods + "[5]/Btn_Buy", "frames 30", "screen");
+
+        Assert.Equal(0, Requests(run, "MarketBuy"));
+        Assert.Contains("Txt_Des  \"Not enough gold\"", run.Out);
+    }
+
+    const string Cape = "click UIRoot/UI_RMBShop/Con5/Content_UI_ItemShopFashion/UI_ItemShopFashion[1]/";
+
+    [Fact]
+    public void Job27_GoldIsExchangedAChestOpenedAndACapeBoughtAndWorn()
+    {
+        var run = Town(6,
+            "click UIRoot/UI_RMBShop/Tabs_Menu/Tabs_Menu_1", "frames 10", "click UIRoot/UI_RMBShop/Con2/Btn_BuyGold", "frames 60",
+            "click UIRoot/UI_RMBShop/Tabs_Menu/Tabs_Menu_2", "frames 10", "click UIRoot/UI_RMBShop/Con3/Button_Buy_gold", "frames 60",
+            "click UIRoot/UI_RMBShop/Tabs_Menu/Tabs_Menu_4", "frames 10", "click UIRoot/UI_RMBShop/Con5/Button_GetHonor", "frames 30",
+            "click UIRoot/UI_SpreadShare/Btn_ShareToFriends", "frames 30", "click UIRoot/UI_SpreadShare/Btn_Close", "frames 30",
+            Cape + "Img_Button_buy/Button_buy", "frames 60", Cape + "Img_Button_dresson/Button_dresson", "frames 60", "screen");
+
+        Assert.Contains("POST /ShopGoldExchange.php times=1 use_diamond=0", run.Log);
+        Assert.Contains("POST /ShopOpenChest.php chest_module=1031", run.Log);
+        Assert.Contains("POST /ShopBuyDress.php spread_shop_id=2", run.Log);
+        Assert.Contains("POST /EquipDressWear.php part=11 item_proto_id=1000202", run.Log);
+        Assert.Contains("POST /ShareGame.php", run.Log);
+        Assert.DoesNotContain("[" + Cape + "Img_Button_dresson", run.Out);
+        var money = Money(run);
+        Assert.Equal(money[0] + 1800, money[2]);
+    }
+
+    [Fact]
+    public void Job27_AnInAppPurchaseIsAnsweredUnpaid()
+    {
+        var run = Town(6, "click UIRoot/UI_RMBShop/Tabs_Menu/Tabs_Menu_3", "frames 10",
+            "click UIRoot/UI_RMBShop/Con4/Button_Equip_levelup", "frames 60", "screen");
+
+        Assert.Contains("POST /ShopBuyIAP.php iap_id=11 product_id=vip_pack_30 recipe= FromClient=1", run.Log);
+        Assert.Contains("-> 3001", run.Log);
+        Assert.Contains("Txt_Des  \"The payment was not confirmed.\"", run.Out);
+        Assert.Contains("Text_vip_remain  \"Not a VIP\"", run.Out);
+    }
+
+    [Fact]
+    public void Job28_TheServerNoticeShowsAndAMailsGiftIsReceived()
+    {
+        var run = PlayerProcess.Play(PlayerProcess.ToLobby.Concat(new[]
+        {
+            "screen", "click UIRoot/UI_WebView/Btn_Close", "frames 30", "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0", "frames 30",
+            "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle[7]/Btn_Check", "frames 30", "screen",
+            "click UIRoot/UI_MailMain/Con_Mail/List_Mail/UI_ItemMail[1]/Btn_Receive", "frames 60", "screen",
+            "click UIRoot/UI_MailMain/Tab_Menus/Tab_Menus_1", "frames 30", "screen",
+        }).ToArray());
+
+        Assert.Contains("UI_WebView", run.Out);
+        Assert.Contains("Txt_Title  \"Server notice\"", run.Out);
+        Assert.Contains("POST /GetAllEmail.php", run.Log);
+        Assert.Contains("POST /OpenEmail.php mail_id=1", run.Log);
+        Assert.Single(Regex.Matches(run.Out, "Txt_Title  \"Welcome\""));
+        Assert.Contains("Txt_Content  \"This is a local test server.\"", run.Out);
+        var money = Money(run);
+        Assert.Equal(money[3] + 50, money[5]);
+    }
+
+    [Fact]
+    public void Job32_AGiftCodeIsExchangedAndTheGameShared()
+    {
+        var run = Major("screen", "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_4", "frames 30",
+            "type UIRoot/UI_GiftPack/Ipt_GiftNumber WELCOME", "click UIRoot/UI_GiftPack/Btn_Check", "frames 60", "screen",
+            "click UIRoot/UI_GiftPack/Btn_Close", "frames 10",
+            "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle[6]/Btn_Check", "frames 30",
+            "click UIRoot/UI_RMBShop/Tabs_Menu/Tabs_Menu_4", "frames 10", "click UIRoot/UI_RMBShop/Con5/Button_GetHonor", "frames 30",
+            "click UIRoot/UI_SpreadShare/Btn_ShareToFriends", "frames 30", "click UIRoot/UI_SpreadShare/Btn_Close", "frames 10",
+            "click UIRoot/UI_RMBShop/Btn_Close", "frames 10",
+            "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle[6]/Btn_Check", "frames 30",
+            "click UIRoot/UI_RMBShop/Tabs_Menu/Tabs_Menu_4", "frames 10", "screen");
+
+        Assert.Contains("POST /GiftCodeExchange.php gift_code=WELCOME", run.Log);
+        Assert.Contains("POST /ShareGame.php", run.Log);
+        Assert.Contains("Txt_HonorPoint_num  \"200\"", run.Out);
+        var money = Money(run);
+        Assert.Equal(money[1] + 100, money[3]);
+    }
+
+    [Fact]
+    public void Job32_AWrongGiftCodeShowsTheServersAnswer()
+    {
+        var run = Major("click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_4", "frames 30", "click UIRoot/UI_GiftPack/Btn_Check", "frames 30",
+            "type UIRoot/UI_GiftPack/Ipt_GiftNumber NOPE", "click UIRoot/UI_GiftPack/Btn_Check", "frames 30", "screen");
+
+        Assert.Equal(1, Regex.Matches(run.Log, "POST /GiftCodeExchange.php").Count);
+        Assert.Contains("POST /GiftCodeExchange.php gift_code=NOPE FromClient=1", run.Log);
+        Assert.Contains("Txt_Str  \"Please enter a code\"", run.Out);
+        Assert.Contains("Txt_Des  \"This gift code is not valid.\"", run.Out);
+    }
+
+    [Fact]
+    public void Job33_AVolumeSetIsKeptAndIdleSellingIsSyncedToTheServer()
+    {
+        var run = Major("click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_3", "frames 30",
+            "type UIRoot/UI_Setting/Slid_musicVolume 0.25", "click UIRoot/UI_Setting/Btn_Close", "frames 30",
+            "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_3", "frames 30", "screen", "click UIRoot/UI_Setting/Btn_Close", "frames 10",
+            "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_2", "frames 30",
+            "click UIRoot/UI_BattleMain/SonGeneral_ComnLeft/Btn_OnHookSetting", "frames 30",
+            "click UIRoot/UI_OnHookSetting/Tog_White", "frames 30", "click UIRoot/UI_OnHookSetting/Btn_MakeSure", "frames 30",
+            "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_2", "frames 30",
+            "click UIRoot/UI_BattleMain/SonGeneral_ComnLeft/Btn_OnHookSetting", "frames 30", "screen");
+
+        Assert.Contains("Slid_musicVolume  value=0.25", run.Out);
+        Assert.Contains("POST /SyncSetting.php setting=sell_rare arg_1=1 arg_2=0", run.Log);
+        Assert.Contains("Tog_White  (off)", run.Out);
     }
 }
