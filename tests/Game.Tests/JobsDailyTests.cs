@@ -73,7 +73,7 @@ public class JobsDailyTests
         {
             "click UIRoot/UI_SignMain/Btn_Close", "frames 10", "screen",
             "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_2", "frames 30",
-            "click UIRoot/UI_ActivityMain/Lst_Task1/UI_ItemMission_ProfUpCondition/Btn_MissionGet", "frames 60", "screen",
+            "click UIRoot/UI_ActivityMain/Con_TaskMode1/Lst_Task1/UI_ItemMission_ProfUpCondition/Btn_MissionGet", "frames 60", "screen",
         }).ToArray());
 
         Assert.Contains("POST /CompleteTask.php task_id=11001", run.Log);
@@ -89,8 +89,8 @@ public class JobsDailyTests
         var run = Major(
             "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_2", "frames 30",
             "click UIRoot/UI_ActivityMain/Lst_Activity/UI_ItemActivity[4]/Btn_Selected", "frames 30",
-            "click UIRoot/UI_ActivityMain/Btn_ImgFunctionCatMode", "frames 60",
-            "click UIRoot/UI_ActivityMain/Btn_ImgFunctionCatMode", "frames 60", "screen");
+            "click UIRoot/UI_ActivityMain/Con_CatMode/Btn_ImgFunctionCatMode", "frames 60",
+            "click UIRoot/UI_ActivityMain/Con_CatMode/Btn_ImgFunctionCatMode", "frames 60", "screen");
 
         Assert.Equal(1, Requests(run, "CompleteTask"));
         Assert.Contains("Txt_OwnCount  \"130\"", run.Out);
