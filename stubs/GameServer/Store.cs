@@ -50,11 +50,11 @@ namespace GameServer
     /// request's fields).
     /// data/world.json: other players' records (rankings, search results, chat rooms ...), by reply key.
     /// data/protocols.json: per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields}}
-    /// ("+N"/"-N" adds to a field; "table@field=#x" sets the rows whose field holds the request's x), "remove": [table@field=#x]
-    /// drops rows, and "error": {"code", "desc"} refuses the request (a later entry's "error": null lifts it);
+    /// ("set" keys "table?field=value" pick the rows to set; a value "+=n" or "-=n" adds to or takes from the number;
+    /// "remove": ["table?field=value"] drops the rows; "error": {"code", "desc"} refuses the request, a later entry's "error": null lifts it);
     /// an entry "Name?field=value" adds rows or sets fields only for requests with that value.
     /// </summary>
-    sealed class Store
+    sealed partial class Store
     {
         public const int CharacterSlots = 3;
 
@@ -171,30 +171,31 @@ namespace GameServer
         /// <summary>The "add" rows and "set" fields of the protocol's entry, filled from the request.</summary>
         public void Apply(Character ch, string protocol, Dictionary<string, string> fields)
         {
-            foreach (var entry in Entries(protocol, fields))
-                Apply(ch, entry, fields);
-        }
-
-        /// <summary>The "error" ({"code", "desc"}) the request is refused with: the last one its entries name; null lifts it.</summary>
-        public JsonObject Error(string protocol, Dictionary<string, string> fields)
-        {
-            JsonObject error = null;
-            foreach (var entry in Entries(protocol, fields))
-                if (entry.TryGetPropertyValue("error", out var e))
-                    error = e as JsonObject;
-            return error;
-        }
-
-        IEnumerable<JsonObject> Entries(string protocol, Dictionary<string, string> fields)
-        {
+            // The temp bag holds what this request yields, and nothing from earlier ones.
+            if (ch.Records.TryGetValue("temp_bag_info", out var temp))
+                temp.Clear();
             foreach (var kv in Protocols.ToList())
             {
                 // "Name?field=value" entries apply only to requests with that field value.
                 string[] key = kv.Key.Split('?', '=');
                 if (key[0] == protocol && kv.Value is JsonObject entry
                     && (key.Length == 1 || key.Length == 3 && fields.GetValueOrDefault(key[1]) == key[2]))
-                    yield return entry;
+                    Apply(ch, entry, fields);
             }
+        }
+
+        /// <summary>The "error" ({"code", "desc"}) the request is refused with: the last one its entries name; null lifts it.</summary>
+        public JsonObject Error(string protocol, Dictionary<string, string> fields)
+        {
+            JsonObject error = null;
+            foreach (var kv in Protocols.ToList())
+            {
+                string[] key = kv.Key.Split('?', '=');
+                if (key[0] == protocol && kv.Value is JsonObject entry && entry.TryGetPropertyValue("error", out var e)
+                    && (key.Length == 1 || key.Length == 3 && fields.GetValueOrDefault(key[1]) == key[2]))
+                    error = e as JsonObject;
+            }
+            return error;
         }
 
         void Apply(Character ch, JsonObject entry, Dictionary<string, string> fields)
@@ -212,29 +213,30 @@ namespace GameServer
                     rows.Add(row);
                 }
             }
+            if (entry["remove"] is JsonArray remove)
+            {
+                foreach (var selector in remove)
+                {
+                    string[] key = ((string)selector).Split('?', '=');
+                    if (ch.Records.TryGetValue(key[0], out var rows))
+                        foreach (var row in rows.Where(r => Holds(r, key, values)).ToList())
+                            rows.Remove(row);
+                }
+            }
             if (entry["set"] is JsonObject set)
             {
                 foreach (var kv in set)
-                    foreach (var row in Rows(ch, kv.Key, values))
+                {
+                    // "table?field=value" sets the rows whose field holds the value ("*": every row); "table" the first row.
+                    string[] key = kv.Key.Split('?', '=');
+                    if (!ch.Records.TryGetValue(key[0], out var rows) || rows.Count == 0)
+                        continue;
+                    var targets = key.Length < 3 ? new List<JsonNode> { rows[0] } : rows.Where(r => Holds(r, key, values)).ToList();
+                    foreach (var row in targets)
                         foreach (var field in (JsonObject)Fill(kv.Value, values))
-                            row[field.Key] = Step(field.Value) is int step ? Int(row[field.Key]) + step : field.Value?.DeepClone();
+                            row[field.Key] = Change(row[field.Key], field.Value, values);
+                }
             }
-            if (entry["remove"] is JsonArray remove)
-            {
-                foreach (var key in remove)
-                    foreach (var row in Rows(ch, (string)key, values))
-                        ch.Records[((string)key).Split('@')[0]].Remove(row);
-            }
-        }
-
-        /// <summary>"table@field=#x": the rows whose field holds the request's x; plain "table": the first row.</summary>
-        List<JsonNode> Rows(Character ch, string selector, Dictionary<string, string> values)
-        {
-            string[] key = selector.Split('@', '=');
-            if (!ch.Records.TryGetValue(key[0], out var rows) || rows.Count == 0)
-                return new List<JsonNode>();
-            string match = key.Length == 3 ? Fill(JsonValue.Create(key[2]), values).ToString() : null;
-            return rows.Where(r => match == null ? r == rows[0] : r[key[1]]?.ToString() == match).ToList();
         }
 
         /// <summary>
@@ -261,11 +263,42 @@ namespace GameServer
             statistic["stage_progress"] = Math.Max(Int(statistic["stage_progress"]), Int(next["progress"]));
         }
 
+        /// <summary>StoryComplete's id_str ("11,12,") records each story not yet recorded, under its chapter (story_config).</summary>
+        public void StoryComplete(Character ch, Dictionary<string, string> fields)
+        {
+            var stories = ((JsonArray)_prototype["story_config"]).Select(n => (JsonObject)n).ToList();
+            var rows = ch.Records["story_info"];
+            foreach (string id in fields.GetValueOrDefault("id_str", "").Split(',', StringSplitOptions.RemoveEmptyEntries))
+            {
+                var story = stories.FirstOrDefault(s => Int(s["id"]).ToString() == id);
+                if (story == null || rows.Any(r => Int(r["story_id"]) == Int(story["id"])))
+                    continue;
+                rows.Add(new JsonObject
+                {
+                    ["id"] = rows.Select(r => Int(r["id"])).DefaultIfEmpty(0).Max() + 1, ["character_id"] = ch.Id,
+                    ["story_id"] = Int(story["id"]), ["chapter_id"] = Int(story["chapter"]), ["finish_time"] = Now(),
+                });
+            }
+        }
+
         static int Int(JsonNode n) => n == null ? 0 : int.Parse(n.ToJsonString());
 
-        /// <summary>A "set" value "+N" or "-N" adds N to the field (a count, a price, a reward); null for any other value.</summary>
-        static int? Step(JsonNode n) =>
-            n is JsonValue v && v.TryGetValue(out string s) && s.Length > 1 && (s[0] == '+' || s[0] == '-') && int.TryParse(s, out int step) ? step : null;
+        static string Text(JsonNode n) => n == null ? string.Empty : n.ToJsonString().Trim('"');
+
+        /// <summary>Whether the row's field holds the value of a "table?field=value" key ("*": any value).</summary>
+        static bool Holds(JsonNode row, string[] key, Dictionary<string, string> values) =>
+            key[2] == "*" || Text(row[key[1]]) == Text(Fill(JsonValue.Create(key[2]), values));
+
+        /// <summary>The field's new value: "+=n" / "-=n" (n a number or "#x") add to or take from the old number.</summary>
+        static JsonNode Change(JsonNode old, JsonNode value, Dictionary<string, string> values)
+        {
+            if (value is JsonValue v && v.TryGetValue(out string s) && s.Length > 2 && (s.StartsWith("+=") || s.StartsWith("-=")))
+            {
+                int n = int.Parse(Text(Fill(JsonValue.Create(s.Substring(2)), values)));
+                return JsonValue.Create(Int(old) + (s[0] == '+' ? n : -n));
+            }
+            return value?.DeepClone();
+        }
 
         /// <summary>
         /// A reply key's records: dict_ keys are other players' (world.json); others are the character's own table

@@ -28,14 +28,14 @@ public class JobsDailyTests
     /// <summary>The lobby's feature title (0 missions, 3 market, 6 shop, 7 mail) clicked, then the given commands.</summary>
     static PlayerProcess Town(int title, params string[] commands)
     {
-        return Major(new[] { "screen", "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle[" + title + "]/Btn_Check", "frames 30" }
+        return Major(new[] { "screen", "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle" + (title == 0 ? "" : "#" + (title + 1)) + "/Btn_Check", "frames 30" }
             .Concat(commands).ToArray());
     }
 
     /// <summary>Gold and diamonds on the top bar, screen by screen: gold, diamonds, gold, diamonds ...</summary>
     static int[] Money(PlayerProcess run)
     {
-        return Regex.Matches(run.Out, @"UI_CommonTop/Lst_Currency/UI_ItemCurrency\[\d\]/Btn_Charge\]\n\s*Txt_Num  ""(\d+)""")
+        return Regex.Matches(run.Out, @"UI_CommonTop/Lst_Currency/UI_ItemCurrency(?:#2)?/Btn_Charge\]\n\s*Txt_Num  ""(\d+)""")
             .Select(m => int.Parse(m.Groups[1].Value)).ToArray();
     }
 
@@ -88,7 +88,7 @@ public class JobsDailyTests
     {
         var run = Major(
             "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_2", "frames 30",
-            "click UIRoot/UI_ActivityMain/Lst_Activity/UI_ItemActivity[4]/Btn_Selected", "frames 30",
+            "click UIRoot/UI_ActivityMain/Lst_Activity/UI_ItemActivity#5/Btn_Selected", "frames 30",
             "click UIRoot/UI_ActivityMain/Con_CatMode/Btn_ImgFunctionCatMode", "frames 60",
             "click UIRoot/UI_ActivityMain/Con_CatMode/Btn_ImgFunctionCatMode", "frames 60", "screen");
 
@@ -103,8 +103,8 @@ public class JobsDailyTests
         var run = Major(SignIn.Concat(new[]
         {
             "click UIRoot/UI_SignMain/Btn_Close", "frames 10", "screen",
-            "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle[0]/Btn_Check", "frames 30",
-            "click UIRoot/UI_MissionMain/Lst_DailyMission/UI_ItemMission_ProfUpCondition[0]/Btn_MissionGet", "frames 60",
+            "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle/Btn_Check", "frames 30",
+            "click UIRoot/UI_MissionMain/Lst_DailyMission/UI_ItemMission_ProfUpCondition/Btn_MissionGet", "frames 60",
             "click UIRoot/UI_MissionMain/Btn_ActivityAwardGet", "frames 60", "screen",
         }).ToArray());
 
@@ -120,14 +120,14 @@ public class JobsDailyTests
     [Fact]
     public void Job26_MarketGoodsAreBoughtRefreshedAndTheLuckyChestOpened()
     {
-        var run = Town(3, Goods + "[0]/Btn_Buy", "frames 60", Goods + "[1]/Btn_Buy", "frames 60",
+        var run = Town(3, Goods + "/Btn_Buy", "frames 60", Goods + "#2/Btn_Buy", "frames 60",
             "click UIRoot/UI_MarketMain/Btn_ActivityAward", "frames 60", "click UIRoot/UI_MarketMain/Btn_Refresh", "frames 60", "screen");
 
         Assert.Contains("POST /MarketBuy.php slot=1", run.Log);
         Assert.Contains("POST /MarketBuy.php slot=2", run.Log);
         Assert.Contains("POST /MarketChestOpen.php", run.Log);
         Assert.Contains("POST /MarketRefresh.php use_gold=1", run.Log);
-        Assert.Contains("Txt_Left  \"2 left today\"", run.Out);
+        Assert.Contains("Txt_Left  \"2\"", run.Out);
         var money = Money(run);
         Assert.Equal(new[] { money[0] - 500 - 100, money[1] - 20 + 20 }, money.Skip(2));
     }
@@ -135,13 +135,13 @@ public class JobsDailyTests
     [Fact]
     public void Job26_GoodsDearerThanTheGoldHeldAreNotBought()
     {
-        var run = Town(3, Goods + "[5]/Btn_Buy", "frames 30", "screen");
+        var run = Town(3, Goods + "#6/Btn_Buy", "frames 30", "screen");
 
         Assert.Equal(0, Requests(run, "MarketBuy"));
         Assert.Contains("Txt_Des  \"Not enough gold\"", run.Out);
     }
 
-    const string Cape = "click UIRoot/UI_RMBShop/Con5/Content_UI_ItemShopFashion/UI_ItemShopFashion[1]/";
+    const string Cape = "click UIRoot/UI_RMBShop/Con5/Content_UI_ItemShopFashion/UI_ItemShopFashion#2/";
 
     [Fact]
     public void Job27_GoldIsExchangedAChestOpenedAndACapeBoughtAndWorn()
@@ -181,8 +181,8 @@ public class JobsDailyTests
         var run = PlayerProcess.Play(PlayerProcess.ToLobby.Concat(new[]
         {
             "screen", "click UIRoot/UI_WebView/Btn_Close", "frames 30", "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0", "frames 30",
-            "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle[7]/Btn_Check", "frames 30", "screen",
-            "click UIRoot/UI_MailMain/Con_Mail/List_Mail/UI_ItemMail[1]/Btn_Receive", "frames 60", "screen",
+            "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#8/Btn_Check", "frames 30", "screen",
+            "click UIRoot/UI_MailMain/Con_Mail/List_Mail/UI_ItemMail#2/Btn_Receive", "frames 60", "screen",
             "click UIRoot/UI_MailMain/Tab_Menus/Tab_Menus_1", "frames 30", "screen",
         }).ToArray());
 
@@ -202,11 +202,11 @@ public class JobsDailyTests
         var run = Major("screen", "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_4", "frames 30",
             "type UIRoot/UI_GiftPack/Ipt_GiftNumber WELCOME", "click UIRoot/UI_GiftPack/Btn_Check", "frames 60", "screen",
             "click UIRoot/UI_GiftPack/Btn_Close", "frames 10",
-            "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle[6]/Btn_Check", "frames 30",
+            "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#7/Btn_Check", "frames 30",
             "click UIRoot/UI_RMBShop/Tabs_Menu/Tabs_Menu_4", "frames 10", "click UIRoot/UI_RMBShop/Con5/Button_GetHonor", "frames 30",
             "click UIRoot/UI_SpreadShare/Btn_ShareToFriends", "frames 30", "click UIRoot/UI_SpreadShare/Btn_Close", "frames 10",
             "click UIRoot/UI_RMBShop/Btn_Close", "frames 10",
-            "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle[6]/Btn_Check", "frames 30",
+            "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#7/Btn_Check", "frames 30",
             "click UIRoot/UI_RMBShop/Tabs_Menu/Tabs_Menu_4", "frames 10", "screen");
 
         Assert.Contains("POST /GiftCodeExchange.php gift_code=WELCOME", run.Log);
