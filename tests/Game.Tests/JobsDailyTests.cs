@@ -98,6 +98,21 @@ public class JobsDailyTests
     }
 
     [Fact]
+    public void Job22_TheFirstPurchaseOfferShowsItsRewardsAndLeadsToTheDiamondShop()
+    {
+        var run = PlayerProcess.Play(PlayerProcess.ToLobby.Concat(new[]
+        {
+            "click UIRoot/UI_WebView/Btn_Close", "frames 30", "screen",
+            "click UIRoot/UI_BattleMain/UI_LeftActivity/Lst_LeftActivity/UI_ItemLeftActivity/Btn_Activity", "frames 30", "screen",
+            "click UIRoot/UI_FirstPurchase/Btn_Go", "frames 30", "screen",
+        }).ToArray());
+
+        Assert.Contains("Txt_TaskName2  \"First purchase\"", run.Out);
+        Assert.Contains("Txt_NameNCount  \"Gold / x5000\"", run.Out);
+        Assert.Contains("Txt_Cost  \"0.99\"", run.Out);
+    }
+
+    [Fact]
     public void Job23_ADailyMissionAndItsActivityPointsAreClaimed()
     {
         var run = Major(SignIn.Concat(new[]
