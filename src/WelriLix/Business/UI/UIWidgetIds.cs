@@ -399,8 +399,8 @@ namespace WelriLix.Business.UI
 
     public enum Btn
     {
-        Btn_Back = 1254,
-        Btn_LevelUp = 1255,
+        Btn_Back = (int)UIHandler.Objs_SkillRune.Btn_Close,
+        Btn_LevelUp = (int)UIHandler.Objs_ItemSkill.Btn_Upgrade,
         Btn_NotEnough = 1256,
         Btn_Star = 1257,
         Btn_UnLock = 1258,
