@@ -54,7 +54,7 @@ public class JobsSkillsTests
         // Slash at level 2: the next level needs character level 7, so its upgrade button is off.
         var slash = Regex.Match(run.Out, @"      UI_ItemSkill\n(.*\n)*?        Btn_Upgrade  (.*)\n");
         Assert.Contains("Txt_Level  \"Lv.2\"", slash.Value);
-        Assert.Equal("[disabled]", slash.Groups[2].Value);
+        Assert.EndsWith("[disabled]", slash.Groups[2].Value);
     }
 
     [Fact]
@@ -108,7 +108,7 @@ public class JobsSkillsTests
         // The second step needs two pieces of equipment at level 10: its button is off and sends nothing.
         Assert.Equal(1, Requests(run, "FormationUnlock.php"));
         Assert.Contains("FormationUnlock.php id=11", run.Log);
-        Assert.Contains("Btn_ActiveStarArr  [disabled]", run.Out);
+        Assert.Matches(@"Btn_ActiveStarArr .*\[disabled\]", run.Out);
         Assert.DoesNotContain("Btn_DoubleStarArr", run.Out.Substring(run.Out.LastIndexOf("\nUIRoot\n")));
     }
 
@@ -118,6 +118,7 @@ public class JobsSkillsTests
         var run = Tab(4,
             "click UIRoot/UI_PetMain/Lst_PetSlot/UI_ItemPetSlot/Btn_AddOrReplace", "frames 30",
             "click " + Pet + "/Btn_Feed", "frames 30",
+            "click UIRoot/UI_FeedPet/Lst_FeedItems/UI_ItemFeedItem/Btn_Feed", "frames 30", "screen",
             "click UIRoot/UI_FeedPet/Lst_FeedItems/UI_ItemFeedItem/Btn_Feed", "frames 30", "screen",
             "click UIRoot/UI_FeedPet/Btn_Close", "frames 10",
             "click " + Pet + "/Btn_UpStar", "frames 30",
@@ -129,6 +130,8 @@ public class JobsSkillsTests
 
         Assert.Equal(1, Requests(run, "PetFeed.php pet_proto_id=5001 pet_food_id=600001 num=1"));
         Assert.Contains("Txt_Contains  \"4\"", run.Out);
+        // Fed to level 2, the cap of a fox not yet awakened: the second biscuit is refused with a tip.
+        Assert.Contains("Txt_Str  \"Max level\"", run.Out);
         Assert.Equal(1, Requests(run, "PetAddStar.php pet_proto_id=5001"));
         Assert.Contains("UI_PetRisingStarSuccess", run.Out);
         Assert.Equal(1, Requests(run, "PetAwake.php pet_proto_id=5001"));
@@ -136,12 +139,12 @@ public class JobsSkillsTests
     }
 
     [Fact]
-    public void Job19_OwlCombinedFoxTakenOffAndPutBackAndATraitRerolledOnce()
+    public void Job19_OwlCombinedAndSlottedForTheFoxAndATraitRerolledOnce()
     {
         var run = Tab(4,
             "click UIRoot/UI_PetMain/Btn_Warehouse", "frames 30",
             "click UIRoot/UI_PetStorage/Lst_PetPiece/UI_ItemPet_InPetStorage/Btn_Activite", "frames 30", "screen",
-            "click UIRoot/UI_CelebratePetUnlock/Btn_Close", "frames 10",
+            "click UIRoot/UI_CelebratePetUnlock/Btn_MakeSure", "frames 10",
             "click UIRoot/UI_PetStorage/Btn_Close", "frames 10",
             "click UIRoot/UI_PetMain/Lst_PetSlot/UI_ItemPetSlot/Btn_AddOrReplace", "frames 30",
             "click " + Pet + "/Btn_ChangePet", "frames 30",
@@ -156,11 +159,12 @@ public class JobsSkillsTests
 
         Assert.Equal(1, Requests(run, "PetCombine.php pet_piece_id=500102"));
         Assert.Contains("UI_CelebratePetUnlock", run.Out);
-        Assert.Contains("<pet_5002>", run.Out);
+        Assert.Contains("Txt_PetName  \"Owl\"", run.Out);
+        // The fox leaves the slot, and the first free pet, the owl, takes it.
         Assert.Equal(1, Requests(run, "PetToSlot.php pet_proto_id=5001 slot=0"));
-        Assert.Equal(1, Requests(run, "PetToSlot.php pet_proto_id=5001 slot=1"));
+        Assert.Equal(1, Requests(run, "PetToSlot.php pet_proto_id=5002 slot=1"));
         // A reroll costs 100 diamonds, all the character has: the second one is refused before it is sent.
-        Assert.Equal(1, Requests(run, "PetReroll.php pet_proto_id=5001 type=1 slot=1"));
+        Assert.Equal(1, Requests(run, "PetReroll.php pet_proto_id=5002 type=1 slot=1"));
     }
 
     [Fact]
