@@ -54,7 +54,7 @@ namespace GameServer
     /// "remove": ["table?field=value"] drops the rows);
     /// an entry "Name?field=value" adds rows or sets fields only for requests with that value.
     /// </summary>
-    sealed class Store
+    sealed partial class Store
     {
         public const int CharacterSlots = 3;
 
@@ -171,6 +171,9 @@ namespace GameServer
         /// <summary>The "add" rows and "set" fields of the protocol's entry, filled from the request.</summary>
         public void Apply(Character ch, string protocol, Dictionary<string, string> fields)
         {
+            // The temp bag holds what this request yields, and nothing from earlier ones.
+            if (ch.Records.TryGetValue("temp_bag_info", out var temp))
+                temp.Clear();
             foreach (var kv in Protocols.ToList())
             {
                 // "Name?field=value" entries apply only to requests with that field value.
@@ -244,6 +247,24 @@ namespace GameServer
             ci["progress"] = Int(next["progress"]);
             var statistic = ch.Row("character_statistic_info");
             statistic["stage_progress"] = Math.Max(Int(statistic["stage_progress"]), Int(next["progress"]));
+        }
+
+        /// <summary>StoryComplete's id_str ("11,12,") records each story not yet recorded, under its chapter (story_config).</summary>
+        public void StoryComplete(Character ch, Dictionary<string, string> fields)
+        {
+            var stories = ((JsonArray)_prototype["story_config"]).Select(n => (JsonObject)n).ToList();
+            var rows = ch.Records["story_info"];
+            foreach (string id in fields.GetValueOrDefault("id_str", "").Split(',', StringSplitOptions.RemoveEmptyEntries))
+            {
+                var story = stories.FirstOrDefault(s => Int(s["id"]).ToString() == id);
+                if (story == null || rows.Any(r => Int(r["story_id"]) == Int(story["id"])))
+                    continue;
+                rows.Add(new JsonObject
+                {
+                    ["id"] = rows.Select(r => Int(r["id"])).DefaultIfEmpty(0).Max() + 1, ["character_id"] = ch.Id,
+                    ["story_id"] = Int(story["id"]), ["chapter_id"] = Int(story["chapter"]), ["finish_time"] = Now(),
+                });
+            }
         }
 
         static int Int(JsonNode n) => n == null ? 0 : int.Parse(n.ToJsonString());

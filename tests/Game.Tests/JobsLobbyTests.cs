@@ -1,0 +1,135 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine.Headless;
+using WelriLix.Business.UI;
+using Xunit;
+
+/// <summary>The lobby's jobs played from the start, as a person types them.</summary>
+public class JobsLobbyTests
+{
+    const string MajorTab = "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0";
+
+    static PlayerProcess Play(params string[] commands)
+    {
+        return PlayerProcess.Play(PlayerProcess.ToLobby.Concat(commands).ToArray());
+    }
+
+    static int Count(string text, string part)
+    {
+        return Regex.Matches(text, Regex.Escape(part)).Count;
+    }
+
+    [Fact]
+    public void LobbyMajorTabShowsTheTownMenusAndOneOpensItsScreen()
+    {
+        var run = Play(MajorTab, "frames 30", "screen",
+            "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#8/Btn_Check", "frames 30", "screen");
+
+        Assert.Contains("UI_MajorMain", run.Out);
+        Assert.Contains("Txt_MenuName  \"Mail\"", run.Out);
+        Assert.Contains("Txt_Num  \"100\"", run.Out);
+        Assert.Contains("UI_MailMain", run.Out);
+        Assert.Contains("POST /GetAllEmail.php start=0 count=20", run.Log);
+    }
+
+    [Fact]
+    public void StageMapShowsTheStageAndIdleSettingsSaveTheirToggles()
+    {
+        var run = Play("click UIRoot/UI_BattleMain/SonGeneral_ComnLeft/Btn_PVE", "frames 30",
+            "click UIRoot/UI_PVEMain/Lst_Chapter/UI_ItemPVECharpter/Lst_StageChapter1/UI_ItemStageInfo/Btn_Level", "frames 30", "screen",
+            "click UIRoot/UI_LevelInfo/Btn_Close", "click UIRoot/UI_PVEMain/Btn_Close", "frames 5",
+            "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_2", "frames 5",
+            "click UIRoot/UI_BattleMain/SonGeneral_ComnLeft/Btn_OnHookSetting", "frames 5",
+            "click UIRoot/UI_OnHookSetting/Tog_Green", "frames 5");
+
+        Assert.Contains("Txt_CurrentStage  \"Current stage: Forest 1\"", run.Out);
+        Assert.Contains("Txt_BossName  \"Forest 1 boss\"", run.Out);
+        Assert.Contains("Btn_Sweep  \"Challenge boss\"", run.Out);
+        // Only the toggled quality changes: green is now sold, the others keep being kept.
+        Assert.Contains("POST /SyncSetting.php setting=sell_rare arg_1=0 arg_2=1 arg_3=0 arg_4=0 arg_5=0", run.Log);
+    }
+
+    [Fact]
+    public void QuickBattleShowsTheOfflineIncome()
+    {
+        var run = Play("click UIRoot/UI_BattleMain/SonGeneral_ComnLeft/Btn_QuickBattle", "frames 10", "screen",
+            "click UIRoot/UI_QuickBattle/Btn_QuickBattle", "frames 30", "screen");
+
+        Assert.Contains("Txt_Num  \"10\"", run.Out);
+        Assert.Contains("POST /QuickBattle.php", run.Log);
+        Assert.Contains("UI_AwardOffLine", run.Out);
+        Assert.Contains("\"Offline income\"", run.Out);
+        Assert.Contains("\"2h 0m 0s\"", run.Out);
+    }
+
+    [Fact]
+    public void RankingListsThePlayersAndOpensOnesDetail()
+    {
+        var run = Play(MajorTab, "frames 30", "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_1", "frames 30", "screen",
+            "click UIRoot/UI_RankMain/Con_FightRank/Lst_FightRank/UI_ItemCharaDetail1#2/Btn_Avar", "frames 30", "screen",
+            "click UIRoot/UI_RankMain/Btn_MyRank", "frames 30", "screen");
+
+        Assert.Contains("POST /GetTopLeaderBoard.php leaderboard_type=1 start=0 count=100", run.Log);
+        Assert.Contains("Txt_CharacterName  \"Aria\"", run.Out);
+        Assert.Contains("Txt_CharacterName  \"Borin\"", run.Out);
+        Assert.Contains("POST /GetCharacterDetail.php character_id=20002", run.Log);
+        Assert.Contains("UI_CharaInfo_Socail", run.Out);
+        Assert.Contains("POST /GetMyLeaderBoard.php leaderboard_type=1", run.Log);
+        Assert.Contains("Txt_PowerTxt1  \"Power 100\"", run.Out);
+    }
+
+    [Fact]
+    public void StoryRecordsTheUnlockedStoryOnceOnly()
+    {
+        var run = Play(MajorTab, "frames 30", "click UIRoot/UI_MajorMain/Btn_Story", "frames 30", "screen",
+            "click UIRoot/UI_StoryMain/Btn_Close", "frames 5", "click UIRoot/UI_MajorMain/Btn_Story", "frames 30");
+
+        Assert.Contains("UI_StoryMain", run.Out);
+        Assert.Contains("Txt_Name  \"Diamond\"", run.Out);
+        // Stage progress 1 unlocks story 11; once the server holds it, reopening sends nothing.
+        Assert.Equal(1, Count(run.Log, "POST /StoryComplete.php id_str=11,"));
+    }
+
+    [Fact]
+    public void CutscenePlaysItsLinesAndItsRewardShowsAsATip()
+    {
+        const string Next = "click UIRoot/root_Cutscene/UI_Module_Cutscene/Btn_Next";
+        var run = Play("click UIRoot/UI_BattleMain/ButtonCutscene", "frames 90", "screen", Next, "frames 90", "screen", Next, "frames 5", "screen");
+
+        Assert.Contains("Txt_Desc  \"Monsters are coming from the forest.\"", run.Out);
+        Assert.Contains("Txt_Desc  \"Go and stop them, hero!\"", run.Out);
+        Assert.Contains("POST /CutsceneComplete.php id=1", run.Log);
+        Assert.Contains("Txt_Str  \"Diamond x10\"", run.Out);
+    }
+
+    [Fact]
+    public void EvilStageLetsThePlayerPickAHelper()
+    {
+        // The town's menu shows no evil map (its entry would say "not open"); the debug console's "load ui" opens it.
+        string dir = Path.Combine(Path.GetTempPath(), "lobby-tests");
+        if (Directory.Exists(dir)) Directory.Delete(dir, true);
+        GameWorld.Reset(dir);
+        HttpManager.is_busy = false;
+        using (var server = new GameServer.Server())
+        {
+            server.Start();
+            ProtocolManager.baseUrl = server.BaseUrl;
+            PrototypeStorage.Instance.dict_prototype_config.Clear();
+            DataManager.initPrototype(false);
+            Assert.True(Engine.RunUntil(() => PrototypeStorage.Instance.dict_message_config.ContainsKey(4625) && !HttpManager.is_busy, 600));
+            UILogic.instance.OnStart();
+
+            Assert.True(CUDLR.Console.Run("load ui 1301"));
+            Engine.Command("click UI_Map_EvilMain/Lst_Evils/UI_ItemEvil/Btn_Normal");
+            Engine.Command("click UI_EvilStageDetail/Btn_SelectFriend");
+            Engine.Command("click UI_SelectHelperFriend/Lst_MyFriend/UI_ItemEvilUserSlot#2/Btn_Selected");
+            string screen = Engine.Command("screen");
+            UILogic.instance.OnEnd();
+
+            Assert.Contains("Txt_Title  \"Bounties\"", screen);
+            Assert.Contains("Txt_SelectFriend  \"Choose a helper\"", screen);
+            Assert.Contains("Txt_StrongHard  \"Strong Hard6\"", screen);
+        }
+    }
+}
