@@ -10,9 +10,10 @@ namespace UnityEngine.Headless
     internal static class Commands
     {
         const string Help =
-            "screen              print the active UI: texts, images, clickable and typeable paths, IMGUI buttons\n" +
+            "screen              print the active UI: texts, images, clickable and typeable paths, IMGUI labels, buttons, fields\n" +
             "click <path>        click a UI object (path like Canvas/Panel/Button, or a unique object name)\n" +
             "type <path> <text>  type text into an InputField and end the edit\n" +
+            "type #<n> <text>    type text into the n-th IMGUI text field during the next OnGUI\n" +
             "key <KeyCode>       press a key during the next frame (e.g. key Escape)\n" +
             "button <label>      press the IMGUI button with that label during the next OnGUI\n" +
             "frames <n>          run n frames (1/30 s of game time each)\n" +
@@ -124,6 +125,12 @@ namespace UnityEngine.Headless
             if (sp < 0) return "usage: type <path> <text>";
             string path = arg.Substring(0, sp);
             string text = arg.Substring(sp + 1);
+            int n;
+            if (path.StartsWith("#") && int.TryParse(path.Substring(1), out n) && n >= 0)
+            {
+                GUI.s_Typed[n] = text;
+                return "typed into IMGUI field #" + n + " for the next OnGUI: " + text;
+            }
             string error;
             var go = Resolve(path, out error);
             if (go == null) return error;
@@ -154,17 +161,16 @@ namespace UnityEngine.Headless
                 Describe(go, 0, lines);
                 foreach (var l in lines) sb.AppendLine(l);
             }
-            if (GUI.s_Labels.Count > 0 || GUI.s_Buttons.Count > 0)
+            if (GUI.s_Shown.Count > 0)
             {
                 sb.AppendLine("IMGUI:");
-                foreach (var l in GUI.s_Labels) sb.AppendLine("  \"" + OneLine(l) + "\"");
-                foreach (var b in GUI.s_Buttons) sb.AppendLine("  [button " + b + "]");
+                foreach (var l in GUI.s_Shown) sb.AppendLine("  " + l);
             }
             if (sb.Length == 0) return "(no UI on screen)";
             return sb.ToString().TrimEnd();
         }
 
-        static string OneLine(string s)
+        internal static string OneLine(string s)
         {
             s = Text.StripTags(s).Replace("\r", "").Replace("\n", " / ");
             return s.Length > 120 ? s.Substring(0, 117) + "..." : s;

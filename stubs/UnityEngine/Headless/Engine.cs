@@ -24,8 +24,8 @@ namespace UnityEngine.Headless
             Time.Reset();
             Input.Reset();
             GUI.s_Pressed = null;
-            GUI.s_Buttons.Clear();
-            GUI.s_Labels.Clear();
+            GUI.s_Typed.Clear();
+            GUI.BeginPass();
             Random.InitState(0);
             Screen.SetResolution(1280, 720, false);
             PlayerPrefs.Forget();
@@ -123,10 +123,10 @@ namespace UnityEngine.Headless
 
             Call("LateUpdate");
 
-            GUI.s_Buttons.Clear();
-            GUI.s_Labels.Clear();
+            GUI.BeginPass();
             Call("OnGUI");
             GUI.s_Pressed = null;
+            GUI.s_Typed.Clear();
 
             Runtime.ProcessDestroyQueue();
         }

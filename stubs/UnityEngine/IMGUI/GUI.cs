@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: immediate-mode GUI; a button returns true when the headless `button <label>` command pressed its label.
+// Stand-in for the Unity engine: immediate-mode GUI; a button returns true when the headless `button <label>` command pressed its label,
+// a text field returns what `type #n <text>` typed into the n-th field of the pass.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -56,12 +57,26 @@ namespace UnityEngine
         // headless state of one OnGUI pass
         internal static string s_Pressed;
         internal static readonly List<string> s_Buttons = new List<string>();
-        internal static readonly List<string> s_Labels = new List<string>();
+        // what the pass drew, in order: labels, buttons and text fields as `screen` prints them
+        internal static readonly List<string> s_Shown = new List<string>();
+        internal static int s_Fields;
+        internal static readonly Dictionary<int, string> s_Typed = new Dictionary<int, string>();
+
+        internal static void BeginPass()
+        {
+            s_Buttons.Clear();
+            s_Shown.Clear();
+            s_Fields = 0;
+        }
 
         internal static bool Press(string label)
         {
             if (label == null) return false;
-            if (!s_Buttons.Contains(label)) s_Buttons.Add(label);
+            if (!s_Buttons.Contains(label))
+            {
+                s_Buttons.Add(label);
+                s_Shown.Add("[button " + label + "]");
+            }
             if (s_Pressed != null && s_Pressed == label.Trim())
             {
                 s_Pressed = null;
@@ -72,7 +87,21 @@ namespace UnityEngine
 
         internal static void Show(string text)
         {
-            if (!string.IsNullOrEmpty(text)) s_Labels.Add(text);
+            if (!string.IsNullOrEmpty(text)) s_Shown.Add("\"" + Headless.Commands.OneLine(text) + "\"");
+        }
+
+        // The n-th text field of the pass shows its text, or takes what was typed into it.
+        static string Field(string text)
+        {
+            int n = s_Fields++;
+            string typed;
+            if (s_Typed.TryGetValue(n, out typed))
+            {
+                text = typed;
+                s_Typed.Remove(n);
+            }
+            s_Shown.Add("[type #" + n + "] \"" + Headless.Commands.OneLine(text ?? "") + "\"");
+            return text;
         }
 
         public delegate void WindowFunction(int id);
@@ -91,7 +120,7 @@ namespace UnityEngine
 
         public static void Box(Rect position, string text) { Show(text); }
 
-        public static string TextField(Rect position, string text) { return text; }
+        public static string TextField(Rect position, string text) { return Field(text); }
 
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return scrollPosition; }
 

@@ -1,6 +1,8 @@
-// Stand-in for the Unity engine: scenes by name; loading gives an empty scene (scenes are not written), a Single load destroys what is not DontDestroyOnLoad.
+// Stand-in for the Unity engine: scenes by name; loading gives an empty scene (scenes are not written), a Single load destroys what is not DontDestroyOnLoad;
+// sceneLoaded tells the host, which may build the scene's objects.
 using System;
 using System.Collections.Generic;
+using UnityEngine.Events;
 using UnityEngine.Headless;
 
 namespace UnityEngine.SceneManagement
@@ -31,6 +33,8 @@ namespace UnityEngine.SceneManagement
         internal static Scene s_Active = new Scene { m_Name = "Main" };
         static readonly List<KeyValuePair<Scene, AsyncOperation>> s_Pending = new List<KeyValuePair<Scene, AsyncOperation>>();
         static readonly List<LoadSceneMode> s_PendingModes = new List<LoadSceneMode>();
+
+        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
         public static int sceneCount { get { return 1; } }
 
@@ -74,6 +78,7 @@ namespace UnityEngine.SceneManagement
                     s_Active = item.Key;
                     Time.s_LevelLoadTime = Time.s_Time;
                 }
+                if (sceneLoaded != null) sceneLoaded(item.Key, mode);
                 item.Value.Complete();
             }
         }
