@@ -8,7 +8,9 @@
 // End of input or `quit` stops.
 // Settings: --server URL (or GAME_SERVER_URL) uses that game server instead of starting the stand-in on a free
 // 127.0.0.1 port; --data DIR (or GAME_DATA_DIR) is Application.persistentDataPath (default: a new folder under the
-// system temp folder, removed at the end, as the stand-in server forgets its accounts too).
+// system temp folder, removed at the end, as the stand-in server forgets its accounts too); --with A,B puts the game's test
+// MonoBehaviours A and B in the first scene, as a developer drops them in (TestCommand: the console line; ProtocolTest,
+// ProtocolTestManual: the protocol test panels).
 // Game and server logs go to stderr, command output to stdout.
 using System;
 using System.IO;
@@ -22,6 +24,7 @@ namespace Host
         {
             string serverUrl = Setting(args, "--server", "GAME_SERVER_URL");
             string dataPath = Setting(args, "--data", "GAME_DATA_DIR");
+            string with = Setting(args, "--with", null);
             bool ownData = dataPath == null;
             if (ownData)
             {
@@ -40,7 +43,7 @@ namespace Host
             try
             {
                 Engine.Reset(dataPath);
-                Scene.Build(serverUrl);
+                Scene.Start(serverUrl, with == null ? new string[0] : with.Split(','));
                 Console.WriteLine("game server " + serverUrl + ", data " + dataPath);
                 Console.WriteLine("the game moves only on 'frames N' (30 a second); 'help' lists the commands");
                 bool prompt = !Console.IsInputRedirected;
@@ -67,7 +70,7 @@ namespace Host
         {
             int i = Array.IndexOf(args, option);
             if (i >= 0 && i + 1 < args.Length) return args[i + 1];
-            string value = Environment.GetEnvironmentVariable(variable);
+            string value = variable == null ? null : Environment.GetEnvironmentVariable(variable);
             return string.IsNullOrEmpty(value) ? null : value;
         }
     }

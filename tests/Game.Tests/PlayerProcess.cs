@@ -25,7 +25,13 @@ public sealed class PlayerProcess
 
     public static PlayerProcess Play(params string[] commands)
     {
-        var info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Player.dll") + "\"")
+        return PlayWith("", commands);
+    }
+
+    /// <summary>The same, the player started with options (e.g. "--with TestCommand").</summary>
+    public static PlayerProcess PlayWith(string options, params string[] commands)
+    {
+        var info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Player.dll") + "\" " + options)
         {
             RedirectStandardInput = true,
             RedirectStandardOutput = true,
