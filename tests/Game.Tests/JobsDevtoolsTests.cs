@@ -1,0 +1,45 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>
+/// The developer tools played as a developer runs them: the player with the test tools dropped into its first
+/// scene (--with), the console line (TestCommand) and the protocol panels drawn over the game in the lobby.
+/// </summary>
+public class JobsDevtoolsTests
+{
+    static PlayerProcess Play(string tools, params string[] commands)
+    {
+        return PlayerProcess.PlayWith("--with " + tools, PlayerProcess.ToLobby.Concat(commands).ToArray());
+    }
+
+    [Fact]
+    public void ConsoleLineRunsAGmCommandInTheGame()
+    {
+        var run = Play("TestCommand", "type #0 set player level 10", "button Enter", "frames 30");
+
+        Assert.Matches(@"POST /GMSetLevel\.php level=10 .* -> 0", run.Log);
+    }
+
+    [Fact]
+    public void CombatSandboxFromTheConsolesTestStageRunsADuel()
+    {
+        // "test stage" loads LocalGameLauncher, whose test controller is the sandbox; its second page fights.
+        var run = Play("TestCommand", "type #0 test stage", "button Enter", "frames 30", "button NextPage", "frames 1",
+            "type #0 1", "type #1 10", "type #5 1", "type #6 10", "type #11 1", "button Fight", "frames 600", "screen");
+
+        var wins = Regex.Match(run.Out, "\"P1 Win:\"\\s+\"(\\d+)\"\\s+\"P2 Win:\"\\s+\"(\\d+)\"");
+        Assert.True(wins.Success, run.Out);
+        Assert.Equal(1, int.Parse(wins.Groups[1].Value) + int.Parse(wins.Groups[2].Value));
+    }
+
+    [Fact]
+    public void ProtocolPanelsSendTheProtocolOfTheirButtons()
+    {
+        var run = Play("ProtocolTest,ProtocolTestManual", "button gm.GMAddItem", "frames 10",
+            "button activity.CompleteTask 1001", "frames 10");
+
+        Assert.Matches(@"POST /GMAddItem\.php id=1 num=1 .* -> 0", run.Log);
+        Assert.Matches(@"POST /CompleteTask\.php task_id=1001 .* -> 0", run.Log);
+    }
+}
