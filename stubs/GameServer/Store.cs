@@ -49,10 +49,12 @@ namespace GameServer
     /// replaced by the text and "#x" by the number of x (char, account, now, name, avatar, career, profession, the
     /// request's fields).
     /// data/world.json: other players' records (rankings, search results, chat rooms ...), by reply key.
-    /// data/protocols.json: per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields}};
+    /// data/protocols.json: per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields}}
+    /// ("set" keys "table?field=value" pick the rows to set; a value "+=n" or "-=n" adds to or takes from the number;
+    /// "remove": ["table?field=value"] drops the rows);
     /// an entry "Name?field=value" adds rows or sets fields only for requests with that value.
     /// </summary>
-    sealed class Store
+    sealed partial class Store
     {
         public const int CharacterSlots = 3;
 
@@ -169,6 +171,9 @@ namespace GameServer
         /// <summary>The "add" rows and "set" fields of the protocol's entry, filled from the request.</summary>
         public void Apply(Character ch, string protocol, Dictionary<string, string> fields)
         {
+            // The temp bag holds what this request yields, and nothing from earlier ones.
+            if (ch.Records.TryGetValue("temp_bag_info", out var temp))
+                temp.Clear();
             foreach (var kv in Protocols.ToList())
             {
                 // "Name?field=value" entries apply only to requests with that field value.
@@ -194,14 +199,28 @@ namespace GameServer
                     rows.Add(row);
                 }
             }
+            if (entry["remove"] is JsonArray remove)
+            {
+                foreach (var selector in remove)
+                {
+                    string[] key = ((string)selector).Split('?', '=');
+                    if (ch.Records.TryGetValue(key[0], out var rows))
+                        foreach (var row in rows.Where(r => Holds(r, key, values)).ToList())
+                            rows.Remove(row);
+                }
+            }
             if (entry["set"] is JsonObject set)
             {
                 foreach (var kv in set)
                 {
-                    if (!ch.Records.TryGetValue(kv.Key, out var rows) || rows.Count == 0)
+                    // "table?field=value" sets the rows whose field holds the value ("*": every row); "table" the first row.
+                    string[] key = kv.Key.Split('?', '=');
+                    if (!ch.Records.TryGetValue(key[0], out var rows) || rows.Count == 0)
                         continue;
-                    foreach (var field in (JsonObject)Fill(kv.Value, values))
-                        rows[0][field.Key] = field.Value?.DeepClone();
+                    var targets = key.Length < 3 ? new List<JsonNode> { rows[0] } : rows.Where(r => Holds(r, key, values)).ToList();
+                    foreach (var row in targets)
+                        foreach (var field in (JsonObject)Fill(kv.Value, values))
+                            row[field.Key] = Change(row[field.Key], field.Value, values);
                 }
             }
         }
@@ -230,7 +249,42 @@ namespace GameServer
             statistic["stage_progress"] = Math.Max(Int(statistic["stage_progress"]), Int(next["progress"]));
         }
 
+        /// <summary>StoryComplete's id_str ("11,12,") records each story not yet recorded, under its chapter (story_config).</summary>
+        public void StoryComplete(Character ch, Dictionary<string, string> fields)
+        {
+            var stories = ((JsonArray)_prototype["story_config"]).Select(n => (JsonObject)n).ToList();
+            var rows = ch.Records["story_info"];
+            foreach (string id in fields.GetValueOrDefault("id_str", "").Split(',', StringSplitOptions.RemoveEmptyEntries))
+            {
+                var story = stories.FirstOrDefault(s => Int(s["id"]).ToString() == id);
+                if (story == null || rows.Any(r => Int(r["story_id"]) == Int(story["id"])))
+                    continue;
+                rows.Add(new JsonObject
+                {
+                    ["id"] = rows.Select(r => Int(r["id"])).DefaultIfEmpty(0).Max() + 1, ["character_id"] = ch.Id,
+                    ["story_id"] = Int(story["id"]), ["chapter_id"] = Int(story["chapter"]), ["finish_time"] = Now(),
+                });
+            }
+        }
+
         static int Int(JsonNode n) => n == null ? 0 : int.Parse(n.ToJsonString());
+
+        static string Text(JsonNode n) => n == null ? string.Empty : n.ToJsonString().Trim('"');
+
+        /// <summary>Whether the row's field holds the value of a "table?field=value" key ("*": any value).</summary>
+        static bool Holds(JsonNode row, string[] key, Dictionary<string, string> values) =>
+            key[2] == "*" || Text(row[key[1]]) == Text(Fill(JsonValue.Create(key[2]), values));
+
+        /// <summary>The field's new value: "+=n" / "-=n" (n a number or "#x") add to or take from the old number.</summary>
+        static JsonNode Change(JsonNode old, JsonNode value, Dictionary<string, string> values)
+        {
+            if (value is JsonValue v && v.TryGetValue(out string s) && s.Length > 2 && (s.StartsWith("+=") || s.StartsWith("-=")))
+            {
+                int n = int.Parse(Text(Fill(JsonValue.Create(s.Substring(2)), values)));
+                return JsonValue.Create(Int(old) + (s[0] == '+' ? n : -n));
+            }
+            return value?.DeepClone();
+        }
 
         /// <summary>
         /// A reply key's records: dict_ keys are other players' (world.json); others are the character's own table

@@ -89,6 +89,10 @@ namespace WelriLix.Module.UI
             {
                 binder = Call(factory, new object[] { holder.insID }) as UIBinder;
             }
+            if (binder != null)
+            {
+                Handlers.binderNames[holder.typeID] = binder.GetType().Name.Substring("UIBinder".Length);
+            }
             UILinker.instance.SetBinder(holder.insID, binder);
             return binder;
         }
@@ -168,6 +172,10 @@ namespace WelriLix.Module.UI
                 return null;
             }
 
+            // The lobby's bottom menu first moves to the tab the panel belongs to (which clears
+            // the other tab's panels), so the panel opens on its own tab.
+            UINotifyMgr.Broadcast<UIPanelType>("UI_LoadUIPanel4LobbyMainMenu", t);
+
             int bgInsID = desc.dlgBG == UIEnum_DlgBG.None ? 0 : OpenDialogBg(desc.dlgBG);
 
             var go = MakePanel(desc.prefabName, transform);
@@ -200,20 +208,20 @@ namespace WelriLix.Module.UI
             UINotifyMgr.Broadcast<int>("ui_open_holder", holder.insID);
             UINotifyMgr.Broadcast<int>("UI_LoadUIPanel", (int)t);
             UINotifyMgr.Broadcast<int>("UI_LoadUIPanel4MainTown", (int)t);
-            UINotifyMgr.Broadcast<UIPanelType>("UI_LoadUIPanel4LobbyMainMenu", t);
             return go;
         }
 
         /// <summary>
         /// The panels a prefab embeds (a holder of a panel type under the panel's own): they get
-        /// their binder and start with the panel.
+        /// their binder and start with the panel. One the prefab holds hidden (a mode's container)
+        /// wakes only when shown, so it gets its binder when the panel sets it (UIHolder.SetSonItem).
         /// </summary>
         List<UIBinder> StartEmbedded(UIHolder panel)
         {
             var binders = new List<UIBinder>();
             foreach (var h in panel.GetComponentsInChildren<UIHolder>(true))
             {
-                if (h == panel || h.typeID == UIPanelType.None || UILinker.instance.GetBinder(h.insID) != null) continue;
+                if (h == panel || h.typeID == UIPanelType.None || !h.gameObject.activeInHierarchy || UILinker.instance.GetBinder(h.insID) != null) continue;
                 h.isEmbed = true;
                 h.parentHolderInsID = panel.insID;
                 RegisterHolder(h);
@@ -552,11 +560,18 @@ namespace WelriLix.Module.UI
         }
 
         /// <summary>
-        /// The panel's id table UIHandler.Objs_&lt;Panel&gt; or Evts_&lt;Panel&gt;, or null.
+        /// The panel's id table UIHandler.Objs_&lt;Panel&gt; or Evts_&lt;Panel&gt; (or, where the panel has
+        /// none, the one named after its binder: DetailEquip_Bag's UIBinderInventoryEquipDetail), or null.
         /// </summary>
         public static Type GetIdEnum(string kind, UIPanelType t)
         {
-            return typeof(UIHandler).GetNestedType(kind + t, BindingFlags.Public | BindingFlags.NonPublic);
+            var e = typeof(UIHandler).GetNestedType(kind + t, BindingFlags.Public | BindingFlags.NonPublic);
+            string binderName;
+            if (e == null && Handlers.binderNames.TryGetValue(t, out binderName))
+            {
+                e = typeof(UIHandler).GetNestedType(kind + binderName, BindingFlags.Public | BindingFlags.NonPublic);
+            }
+            return e;
         }
 
         /// <summary>
@@ -605,6 +620,8 @@ namespace WelriLix.Module.UI
             int i = objName.IndexOf('_');
             string key = i < 0 ? objName : objName.Substring(i + 1);
             UIPanelType t;
+            // a numeric key (Obj_1161, a widget id with no name) names no panel
+            if (key.Length == 0 || char.IsDigit(key[0])) return UIPanelType.None;
             if (Enum.TryParse("Item" + key, out t) || Enum.TryParse(key, out t)) return t;
             return UIPanelType.None;
         }
@@ -640,6 +657,7 @@ namespace WelriLix.Module.UI
             public static List<MethodInfo> notifyAdd = new List<MethodInfo>();
             public static List<MethodInfo> notifyRemove = new List<MethodInfo>();
             public static Dictionary<UIPanelType, UIPrefabDesc[]> descs = new Dictionary<UIPanelType, UIPrefabDesc[]>();
+            public static Dictionary<UIPanelType, string> binderNames = new Dictionary<UIPanelType, string>();
 
             static Handlers()
             {
