@@ -22,6 +22,16 @@ public class JobsDevtoolsTests
     }
 
     [Fact]
+    public void AutomationTaskDictListsTheTasksAndSavesThePickedOne()
+    {
+        var run = Play("TestCommand", "type #0 load ui 3", "button Enter", "frames 30", "screen",
+            "click UIRoot/UI_AutomatedTestDict/Lst_Tasks/UI_ItemTestTask#2/Btn_Task", "frames 30");
+
+        Assert.Contains("Txt_TaskName  \"Developer tools[6]\"", run.Out);
+        Assert.Matches(@"POST /SyncSetting\.php setting=automation_task arg_1=2 .* -> 0", run.Log);
+    }
+
+    [Fact]
     public void CombatSandboxFromTheConsolesTestStageRunsADuel()
     {
         // "test stage" loads LocalGameLauncher, whose test controller is the sandbox; its second page fights.
