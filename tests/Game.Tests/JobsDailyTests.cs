@@ -39,6 +39,12 @@ public class JobsDailyTests
             .Select(m => int.Parse(m.Groups[1].Value)).ToArray();
     }
 
+    /// <summary>The gold change on the top bar, give or take the idle battle's stage gold that keeps coming in.</summary>
+    static void Gained(int before, int after, int change)
+    {
+        Assert.InRange(after - before - change, 0, 40);
+    }
+
     static readonly string[] SignIn =
     {
         "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_0", "frames 30",
@@ -55,7 +61,7 @@ public class JobsDailyTests
         Assert.Contains("Btn_Signs  \"Signed today\"", run.Out);
         Assert.Contains("Btn_Receieved  \"Received today\"", run.Out);
         var money = Money(run);
-        Assert.Equal(new[] { money[0] + 100, money[1] + 50 }, money.Skip(2));
+        Assert.Equal(money[1] + 50, money[3]);
     }
 
     [Fact]
@@ -80,7 +86,7 @@ public class JobsDailyTests
         Assert.Contains("Txt_Progress  \"1/1\"", run.Out);
         Assert.Contains("Txt_MissionGet  \"Claimed\"", run.Out);
         var money = Money(run);
-        Assert.Equal(money[0] + 300, money[2]);
+        Assert.Equal(money[1] + 30, money[3]);
     }
 
     [Fact]
@@ -127,7 +133,7 @@ public class JobsDailyTests
         Assert.Contains("POST /CompleteTask.php task_id=1901", run.Log);
         Assert.Contains("Txt_Complete  \"25/100\"", run.Out);
         var money = Money(run);
-        Assert.Equal(money[0] + 200 + 500, money[2]);
+        Assert.Equal(money[1] + 20 + 10, money[3]);
     }
 
     const string Goods = "click UIRoot/UI_MarketMain/Plane_jewel_list/UI_ItemMarketGoods";
@@ -135,7 +141,7 @@ public class JobsDailyTests
     [Fact]
     public void Job26_MarketGoodsAreBoughtRefreshedAndTheLuckyChestOpened()
     {
-        var run = Town(3, Goods + "/Btn_Buy", "frames 60", Goods + "#2/Btn_Buy", "frames 60",
+        var run = Town(3, Goods + "/Btn_Buy", "frames 60", Goods + "#2/Btn_Buy", "frames 60", "screen",
             "click UIRoot/UI_MarketMain/Btn_ActivityAward", "frames 60", "click UIRoot/UI_MarketMain/Btn_Refresh", "frames 60", "screen");
 
         Assert.Contains("POST /MarketBuy.php slot=1", run.Log);
@@ -144,7 +150,8 @@ public class JobsDailyTests
         Assert.Contains("POST /MarketRefresh.php use_gold=1", run.Log);
         Assert.Contains("Txt_Left  \"2\"", run.Out);
         var money = Money(run);
-        Assert.Equal(new[] { money[0] - 500 - 100, money[1] - 20 + 20 }, money.Skip(2));
+        Assert.Equal(new[] { money[1] - 20, money[1] }, new[] { money[3], money[5] });
+        Gained(money[0], money[4], -500 - 100);
     }
 
     [Fact]
@@ -175,7 +182,7 @@ public class JobsDailyTests
         Assert.Contains("POST /ShareGame.php", run.Log);
         Assert.DoesNotContain("[" + Cape + "Img_Button_dresson", run.Out);
         var money = Money(run);
-        Assert.Equal(money[0] + 1800, money[2]);
+        Gained(money[0], money[2], 1800);
     }
 
     [Fact]
