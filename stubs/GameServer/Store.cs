@@ -51,7 +51,7 @@ namespace GameServer
     /// data/world.json: other players' records (rankings, search results, chat rooms ...), by reply key.
     /// data/protocols.json: per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields}}
     /// ("set" keys "table?field=value" pick the rows to set; a value "+=n" or "-=n" adds to or takes from the number;
-    /// "remove": ["table?field=value"] drops the rows);
+    /// "remove": ["table?field=value"] drops the rows; "error": {"code", "desc"} refuses the request, a later entry's "error": null lifts it);
     /// an entry "Name?field=value" adds rows or sets fields only for requests with that value.
     /// </summary>
     sealed partial class Store
@@ -183,6 +183,20 @@ namespace GameServer
                     && (key.Length == 1 || key.Length == 3 && fields.GetValueOrDefault(key[1]) == key[2]))
                     Apply(ch, entry, fields);
             }
+        }
+
+        /// <summary>The "error" ({"code", "desc"}) the request is refused with: the last one its entries name; null lifts it.</summary>
+        public JsonObject Error(string protocol, Dictionary<string, string> fields)
+        {
+            JsonObject error = null;
+            foreach (var kv in Protocols.ToList())
+            {
+                string[] key = kv.Key.Split('?', '=');
+                if (key[0] == protocol && kv.Value is JsonObject entry && entry.TryGetPropertyValue("error", out var e)
+                    && (key.Length == 1 || key.Length == 3 && fields.GetValueOrDefault(key[1]) == key[2]))
+                    error = e as JsonObject;
+            }
+            return error;
         }
 
         void Apply(Character ch, JsonObject entry, Dictionary<string, string> fields)

@@ -6,6 +6,7 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     // A listener saved with the asset: the method (by name) of one of its components, as a prefab's button calling it.
     [Serializable]

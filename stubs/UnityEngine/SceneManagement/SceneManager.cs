@@ -1,6 +1,8 @@
-// Stand-in for the Unity engine: scenes by name; a load brings in the prefab Resources/Scenes/<name> when one stands there (else the scene is empty), a Single load destroys what is not DontDestroyOnLoad.
+// Stand-in for the Unity engine: scenes by name; a load brings in the prefab Resources/Scenes/<name> when one stands there (else the scene is empty), a Single load destroys what is not DontDestroyOnLoad;
+// sceneLoaded tells the host, which may build the scene's objects.
 using System;
 using System.Collections.Generic;
+using UnityEngine.Events;
 using UnityEngine.Headless;
 
 namespace UnityEngine.SceneManagement
@@ -31,6 +33,8 @@ namespace UnityEngine.SceneManagement
         internal static Scene s_Active = new Scene { m_Name = "Main" };
         static readonly List<KeyValuePair<Scene, AsyncOperation>> s_Pending = new List<KeyValuePair<Scene, AsyncOperation>>();
         static readonly List<LoadSceneMode> s_PendingModes = new List<LoadSceneMode>();
+
+        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
         public static int sceneCount { get { return 1; } }
 
@@ -89,6 +93,7 @@ namespace UnityEngine.SceneManagement
                     content.name = prefab.name;
                     s_Contents[item.Key.m_Name] = content;
                 }
+                if (sceneLoaded != null) sceneLoaded(item.Key, mode);
                 item.Value.Complete();
             }
         }
