@@ -179,6 +179,16 @@ namespace GameServer
                     Give(ch, Int(goods["item_proto_id"]), 1);
                     return null;
                 }
+                case "ArenaBuyRuneReel":
+                {
+                    // a rune of the arena shop, paid in arena coins
+                    var reel = Proto("ladder_shop_config", F("ladder_shop_id"));
+                    if (reel == null || !Pay(ch, "(6," + Int(reel["price"]) + ")"))
+                        return "Not enough arena coins.";
+                    var runes = ch.List("rune_info");
+                    runes.Add(new JsonObject { ["id"] = runes.Select(r => Int(r["id"])).DefaultIfEmpty(0).Max() + 1, ["character_id"] = ch.Id, ["rune_id"] = Int(reel["rune_id"]) });
+                    return null;
+                }
             }
             return null;
         }
