@@ -35,21 +35,26 @@ public class JobsBattleTests
         Assert.Contains("Txt_LevelName  \"Forest 2\"", run.Out);
     }
 
-    [Fact]
-    public void ArenaListsTheOpponentsAndFightsTheChosenOne()
+    // The arena pauses between seasons on Monday from 0 to 5 o'clock; its runs set the server's clock to a Wednesday noon.
+    static PlayerProcess PlayInTheArena(params string[] commands)
     {
-        // On Monday from 0 to 5 o'clock the arena pauses between seasons; the server's clock is set to a Wednesday noon.
         Environment.SetEnvironmentVariable("GAME_SERVER_TIME", "2026-12-16 12:00:00");
-        PlayerProcess run;
         try
         {
-            run = Play(Town, "frames 30", "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#3/Btn_Check", "frames 60", "screen",
-                "click UIRoot/UI_Map_ArenaMain/Lst_OppentInfo/UI_ItemCharaInfo_InMapArena#2/Btn_Challenge", "frames 300", "screen", "frames 450");
+            return Play(new[] { Town, "frames 30", "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#3/Btn_Check", "frames 60" }
+                .Concat(commands).ToArray());
         }
         finally
         {
             Environment.SetEnvironmentVariable("GAME_SERVER_TIME", null);
         }
+    }
+
+    [Fact]
+    public void ArenaListsTheOpponentsAndFightsTheChosenOne()
+    {
+        var run = PlayInTheArena("screen", "click UIRoot/UI_Map_ArenaMain/Con_Map_Arena/Con_Detail/Lst_OppentInfo/UI_ItemCharaInfo_InMapArena#2/Btn_Challenge",
+            "frames 300", "screen", "frames 450");
 
         Assert.Contains("POST /ArenaGetMatch.php", run.Log);
         Assert.Contains("\"Borin\"", run.Out);
@@ -57,6 +62,23 @@ public class JobsBattleTests
         Assert.Contains("Txt_LevelName  \"Arena\"", run.Out);
         // The new level-1 hero loses to the level-9 mage.
         Assert.Contains("POST /EndBattle.php stage_id=400001 result=2", run.Log);
+    }
+
+    [Fact]
+    public void ArenaShopSellsARuneForArenaCoinsAndRefusesWhatTheyDoNotCover()
+    {
+        const string Skills = "UIRoot/UI_Map_ArenaMain/Con_ArenaShop/Lst_Skills/UI_ItemSkill_InArenaShop";
+        const string Buy = "/Con_SonUnFoldSkill/Lst_Runes/UI_ItemRune_InArenaShop/Btn_Buy";
+        const string Confirm = "click UIRoot/UI_CheckCostDialog/Btn_Confirm";
+        // A new character has 150 arena coins; a rune costs 100.
+        var run = PlayInTheArena("click UIRoot/UI_Map_ArenaMain/Tab_Menu/Tab_Menu_4", "frames 10",
+            "click " + Skills + Buy, "frames 5", Confirm, "frames 30", "screen", "click " + Skills + "#2" + Buy, "frames 5", Confirm, "frames 2", "screen");
+
+        Assert.Equal(1, run.Log.Split("POST /ArenaBuyRuneReel.php").Length - 1);
+        Assert.Contains("POST /ArenaBuyRuneReel.php ladder_shop_id=101", run.Log);
+        Assert.Contains("Txt_Own  \"Runes owned: 1/1\"", run.Out);
+        Assert.Contains("Txt_ArenaCurrcyOwnCount  \"50\"", run.Out);
+        Assert.Contains("Txt_Str  \"Not enough arena coins\"", run.Out);
     }
 
     [Fact]
