@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: scenes by name; loading gives an empty scene (scenes are not written), a Single load destroys what is not DontDestroyOnLoad;
+// Stand-in for the Unity engine: scenes by name; a load brings in the prefab Resources/Scenes/<name> when one stands there (else the scene is empty), a Single load destroys what is not DontDestroyOnLoad;
 // sceneLoaded tells the host, which may build the scene's objects.
 using System;
 using System.Collections.Generic;
@@ -46,9 +46,17 @@ namespace UnityEngine.SceneManagement
 
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return Queue(new Scene { m_Name = sceneName }, mode); }
 
-        // Additive scenes hold nothing headless, so unloading one only completes.
+        // The objects each loaded scene brought in, destroyed when it is unloaded.
+        static readonly Dictionary<string, GameObject> s_Contents = new Dictionary<string, GameObject>();
+
         public static AsyncOperation UnloadSceneAsync(string sceneName)
         {
+            GameObject content;
+            if (s_Contents.TryGetValue(sceneName, out content))
+            {
+                s_Contents.Remove(sceneName);
+                Object.Destroy(content);
+            }
             var op = new AsyncOperation();
             op.Complete();
             return op;
@@ -78,6 +86,13 @@ namespace UnityEngine.SceneManagement
                     s_Active = item.Key;
                     Time.s_LevelLoadTime = Time.s_Time;
                 }
+                var prefab = Resources.Load<GameObject>("Scenes/" + item.Key.m_Name);
+                if (prefab != null)
+                {
+                    var content = Object.Instantiate(prefab);
+                    content.name = prefab.name;
+                    s_Contents[item.Key.m_Name] = content;
+                }
                 if (sceneLoaded != null) sceneLoaded(item.Key, mode);
                 item.Value.Complete();
             }
@@ -87,6 +102,7 @@ namespace UnityEngine.SceneManagement
         {
             s_Pending.Clear();
             s_PendingModes.Clear();
+            s_Contents.Clear();
             s_Active = new Scene { m_Name = "Main" };
         }
     }
