@@ -76,6 +76,14 @@ namespace UnityEngine.Headless
                 if (y is IEnumerator)
                 {
                     co.m_Stack.Add((IEnumerator)y);
+                    // a CustomYieldInstruction (WWW among them) is first asked on the next frame, so a reply
+                    // already in never resumes the routine inside the call that started it
+                    if (y is CustomYieldInstruction)
+                    {
+                        co.m_Wait = null;
+                        s_Wait[co] = new WaitState { frame = Time.frameCount };
+                        return;
+                    }
                     continue;
                 }
                 co.m_Wait = y;
