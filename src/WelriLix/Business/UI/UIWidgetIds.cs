@@ -141,12 +141,14 @@ namespace WelriLix.Business.UI
     {
         public const int UIStateType_Button_Add = 1113;
         public const int UIStateType_Button_Challenge = 1114;
-        public const int UIStateType_Button_JobChange = 1115;
+        // CharaMain shows the Reborn group while a profession change is next and the JobChange group once
+        // the rebirth is next (UIBinderCharaMain.UpdateCharaRebirthOrUpgradeStatus): the career-up and rebirth buttons
+        public const int UIStateType_Button_JobChange = (int)UIHandler.Objs_CharaMain.Btn_Reborn;
         public const int UIStateType_Button_JobChangeName = 1116;
         public const int UIStateType_Button_LVup = 1117;
         public const int UIStateType_Button_LVupName = 1118;
         public const int UIStateType_Button_Private = 1119;
-        public const int UIStateType_Button_Reborn = (int)UIHandler.Objs_CharaMain.Btn_Reborn;
+        public const int UIStateType_Button_Reborn = (int)UIHandler.Objs_CharaMain.Btn_CareerUp;
         public const int UIStateType_Button_RebornName = 1120;
         public const int UIStateType_Button_Replace = 1121;
         public const int UIStateType_Button_ReplaceName = 1122;
