@@ -79,6 +79,7 @@ namespace WelriLix.Module.UI.HUDText
             var res = Resources.Load<GameObject>("UI/" + prefab);
             GameObject go = res != null ? Instantiate(res) : new GameObject(prefab);
             go.name = prefab;
+            go.AddComponent<RectTransform>();
             go.transform.SetParent(transform, false);
             UIHolder.GetOrAdd<UText>(go);
             return go;
