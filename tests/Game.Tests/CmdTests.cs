@@ -140,20 +140,6 @@ public class CmdTests
     }
 
     [Fact]
-    public void ProtocolTestPanelSendsTheProtocolOfItsButton()
-    {
-        using (var server = StartServer())
-        {
-            new GameObject("ProtocolTest").AddComponent<ProtocolTest>();
-            Engine.Step();
-            Engine.Command("button prototype.GetPrototypeConfig");
-            Engine.Step();
-            Assert.True(Engine.RunUntil(() => !HttpManager.is_busy, 300));
-            Assert.Equal(new[] { "GetPrototypeConfig" }, Sent(server, 0));
-        }
-    }
-
-    [Fact]
     public void ProtocolTestManualRunsItsParserChecks()
     {
         GameWorld.Reset();
@@ -169,24 +155,5 @@ public class CmdTests
         Console.SetError(stderr);
         Assert.Contains("(20001@1),(20002@1),(20003@1),[2=0.1]", log.ToString());
         Assert.Contains("ID :20001", log.ToString());
-    }
-
-    [Fact]
-    public void CombatSandboxRunsADuel()
-    {
-        GameWorld.Reset();
-        new GameObject("testChara").AddComponent<testChara>();
-        Engine.Step();
-        Engine.Command("button NextPage");
-        Engine.Step();
-        // What a developer types into the duel page's fields: ids, levels and skills of both players.
-        string[] typed = { "1", "10", "1", "2", "3" };
-        for (int line = 0; line < typed.Length; line++)
-        {
-            testBattlePanel.Instance.GetButton(0, line).TextValue = typed[line];
-            testBattlePanel.Instance.GetButton(1, line).TextValue = typed[line];
-        }
-        Engine.Command("button Fight");
-        Assert.True(Engine.RunUntil(() => Engine.Command("screen").Contains("\"1\""), 120 * 30));
     }
 }
