@@ -42,7 +42,8 @@ namespace UnityEngine
 
         internal static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
 
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        // The desktop player the game knows (Module_Input reads the back key only there).
+        public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
 
         public static int targetFrameRate { get; set; } = -1;
     }

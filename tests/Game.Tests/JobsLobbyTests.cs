@@ -24,13 +24,17 @@ public class JobsLobbyTests
     public void LobbyMajorTabShowsTheTownMenusAndOneOpensItsScreen()
     {
         var run = Play(MajorTab, "frames 30", "screen",
-            "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#8/Btn_Check", "frames 30", "screen");
+            "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#8/Btn_Check", "frames 30", "screen", "key Escape", "frames 30", "screen");
 
         Assert.Contains("UI_MajorMain", run.Out);
         Assert.Contains("Txt_MenuName  \"Mail\"", run.Out);
         Assert.Contains("Txt_Num  \"100\"", run.Out);
         Assert.Contains("UI_MailMain", run.Out);
         Assert.Contains("POST /GetAllEmail.php start=0 count=20", run.Log);
+        // The back key closes the mail screen, the topmost.
+        string last = run.Out.Substring(run.Out.LastIndexOf("\nUIRoot"));
+        Assert.DoesNotContain("UI_MailMain", last);
+        Assert.Contains("UI_MajorMain", last);
     }
 
     [Fact]
