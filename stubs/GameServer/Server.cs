@@ -284,14 +284,14 @@ namespace GameServer
             var error = _store.Error(protocol, f);
             if (error != null)
                 return new Reply((int)error["code"], (string)error["desc"]);
-            if (protocol == "EndBattle")
-                _store.EndBattle(me, f);
             if (protocol == "StoryComplete")
                 _store.StoryComplete(me, f);
             string refused = _store.Items(me, protocol, f);
             if (refused != null)
                 return new Reply(ErrorRefused, refused);
             _store.Apply(me, protocol, f);
+            if (protocol == "EndBattle")
+                _store.EndBattle(me, f);
             return Records(new Reply(), me, protocol);
         }
 

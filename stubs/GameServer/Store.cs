@@ -241,8 +241,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A won battle (result 1) pays the stage's gold and exp; a won boss battle (StartBattle's is_boss) moves the
-        /// character on to the stage of the same kind with the next progress, as the idle battle's next level.
+        /// A won battle (result 1) pays the stage's gold and exp (levelling the character up); a won boss battle
+        /// (StartBattle's is_boss) pays the boss's gold too (boss income in the temp bag) and moves the character on to
+        /// the stage of the same kind with the next progress, as the idle battle's next level.
         /// </summary>
         public void EndBattle(Character ch, Dictionary<string, string> fields)
         {
@@ -253,8 +254,19 @@ namespace GameServer
             var ci = ch.Row("character_info");
             ci["gold"] = Int(ci["gold"]) + Int(stage["gold"]);
             ci["exp"] = Int(ci["exp"]) + Int(stage["exp"]);
+            // exp counts within the level: the next level's row (level_config, at the character's rebirth) says what it takes
+            for (JsonObject up; (up = Protos("level_config").FirstOrDefault(r => Int(r["reborn"]) == Int(ci["reborn"]) && Int(r["level"]) == Int(ci["level"]) + 1)) != null
+                && Int(ci["exp"]) >= Int(up["exp"]); )
+            {
+                ci["exp"] = Int(ci["exp"]) - Int(up["exp"]);
+                ci["level"] = Int(up["level"]);
+                ci["raw_level"] = Int(up["raw_level"]);
+            }
             if (Int(ch.Row("battle_info")["is_boss"]) != 1)
                 return;
+            int bossGold = Int(Proto("boss_config", Int(stage["bossid"]))?["gold"]);
+            Give(ch, 1, bossGold);
+            ch.List("temp_bag_info").Add(new JsonObject { ["id"] = 1, ["character_id"] = ch.Id, ["item_id"] = 1, ["amount"] = bossGold, ["source"] = 2 });
             var next = stages.FirstOrDefault(s => Int(s["type_enum"]) == Int(stage["type_enum"]) && Int(s["progress"]) == Int(stage["progress"]) + 1);
             if (next == null)
                 return;
