@@ -22,6 +22,9 @@ namespace GameServer
             int career = Int(ch.Row("character_info")["career"]);
             switch (protocol)
             {
+                case "GMAddItem":
+                    Give(ch, F("id"), F("num"));
+                    return null;
                 case "UseItem":
                 {
                     if (!Take(ch, F("id"), F("num")))
