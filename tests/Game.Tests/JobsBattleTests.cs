@@ -24,7 +24,7 @@ public class JobsBattleTests
         var run = Play("frames 30", "click UIRoot/UI_BattleMain/Lst_Skill/UI_ItemSkill_Battle", "frames 5", "screen",
             // the stage's story comes first, then the boss button
             "click UIRoot/UI_BattleMain/ButtonCutscene", "frames 90", CutsceneNext, "frames 90", CutsceneNext, "frames 60",
-            "click UIRoot/UI_BattleMain/ButtonFightBoss", "frames 900", "screen");
+            "click UIRoot/UI_BattleMain/ButtonFightBoss", "frames 900", "click UIRoot/UI_AwardBattle/Con_Award/Btn_NextBattle", "frames 300", "screen");
 
         // The pressed skill button shows the skill's cooldown.
         Assert.Contains("Txt_Time  \"", run.Out);
@@ -54,7 +54,7 @@ public class JobsBattleTests
     public void ArenaListsTheOpponentsAndFightsTheChosenOne()
     {
         var run = PlayInTheArena("screen", "click UIRoot/UI_Map_ArenaMain/Con_Map_Arena/Con_Detail/Lst_OppentInfo/UI_ItemCharaInfo_InMapArena#2/Btn_Challenge",
-            "frames 300", "screen", "frames 450");
+            "frames 300", "screen", "frames 450", "screen");
 
         Assert.Contains("POST /ArenaGetMatch.php", run.Log);
         Assert.Contains("\"Borin\"", run.Out);
@@ -62,6 +62,8 @@ public class JobsBattleTests
         Assert.Contains("Txt_LevelName  \"Arena\"", run.Out);
         // The new level-1 hero loses to the level-9 mage.
         Assert.Contains("POST /EndBattle.php stage_id=400001 result=2", run.Log);
+        // The loss is followed by the hint to grow stronger.
+        Assert.Contains("Txt_Notify1  \"Grow stronger to win\"", run.Out);
     }
 
     [Fact]

@@ -232,6 +232,7 @@ public class JobsDailyTests
             "click UIRoot/UI_RMBShop/Tabs_Menu/Tabs_Menu_4", "frames 10", "screen");
 
         Assert.Contains("POST /GiftCodeExchange.php gift_code=WELCOME", run.Log);
+        Assert.Contains("Txt_NameNCount  \"Diamond / x100\"", run.Out);
         Assert.Contains("POST /ShareGame.php", run.Log);
         Assert.Contains("Txt_HonorPoint_num  \"200\"", run.Out);
         var money = Money(run);

@@ -80,6 +80,21 @@ public class JobsItemsTests
     }
 
     [Fact]
+    public void Job13_ASlotLevelledUpToTheCharacterLevelIsTieredUp()
+    {
+        // the developer console makes the character level 10 and gives the gold for ten slot levels
+        var run = PlayerProcess.PlayWith("--with TestCommand", PlayerProcess.ToLobby.Concat(new[]
+        {
+            "type #0 set player level 10", "button Enter", "frames 10", "type #0 add item 1,3000", "button Enter", "frames 30",
+            CharaTab, "frames 30", "click " + Slots + "/Btn_Check", "frames 10", "click UIRoot/UI_DetailEquip_Chara/Btn_LvUp", "frames 10",
+            "click UIRoot/UI_EquipLvUp/Btn_LevelupToTop", "frames 30", "click UIRoot/UI_EquipLvSectionUp/Btn_LevelUpgrade", "frames 30", "screen",
+        }).ToArray());
+        Assert.Contains("POST /EquipSlotLevelup.php part=1 level=10", run.Log);
+        Assert.Contains("POST /EquipSlotUpgrade.php part=1", run.Log);
+        Assert.Contains("UI_CelebrateUpgrade", Screen(run));
+    }
+
+    [Fact]
     public void Job14_JewelsAreInlaidRemovedGivenASlotAndCombinedThreeToOne()
     {
         var run = Play(CharaTab, "frames 30", "click " + Slots + "/Btn_Check", "frames 10", "click UIRoot/UI_DetailEquip_Chara/Btn_Jewel", "frames 10",

@@ -55,6 +55,29 @@ public class JobsLobbyTests
     }
 
     [Fact]
+    public void BeatenBossesPayTheirRewardsThenTheChapterRewardAndTheSweepArePaidToo()
+    {
+        const string Boss = "click UIRoot/UI_BattleMain/ButtonFightBoss", Next = "click UIRoot/UI_AwardBattle/Con_Award/Btn_NextBattle";
+        const string Cutscene = "click UIRoot/root_Cutscene/UI_Module_Cutscene/Btn_Next";
+        var run = Play("frames 30", "click UIRoot/UI_BattleMain/ButtonCutscene", "frames 90", Cutscene, "frames 90", Cutscene, "frames 60",
+            Boss, "frames 900", "screen", Next, "frames 300", Boss, "frames 900", Next, "frames 100",
+            // stages 1 and 2 beaten: the first chapter's three stories are unlocked, and its reward
+            MajorTab, "frames 30", "click UIRoot/UI_MajorMain/Btn_Story", "frames 30",
+            "click UIRoot/UI_StoryMain/Con_Chapters/SonItem_Chapter_0/Btn_GetReward", "frames 30", "screen",
+            "click UIRoot/UI_AwardBattle/Btn_Close", "click UIRoot/UI_StoryMain/Btn_Close", "frames 5",
+            "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_2", "frames 5",
+            "click UIRoot/UI_BattleMain/SonGeneral_ComnLeft/Btn_PVE", "frames 30",
+            "click UIRoot/UI_PVEMain/Lst_Chapter/UI_ItemPVECharpter/Lst_StageChapter1/UI_ItemStageInfo/Btn_Level", "frames 30",
+            "click UIRoot/UI_LevelInfo/Btn_Sweep", "frames 30", "click UIRoot/UI_SelectSweepNum/Btn_Sweep", "frames 30", "screen");
+
+        Assert.Contains("Txt_NameNCount  \"Gold / x50\"", run.Out.Substring(0, run.Out.IndexOf("clicked UIRoot/UI_AwardBattle")));
+        Assert.Contains("POST /StoryChapterComplete.php id=1", run.Log);
+        Assert.Contains("Txt_NameNCount  \"Diamond / x20\"", run.Out);
+        Assert.Contains("POST /FarmBoss.php stage_id=101001 times=1", run.Log);
+        Assert.Contains("UI_AwardBattle", run.Out.Substring(run.Out.LastIndexOf("clicked UIRoot/UI_SelectSweepNum")));
+    }
+
+    [Fact]
     public void QuickBattleShowsTheOfflineIncome()
     {
         var run = Play("click UIRoot/UI_BattleMain/SonGeneral_ComnLeft/Btn_QuickBattle", "frames 10", "screen",

@@ -187,6 +187,7 @@ public class JobsSkillsTests
         Assert.Contains("Txt_Cost  \"30\"", run.Out);
         Assert.Equal(1, Requests(run, "PetAdventureCommit.php advanture_instance_id=1 use_diamond=1"));
         string last = run.Out.Substring(run.Out.LastIndexOf("clicked UIRoot/UI_CheckCostDialog"));
+        Assert.Contains("UI_AwardNormalPet", last);
         Assert.DoesNotContain("Lst_PetDoingMission\n      UI_ItemPetMission", last);
     }
 }
