@@ -8,21 +8,10 @@ namespace WelriLix.Business.UI
     /// The dialog asking to pay a cost: its title, currency icon and amount, and the question. The button captions come keyed by button; a button without a caption is hidden. The
     /// callback hears which button closed the dialog (Cancel unless set before CallRegistMethod).
     /// </summary>
-    public class UIBinderCheckCostDialog : UIBinder
+    public class UIBinderCheckCostDialog : UIBinderCheckDialog
     {
-        public Action<UIEnum_CheckDlgBtnType> onBtnEvent;
-        public UIEnum_CheckDlgBtnType buttonPressed { get; set; }
-
         public UIBinderCheckCostDialog( int uiPanelType, int instanceID ) : base( uiPanelType, instanceID )
         {
-        }
-
-        public void CallRegistMethod()
-        {
-            if ( onBtnEvent != null )
-            {
-                onBtnEvent( buttonPressed );
-            }
         }
 
         public void SetInfo( string costTitle, string costIcon, int cost, string des, Dictionary<UIEnum_CheckDlgBtnType, string> btnsTextDict, Action<UIEnum_CheckDlgBtnType> onBtnResponce = null )
@@ -30,22 +19,7 @@ namespace WelriLix.Business.UI
             onUpdateTxt( (int)UIHandler.Objs_CheckCostDialog.Txt_CostTitle, costTitle );
             onUpdateImg( (int)UIHandler.Objs_CheckCostDialog.Img_CostIcon, costIcon );
             onUpdateTxt( (int)UIHandler.Objs_CheckCostDialog.Txt_Cost, cost.ToString() );
-            onUpdateTxt( (int)UIHandler.Objs_CheckCostDialog.Txt_Des, des );
-            SetBtn( (int)UIHandler.Objs_CheckCostDialog.Btn_Confirm, btnsTextDict, UIEnum_CheckDlgBtnType.Confirm );
-            SetBtn( (int)UIHandler.Objs_CheckCostDialog.Btn_Cancel, btnsTextDict, UIEnum_CheckDlgBtnType.Cancel );
-            onBtnEvent = onBtnResponce;
-            buttonPressed = UIEnum_CheckDlgBtnType.Cancel;
-        }
-
-        void SetBtn( int objId, Dictionary<UIEnum_CheckDlgBtnType, string> btnsTextDict, UIEnum_CheckDlgBtnType btn )
-        {
-            string text;
-            bool has = btnsTextDict != null && btnsTextDict.TryGetValue( btn, out text );
-            onUpdateState_ShowOrHide( objId, has );
-            if ( has )
-            {
-                onUpdateName( objId, btnsTextDict[btn] );
-            }
+            SetInfo( (int)UIHandler.Objs_CheckCostDialog.Txt_Des, (int)UIHandler.Objs_CheckCostDialog.Btn_Confirm, (int)UIHandler.Objs_CheckCostDialog.Btn_Cancel, des, btnsTextDict, onBtnResponce );
         }
     }
 }

@@ -27,9 +27,18 @@ namespace WelriLix.Business.UI
 
         public void SetInfo( string title, string des, Dictionary<UIEnum_CheckDlgBtnType, string> btnsTextDict, Action<UIEnum_CheckDlgBtnType> onBtnResponce = null )
         {
-            onUpdateTxt( (int)UIHandler.Objs_CheckDialog.Txt_Des, des );
-            SetBtn( (int)UIHandler.Objs_CheckDialog.Btn_Confirm, btnsTextDict, UIEnum_CheckDlgBtnType.Confirm );
-            SetBtn( (int)UIHandler.Objs_CheckDialog.Btn_Cancel, btnsTextDict, UIEnum_CheckDlgBtnType.Cancel );
+            SetInfo( (int)UIHandler.Objs_CheckDialog.Txt_Des, (int)UIHandler.Objs_CheckDialog.Btn_Confirm, (int)UIHandler.Objs_CheckDialog.Btn_Cancel, des, btnsTextDict, onBtnResponce );
+        }
+
+        /// <summary>The dialogs of this kind differ only in their widget ids; a layout without a cancel button passes 0.</summary>
+        protected void SetInfo( int desId, int confirmId, int cancelId, string des, Dictionary<UIEnum_CheckDlgBtnType, string> btnsTextDict, Action<UIEnum_CheckDlgBtnType> onBtnResponce )
+        {
+            onUpdateTxt( desId, des );
+            SetBtn( confirmId, btnsTextDict, UIEnum_CheckDlgBtnType.Confirm );
+            if ( cancelId != 0 )
+            {
+                SetBtn( cancelId, btnsTextDict, UIEnum_CheckDlgBtnType.Cancel );
+            }
             onBtnEvent = onBtnResponce;
             buttonPressed = UIEnum_CheckDlgBtnType.Cancel;
         }
