@@ -50,14 +50,14 @@ namespace GameServer
     /// request's fields).
     /// data/world.json: other players' records (rankings, search results, chat rooms ...), by reply key; a character's
     /// own "dict_x" table (other players' rows about this character) comes before the world's.
-    /// data/protocols.json (whose "$x"/"#x" also take char_name, char_avatar and char_guild): per protocol, the reply keys in order, or {"reply": [...], "add": {table: row}, "set": {table: fields},
-    /// "inc": {table: fields}, "remove": {table: {field: value}}}; "set" (or "inc", adding the numbers) changes the first
-    /// row, or the rows its "where": {field: value} picks; "filter": {key: {field: value}} sends only the key's rows holding the
-    /// value (or not having the field);
-    /// "remove" drops the rows whose field holds the value (or one of a comma-separated list of values);
+    /// data/protocols.json (whose "$x"/"#x" also take char_name, char_avatar and char_guild): per protocol, the reply keys
+    /// in order, or {"reply": [...], "add": {table: row}, "set": {table: fields}}
+    /// ("set" keys "table?field=value" pick the rows to set, a value may list several "a,b"; a value "+=n" or "-=n" adds to
+    /// or takes from the number; "filter": {key: "field=value"} sends only the key's rows whose field holds the value;
+    /// "remove": ["table?field=value"] drops the rows, before "add" adds its rows; "error": {"code", "desc"} refuses the request, a later entry's "error": null lifts it);
     /// an entry "Name?field=value" adds rows or sets fields only for requests with that value.
     /// </summary>
-    sealed class Store
+    sealed partial class Store
     {
         public const int CharacterSlots = 3;
 
@@ -94,7 +94,8 @@ namespace GameServer
             return store;
         }
 
-        public string Now() => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+        /// <summary>The server's clock: the machine's, or the time GAME_SERVER_TIME holds (a run that needs a given day and hour).</summary>
+        public string Now() => (DateTime.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_TIME"), out var t) ? t : DateTime.Now).ToString("yyyy-MM-dd HH:mm:ss");
 
         public static string NewToken() => Guid.NewGuid().ToString("N");
 
@@ -174,6 +175,9 @@ namespace GameServer
         /// <summary>The "add" rows and "set" fields of the protocol's entry, filled from the request.</summary>
         public void Apply(Character ch, string protocol, Dictionary<string, string> fields)
         {
+            // The temp bag holds what this request yields, and nothing from earlier ones.
+            if (ch.Records.TryGetValue("temp_bag_info", out var temp))
+                temp.Clear();
             foreach (var kv in Protocols.ToList())
             {
                 // "Name?field=value" entries apply only to requests with that field value.
@@ -184,6 +188,20 @@ namespace GameServer
             }
         }
 
+        /// <summary>The "error" ({"code", "desc"}) the request is refused with: the last one its entries name; null lifts it.</summary>
+        public JsonObject Error(string protocol, Dictionary<string, string> fields)
+        {
+            JsonObject error = null;
+            foreach (var kv in Protocols.ToList())
+            {
+                string[] key = kv.Key.Split('?', '=');
+                if (key[0] == protocol && kv.Value is JsonObject entry && entry.TryGetPropertyValue("error", out var e)
+                    && (key.Length == 1 || key.Length == 3 && fields.GetValueOrDefault(key[1]) == key[2]))
+                    error = e as JsonObject;
+            }
+            return error;
+        }
+
         void Apply(Character ch, JsonObject entry, Dictionary<string, string> fields)
         {
             var ci = ch.Row("character_info");
@@ -192,16 +210,14 @@ namespace GameServer
                 ["char"] = ch.Id.ToString(), ["account"] = ch.AccountId.ToString(), ["now"] = Now(),
                 ["char_name"] = (string)ci["name"], ["char_avatar"] = (string)ci["avatar"], ["char_guild"] = ci["guild_id"]?.ToString(),
             };
-            if (entry["remove"] is JsonObject remove)
+            if (entry["remove"] is JsonArray remove)
             {
-                foreach (var kv in remove)
+                foreach (var selector in remove)
                 {
-                    if (ch.Records.TryGetValue(kv.Key, out var rows))
-                    {
-                        var where = (JsonObject)Fill(kv.Value, values);
-                        foreach (var row in rows.Where(r => Matches(r, where)).ToArray())
+                    string[] key = ((string)selector).Split('?', '=');
+                    if (ch.Records.TryGetValue(key[0], out var rows))
+                        foreach (var row in rows.Where(r => Holds(r, key, values)).ToList())
                             rows.Remove(row);
-                    }
                 }
             }
             if (entry["add"] is JsonObject add)
@@ -216,46 +232,26 @@ namespace GameServer
                     rows.Add(row);
                 }
             }
-            Change(ch, entry["set"] as JsonObject, values, false);
-            Change(ch, entry["inc"] as JsonObject, values, true);
-        }
-
-        /// <summary>"set" (or "inc": add to) fields of a table's first row, or of the rows its "where" picks.</summary>
-        void Change(Character ch, JsonObject changes, Dictionary<string, string> values, bool inc)
-        {
-            foreach (var kv in changes ?? new JsonObject())
+            if (entry["set"] is JsonObject set)
             {
-                if (!ch.Records.TryGetValue(kv.Key, out var rows) || rows.Count == 0)
-                    continue;
-                var change = (JsonObject)Fill(kv.Value, values);
-                var where = change["where"] as JsonObject;
-                change.Remove("where");
-                foreach (var row in where == null ? new[] { rows[0] } : rows.Where(r => Matches(r, where)).ToArray())
-                    foreach (var field in change)
-                        row[field.Key] = inc ? JsonValue.Create(Int(row[field.Key]) + Int(field.Value)) : field.Value?.DeepClone();
+                foreach (var kv in set)
+                {
+                    // "table?field=value" sets the rows whose field holds the value ("*": every row); "table" the first row.
+                    string[] key = kv.Key.Split('?', '=');
+                    if (!ch.Records.TryGetValue(key[0], out var rows) || rows.Count == 0)
+                        continue;
+                    var targets = key.Length < 3 ? new List<JsonNode> { rows[0] } : rows.Where(r => Holds(r, key, values)).ToList();
+                    foreach (var row in targets)
+                        foreach (var field in (JsonObject)Fill(kv.Value, values))
+                            row[field.Key] = Change(row[field.Key], field.Value, values);
+                }
             }
         }
 
         /// <summary>
-        /// The protocol's "filter": {key: {field: value}} keeps, of the key's rows, those that hold the request's value
-        /// in the field or have no such field (an empty value keeps every row).
-        /// </summary>
-        public JsonNode Filter(string protocol, string key, JsonNode rows, Dictionary<string, string> fields)
-        {
-            if (!(rows is JsonArray array) || !(Protocols[protocol] is JsonObject entry) || !(entry["filter"]?[key] is JsonObject filter))
-                return rows;
-            var where = (JsonObject)Fill(filter, fields ?? new Dictionary<string, string>());
-            return new JsonArray(array.Where(r => where.All(w => w.Value?.ToString() == "" || !((JsonObject)r).ContainsKey(w.Key)
-                || Matches(r, new JsonObject { [w.Key] = w.Value.DeepClone() }))).Select(r => r.DeepClone()).ToArray());
-        }
-
-        /// <summary>Each field of the row holds the value, or one of the comma-separated values.</summary>
-        static bool Matches(JsonNode row, JsonObject where) =>
-            where.All(w => w.Value != null && w.Value.ToString().Split(',').Contains(row[w.Key]?.ToString()));
-
-        /// <summary>
-        /// A won battle (result 1) pays the stage's gold and exp; a won boss battle (StartBattle's is_boss) moves the
-        /// character on to the stage of the same kind with the next progress, as the idle battle's next level.
+        /// A won battle (result 1) pays the stage's gold and exp (levelling the character up); a won boss battle
+        /// (StartBattle's is_boss) pays the boss's gold too (boss income in the temp bag) and moves the character on to
+        /// the stage of the same kind with the next progress, as the idle battle's next level.
         /// </summary>
         public void EndBattle(Character ch, Dictionary<string, string> fields)
         {
@@ -266,8 +262,19 @@ namespace GameServer
             var ci = ch.Row("character_info");
             ci["gold"] = Int(ci["gold"]) + Int(stage["gold"]);
             ci["exp"] = Int(ci["exp"]) + Int(stage["exp"]);
+            // exp counts within the level: the next level's row (level_config, at the character's rebirth) says what it takes
+            for (JsonObject up; (up = Protos("level_config").FirstOrDefault(r => Int(r["reborn"]) == Int(ci["reborn"]) && Int(r["level"]) == Int(ci["level"]) + 1)) != null
+                && Int(ci["exp"]) >= Int(up["exp"]); )
+            {
+                ci["exp"] = Int(ci["exp"]) - Int(up["exp"]);
+                ci["level"] = Int(up["level"]);
+                ci["raw_level"] = Int(up["raw_level"]);
+            }
             if (Int(ch.Row("battle_info")["is_boss"]) != 1)
                 return;
+            int bossGold = Int(Proto("boss_config", Int(stage["bossid"]))?["gold"]);
+            Give(ch, 1, bossGold);
+            ch.List("temp_bag_info").Add(new JsonObject { ["id"] = 1, ["character_id"] = ch.Id, ["item_id"] = 1, ["amount"] = bossGold, ["source"] = 2 });
             var next = stages.FirstOrDefault(s => Int(s["type_enum"]) == Int(stage["type_enum"]) && Int(s["progress"]) == Int(stage["progress"]) + 1);
             if (next == null)
                 return;
@@ -277,7 +284,57 @@ namespace GameServer
             statistic["stage_progress"] = Math.Max(Int(statistic["stage_progress"]), Int(next["progress"]));
         }
 
+        /// <summary>StoryComplete's id_str ("11,12,") records each story not yet recorded, under its chapter (story_config).</summary>
+        public void StoryComplete(Character ch, Dictionary<string, string> fields)
+        {
+            var stories = ((JsonArray)_prototype["story_config"]).Select(n => (JsonObject)n).ToList();
+            var rows = ch.Records["story_info"];
+            foreach (string id in fields.GetValueOrDefault("id_str", "").Split(',', StringSplitOptions.RemoveEmptyEntries))
+            {
+                var story = stories.FirstOrDefault(s => Int(s["id"]).ToString() == id);
+                if (story == null || rows.Any(r => Int(r["story_id"]) == Int(story["id"])))
+                    continue;
+                rows.Add(new JsonObject
+                {
+                    ["id"] = rows.Select(r => Int(r["id"])).DefaultIfEmpty(0).Max() + 1, ["character_id"] = ch.Id,
+                    ["story_id"] = Int(story["id"]), ["chapter_id"] = Int(story["chapter"]), ["finish_time"] = Now(),
+                });
+            }
+        }
+
         static int Int(JsonNode n) => n == null ? 0 : int.Parse(n.ToJsonString());
+
+        static string Text(JsonNode n) => n == null ? string.Empty : n.ToJsonString().Trim('"');
+
+        /// <summary>Whether the row's field holds the value of a "table?field=value" key ("*": any value).</summary>
+        static bool Holds(JsonNode row, string[] key, Dictionary<string, string> values) =>
+            key[2] == "*" || Text(Fill(JsonValue.Create(key[2]), values)).Split(',').Contains(Text(row[key[1]]));
+
+        /// <summary>
+        /// The protocol's "filter": {key: "field=value"} keeps, of the key's rows, those whose field holds the request's
+        /// value, and those without the field (an empty value keeps every row).
+        /// </summary>
+        public JsonNode Filter(string protocol, string key, JsonNode rows, Dictionary<string, string> fields)
+        {
+            if (!(rows is JsonArray array) || !(Protocols[protocol] is JsonObject entry) || !(entry["filter"]?[key] is JsonValue filter))
+                return rows;
+            string[] selector = (key + "?" + (string)filter).Split('?', '=');
+            var values = fields ?? new Dictionary<string, string>();
+            if (Text(Fill(JsonValue.Create(selector[2]), values)) == "")
+                return rows;
+            return new JsonArray(array.Where(r => !((JsonObject)r).ContainsKey(selector[1]) || Holds(r, selector, values)).Select(r => r.DeepClone()).ToArray());
+        }
+
+        /// <summary>The field's new value: "+=n" / "-=n" (n a number or "#x") add to or take from the old number.</summary>
+        static JsonNode Change(JsonNode old, JsonNode value, Dictionary<string, string> values)
+        {
+            if (value is JsonValue v && v.TryGetValue(out string s) && s.Length > 2 && (s.StartsWith("+=") || s.StartsWith("-=")))
+            {
+                int n = int.Parse(Text(Fill(JsonValue.Create(s.Substring(2)), values)));
+                return JsonValue.Create(Int(old) + (s[0] == '+' ? n : -n));
+            }
+            return value?.DeepClone();
+        }
 
         /// <summary>
         /// A reply key's records: the character's own table (both_ stripped; a dict_ table holds other players' rows

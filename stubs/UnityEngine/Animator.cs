@@ -125,7 +125,7 @@ namespace UnityEngine
             }
         }
 
-        public bool isInitialized { get { return Alive(m_Controller) && isActiveAndEnabled; } }
+        public bool isInitialized { get { return Alive(m_Controller) && gameObject.activeInHierarchy; } }
 
         internal static int StringToHash(string name)
         {
@@ -423,8 +423,9 @@ namespace UnityEngine
             }
         }
 
-        // A disabled Animator starts again from its default state when enabled.
-        internal override void EngineDisable() { ResetStates(); }
+        // An Animator whose object is deactivated starts again from its default state, with its parameters at their
+        // defaults; one whose component alone is disabled keeps its state and parameters (a pause).
+        internal override void EngineDisable() { if (!gameObject.activeInHierarchy) Rebind(); }
 
         public void Stop() { }
     }

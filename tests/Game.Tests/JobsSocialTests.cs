@@ -14,17 +14,14 @@ public class JobsSocialTests
 
     const string Chat = "UIRoot/UI_ChatMain";
     const string Friends = "UIRoot/UI_FriendMain";
-    const string Guild = "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle[4]/Btn_Check";
-
-    // The guide waits while the server notice the lobby opens with is on top.
-    const string CloseNotice = "click UIRoot/UI_WebView/Btn_Close";
+    const string Guild = "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#5/Btn_Check";
 
     static readonly string[] OpenChat = { "click UIRoot/UI_BattleMain/Btn_Chat", "frames 30", "click UIRoot/UI_BattleMain/Btn_ExpandShortChat", "frames 30" };
 
     static readonly string[] OpenFriends =
     {
         "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0", "frames 30",
-        "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle[5]/Btn_Check", "frames 30",
+        "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#6/Btn_Check", "frames 30",
     };
 
     [Fact]
@@ -34,7 +31,7 @@ public class JobsSocialTests
         {
             "type " + Chat + "/Con_Input/Input_Field hello-all", "click " + Chat + "/Con_Input/Btn_SendOut", "frames 30", "screen",
             "click " + Chat + "/Con_WorldChat/Btn_SelectRoom", "frames 10",
-            "click " + Chat + "/Con_Rooms/Lst_PublicChannels/UI_ItemChanel[1]/Btn_Selected", "frames 30", "screen",
+            "click " + Chat + "/Con_Rooms/Lst_PublicChannels/UI_ItemChanel#2/Btn_Selected", "frames 30", "screen",
         }).ToArray());
 
         Assert.Contains("CHAT say {\"cmd\":\"say\",\"content\":\"hello-all\"", run.Log);
@@ -57,34 +54,44 @@ public class JobsSocialTests
         Assert.Contains("Txt_SystemMess  \"speak too fast\"", run.Out);
     }
 
-    [Fact]
-    public void GuideWelcomesThenLeadsToTheBossButtonAndCompletesItsGroup()
+    // The stage's story comes before the boss button.
+    static readonly string[] ToTheBoss =
     {
-        var run = Play(CloseNotice, "frames 5", "screen", "click Guide/Desc/KnowBtn", "frames 5", "screen", "click UIRoot/UI_BattleMain/ButtonFightBoss", "frames 30", "screen");
+        "click Guide/Desc/KnowBtn", "frames 5", "click UIRoot/UI_BattleMain/ButtonCutscene", "frames 90",
+        "click UIRoot/root_Cutscene/UI_Module_Cutscene/Btn_Next", "frames 90", "click UIRoot/root_Cutscene/UI_Module_Cutscene/Btn_Next", "frames 60",
+    };
 
-        Assert.Contains("\"Welcome, hero! Your warrior fights the monsters by himself.\"", run.Out);
-        Assert.Contains("\"Tap here to challenge the boss.\"", run.Out);
-        Assert.Contains("[click Guide/Hollow/SimulateBtn]", run.Out);
-        Assert.Equal(1, Count(run.Log, "POST /GuideComplete.php id=1 "));
-        Assert.EndsWith("Guide", run.Out.TrimEnd());
+    [Fact]
+    public void GuideWelcomesThenPointsAtTheBossAndCompletesEachGroup()
+    {
+        var run = Play(new[] { "screen" }.Concat(ToTheBoss).Concat(new[] { "screen", "click UIRoot/UI_BattleMain/ButtonFightBoss", "frames 30", "screen" }).ToArray());
+
+        var screens = Screens(run);
+        Assert.Contains("\"Welcome, hero! Your warrior fights the monsters by himself.\"", screens[1]);
+        Assert.Contains("POST /GuideComplete.php id=1 ", run.Log);
+        Assert.Contains("\"The boss is here: tap to challenge it.\"", screens[2]);
+        Assert.Contains("[click Guide/Hollow/SimulateBtn]", screens[2]);
+        Assert.Contains("POST /GuideComplete.php id=2 ", run.Log);
+        Assert.EndsWith("Guide", screens[3].Substring(0, screens[3].IndexOf("HealthBar")).TrimEnd());
     }
 
     [Fact]
-    public void GuideSkipButtonComesAfterItsTimeAndCompletesTheGroup()
+    public void GuideSkipButtonComesAfterItsTimeAndSkipsTheStep()
     {
-        var run = Play(CloseNotice, "frames 5", "screen", "frames 160", "screen", "click Guide/ForcePassBtn", "frames 5", "screen");
+        var run = Play(ToTheBoss.Concat(new[] { "screen", "frames 160", "screen", "click Guide/ForcePassBtn", "frames 5", "screen" }).ToArray());
 
         var screens = Screens(run);
+        Assert.Contains("The boss is here", screens[1]);
         Assert.DoesNotContain("[click Guide/ForcePassBtn]", screens[1]);
         Assert.Contains("[click Guide/ForcePassBtn]", screens[2]);
-        Assert.Contains("POST /GuideComplete.php id=1 ", run.Log);
-        Assert.DoesNotContain("Welcome, hero!", screens[3]);
+        Assert.Contains("POST /GuideComplete.php id=2 ", run.Log);
+        Assert.DoesNotContain("The boss is here", screens[3]);
     }
 
     [Fact]
     public void FriendsListGiftsRequestsUpToTheLimitAndDelete()
     {
-        string requests = Friends + "/con_MyFriendApply/Lst_MyFriendApply/UI_ItemFriendApply[0]/Btn_Accept";
+        string requests = Friends + "/con_MyFriendApply/Lst_MyFriendApply/UI_ItemFriendApply/Btn_Accept";
         var run = Play(OpenFriends.Concat(new[]
         {
             "click " + Friends + "/Con_MyFriend/Lst_MyFriends/UI_ItemFriend/Btn_SayHello", "frames 30", "screen",
@@ -94,7 +101,7 @@ public class JobsSocialTests
             "click UIRoot/UI_CheckDialog_Notify/Btn_Confirm", "frames 5",
             "click " + Friends + "/Tabs_Menu/Tabs_Menu_0", "frames 30", "screen",
             "click " + Friends + "/Con_MyFriend/Btn_Delete", "frames 10",
-            "click " + Friends + "/Con_DeleteFriend/Lst_DeleteFriend/UI_ItemDeleteFriend[0]/Tog_Select", "frames 5",
+            "click " + Friends + "/Con_DeleteFriend/Lst_DeleteFriend/UI_ItemDeleteFriend/Tog_Select", "frames 5",
             "click " + Friends + "/Con_DeleteFriend/Btn_DeleteFriend", "frames 30", "click " + Friends + "/Con_DeleteFriend/Btn_Back", "frames 5", "screen",
         }).ToArray());
 
@@ -121,7 +128,7 @@ public class JobsSocialTests
         {
             "click " + Friends + "/Con_MyFriend/Btn_Add", "frames 30",
             "type UIRoot/UI_AddFriend/Imput_UserNameOrId Cato", "click UIRoot/UI_AddFriend/Btn_Search", "frames 30", "screen",
-            "click UIRoot/UI_AddFriend/Lst_AddFriend/UI_ItemAddFriend[0]/Btn_AddFriend", "frames 30", "click UIRoot/UI_AddFriend/Btn_Close", "frames 5",
+            "click UIRoot/UI_AddFriend/Lst_AddFriend/UI_ItemAddFriend/Btn_AddFriend", "frames 30", "click UIRoot/UI_AddFriend/Btn_Close", "frames 5",
             "click " + Friends + "/Tabs_Menu/Tabs_Menu_3", "frames 30", "click " + Friends + "/Con_FriendShipStrengthed/Con_UnLock/Btn_Replace", "frames 30",
             "click UIRoot/UI_SelectHelpPet/Lst_PetLst/UI_ItemFriendPetInfo/Btn_Select", "frames 5", "click UIRoot/UI_SelectHelpPet/Btn_Confirm", "frames 30", "screen",
             "click " + Friends + "/Tabs_Menu/Tabs_Menu_0", "frames 30",
@@ -146,20 +153,20 @@ public class JobsSocialTests
         var run = Play(new[]
         {
             "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0", "frames 30", Guild, "frames 30",
-            "click UIRoot/UI_GuildNo_Main/Lst_Guild/UI_ItemGuildInfo_GuildNo_Apply[0]/Btn_apply", "frames 30",
+            "click UIRoot/UI_GuildNo_Main/Lst_Guild/UI_ItemGuildInfo_GuildNo_Apply/Btn_apply", "frames 30",
             "click UIRoot/UI_GuildNo_Main/Btn_Close", "frames 10", Guild, "frames 30",
             "click UIRoot/UI_GuildMain/Btn_GuildLeaguer", "frames 30", "screen",
             "click UIRoot/UI_GuildMain/Group_Func/Group_Func_0", "frames 30",
-            "click UIRoot/UI_GuildFn_PrayMain/Lst_GuildPrayType/UI_ItemGuildPray_Type[1]/Btn_Pray", "frames 30", "screen",
+            "click UIRoot/UI_GuildFn_PrayMain/Lst_GuildPrayType/UI_ItemGuildPray_Type#2/Btn_Pray", "frames 30", "screen",
             "click UIRoot/UI_GuildMain/Group_Func/Group_Func_2", "frames 30",
-            "click UIRoot/UI_GuildFn_ScienceMain/Lst_GuildScienceDetail/UI_ItemGuildScienceDetail[0]/Btn_GuildLock", "frames 30",
+            "click UIRoot/UI_GuildFn_ScienceMain/Lst_GuildScienceDetail/UI_ItemGuildScienceDetail/Btn_GuildLock", "frames 30",
             "click UIRoot/UI_GuildMain/Group_Func/Group_Func_4", "frames 30",
-            "click UIRoot/UI_GuildFn_ShopMain/Obj_4/UI_ItemGuildShop[0]/Btn_Buy", "frames 30",
-            "click UIRoot/UI_GuildFn_ShopMain/Obj_4/UI_ItemGuildShop[1]/Btn_Buy", "frames 1", "screen",
+            "click UIRoot/UI_GuildFn_ShopMain/Obj_4/UI_ItemGuildShop/Btn_Buy", "frames 30",
+            "click UIRoot/UI_GuildFn_ShopMain/Obj_4/UI_ItemGuildShop#2/Btn_Buy", "frames 1", "screen",
             "click UIRoot/UI_GuildMain/Group_Func/Group_Func_5", "frames 30",
             "click UIRoot/UI_GuildFn_PetMain/Lst_PetApplyDetail/UI_ItemGuildPetDonation_other/Btn_Donation", "frames 30", "screen",
             "click UIRoot/UI_GuildMain/Group_Func/Group_Func_3", "frames 30",
-            "click UIRoot/UI_GuildFn_CopyMain/StageLst/UI_ItemGuild_CopyMainStage[0]/Btn_Detail", "frames 30", "screen",
+            "click UIRoot/UI_GuildFn_CopyMain/StageLst/UI_ItemGuild_CopyMainStage/Btn_Detail", "frames 30", "screen",
             "frames 150", "click UIRoot/UI_GuildMain/Group_Func/Group_Func_1", "frames 1", "screen",
         });
 

@@ -17,12 +17,21 @@ public sealed class PlayerProcess
     {
         "frames 450",
         "click UIRoot/UI_LoginMain/Btn_LoginByAnonymous",
-        "frames 200",
+        "frames 100",
+        "type UIRoot/UI_Login_Chara_Create/Ipt_Naming Hero1",
+        "click UIRoot/UI_Login_Chara_Create/Btn_FinishRegister",
+        "frames 600",
     };
 
     public static PlayerProcess Play(params string[] commands)
     {
-        var info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Player.dll") + "\"")
+        return PlayWith("", commands);
+    }
+
+    /// <summary>The same, the player started with options (e.g. "--with TestCommand").</summary>
+    public static PlayerProcess PlayWith(string options, params string[] commands)
+    {
+        var info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Player.dll") + "\" " + options)
         {
             RedirectStandardInput = true,
             RedirectStandardOutput = true,

@@ -141,27 +141,29 @@ namespace WelriLix.Business.UI
     {
         public const int UIStateType_Button_Add = 1113;
         public const int UIStateType_Button_Challenge = 1114;
-        public const int UIStateType_Button_JobChange = 1115;
+        // CharaMain shows the Reborn group while a profession change is next and the JobChange group once
+        // the rebirth is next (UIBinderCharaMain.UpdateCharaRebirthOrUpgradeStatus): the career-up and rebirth buttons
+        public const int UIStateType_Button_JobChange = (int)UIHandler.Objs_CharaMain.Btn_Reborn;
         public const int UIStateType_Button_JobChangeName = 1116;
         public const int UIStateType_Button_LVup = 1117;
         public const int UIStateType_Button_LVupName = 1118;
         public const int UIStateType_Button_Private = 1119;
-        public const int UIStateType_Button_Reborn = (int)UIHandler.Objs_CharaMain.Btn_Reborn;
+        public const int UIStateType_Button_Reborn = (int)UIHandler.Objs_CharaMain.Btn_CareerUp;
         public const int UIStateType_Button_RebornName = 1120;
         public const int UIStateType_Button_Replace = 1121;
         public const int UIStateType_Button_ReplaceName = 1122;
         public const int UIStateType_Button_Shield = 1123;
         public const int UIStateType_Button_Skill = 1124;
         public const int UIStateType_Button_SkillName = 1125;
-        public const int UIStateType_Button_Strengthen = 1126;
+        public const int UIStateType_Button_Strengthen = (int)UIHandler.Objs_DetailEquip_Chara.Btn_BreakOut;
         public const int UIStateType_Button_StrengthenName = 1127;
-        public const int UIStateType_Button_StrengthenUp = 1128;
+        public const int UIStateType_Button_StrengthenUp = (int)UIHandler.Objs_DetailEquip_Chara.Btn_LvUp;
         public const int UIStateType_CheckBtnNames = 1129;
         public const int UIStateType_Curpro = 1130;
         public const int UIStateType_Group1 = 1131;
         public const int UIStateType_Group2 = 1132;
         public const int UIStateType_Group3 = 1133;
-        public const int UIStateType_GroupSelect = 1134;
+        public const int UIStateType_GroupSelect = (int)UIHandler.Objs_CharaReborn.Tabs_Up;
         public const int UIStateType_NoJewelPanel = 1135;
         public const int UIStateType_PanelShow = 1136;
         public const int UIStateType_Remind_ChangeEquip = 1137;
@@ -193,20 +195,20 @@ namespace WelriLix.Business.UI
 
     public static class UIItemType
     {
-        public const int UIItemType_CharaPropsPro = 1158;
-        public const int UIItemType_CharacterModel = 1159;
+        public const int UIItemType_CharaPropsPro = (int)UIHandler.Objs_CharaProps.SonItem_CharaInfo;
+        public const int UIItemType_CharacterModel = (int)UIHandler.Objs_CharaMain.SonItem_CharaInfo;
         public const int UIItemType_InDetailJewel = 1160;
-        public const int UIItemType_InfoEquip = 1161;
+        public const int UIItemType_InfoEquip = (int)UIHandler.Objs_DetailEquip_Chara.SonItem_Equip;
         public const int UIItemType_InfoEquipExtraSend = 1162;
         public const int UIItemType_InfoEquipSend = 1163;
         public const int UIItemType_InfoSocialFriend = 1164;
         public const int UIItemType_Item_DetailEquipExtraProp = 1165;
         public const int UIItemType_Item_DetailEquipJewelProp = 1166;
-        public const int UIItemType_Item_JobInfo = 1167;
+        public const int UIItemType_Item_JobInfo = (int)UIHandler.Objs_CharaProfUp.SonItem_CharaInfo;
         public const int UIItemType_Item_TaskInfo = 1168;
-        public const int UIItemType_JobLv_1 = 1169;
-        public const int UIItemType_JobLv_2 = 1170;
-        public const int UIItemType_JobLv_3 = 1171;
+        public const int UIItemType_JobLv_1 = (int)UIHandler.Objs_CharaProfUp.Lst_Profs_3;
+        public const int UIItemType_JobLv_2 = (int)UIHandler.Objs_CharaProfUp.Lst_Profs_2;
+        public const int UIItemType_JobLv_3 = (int)UIHandler.Objs_CharaProfUp.Lst_Profs_1;
     }
 
     public static class UIImageType
@@ -399,8 +401,8 @@ namespace WelriLix.Business.UI
 
     public enum Btn
     {
-        Btn_Back = 1254,
-        Btn_LevelUp = 1255,
+        Btn_Back = (int)UIHandler.Objs_SkillRune.Btn_Close,
+        Btn_LevelUp = (int)UIHandler.Objs_ItemSkill.Btn_Upgrade,
         Btn_NotEnough = 1256,
         Btn_Star = 1257,
         Btn_UnLock = 1258,
@@ -409,10 +411,10 @@ namespace WelriLix.Business.UI
 
     public enum UIInfo
     {
-        UIBinderItemSkillInfo = 1259,
-        UIBinderItemSkillInfo_t = 1260,
-        UIBinderItemSkillRune_t = 1261,
-        UIBinderItemSkillSmall_t = 1262,
+        UIBinderItemSkillInfo = (int)UIHandler.Objs_ItemSkill.Con_SonSkillInfo,
+        UIBinderItemSkillInfo_t = (int)UIHandler.Objs_ItemSkillSlot.Con_SonSkillInfo,
+        UIBinderItemSkillRune_t = (int)UIHandler.Objs_SkillRune.Lst_Runes,
+        UIBinderItemSkillSmall_t = (int)UIHandler.Objs_SkillRune.Lst_Skills,
     }
 
     public enum Ani
@@ -498,9 +500,9 @@ namespace WelriLix.Business.UI
 
     public enum enUIBinder_CharaInfoInCharaMain
     {
-        BaiscPropsLst = 1305,
-        Chara = 1306,
-        EquipsLst = 1307,
+        BaiscPropsLst = (int)UIHandler.Objs_ItemCharaInfoInCharaMain.Lst_BasicProps,
+        Chara = (int)UIHandler.Objs_ItemCharaInfoInCharaMain.RImg_Chara3DModule,
+        EquipsLst = (int)UIHandler.Objs_ItemCharaInfoInCharaMain.Lst_EquipSlots,
     }
 
     public static class UIPComn

@@ -276,7 +276,7 @@ namespace WelriLix.Module.UI
         {
             var go = Obj(objId);
             if (go == null) return;
-            // the binder shows its state; the toggle's action runs only on the player's click
+            // the binder shows the value; only the player's click raises the toggle's event
             UIHolder.GetOrAdd<Toggle>(go).SetIsOnWithoutNotify(isOn);
         }
 

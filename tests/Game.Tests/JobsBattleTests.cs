@@ -1,0 +1,285 @@
+using System;
+using System.Linq;
+using GameSystem;
+using GameSystem.ItemSystem;
+using GameSystem.SkillSystem;
+using UnityEngine;
+using UnityEngine.Headless;
+using Xunit;
+
+/// <summary>The battle jobs played from the start as a person types them, and the gameplay systems through their public calls.</summary>
+public class JobsBattleTests
+{
+    const string Town = "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0";
+    const string CutsceneNext = "click UIRoot/root_Cutscene/UI_Module_Cutscene/Btn_Next";
+
+    static PlayerProcess Play(params string[] commands)
+    {
+        return PlayerProcess.Play(PlayerProcess.ToLobby.Concat(commands).ToArray());
+    }
+
+    [Fact]
+    public void IdleBattleFightsWavesAndTheBossThenGoesOnToTheNextStage()
+    {
+        var run = Play("frames 30", "click UIRoot/UI_BattleMain/Lst_Skill/UI_ItemSkill_Battle", "frames 5", "screen",
+            // the stage's story comes first, then the boss button
+            "click UIRoot/UI_BattleMain/ButtonCutscene", "frames 90", CutsceneNext, "frames 90", CutsceneNext, "frames 60",
+            "click UIRoot/UI_BattleMain/ButtonFightBoss", "frames 900", "click UIRoot/UI_AwardBattle/Con_Award/Btn_NextBattle", "frames 300", "screen");
+
+        // The pressed skill button shows the skill's cooldown.
+        Assert.Contains("Txt_Time  \"", run.Out);
+        Assert.Contains("POST /StartBattle.php stage_id=101001 is_boss=0", run.Log);
+        Assert.Contains("POST /EndBattle.php stage_id=101001 result=1", run.Log);
+        Assert.Contains("POST /StartBattle.php stage_id=101001 is_boss=1", run.Log);
+        Assert.Contains("POST /StartBattle.php stage_id=101002 is_boss=0", run.Log);
+        Assert.Contains("Txt_LevelName  \"Forest 2\"", run.Out);
+    }
+
+    // The arena pauses between seasons on Monday from 0 to 5 o'clock; its runs set the server's clock to a Wednesday noon.
+    static PlayerProcess PlayInTheArena(params string[] commands)
+    {
+        Environment.SetEnvironmentVariable("GAME_SERVER_TIME", "2026-12-16 12:00:00");
+        try
+        {
+            return Play(new[] { Town, "frames 30", "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#3/Btn_Check", "frames 60" }
+                .Concat(commands).ToArray());
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("GAME_SERVER_TIME", null);
+        }
+    }
+
+    [Fact]
+    public void ArenaListsTheOpponentsAndFightsTheChosenOne()
+    {
+        var run = PlayInTheArena("screen", "click UIRoot/UI_Map_ArenaMain/Con_Map_Arena/Con_Detail/Lst_OppentInfo/UI_ItemCharaInfo_InMapArena#2/Btn_Challenge",
+            "frames 300", "screen", "frames 450", "screen");
+
+        Assert.Contains("POST /ArenaGetMatch.php", run.Log);
+        Assert.Contains("\"Borin\"", run.Out);
+        Assert.Contains("POST /StartBattle.php stage_id=400001 is_boss=0 battle_arg=ArenaStart,2", run.Log);
+        Assert.Contains("Txt_LevelName  \"Arena\"", run.Out);
+        // The new level-1 hero loses to the level-9 mage.
+        Assert.Contains("POST /EndBattle.php stage_id=400001 result=2", run.Log);
+        // The loss is followed by the hint to grow stronger.
+        Assert.Contains("Txt_Notify1  \"Grow stronger to win\"", run.Out);
+    }
+
+    [Fact]
+    public void ArenaShopSellsARuneForArenaCoinsAndRefusesWhatTheyDoNotCover()
+    {
+        const string Skills = "UIRoot/UI_Map_ArenaMain/Con_ArenaShop/Lst_Skills/UI_ItemSkill_InArenaShop";
+        const string Buy = "/Con_SonUnFoldSkill/Lst_Runes/UI_ItemRune_InArenaShop/Btn_Buy";
+        const string Confirm = "click UIRoot/UI_CheckCostDialog/Btn_Confirm";
+        // A new character has 150 arena coins; a rune costs 100.
+        var run = PlayInTheArena("click UIRoot/UI_Map_ArenaMain/Tab_Menu/Tab_Menu_4", "frames 10",
+            "click " + Skills + Buy, "frames 5", Confirm, "frames 30", "screen", "click " + Skills + "#2" + Buy, "frames 5", Confirm, "frames 2", "screen");
+
+        Assert.Equal(1, run.Log.Split("POST /ArenaBuyRuneReel.php").Length - 1);
+        Assert.Contains("POST /ArenaBuyRuneReel.php ladder_shop_id=101", run.Log);
+        Assert.Contains("Txt_Own  \"Runes owned: 1/1\"", run.Out);
+        Assert.Contains("Txt_ArenaCurrcyOwnCount  \"50\"", run.Out);
+        Assert.Contains("Txt_Str  \"Not enough arena coins\"", run.Out);
+    }
+
+    [Fact]
+    public void SkyTowerFloorsStageIsChallengedAsABossFight()
+    {
+        var run = Play(Town, "frames 30", "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#2/Btn_Check", "frames 60",
+            "click UIRoot/UI_TowerMain/Obj_3/UI_ItemTowerAllFloor/Lst_Floor/UI_ItemTowerFloor/Btn_Check", "frames 30",
+            "click UIRoot/UI_TowerMain/Obj_6/Evt_1", "frames 30", "screen",
+            "click UIRoot/UI_TowerFloor/Lst_TowerStages/UI_ItemTowerStageDetail/Btn_Challenge", "frames 300", "screen", "frames 600");
+
+        Assert.Contains("Txt_BossName  \"Sky tower 4 boss\"", run.Out);
+        Assert.Contains("Txt_LevelName  \"Sky tower 4\"", run.Out);
+        Assert.Contains("POST /EndBattle.php stage_id=202001", run.Log);
+    }
+
+    // ---- the gameplay systems, through the calls the game makes ----
+
+    static Actor Spawn(int templateId, Alignment side, float x)
+    {
+        Actor actor = ActorManager.Instance.CreateMonsterByTemplateId(templateId);
+        actor.Chara.ActorAlignment = side;
+        actor.Init();
+        actor.transform.position = new Vector3(x, 0, 0);
+        return actor;
+    }
+
+    static float Health(Character chara)
+    {
+        return chara.Stats.GetStat<ActorVital>(ActorStatType.Health).CurrentValue;
+    }
+
+    static Skill Skill(int id, Character caster)
+    {
+        Skill skill = SkillManager.CreateSkill(id);
+        skill.Caster = caster;
+        return skill;
+    }
+
+    // A physical hit of the given value by the caster's normal attack, through the damage calculation.
+    static void Strike(Character caster, Character target, int value)
+    {
+        SkillDamage damage = ObjectPool<SkillDamage>.GetInstance().GetObjectFromPool();
+        damage.DamageType = SkillDamageType.Physical;
+        damage.BaseValue = value;
+        SkillCalculator.Instance.StartCalculate(Skill(1, caster), damage, target);
+    }
+
+    [Fact]
+    public void SkillCastStrikesAfterItsWindUpAndWaitsOutItsCooldown()
+    {
+        GameWorld.Reset();
+        Actor hero = Spawn(1, Alignment.Player, 0);
+        Actor mob = Spawn(101, Alignment.Monster, 1.5f);
+        Engine.Step();
+        float full = Health(mob.Chara);
+
+        SkillManager.CreateSkill(1101).Cast(hero.Chara, mob.Chara);
+        Engine.Run(5);
+        Assert.Equal(full, Health(mob.Chara));
+        Engine.Run(10);
+        // Slash strikes for 1.5 x attack power after 0.3 s and puts Battle fury on its caster.
+        Assert.InRange(full - Health(mob.Chara), 35, 50);
+        Assert.NotNull(hero.Chara.Buffs.GetBuff(101));
+        Assert.False(Skill(1101, hero.Chara).CheckCoolDown());
+        Engine.Run(30 * 4);
+        Assert.True(Skill(1101, hero.Chara).CheckCoolDown());
+    }
+
+    [Fact]
+    public void CharacterTemplateEquipsEachOfItsSkills()
+    {
+        GameWorld.Reset();
+        var template = new CharacterAsset();
+        template.CopyFrom(CharacterDatabase.Instance.GetById(1));
+        template.Skills.Add(1101);
+
+        var bag = (EquipableSkillBag)new Character(template).SkillMgr.GetSkillBag(SkillCollectionType.PVESkillBag);
+
+        Assert.Equal(new[] { 1, 1101 }, bag.Skills.Select(s => s.Id));
+    }
+
+    [Fact]
+    public void StunStopsCastingUntilItWearsOffAndACriticalHitDoublesTheDamage()
+    {
+        GameWorld.Reset();
+        Character hero = new Character(CharacterDatabase.Instance.GetById(1)) { ActorAlignment = Alignment.Player };
+        Character mob = new Character(CharacterDatabase.Instance.GetById(101)) { ActorAlignment = Alignment.Monster };
+        Buff stun = SkillManager.CreateBuff(102);
+        stun.Caster = hero;
+        stun.Owner = mob;
+
+        mob.Buffs.AddBuff(stun);
+        Assert.False(Skill(9001, mob).CheckConditions());
+        Engine.Run(30 * 3);
+        Assert.True(Skill(9001, mob).CheckConditions());
+
+        hero.Stats.CreateOrGetStat(ActorStatType.CriticalRate).StatBaseValue = 1;
+        hero.Stats.CreateOrGetStat(ActorStatType.CriticalDamage).StatBaseValue = 1;
+        mob.Stats.CreateOrGetStat(ActorStatType.DodgeRate).StatBaseValue = 0;
+        mob.Stats.CreateOrGetStat(ActorStatType.ParryRate).StatBaseValue = 0;
+        mob.Stats.CreateOrGetStat(ActorStatType.DamageReduce).StatBaseValue = 0;
+        float full = Health(mob);
+        Strike(hero, mob, 20);
+        // 20 doubled, give or take 5%.
+        Assert.InRange(full - Health(mob), 38, 42);
+    }
+
+    [Fact]
+    public void AutoBattleAiClosesInOnAnEnemyAndAttacksUntilItFalls()
+    {
+        GameWorld.Reset();
+        Actor hero = Spawn(1, Alignment.Player, 0);
+        Actor mob = Spawn(101, Alignment.Monster, 6);
+        Engine.Step();
+
+        hero.Chara.AI.Run();
+        hero.aiNaviAgent.Enable();
+        Engine.Run(30);
+        Assert.Same(mob.Chara, ((AISystem.AI_Normal)hero.Chara.AI).Target);
+        Assert.True(hero.transform.position.x > 3, "the hero did not close in");
+        Assert.True(Engine.RunUntil(() => mob.Chara.IsDead(), 30 * 10), "the enemy did not fall");
+        Engine.Run(30);
+        Assert.Null(((AISystem.AI_Normal)hero.Chara.AI).Target);
+    }
+
+    [Fact]
+    public void NavigationAgentWalksToItsTargetAndStandsWhileStopped()
+    {
+        GameWorld.Reset();
+        AINaviationAgent nav = Spawn(1, Alignment.Player, 0).aiNaviAgent;
+        Engine.Step();
+
+        nav.SetTarget(new Vector3(10, 0, 0));
+        Engine.Run(15);
+        Assert.True(nav.IsMoving());
+        nav.Stop(this);
+        Vector3 stoppedAt = nav.transform.position;
+        Engine.Run(30);
+        Assert.Equal(stoppedAt, nav.transform.position);
+        nav.SetTarget(new Vector3(10, 0, 0));
+        Assert.True(Engine.RunUntil(() => nav.HasReachedDestination(), 30 * 5));
+        Assert.InRange(nav.transform.position.x, 10 - nav.StoppingDistance - 0.1f, 10);
+
+        // The walkability grid over a floor with a rock on it.
+        var floor = new GameObject("Floor") { layer = LayerMask.NameToLayer("Walkable") };
+        floor.AddComponent<BoxCollider>();
+        floor.transform.localScale = new Vector3(20, 1, 20);
+        floor.transform.position = new Vector3(0, -0.5f, 0);
+        var rock = new GameObject("Rock") { layer = LayerMask.NameToLayer("Unwalkable") };
+        rock.AddComponent<BoxCollider>();
+        rock.transform.position = new Vector3(4, 0, 0);
+        var grid = new GameObject("Grid").AddComponent<PathGrid>();
+        grid.gridSize = new Vector2(20, 20);
+        grid.walkableMask = LayerMask.GetMask("Walkable");
+        grid.unwalkableMask = LayerMask.GetMask("Unwalkable");
+        Engine.Step();
+        Assert.True(grid.GetNodeFromPosition(Vector3.zero).walkable);
+        Assert.False(grid.GetNodeFromPosition(new Vector3(4, 0, 0)).walkable);
+    }
+
+    [Fact]
+    public void WornEquipmentAddsItsMainAttributeOnceAndTakesItOff()
+    {
+        GameWorld.Reset();
+        PrototypeStorage.Instance.dict_item_config[110101] = new item_config { id = 110101, name = "Warrior Weapon", rare = 2, level = 5, item_type = 1 };
+        PrototypeStorage.Instance.dict_equip_config[110101] = new equip_config { id = 110101, part = 1, career = 1, attrib_type = (int)ActorStatType.Health, attrib = 10 };
+        ItemDatabase.Instance.UpdateByPrototype();
+        var weapon = (Equipment)ItemManager.Instance.CreateItem(110101);
+        var hero = new Character(CharacterDatabase.Instance.GetById(1));
+        ActorStat health = hero.Stats.CreateOrGetStat(ActorStatType.Health);
+        float bare = health.StatValue;
+
+        hero.Equip(weapon);
+        hero.CalculateEquipment(true);
+        Assert.Equal(bare + 10, health.StatValue);
+        hero.UnEquip(weapon.Slot);
+        Assert.Equal(bare, health.StatValue);
+    }
+
+    [Fact]
+    public void StageObjectivesCountThePlayersKillsAndPooledObjectsComeBack()
+    {
+        GameWorld.Reset();
+        Actor hero = Spawn(1, Alignment.Player, 0);
+        Actor[] mobs = { Spawn(101, Alignment.Monster, 1), Spawn(101, Alignment.Monster, 1), Spawn(101, Alignment.Monster, 1) };
+        ((Monster)mobs[2].Chara).BossId = 7;
+        var kills = new StgObjKillMonster(2);
+        var boss = new StgObjKillBoss(7);
+
+        Strike(hero.Chara, mobs[0].Chara, 1000);
+        Strike(hero.Chara, mobs[1].Chara, 1000);
+        Assert.Equal(2, kills.Progress);
+        Assert.True(kills.Completed);
+        Assert.False(boss.Completed);
+        Strike(hero.Chara, mobs[2].Chara, 1000);
+        Assert.True(boss.Completed);
+
+        GameObject pooled = ObjectPool.GetPooledObject("DummyObject");
+        ObjectPool.ReturnObjectToPool(pooled);
+        Assert.Same(pooled, ObjectPool.GetPooledObject("DummyObject"));
+    }
+}
