@@ -89,6 +89,18 @@ public class JobsSocialTests
     }
 
     [Fact]
+    public void NextStageStartsWithTheHerosSpeechBubble()
+    {
+        var run = Play(ToTheBoss.Concat(new[]
+        {
+            "click UIRoot/UI_BattleMain/ButtonFightBoss", "frames 900", "click UIRoot/UI_AwardBattle/Con_Award/Btn_NextBattle", "frames 240", "screen",
+        }).ToArray());
+
+        // balloon_config 1: the hero's line when a stage starts, over his head for two seconds.
+        Assert.Contains("UI_HudText_Bubble  \"Here we go!\"", Screens(run)[1]);
+    }
+
+    [Fact]
     public void FriendsListGiftsRequestsUpToTheLimitAndDelete()
     {
         string requests = Friends + "/con_MyFriendApply/Lst_MyFriendApply/UI_ItemFriendApply/Btn_Accept";
