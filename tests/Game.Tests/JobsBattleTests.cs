@@ -13,15 +13,10 @@ public class JobsBattleTests
     const string Town = "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0";
     const string CutsceneNext = "click UIRoot/root_Cutscene/UI_Module_Cutscene/Btn_Next";
 
-    static PlayerProcess Play(params string[] commands)
-    {
-        return PlayerProcess.Play(PlayerProcess.ToLobby.Concat(commands).ToArray());
-    }
-
     [Fact]
     public void IdleBattleFightsWavesAndTheBossThenGoesOnToTheNextStage()
     {
-        var run = Play("frames 30", "click UIRoot/UI_BattleMain/Lst_Skill/UI_ItemSkill_Battle", "frames 5", "screen",
+        var run = PlayerProcess.FromLobby("frames 30", "click UIRoot/UI_BattleMain/Lst_Skill/UI_ItemSkill_Battle", "frames 5", "screen",
             // the stage's story comes first, then the boss button
             "click UIRoot/UI_BattleMain/ButtonCutscene", "frames 90", CutsceneNext, "frames 90", CutsceneNext, "frames 60",
             "click UIRoot/UI_BattleMain/ButtonFightBoss", "frames 900", "click UIRoot/UI_AwardBattle/Con_Award/Btn_NextBattle", "frames 300", "screen");
@@ -41,7 +36,7 @@ public class JobsBattleTests
         Environment.SetEnvironmentVariable("GAME_SERVER_TIME", "2026-12-16 12:00:00");
         try
         {
-            return Play(new[] { Town, "frames 30", "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#3/Btn_Check", "frames 60" }
+            return PlayerProcess.FromLobby(new[] { Town, "frames 30", "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#3/Btn_Check", "frames 60" }
                 .Concat(commands).ToArray());
         }
         finally
@@ -86,7 +81,7 @@ public class JobsBattleTests
     [Fact]
     public void SkyTowerFloorsStageIsChallengedAsABossFight()
     {
-        var run = Play(Town, "frames 30", "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#2/Btn_Check", "frames 60",
+        var run = PlayerProcess.FromLobby(Town, "frames 30", "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#2/Btn_Check", "frames 60",
             "click UIRoot/UI_TowerMain/Obj_3/UI_ItemTowerAllFloor/Lst_Floor/UI_ItemTowerFloor/Btn_Check", "frames 30",
             "click UIRoot/UI_TowerMain/Obj_6/Evt_1", "frames 30", "screen",
             "click UIRoot/UI_TowerFloor/Lst_TowerStages/UI_ItemTowerStageDetail/Btn_Challenge", "frames 300", "screen", "frames 600");

@@ -10,20 +10,10 @@ public class JobsLobbyTests
 {
     const string MajorTab = "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0";
 
-    static PlayerProcess Play(params string[] commands)
-    {
-        return PlayerProcess.Play(PlayerProcess.ToLobby.Concat(commands).ToArray());
-    }
-
-    static int Count(string text, string part)
-    {
-        return Regex.Matches(text, Regex.Escape(part)).Count;
-    }
-
     [Fact]
     public void LobbyMajorTabShowsTheTownMenusAndOneOpensItsScreen()
     {
-        var run = Play(MajorTab, "frames 30", "screen",
+        var run = PlayerProcess.FromLobby(MajorTab, "frames 30", "screen",
             "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#8/Btn_Check", "frames 30", "screen", "key Escape", "frames 30", "screen");
 
         Assert.Contains("UI_MajorMain", run.Out);
@@ -40,7 +30,7 @@ public class JobsLobbyTests
     [Fact]
     public void StageMapShowsTheStageAndIdleSettingsSaveTheirToggles()
     {
-        var run = Play("click UIRoot/UI_BattleMain/SonGeneral_ComnLeft/Btn_PVE", "frames 30",
+        var run = PlayerProcess.FromLobby("click UIRoot/UI_BattleMain/SonGeneral_ComnLeft/Btn_PVE", "frames 30",
             "click UIRoot/UI_PVEMain/Lst_Chapter/UI_ItemPVECharpter/Lst_StageChapter1/UI_ItemStageInfo/Btn_Level", "frames 30", "screen",
             "click UIRoot/UI_LevelInfo/Btn_Close", "click UIRoot/UI_PVEMain/Btn_Close", "frames 5",
             "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_2", "frames 5",
@@ -59,7 +49,7 @@ public class JobsLobbyTests
     {
         const string Boss = "click UIRoot/UI_BattleMain/ButtonFightBoss", Next = "click UIRoot/UI_AwardBattle/Con_Award/Btn_NextBattle";
         const string Cutscene = "click UIRoot/root_Cutscene/UI_Module_Cutscene/Btn_Next";
-        var run = Play("frames 30", "click UIRoot/UI_BattleMain/ButtonCutscene", "frames 90", Cutscene, "frames 90", Cutscene, "frames 60",
+        var run = PlayerProcess.FromLobby("frames 30", "click UIRoot/UI_BattleMain/ButtonCutscene", "frames 90", Cutscene, "frames 90", Cutscene, "frames 60",
             Boss, "frames 900", "screen", Next, "frames 300", Boss, "frames 900", Next, "frames 100",
             // stages 1 and 2 beaten: the first chapter's three stories are unlocked, and its reward
             MajorTab, "frames 30", "click UIRoot/UI_MajorMain/Btn_Story", "frames 30",
@@ -80,7 +70,7 @@ public class JobsLobbyTests
     [Fact]
     public void QuickBattleShowsTheOfflineIncome()
     {
-        var run = Play("click UIRoot/UI_BattleMain/SonGeneral_ComnLeft/Btn_QuickBattle", "frames 10", "screen",
+        var run = PlayerProcess.FromLobby("click UIRoot/UI_BattleMain/SonGeneral_ComnLeft/Btn_QuickBattle", "frames 10", "screen",
             "click UIRoot/UI_QuickBattle/Btn_QuickBattle", "frames 30", "screen");
 
         Assert.Contains("Txt_Num  \"10\"", run.Out);
@@ -93,7 +83,7 @@ public class JobsLobbyTests
     [Fact]
     public void RankingListsThePlayersAndOpensOnesDetail()
     {
-        var run = Play(MajorTab, "frames 30", "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_1", "frames 30", "screen",
+        var run = PlayerProcess.FromLobby(MajorTab, "frames 30", "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_1", "frames 30", "screen",
             "click UIRoot/UI_RankMain/Con_FightRank/Lst_FightRank/UI_ItemCharaDetail1#2/Btn_Avar", "frames 30", "screen",
             "click UIRoot/UI_RankMain/Btn_MyRank", "frames 30", "screen");
 
@@ -109,20 +99,20 @@ public class JobsLobbyTests
     [Fact]
     public void StoryRecordsTheUnlockedStoryOnceOnly()
     {
-        var run = Play(MajorTab, "frames 30", "click UIRoot/UI_MajorMain/Btn_Story", "frames 30", "screen",
+        var run = PlayerProcess.FromLobby(MajorTab, "frames 30", "click UIRoot/UI_MajorMain/Btn_Story", "frames 30", "screen",
             "click UIRoot/UI_StoryMain/Btn_Close", "frames 5", "click UIRoot/UI_MajorMain/Btn_Story", "frames 30");
 
         Assert.Contains("UI_StoryMain", run.Out);
         Assert.Contains("Txt_Name  \"Diamond\"", run.Out);
         // Stage progress 1 unlocks story 11; once the server holds it, reopening sends nothing.
-        Assert.Equal(1, Count(run.Log, "POST /StoryComplete.php id_str=11,"));
+        Assert.Equal(1, PlayerProcess.Count(run.Log, "POST /StoryComplete.php id_str=11,"));
     }
 
     [Fact]
     public void CutscenePlaysItsLinesAndItsRewardShowsAsATip()
     {
         const string Next = "click UIRoot/root_Cutscene/UI_Module_Cutscene/Btn_Next";
-        var run = Play("click UIRoot/UI_BattleMain/ButtonCutscene", "frames 90", "screen", Next, "frames 90", "screen", Next, "frames 5", "screen");
+        var run = PlayerProcess.FromLobby("click UIRoot/UI_BattleMain/ButtonCutscene", "frames 90", "screen", Next, "frames 90", "screen", Next, "frames 5", "screen");
 
         Assert.Contains("Txt_Desc  \"Monsters are coming from the forest.\"", run.Out);
         Assert.Contains("Txt_Desc  \"Go and stop them, hero!\"", run.Out);

@@ -5,10 +5,6 @@ using Xunit;
 // The social jobs as the player runs them from the lobby: chat, the tutorial guide, friends, guild.
 public class JobsSocialTests
 {
-    static PlayerProcess Play(params string[] commands) => PlayerProcess.Play(PlayerProcess.ToLobby.Concat(commands).ToArray());
-
-    static int Count(string text, string part) => Regex.Matches(text, Regex.Escape(part)).Count;
-
     // What each "screen" printed: element i is the i-th screen (and the commands' output after it).
     static string[] Screens(PlayerProcess run) => run.Out.Split("\nUIRoot\n");
 
@@ -27,7 +23,7 @@ public class JobsSocialTests
     [Fact]
     public void ChatSendsALineToTheRoomAndMovesToAnotherRoom()
     {
-        var run = Play(OpenChat.Concat(new[]
+        var run = PlayerProcess.FromLobby(OpenChat.Concat(new[]
         {
             "type " + Chat + "/Con_Input/Input_Field hello-all", "click " + Chat + "/Con_Input/Btn_SendOut", "frames 30", "screen",
             "click " + Chat + "/Con_WorldChat/Btn_SelectRoom", "frames 10",
@@ -43,14 +39,14 @@ public class JobsSocialTests
     [Fact]
     public void ChatRefusesALineWithinTheSpeakCooldown()
     {
-        var run = Play(OpenChat.Concat(new[]
+        var run = PlayerProcess.FromLobby(OpenChat.Concat(new[]
         {
             "type " + Chat + "/Con_Input/Input_Field one", "click " + Chat + "/Con_Input/Btn_SendOut", "frames 10",
             "type " + Chat + "/Con_Input/Input_Field two", "click " + Chat + "/Con_Input/Btn_SendOut", "frames 10",
             "click " + Chat + "/Btn_Short", "frames 5", "click UIRoot/UI_BattleMain/Btn_ExpandShortChat", "frames 5", "screen",
         }).ToArray());
 
-        Assert.Equal(1, Count(run.Log, "CHAT say"));
+        Assert.Equal(1, PlayerProcess.Count(run.Log, "CHAT say"));
         Assert.Contains("Txt_SystemMess  \"speak too fast\"", run.Out);
     }
 
@@ -64,7 +60,7 @@ public class JobsSocialTests
     [Fact]
     public void GuideWelcomesThenPointsAtTheBossAndCompletesEachGroup()
     {
-        var run = Play(new[] { "screen" }.Concat(ToTheBoss).Concat(new[] { "screen", "click UIRoot/UI_BattleMain/ButtonFightBoss", "frames 30", "screen" }).ToArray());
+        var run = PlayerProcess.FromLobby(new[] { "screen" }.Concat(ToTheBoss).Concat(new[] { "screen", "click UIRoot/UI_BattleMain/ButtonFightBoss", "frames 30", "screen" }).ToArray());
 
         var screens = Screens(run);
         Assert.Contains("\"Welcome, hero! Your warrior fights the monsters by himself.\"", screens[1]);
@@ -78,7 +74,7 @@ public class JobsSocialTests
     [Fact]
     public void GuideSkipButtonComesAfterItsTimeAndSkipsTheStep()
     {
-        var run = Play(ToTheBoss.Concat(new[] { "screen", "frames 160", "screen", "click Guide/ForcePassBtn", "frames 5", "screen" }).ToArray());
+        var run = PlayerProcess.FromLobby(ToTheBoss.Concat(new[] { "screen", "frames 160", "screen", "click Guide/ForcePassBtn", "frames 5", "screen" }).ToArray());
 
         var screens = Screens(run);
         Assert.Contains("The boss is here", screens[1]);
@@ -91,7 +87,7 @@ public class JobsSocialTests
     [Fact]
     public void NextStageStartsWithTheHerosSpeechBubble()
     {
-        var run = Play(ToTheBoss.Concat(new[]
+        var run = PlayerProcess.FromLobby(ToTheBoss.Concat(new[]
         {
             "click UIRoot/UI_BattleMain/ButtonFightBoss", "frames 900", "click UIRoot/UI_AwardBattle/Con_Award/Btn_NextBattle", "frames 240", "screen",
         }).ToArray());
@@ -104,7 +100,7 @@ public class JobsSocialTests
     public void FriendsListGiftsRequestsUpToTheLimitAndDelete()
     {
         string requests = Friends + "/con_MyFriendApply/Lst_MyFriendApply/UI_ItemFriendApply/Btn_Accept";
-        var run = Play(OpenFriends.Concat(new[]
+        var run = PlayerProcess.FromLobby(OpenFriends.Concat(new[]
         {
             "click " + Friends + "/Con_MyFriend/Lst_MyFriends/UI_ItemFriend/Btn_SayHello", "frames 30", "screen",
             "click " + Friends + "/Tabs_Menu/Tabs_Menu_1", "frames 10",
@@ -122,7 +118,7 @@ public class JobsSocialTests
         Assert.Contains("\"Hellos left: 4  Gifts left: 1\"", run.Out);
         Assert.Contains("POST /FriendReceiveGift.php friend_id=20001 gift_type=1 ", run.Log);
         // Cato is accepted; Borin's request finds the list full (friend_max 2) and is not sent.
-        Assert.Equal(1, Count(run.Log, "POST /FriendAccept.php"));
+        Assert.Equal(1, PlayerProcess.Count(run.Log, "POST /FriendAccept.php"));
         Assert.Contains("POST /FriendAccept.php friends_info_id=20003 agree=1 ", run.Log);
         var screens = Screens(run);
         Assert.Contains("Txt_Des  \"Your friend list is full\"", screens[2]);
@@ -136,7 +132,7 @@ public class JobsSocialTests
     [Fact]
     public void FriendsSearchAndApplyBlockFromThePlayerCardAndBorrowAPet()
     {
-        var run = Play(OpenFriends.Concat(new[]
+        var run = PlayerProcess.FromLobby(OpenFriends.Concat(new[]
         {
             "click " + Friends + "/Con_MyFriend/Btn_Add", "frames 30",
             "type UIRoot/UI_AddFriend/Imput_UserNameOrId Cato", "click UIRoot/UI_AddFriend/Btn_Search", "frames 30", "screen",
@@ -162,7 +158,7 @@ public class JobsSocialTests
     [Fact]
     public void GuildJoinThenMembersPrayerScienceShopDonationDungeon()
     {
-        var run = Play(new[]
+        var run = PlayerProcess.FromLobby(new[]
         {
             "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0", "frames 30", Guild, "frames 30",
             "click UIRoot/UI_GuildNo_Main/Lst_Guild/UI_ItemGuildInfo_GuildNo_Apply/Btn_apply", "frames 30",
@@ -192,7 +188,7 @@ public class JobsSocialTests
         Assert.DoesNotContain("Btn_Pray  [click", screens[2]);
         Assert.Contains("POST /GuildTechUnlock.php skill_id=2 ", run.Log);
         // 500 contribution buys one 300 item; the second finds 200 left and is refused.
-        Assert.Equal(1, Count(run.Log, "POST /GuildShopBuy.php"));
+        Assert.Equal(1, PlayerProcess.Count(run.Log, "POST /GuildShopBuy.php"));
         Assert.Contains("\"Not enough contribution\"", screens[3]);
         Assert.Contains("POST /GuildDonateSend.php request_id=1 num=1 ", run.Log);
         Assert.Contains("Txt_Percentage  \"3/10\"", screens[4]);
@@ -205,7 +201,7 @@ public class JobsSocialTests
     [Fact]
     public void GuildSearchFindsByNameAndCreatingNeedsTheDiamonds()
     {
-        var run = Play(new[]
+        var run = PlayerProcess.FromLobby(new[]
         {
             "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0", "frames 30", Guild, "frames 30",
             "type UIRoot/UI_GuildNo_Main/Ipt_Search Wolves", "click UIRoot/UI_GuildNo_Main/Btn_Search", "frames 30", "screen",

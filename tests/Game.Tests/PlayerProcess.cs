@@ -23,6 +23,12 @@ public sealed class PlayerProcess
         "frames 600",
     };
 
+    /// <summary>Plays the commands after those that take a new player to the lobby.</summary>
+    public static PlayerProcess FromLobby(params string[] commands) => Play(ToLobby.Concat(commands).ToArray());
+
+    /// <summary>How many times the part stands in the text.</summary>
+    public static int Count(string text, string part) => System.Text.RegularExpressions.Regex.Matches(text, System.Text.RegularExpressions.Regex.Escape(part)).Count;
+
     public static PlayerProcess Play(params string[] commands)
     {
         return PlayWith("", commands);
