@@ -19,25 +19,18 @@ namespace WelriLix.Business.UI
         /// </summary>
         public static void SetAnimation4StoryShow(this SkeletonGraphic spine, int track, string anim, bool loop, float delay, string nextAnim, float showTime)
         {
-            spine.OnClearAll();
-            string key = Key(spine);
-            TimeWatcher.instance.AddWatcher(key + "_Delay", (uint)(delay * 1000f), false, () =>
-            {
-                TimeWatcher.instance.RemoveWatcher(key + "_Delay");
-                spine.gameObject.SetActive(true);
-                spine.AnimationState.SetAnimation(track, anim, loop);
-                TimeWatcher.instance.AddWatcher(key, (uint)(showTime * 1000f), false, () =>
-                {
-                    TimeWatcher.instance.RemoveWatcher(key);
-                    spine.AnimationState.SetAnimation(track, nextAnim, true);
-                });
-            });
+            Show(spine, track, anim, loop, delay, showTime, () => spine.AnimationState.SetAnimation(track, nextAnim, true));
         }
 
         /// <summary>
         /// After delay the object shows and plays anim; showTime later it hides.
         /// </summary>
         public static void SetAnimation4StoryShow4Hide(this SkeletonGraphic spine, int track, string anim, bool loop, float delay, float showTime)
+        {
+            Show(spine, track, anim, loop, delay, showTime, () => spine.gameObject.SetActive(false));
+        }
+
+        static void Show(SkeletonGraphic spine, int track, string anim, bool loop, float delay, float showTime, System.Action then)
         {
             spine.OnClearAll();
             string key = Key(spine);
@@ -49,7 +42,7 @@ namespace WelriLix.Business.UI
                 TimeWatcher.instance.AddWatcher(key, (uint)(showTime * 1000f), false, () =>
                 {
                     TimeWatcher.instance.RemoveWatcher(key);
-                    spine.gameObject.SetActive(false);
+                    then();
                 });
             });
         }
