@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: scenes by name; a load brings in the prefab Resources/Scenes/<name> when one stands there (else the scene is empty), a Single load destroys what is not DontDestroyOnLoad;
-// sceneLoaded tells the host, which may build the scene's objects.
+// Stand-in for the Unity engine: scenes by name; loading gives an empty scene (scenes are not written), a Single load destroys what is not DontDestroyOnLoad;
+// sceneLoaded tells the host, which may build the scene's objects; unloading a scene destroys the objects it holds.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -46,16 +46,16 @@ namespace UnityEngine.SceneManagement
 
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return Queue(new Scene { m_Name = sceneName }, mode); }
 
-        // The objects each loaded scene brought in, destroyed when it is unloaded.
-        static readonly Dictionary<string, GameObject> s_Contents = new Dictionary<string, GameObject>();
+        // The root objects each loaded scene holds (those made as it loaded), destroyed when it is unloaded.
+        static readonly Dictionary<string, List<GameObject>> s_Contents = new Dictionary<string, List<GameObject>>();
 
         public static AsyncOperation UnloadSceneAsync(string sceneName)
         {
-            GameObject content;
+            List<GameObject> content;
             if (s_Contents.TryGetValue(sceneName, out content))
             {
                 s_Contents.Remove(sceneName);
-                Object.Destroy(content);
+                foreach (var go in content) Object.Destroy(go);
             }
             var op = new AsyncOperation();
             op.Complete();
@@ -86,14 +86,9 @@ namespace UnityEngine.SceneManagement
                     s_Active = item.Key;
                     Time.s_LevelLoadTime = Time.s_Time;
                 }
-                var prefab = Resources.Load<GameObject>("Scenes/" + item.Key.m_Name);
-                if (prefab != null)
-                {
-                    var content = Object.Instantiate(prefab);
-                    content.name = prefab.name;
-                    s_Contents[item.Key.m_Name] = content;
-                }
+                var before = new HashSet<GameObject>(Runtime.LiveObjects());
                 if (sceneLoaded != null) sceneLoaded(item.Key, mode);
+                s_Contents[item.Key.m_Name] = Runtime.LiveObjects().FindAll(go => go.m_Transform.m_Parent == null && !before.Contains(go));
                 item.Value.Complete();
             }
         }
