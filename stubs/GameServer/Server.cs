@@ -284,9 +284,12 @@ namespace GameServer
             var error = _store.Error(protocol, f);
             if (error != null)
                 return new Reply((int)error["code"], (string)error["desc"]);
+            // The temp bag holds what this request yields, and nothing from earlier ones.
+            me.List("temp_bag_info").Clear();
             if (protocol == "StoryComplete")
                 _store.StoryComplete(me, f);
-            string refused = _store.Items(me, protocol, f);
+            string refused = _store.Items(me, protocol, f) ?? _store.Daily(me, protocol, f) ?? _store.Shop(me, protocol, f)
+                ?? _store.Social(me, protocol, f) ?? _store.Battle(me, protocol, f);
             if (refused != null)
                 return new Reply(ErrorRefused, refused);
             _store.Apply(me, protocol, f);

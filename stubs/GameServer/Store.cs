@@ -175,9 +175,6 @@ namespace GameServer
         /// <summary>The "add" rows and "set" fields of the protocol's entry, filled from the request.</summary>
         public void Apply(Character ch, string protocol, Dictionary<string, string> fields)
         {
-            // The temp bag holds what this request yields, and nothing from earlier ones.
-            if (ch.Records.TryGetValue("temp_bag_info", out var temp))
-                temp.Clear();
             foreach (var kv in Protocols.ToList())
             {
                 // "Name?field=value" entries apply only to requests with that field value.
