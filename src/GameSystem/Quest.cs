@@ -322,6 +322,7 @@ namespace GameSystem
             Id = config.id;
             Name = config.name;
             TaskType = config.type;
+            Type = (QuestType)config.type;
             PreQuestId = config.pre_condition_task_id;
             Description = config.task_desc;
             QuestPoint = config.point;

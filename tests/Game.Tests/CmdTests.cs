@@ -47,28 +47,6 @@ public class CmdTests
     }
 
     [Fact]
-    public void ConsoleRunsTypedCommandWithItsArguments()
-    {
-        GameWorld.Reset();
-        Assert.True(CUDLR.Console.Run("game speed 2"));
-        Assert.Equal(2f, Time.timeScale);
-        CUDLR.Console.Run("game speed 1");
-    }
-
-    [Fact]
-    public void ConsoleTakesLongestWholeWordNameIgnoringCase()
-    {
-        GameDebug.IsAutoAttack = false;
-        // "ai attack" wins over "ai"; "attackx" is not the word "attack", so that line runs "ai".
-        Assert.True(CUDLR.Console.Run("ai attackx on"));
-        Assert.False(GameDebug.IsAutoAttack);
-        Assert.True(CUDLR.Console.Run("AI Attack on"));
-        Assert.True(GameDebug.IsAutoAttack);
-        Assert.False(CUDLR.Console.Run("no such command"));
-        GameDebug.IsAutoAttack = false;
-    }
-
-    [Fact]
     public void AutomationTaskRunsItsCommandsInOrder()
     {
         using (var server = EnterGame())

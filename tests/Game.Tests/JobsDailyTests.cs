@@ -129,7 +129,8 @@ public class JobsDailyTests
             "click UIRoot/UI_MissionMain/Btn_ActivityAwardGet", "frames 60", "screen",
         }).ToArray());
 
-        Assert.Contains("POST /CompleteTask.php task_id=1004", run.Log);
+        // A daily mission is claimed with task_type 0.
+        Assert.Contains("POST /CompleteTask.php task_id=1004 task_type=0", run.Log);
         Assert.Contains("POST /CompleteTask.php task_id=1901", run.Log);
         Assert.Contains("Txt_Complete  \"25/100\"", run.Out);
         var money = Money(run);

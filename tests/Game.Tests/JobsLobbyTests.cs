@@ -13,9 +13,14 @@ public class JobsLobbyTests
     [Fact]
     public void LobbyMajorTabShowsTheTownMenusAndOneOpensItsScreen()
     {
-        var run = PlayerProcess.FromLobby(MajorTab, "frames 30", "screen",
+        var run = PlayerProcess.FromLobby("key Escape", "frames 30", "screen", MajorTab, "frames 30", "screen",
             "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#8/Btn_Check", "frames 30", "screen", "key Escape", "frames 30", "screen");
 
+        // The back key closes the server notice that entering the lobby opens, not the battle HUD beneath it.
+        int at = run.Out.IndexOf("\nUIRoot");
+        string first = run.Out.Substring(at, run.Out.IndexOf("clicked", at) - at);
+        Assert.DoesNotContain("UI_WebView", first);
+        Assert.Contains("UI_BattleMain", first);
         Assert.Contains("UI_MajorMain", run.Out);
         Assert.Contains("Txt_MenuName  \"Mail\"", run.Out);
         Assert.Contains("Txt_Num  \"100\"", run.Out);
@@ -25,6 +30,19 @@ public class JobsLobbyTests
         string last = run.Out.Substring(run.Out.LastIndexOf("\nUIRoot"));
         Assert.DoesNotContain("UI_MailMain", last);
         Assert.Contains("UI_MajorMain", last);
+    }
+
+    [Fact]
+    public void SigningOutFromTheSettingsLeavesTheLoginScreenAlone()
+    {
+        var run = PlayerProcess.FromLobby("click UIRoot/UI_WebView/Btn_Close", "frames 10", MajorTab, "frames 30",
+            "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_3", "frames 30", "click UIRoot/UI_Setting/Btn_signout", "frames 300", "screen");
+
+        string last = run.Out.Substring(run.Out.LastIndexOf("\nUIRoot"));
+        Assert.Contains("UI_LoginMain", last);
+        Assert.DoesNotContain("UI_MajorMain", last);
+        Assert.DoesNotContain("UI_Setting", last);
+        Assert.DoesNotContain("Welcome, hero!", last);
     }
 
     [Fact]

@@ -75,6 +75,8 @@ public class JobsSkillsTests
         Assert.Equal(1, Requests(run, "Reborn.php reborn=1"));
         Assert.Contains("Txt_Career  \"Knight\"", run.Out);
         Assert.Contains("<UI_Icon_Rebirth1>", run.Out);
+        // The sheet shows the step after the rebirth at once: no rebirth button left.
+        Assert.DoesNotContain("UI_CharaMain/Btn_Reborn]", run.Out);
     }
 
     [Fact]

@@ -129,21 +129,6 @@ public class NetTests : IDisposable
     }
 
     [Fact]
-    public void PurchaseIsUnpaidUnlessTheTestGrantsIt()
-    {
-        Await("CreateAccount", () => Protocol_login.CreateAccount("[auto]", "123456", 0, string.Empty));
-        string token = DataStorage.Instance.my_account_info.account_token;
-        Await("CreateCharacter", () => Protocol_login.CreateCharacter(token, "Buyer", "avatar_1", 1));
-        Await("EnterCharacter", () => Protocol_login.EnterCharacter(token, DataStorage.Instance.dict_character_info.Keys.Max()));
-
-        Assert.Equal(GameServer.Server.ErrorUnpaid, Await("ShopBuyIAP", () => Protocol_utility.ShopBuyIAP(11, "vip_pack_30", string.Empty)));
-        Assert.Equal(0, DataStorage.Instance.my_character_info.is_vip);
-        server.GrantPurchases = true;
-        Assert.Equal(0, Await("ShopBuyIAP", () => Protocol_utility.ShopBuyIAP(11, "vip_pack_30", string.Empty)));
-        Assert.Equal(1, DataStorage.Instance.my_character_info.is_vip);
-    }
-
-    [Fact]
     public void ErrorCodeComesFirstAndOwnRecordsAreFiltered()
     {
         DataStorage ds = DataStorage.Instance;

@@ -442,7 +442,7 @@ namespace WelriLix.Business.UI
 
         /// <summary>
         /// Spends diamonds on the current lucky-cat task. This needs remaining tries and a balance
-        /// strictly greater than the cost; an equal balance goes to the not-enough-money path.
+        /// that covers the cost.
         /// </summary>
         public void DoTask()
         {
@@ -452,7 +452,7 @@ namespace WelriLix.Business.UI
                 if (task != null)
                 {
                     if (
-                        CurrencyManager.Instance.GetCurrency(CurrencyType.Diamond).Stack >
+                        CurrencyManager.Instance.GetCurrency(CurrencyType.Diamond).Stack >=
                         task.CompleteValue)
                     {
                         Protocol_activity.CompleteTask(task.Id, task.TaskType);

@@ -144,6 +144,7 @@ namespace WelriLix.Module.Guide
 
         public void OnReset()
         {
+            HideAllGuideUI();
             hasEnterGuide = false;
             entrylst.Clear();
             entryPanels.Clear();

@@ -449,13 +449,13 @@ namespace WelriLix.Module.UI
         }
 
         /// <summary>
-        /// The back key closes the topmost panel through its binder.
+        /// The back key closes the topmost panel that can close (its binder has its own OnBtnClose) through its binder.
         /// </summary>
         public void CommonBack()
         {
-            var top = Panels().LastOrDefault(h => h.gameObject.activeSelf && h.typeID != UIPanelType.DialogBG);
-            if (top == null) return;
-            var binder = UILinker.instance.GetBinder(top.insID);
+            var binder = Panels().Where(h => h.gameObject.activeSelf && h.typeID != UIPanelType.DialogBG)
+                .Select(h => UILinker.instance.GetBinder(h.insID))
+                .LastOrDefault(b => b != null && b.GetType().GetMethod("OnBtnClose", Type.EmptyTypes).DeclaringType != typeof(UIBinder));
             if (binder != null) binder.OnBtnClose();
         }
 

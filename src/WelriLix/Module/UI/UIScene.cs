@@ -45,11 +45,15 @@ namespace WelriLix.Module.UI
 
         /// <summary>
         /// Opens the scene's default panels that are not open yet; on a change of scene the last
-        /// scene's default panels close first.
+        /// scene's panels, stacked and default, close first.
         /// </summary>
         public void Enter(int scene)
         {
             List<int> panels;
+            if (scene != curScene)
+            {
+                UIHub.instance.ClearExceptSceneDefault();
+            }
             if (scene != curScene && sceneDefaultPanels.TryGetValue(curScene, out panels))
             {
                 foreach (var p in panels)

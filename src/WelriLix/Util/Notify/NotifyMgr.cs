@@ -7,8 +7,8 @@ namespace WelriLix.Util.Notify {
 	public static class NotifyMgr
 	{
 		/// <summary>
-		/// Listeners per event name, in the order they were added. A broadcast calls those whose
-		/// signature takes the broadcast's arguments.
+		/// Listeners per event name, in the order they were added, the UI's after the others. A broadcast
+		/// calls those whose signature takes the broadcast's arguments.
 		/// </summary>
 		static Dictionary<string,List<Delegate>> listeners = new Dictionary<string, List<Delegate>> ();
 
@@ -21,7 +21,15 @@ namespace WelriLix.Util.Notify {
 				lst = new List<Delegate> ();
 				listeners.Add (eventName, lst);
 			}
-			lst.Add (fun);
+			// The game's systems take an event before the panels that show what they hold: a UI listener
+			// (of the UI's own namespaces) goes last, any other before the first UI listener.
+			int ui = IsUI (fun) ? -1 : lst.FindIndex (IsUI);
+			lst.Insert (ui < 0 ? lst.Count : ui, fun);
+		}
+
+		static bool IsUI(Delegate fun){
+			string ns = fun.Method.DeclaringType == null ? null : fun.Method.DeclaringType.Namespace;
+			return ns != null && ns.StartsWith ("WelriLix.Business.UI");
 		}
 
 		static void Remove(string eventName, Delegate fun){
