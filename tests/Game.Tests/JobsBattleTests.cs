@@ -81,13 +81,18 @@ public class JobsBattleTests
     [Fact]
     public void SkyTowerFloorsStageIsChallengedAsABossFight()
     {
+        const string Floors = "click UIRoot/UI_TowerMain/Obj_3/UI_ItemTowerAllFloor/Lst_Floor/UI_ItemTowerFloor";
         var run = PlayerProcess.FromLobby(Town, "frames 30", "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#2/Btn_Check", "frames 60",
-            "click UIRoot/UI_TowerMain/Obj_3/UI_ItemTowerAllFloor/Lst_Floor/UI_ItemTowerFloor/Btn_Check", "frames 30",
-            "click UIRoot/UI_TowerMain/Obj_6/Evt_1", "frames 30", "screen",
+            // floor 1, all five stages cleared by a new character, then floor 2
+            Floors + "#2/Btn_Check", "frames 30", "click UIRoot/UI_TowerMain/Obj_6/Evt_1", "frames 30", "screen", "click UIRoot/UI_TowerFloor/Btn_Close", "frames 10",
+            Floors + "/Btn_Check", "frames 30", "click UIRoot/UI_TowerMain/Obj_6/Evt_1", "frames 30", "screen",
             "click UIRoot/UI_TowerFloor/Lst_TowerStages/UI_ItemTowerStageDetail/Btn_Challenge", "frames 300", "screen", "frames 600");
 
-        Assert.Contains("Txt_BossName  \"Sky tower 4 boss\"", run.Out);
-        Assert.Contains("Txt_LevelName  \"Sky tower 4\"", run.Out);
+        Assert.Contains("Txt_StageName  \"Stage 5\"", run.Out);
+        Assert.Contains("Btn_Sweep  [click UIRoot/UI_TowerFloor/Lst_TowerStages/UI_ItemTowerStageDetail#5/Btn_Sweep]", run.Out);
+        Assert.Contains("Txt_BossName  \"Sky tower 5 boss\"", run.Out);
+        Assert.Contains("Txt_BossName  \"Sky tower 6 boss\"", run.Out);
+        Assert.Contains("Txt_LevelName  \"Sky tower 6\"", run.Out);
         Assert.Contains("POST /EndBattle.php stage_id=202001", run.Log);
     }
 
