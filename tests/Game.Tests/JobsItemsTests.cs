@@ -46,6 +46,7 @@ public class JobsItemsTests
             "click UIRoot/UI_BagMain/Evt_2", "frames 10");
         Assert.Equal(1, Requests(run, "BagExpand"));
         Assert.Contains("UI_CheckDialog_Warning", Screen(run));
+        Assert.Contains("Txt_Des  \"Not enough diamonds\"", Screen(run));
         Assert.DoesNotContain("UI_CheckCostDialog", Screen(run));
     }
 
