@@ -69,12 +69,14 @@ public class JobsSkillsTests
     [Fact]
     public void Job17_ProfessionChangeThenRebirth()
     {
-        var run = Tab(3, ProfessionAndRebirth.Concat(new[] { "screen" }).ToArray());
+        // the rebirth's celebration stays open
+        var run = Tab(3, ProfessionAndRebirth.SkipLast(2).Append("screen").ToArray());
 
         Assert.Equal(1, Requests(run, "ProfessionChange.php profession=102"));
         Assert.Equal(1, Requests(run, "Reborn.php reborn=1"));
         Assert.Contains("Txt_Career  \"Knight\"", run.Out);
         Assert.Contains("<UI_Icon_Rebirth1>", run.Out);
+        Assert.Contains("Txt_AwardName  \"Unlocked:Runes\"", run.Out);
     }
 
     [Fact]

@@ -30,11 +30,11 @@ namespace WelriLix.Business.UI
             base.OnStart();
             onUpdateGroupNames( (int)UIHandler.Objs_MeltingShop.Group_Tabs, new List<string>
             {
-                DataParserHelper.getMessage( 4551 ),
-                DataParserHelper.getMessage( 4552 ),
-                DataParserHelper.getMessage( 4553 )
+                DataParserHelper.getMessage( 4566 ),
+                DataParserHelper.getMessage( 4567 ),
+                DataParserHelper.getMessage( 4568 )
             } );
-            onUpdateName( (int)UIHandler.Objs_MeltingShop.Btn_Melting, DataParserHelper.getMessage( 4554 ) );
+            onUpdateName( (int)UIHandler.Objs_MeltingShop.Btn_Melting, DataParserHelper.getMessage( 4566 ) );
             int tab = TD.val.ContainsKey( "Jump_MeltingShopID" ) ? (int)TD.val["Jump_MeltingShopID"] : 0;
             TD.val.Remove( "Jump_MeltingShopID" );
             UIFeatureBag.ResetEquipMeltList();

@@ -21,7 +21,7 @@ namespace WelriLix.Business.UI
         public override void OnStart()
         {
             base.OnStart();
-            onUpdateName( (int)UIHandler.Objs_MeltingShop_Suit.Btn_Make, DataParserHelper.getMessage( 4580 ) );
+            onUpdateName( (int)UIHandler.Objs_MeltingShop_Suit.Btn_Make, DataParserHelper.getMessage( 4569 ) );
             UpdateAll();
         }
 
@@ -62,7 +62,7 @@ namespace WelriLix.Business.UI
         {
             if ( selected == null )
             {
-                UIHudText_ValsChangeTip.instance.Show( DataParserHelper.getMessage( 4581 ), 400f );
+                UIHudText_ValsChangeTip.instance.Show( DataParserHelper.getMessage( 4570 ), 400f );
                 return;
             }
             item_info paper = UIFeatureBag.GetMelthSuit().Find( i => i.item_id == selected.id );

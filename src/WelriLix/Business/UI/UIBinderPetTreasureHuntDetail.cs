@@ -25,7 +25,7 @@ namespace WelriLix.Business.UI
         public override void OnStart()
         {
             base.OnStart();
-            onUpdateTxt( (int)UIHandler.Objs_PetTreasureHuntDetail.Txt_StartSeek, DataParserHelper.getMessage( 4023 ) );
+            onUpdateTxt( (int)UIHandler.Objs_PetTreasureHuntDetail.Txt_StartSeek, DataParserHelper.getMessage( 4025 ) );
             onUpdateTxt( (int)UIHandler.Objs_PetTreasureHuntDetail.Txt_LineUp, DataParserHelper.getMessage( 4113 ) );
             if ( TD.obj.ContainsKey( "PetAdventureMission_InHuntingMain" ) )
             {
