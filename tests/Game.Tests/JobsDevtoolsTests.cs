@@ -22,6 +22,19 @@ public class JobsDevtoolsTests
     }
 
     [Fact]
+    public void ConsolesTestPvpFightsTheOpponentItNames()
+    {
+        // The ranking brings the world's players (907 among them) to the client first.
+        var run = Play("TestCommand", "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0", "frames 30", "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_1", "frames 30",
+            "click UIRoot/UI_RankMain/Btn_Back", "frames 10", "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_2", "frames 10",
+            "type #0 test PVP", "button Enter", "frames 600", "screen");
+
+        Assert.Matches(@"POST /StartBattle\.php stage_id=400001 .* -> 0", run.Log);
+        Assert.Contains("Txt_LevelName  \"Arena\"", run.Out);
+        Assert.DoesNotContain("[Exception]", run.Log);
+    }
+
+    [Fact]
     public void AutomationTaskDictListsTheTasksAndSavesThePickedOne()
     {
         var run = Play("TestCommand", "type #0 load ui 3", "button Enter", "frames 30", "screen",
