@@ -69,7 +69,8 @@ public class JobsSkillsTests
     [Fact]
     public void Job17_ProfessionChangeThenRebirth()
     {
-        var run = Tab(3, ProfessionAndRebirth.Concat(new[] { "screen" }).ToArray());
+        // the rebirth's celebration stays open
+        var run = Tab(3, ProfessionAndRebirth.SkipLast(2).Append("screen").ToArray());
 
         Assert.Equal(1, Requests(run, "ProfessionChange.php profession=102"));
         Assert.Equal(1, Requests(run, "Reborn.php reborn=1"));
@@ -77,6 +78,7 @@ public class JobsSkillsTests
         Assert.Contains("<UI_Icon_Rebirth1>", run.Out);
         // The sheet shows the step after the rebirth at once: no rebirth button left.
         Assert.DoesNotContain("UI_CharaMain/Btn_Reborn]", run.Out);
+        Assert.Contains("Txt_AwardName  \"Unlocked:Runes\"", run.Out);
     }
 
     [Fact]
