@@ -270,6 +270,7 @@ namespace GameServer
                     if (ch == null || ch.AccountId != acc.Id)
                         return new Reply(ErrorNoCharacter, "This character does not exist.");
                     ch.Enter(Store.NewToken(), _store.Now());
+                    _store.NewDay(ch);
                     return Records(new Reply(), ch, protocol);
                 }
             }

@@ -94,8 +94,8 @@ namespace GameServer
             return store;
         }
 
-        /// <summary>The server's clock: the machine's, or the time GAME_SERVER_TIME holds (a run that needs a given day and hour).</summary>
-        public string Now() => (DateTime.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_TIME"), out var t) ? t : DateTime.Now).ToString("yyyy-MM-dd HH:mm:ss");
+        /// <summary>The server's clock: the machine's, or the time GAME_SERVER_TIME holds (a run that needs a given day and hour), moved on by GMTimeForward.</summary>
+        public string Now() => (DateTime.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_TIME"), out var t) ? t : DateTime.Now).Add(_forward).ToString("yyyy-MM-dd HH:mm:ss");
 
         public static string NewToken() => Guid.NewGuid().ToString("N");
 

@@ -9,9 +9,12 @@ using Xunit;
 public class JobsDailyTests
 {
     /// <summary>From the launch to the lobby's Major tab (the server notice closed), then the given commands.</summary>
-    static PlayerProcess Major(params string[] commands)
+    static PlayerProcess Major(params string[] commands) => MajorWith("", commands);
+
+    /// <summary>The same, the player started with options (e.g. "--with TestCommand").</summary>
+    static PlayerProcess MajorWith(string options, params string[] commands)
     {
-        return PlayerProcess.Play(PlayerProcess.ToLobby.Concat(new[]
+        return PlayerProcess.PlayWith(options, PlayerProcess.ToLobby.Concat(new[]
         {
             "click UIRoot/UI_WebView/Btn_Close",
             "frames 30",
@@ -60,16 +63,26 @@ public class JobsDailyTests
         Assert.Contains("POST /SignIn.php signin_type=2", run.Log);
         Assert.Contains("Btn_Signs  \"Signed today\"", run.Out);
         Assert.Contains("Btn_Receieved  \"Received today\"", run.Out);
+        // signin_config's day 1: 100 gold for the month's sign-in, 50 diamonds for the seven-day gift
         var money = Money(run);
+        Gained(money[0], money[2], 100);
         Assert.Equal(money[1] + 50, money[3]);
     }
 
     [Fact]
-    public void Job21_ADaySignedIsNotSignedAgain()
+    public void Job21_ADaySignedIsNotSignedAgainTillTheServersClockPassesTheDay()
     {
-        var run = Major(SignIn.Concat(new[] { "click UIRoot/UI_SignMain/Btn_Sign", "frames 60" }).ToArray());
+        var run = MajorWith("--with TestCommand", SignIn.Concat(new[]
+        {
+            "click UIRoot/UI_SignMain/Btn_Sign", "frames 60", "click UIRoot/UI_SignMain/Btn_Close", "frames 10", "screen",
+            "type #0 time forward 1440", "button Enter", "frames 30",
+        }).Concat(SignIn).Concat(new[] { "screen" }).ToArray());
 
-        Assert.Equal(1, Requests(run, "SignIn"));
+        Assert.Contains("POST /GMTimeForward.php time=1440", run.Log);
+        Assert.Equal(2, Requests(run, "SignIn"));
+        // the next day pays signin_config's day 2: 20 diamonds
+        var money = Money(run);
+        Assert.Equal(money[^3] + 20, money[^1]);
     }
 
     [Fact]
@@ -100,6 +113,7 @@ public class JobsDailyTests
 
         Assert.Equal(1, Requests(run, "CompleteTask"));
         Assert.Contains("Txt_OwnCount  \"130\"", run.Out);
+        Assert.Contains("Txt_Txt  \"Hero1 fed 50 diamonds and won 80\"", run.Out);
         Assert.Contains("Txt_Des  \"Not enough diamonds\"", run.Out);
     }
 
@@ -134,6 +148,27 @@ public class JobsDailyTests
         Assert.Contains("Txt_Complete  \"25/100\"", run.Out);
         var money = Money(run);
         Assert.Equal(money[1] + 20 + 10, money[3]);
+    }
+
+    [Fact]
+    public void Job23_AMissionNotDoneOrClaimedIsNotPaid()
+    {
+        var run = MajorWith("--with ProtocolTestManual", SignIn.Concat(new[]
+        {
+            "click UIRoot/UI_SignMain/Btn_Close", "frames 10",
+            "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle/Btn_Check", "frames 30",
+            "click UIRoot/UI_MissionMain/Lst_DailyMission/UI_ItemMission_ProfUpCondition/Btn_MissionGet", "frames 60", "screen",
+            "button activity.CompleteTask 1004", "frames 30", "screen", "click UIRoot/UI_CheckDialog_Notify/Btn_Confirm", "frames 10",
+            "button activity.CompleteTask 1001", "frames 30", "screen",
+        }).ToArray());
+
+        Assert.Matches(@"POST /CompleteTask\.php task_id=1004 task_type=0 .* -> 3101", run.Log);
+        Assert.Contains("Txt_Des  \"This task has been claimed.\"", run.Out);
+        // "Win 3 battles": no battle counted today
+        Assert.Matches(@"POST /CompleteTask\.php task_id=1001 task_type=0 .* -> 3101", run.Log);
+        Assert.Contains("Txt_Des  \"This task is not done yet.\"", run.Out);
+        var money = Money(run);
+        Assert.Equal(money[1], money[^1]);
     }
 
     const string Goods = "click UIRoot/UI_MarketMain/Plane_jewel_list/UI_ItemMarketGoods";

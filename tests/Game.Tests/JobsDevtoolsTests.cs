@@ -50,6 +50,6 @@ public class JobsDevtoolsTests
             "button activity.CompleteTask 1001", "frames 10");
 
         Assert.Matches(@"POST /GMAddItem\.php id=1 num=1 .* -> 0", run.Log);
-        Assert.Matches(@"POST /CompleteTask\.php task_id=1001 .* -> 0", run.Log);
+        Assert.Matches(@"POST /CompleteTask\.php task_id=1001 .* -> 3101", run.Log);
     }
 }

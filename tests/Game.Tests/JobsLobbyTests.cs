@@ -88,12 +88,16 @@ public class JobsLobbyTests
             "click UIRoot/UI_RankMain/Btn_MyRank", "frames 30", "screen");
 
         Assert.Contains("POST /GetTopLeaderBoard.php leaderboard_type=1 start=0 count=100", run.Log);
-        Assert.Contains("Txt_CharacterName  \"Aria\"", run.Out);
-        Assert.Contains("Txt_CharacterName  \"Borin\"", run.Out);
-        Assert.Contains("POST /GetCharacterDetail.php character_id=20002", run.Log);
+        // the power board, highest first: Cato 3100, Aria 2400, Borin 1800, then the player with the power the game synced
+        string power = Regex.Match(run.Log, @"SyncAttrib\.php battle_power=(\d+)").Groups[1].Value;
+        var places = new[] { "Cato", "Aria", "Borin", "Hero1" }.Select(name => run.Out.IndexOf("Txt_CharacterName  \"" + name + "\"")).ToArray();
+        Assert.Equal(places.OrderBy(i => i), places);
+        Assert.Contains("Txt_Power  \"Power " + power + "\"", run.Out);
+        Assert.Contains("POST /GetCharacterDetail.php character_id=20001", run.Log);
         Assert.Contains("UI_CharaInfo_Socail", run.Out);
         Assert.Contains("POST /GetMyLeaderBoard.php leaderboard_type=1", run.Log);
-        Assert.Contains("Txt_PowerTxt1  \"Power 100\"", run.Out);
+        Assert.Contains("Txt_PowerTxt1  \"Power " + power + "\"", run.Out);
+        Assert.Contains("Txt_PowerTxt2  \"Rank 4\"", run.Out);
     }
 
     [Fact]
@@ -112,12 +116,16 @@ public class JobsLobbyTests
     public void CutscenePlaysItsLinesAndItsRewardShowsAsATip()
     {
         const string Next = "click UIRoot/root_Cutscene/UI_Module_Cutscene/Btn_Next";
-        var run = PlayerProcess.FromLobby("click UIRoot/UI_BattleMain/ButtonCutscene", "frames 90", "screen", Next, "frames 90", "screen", Next, "frames 5", "screen");
+        var run = PlayerProcess.FromLobby("screen", "click UIRoot/UI_BattleMain/ButtonCutscene", "frames 90", "screen", Next, "frames 90", "screen", Next, "frames 5", "screen",
+            MajorTab, "frames 30", "screen");
 
         Assert.Contains("Txt_Desc  \"Monsters are coming from the forest.\"", run.Out);
         Assert.Contains("Txt_Desc  \"Go and stop them, hero!\"", run.Out);
         Assert.Contains("POST /CutsceneComplete.php id=1", run.Log);
         Assert.Contains("Txt_Str  \"Diamond x10\"", run.Out);
+        // cutscene_config's award, (2,10), is paid: the diamonds on the top bar before and after
+        var diamonds = Regex.Matches(run.Out, @"UI_ItemCurrency#2/Btn_Charge\]\n\s*Txt_Num  ""(\d+)""").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+        Assert.Equal(diamonds[0] + 10, diamonds[^1]);
     }
 
     [Fact]
