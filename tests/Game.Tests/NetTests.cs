@@ -95,7 +95,8 @@ public class NetTests : IDisposable
             Protocol_utility.GetTopLeaderBoard(1, 0, 100);
             Protocol_utility.GetAllEmail(0, 20);
         }));
-        Assert.Equal(3, ds.dict_lb_battle_power_info.Count);
+        // the world's three characters and the player
+        Assert.Equal(4, ds.dict_lb_battle_power_info.Count);
         Assert.Equal("Welcome", ds.my_mail_info_arr[0].title);
 
         Assert.Equal(new[] { "GetPrototypeConfig", "GetPrototypeStorage", "CreateAccount", "LoginAccount", "CreateCharacter", "EnterCharacter", "GetTopLeaderBoard", "GetAllEmail" },
