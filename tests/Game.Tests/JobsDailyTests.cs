@@ -118,6 +118,24 @@ public class JobsDailyTests
     }
 
     [Fact]
+    public void Job22_TheLuckyCatIsFedWithExactlyItsCost()
+    {
+        // 130 diamonds after the first feed, and the console's 20 more: the second feed's cost, 150, exactly.
+        var run = PlayerProcess.PlayWith("--with TestCommand", PlayerProcess.ToLobby.Concat(new[]
+        {
+            "click UIRoot/UI_WebView/Btn_Close", "frames 30", "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0", "frames 30",
+            "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_2", "frames 30",
+            "click UIRoot/UI_ActivityMain/Lst_Activity/UI_ItemActivity#5/Btn_Selected", "frames 30",
+            "click UIRoot/UI_ActivityMain/Con_CatMode/Btn_ImgFunctionCatMode", "frames 60",
+            "type #0 add item 2,20", "button Enter", "frames 30",
+            "click UIRoot/UI_ActivityMain/Con_CatMode/Btn_ImgFunctionCatMode", "frames 60", "screen",
+        }).ToArray());
+
+        Assert.Equal(2, Requests(run, "CompleteTask"));
+        Assert.Contains("Txt_OwnCount  \"240\"", run.Out);
+    }
+
+    [Fact]
     public void Job22_TheFirstPurchaseOfferShowsItsRewardsAndLeadsToTheDiamondShop()
     {
         var run = PlayerProcess.Play(PlayerProcess.ToLobby.Concat(new[]
