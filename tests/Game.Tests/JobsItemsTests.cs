@@ -27,15 +27,16 @@ public class JobsItemsTests
         var run = Play(BagTab, "frames 30", "click UIRoot/UI_BagMain/Obj_6/Obj_6_2", "frames 5",
             "click " + Props + "/Btn_Operate", "frames 5", "click UIRoot/UI_DetailProp_Bag/Obj_UsePanel/Btn_Use", "frames 30",
             "click " + Props + "#2/Btn_Operate", "frames 5", "click UIRoot/UI_DetailProp_Bag/Obj_SellPanel/Btn_Sell", "frames 5",
-            "click UIRoot/UI_PropSell/Evt_2", "frames 30",
+            "type UIRoot/UI_PropSell/Obj_8 2", "click UIRoot/UI_PropSell/Evt_2", "frames 30",
             "click UIRoot/UI_BagMain/Evt_2", "frames 10", "click UIRoot/UI_CheckCostDialog/Btn_Confirm", "frames 60");
         Assert.Contains("POST /UseItem.php id=900001 num=1", run.Log);
-        Assert.Contains("POST /SellItem.php item_id=700001 num=1", run.Log);
+        // the slider moved to 2 sells two of the three
+        Assert.Contains("POST /SellItem.php item_id=700001 num=2", run.Log);
         Assert.Contains("POST /BagExpand.php times=0", run.Log);
         string screen = Screen(run);
         Assert.Contains("\"Gold chest / x1\"", screen);
         Assert.Contains("\"Iron ore / x11\"", screen);
-        Assert.Contains("\"Speed potion / x2\"", screen);
+        Assert.Contains("\"Speed potion / x1\"", screen);
         Assert.Contains("Obj_5  \"2/60\"", screen);
     }
 

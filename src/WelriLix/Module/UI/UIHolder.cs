@@ -103,7 +103,9 @@ namespace WelriLix.Module.UI
             GameObject go;
             if (evtDict.TryGetValue(evtId, out go) && go != null) return go;
             string name = UIHub.GetIdName("Evts_", typeID, evtId, "Evt_");
-            go = FindOrMake(name);
+            // an event the prefab's widget sends under another name (PropSell's slider, object 8 and event 5)
+            var widget = FindInScope(transform, name) == null ? Array.Find(GetComponentsInChildren<UIActionBase>(true), x => x.curEventID == evtId && InScope(x.transform)) : null;
+            go = widget != null ? widget.gameObject : FindOrMake(name);
             evtDict[evtId] = go;
             MakeEventWidget(go, name, evtId);
             return go;
@@ -276,6 +278,8 @@ namespace WelriLix.Module.UI
             if (w != null)
             {
                 Bind(w);
+                var slider = go.GetComponent<Slider>();
+                if (slider != null) slider.onValueChanged.AddListener(v => OnCallEvent(evtId, new object[] { v, insID }));
                 return;
             }
             if (name.StartsWith("Tog"))
