@@ -32,4 +32,13 @@ public class StartTests : IDisposable
         Assert.Contains("GetPrototypeConfig", protocols);
         Assert.Contains("GetPrototypeStorage", protocols);
     }
+
+    [Fact]
+    public void FirstStartWithoutTheServerOffersARetry()
+    {
+        // the tables are not downloaded yet: the dialog's texts come with the game
+        var run = PlayerProcess.PlayWith("--server http://127.0.0.1:1/", "frames 300", "screen");
+        Assert.Contains("Txt_Des  \"Network error. Please try again.\"", run.Out);
+        Assert.Contains("Btn_Confirm  \"OK\"", run.Out);
+    }
 }
