@@ -41,4 +41,25 @@ public class StartTests : IDisposable
         Assert.Contains("Txt_Des  \"Network error. Please try again.\"", run.Out);
         Assert.Contains("Btn_Confirm  \"OK\"", run.Out);
     }
+
+    [Fact]
+    public void NewCharacterTakesTheChosenProfessionAndIconAndTheNextStartListsIt()
+    {
+        server.Start();
+        string options = "--server " + server.BaseUrl + " --data " + dir;
+        const string Create = "UIRoot/UI_Login_Chara_Create";
+        PlayerProcess.PlayWith(options, "frames 450", "click UIRoot/UI_LoginMain/Btn_LoginByAnonymous", "frames 100",
+            "click " + Create + "/Group_ProfSelect/Group_ProfSelect_1", "frames 5",
+            "click " + Create + "/Con_AvatarLst2/List_Icons2/UI_ItemCommonItem_CharaAvatar2#2/Evt_1", "frames 5",
+            "type " + Create + "/Ipt_Naming Shade", "click " + Create + "/Btn_FinishRegister", "frames 100");
+        // at the next start the guest logs in again and the select screen lists the character
+        var again = PlayerProcess.PlayWith(options, "frames 450", "click UIRoot/UI_LoginMain/Btn_LoginByAnonymous", "frames 100", "screen");
+
+        var created = server.Requests.Single(r => r.Protocol == "CreateCharacter");
+        Assert.Equal("3", created.Fields["career"]);
+        Assert.Equal("item_1000132", created.Fields["avatar"]);
+        Assert.Contains("Txt_CharaName  \"Shade\"", again.Out);
+        Assert.Contains("Txt_Career  \"Assassin\"", again.Out);
+        Assert.Contains("Img_Avatar  <item_1000132>", again.Out);
+    }
 }
