@@ -100,10 +100,13 @@ public class JobsLobbyTests
     public void StoryRecordsTheUnlockedStoryOnceOnly()
     {
         var run = PlayerProcess.FromLobby(MajorTab, "frames 30", "click UIRoot/UI_MajorMain/Btn_Story", "frames 30", "screen",
+            "click UIRoot/UI_StoryMain/Group_ChapterMenu/Group_ChapterMenu_1", "frames 5", "click UIRoot/UI_StoryMain/Btn_SwitchChapterDetail", "frames 5", "screen",
             "click UIRoot/UI_StoryMain/Btn_Close", "frames 5", "click UIRoot/UI_MajorMain/Btn_Story", "frames 30");
 
         Assert.Contains("UI_StoryMain", run.Out);
         Assert.Contains("Txt_Name  \"Diamond\"", run.Out);
+        // the second chapter's toggle picks it, and its details open in their own view
+        Assert.Matches("SonItem_ChapterDetail\n(    .*\n)*      Img_Pic_Share  <story_bg_2>", run.Out);
         // Stage progress 1 unlocks story 11; once the server holds it, reopening sends nothing.
         Assert.Equal(1, PlayerProcess.Count(run.Log, "POST /StoryComplete.php id_str=11,"));
     }
