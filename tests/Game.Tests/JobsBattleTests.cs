@@ -16,13 +16,17 @@ public class JobsBattleTests
     [Fact]
     public void IdleBattleFightsWavesAndTheBossThenGoesOnToTheNextStage()
     {
-        var run = PlayerProcess.FromLobby("frames 30", "click UIRoot/UI_BattleMain/Lst_Skill/UI_ItemSkill_Battle", "frames 5", "screen",
+        var run = PlayerProcess.FromLobby("frames 30", "click UIRoot/UI_BattleMain/Lst_Skill/UI_ItemSkill_Battle/Btn_Cast", "frames 5", "screen",
+            "click UIRoot/UI_BattleMain/Con_BattleAuto/Btn_AutoSkill", "frames 5",
             // the stage's story comes first, then the boss button
             "click UIRoot/UI_BattleMain/ButtonCutscene", "frames 90", CutsceneNext, "frames 90", CutsceneNext, "frames 60",
             "click UIRoot/UI_BattleMain/ButtonFightBoss", "frames 900", "click UIRoot/UI_AwardBattle/Con_Award/Btn_NextBattle", "frames 300", "screen");
 
         // The pressed skill button shows the skill's cooldown.
         Assert.Contains("Txt_Time  \"", run.Out);
+        // The auto-skill switch turns auto-cast on and saves it.
+        Assert.Contains("POST /SyncSetting.php setting=auto_skill arg_1=1", run.Log);
+        Assert.Contains("Txt_Cancel  \"Stop auto skills\"", run.Out);
         Assert.Contains("POST /StartBattle.php stage_id=101001 is_boss=0", run.Log);
         Assert.Contains("POST /EndBattle.php stage_id=101001 result=1", run.Log);
         Assert.Contains("POST /StartBattle.php stage_id=101001 is_boss=1", run.Log);
