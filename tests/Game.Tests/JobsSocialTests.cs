@@ -102,6 +102,7 @@ public class JobsSocialTests
         string requests = Friends + "/con_MyFriendApply/Lst_MyFriendApply/UI_ItemFriendApply/Btn_Accept";
         var run = PlayerProcess.FromLobby(OpenFriends.Concat(new[]
         {
+            "click " + Friends + "/Con_MyFriend/Lst_MyFriends/UI_ItemFriend/Btn_SendGift", "frames 10", "click UIRoot/UI_CheckCostDialog/Btn_Confirm", "frames 30",
             "click " + Friends + "/Con_MyFriend/Lst_MyFriends/UI_ItemFriend/Btn_SayHello", "frames 30", "screen",
             "click " + Friends + "/Tabs_Menu/Tabs_Menu_1", "frames 10",
             "click " + Friends + "/Con_ReceiveGifts/Lst_ReceiveGift/UI_ItemReceiveGift/Btn_GetNormalGift", "frames 30",
@@ -114,8 +115,10 @@ public class JobsSocialTests
         }).ToArray());
 
         Assert.Contains("Txt_NickName  \"Aria\"", run.Out);
+        // the diamond gift's reply plays the gift effect and the requests after it go on
+        Assert.Contains("POST /FriendSendGift.php friend_id=20001 gift_type=2 ", run.Log);
         Assert.Contains("POST /FriendSendGift.php friend_id=20001 gift_type=1 ", run.Log);
-        Assert.Contains("\"Hellos left: 4  Gifts left: 1\"", run.Out);
+        Assert.Contains("\"Hellos left: 4  Gifts left: 0\"", run.Out);
         Assert.Contains("POST /FriendReceiveGift.php friend_id=20001 gift_type=1 ", run.Log);
         // Cato is accepted; Borin's request finds the list full (friend_max 2) and is not sent.
         Assert.Equal(1, PlayerProcess.Count(run.Log, "POST /FriendAccept.php"));
@@ -123,7 +126,7 @@ public class JobsSocialTests
         var screens = Screens(run);
         Assert.Contains("Txt_Des  \"Your friend list is full\"", screens[2]);
         Assert.Contains("\"Friends 2/2\"", screens[3]);
-        Assert.Contains("\"Friend coins: 70\"", screens[3]);
+        Assert.Contains("\"Friend coins: 120\"", screens[3]);
         Assert.Contains("POST /FriendDelete.php friend_ids=20001 ", run.Log);
         Assert.Contains("\"Friends 1/2\"", screens[4]);
         Assert.DoesNotContain("Aria", screens[4]);
