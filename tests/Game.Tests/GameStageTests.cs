@@ -68,6 +68,10 @@ public class GameStageTests
             GameManager.Instance.EnterGame();
             Assert.True(Engine.RunUntil(() => server.Requests.Any(r => r.Protocol == "StartBattle"), 30 * 30), "no battle began");
             Player player = ActorManager.Instance.player;
+            // The camera has come down onto the hero and follows him from its height.
+            CameraCharacter camera = CameraManager.Instance.MainCamera;
+            Assert.True(Engine.RunUntil(() => camera.CameraAnimator.GetCurrentAnimatorStateInfo(0).IsName("Follow"), 30), "the camera did not arrive");
+            Assert.InRange(camera.transform.position.y - player.OwnerActor.transform.position.y, camera.distance * 0.8f, camera.distance * 0.9f);
             bool buffed = false;
             player.Buffs.OnAddBuff += (s, e) => buffed = true;
             Assert.True(Engine.RunUntil(() => ActorManager.Instance.Monsters.Count >= 3, 30 * 5), "no wave spawned");

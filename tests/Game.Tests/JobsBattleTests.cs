@@ -34,6 +34,20 @@ public class JobsBattleTests
         Assert.Contains("Txt_LevelName  \"Forest 2\"", run.Out);
     }
 
+    [Fact]
+    public void GuildRaidFightsItsStageThenTheIdleBattleGoesOn()
+    {
+        // the developer console's "test ST 2" starts the first guild raid stage, as the guild dungeon's challenge does
+        var run = PlayerProcess.PlayWith("--with TestCommand", PlayerProcess.ToLobby.Concat(new[] { "type #0 test ST 2", "button Enter", "frames 1500", "screen" }).ToArray());
+
+        Assert.Contains("POST /StartBattle.php stage_id=601001 is_boss=0", run.Log);
+        // the raid's result is the damage its waves took
+        Assert.Matches("POST /EndBattle.php stage_id=601001 result=[1-9]", run.Log);
+        string after = run.Log.Substring(run.Log.LastIndexOf("POST /EndBattle.php stage_id=601001"));
+        Assert.Contains("POST /StartBattle.php stage_id=101001", after);
+        Assert.Contains("Txt_LevelName  \"Forest 1\"", run.Out.Substring(run.Out.LastIndexOf("\nUIRoot")));
+    }
+
     // The arena pauses between seasons on Monday from 0 to 5 o'clock; its runs set the server's clock to a Wednesday noon.
     static PlayerProcess PlayInTheArena(params string[] commands)
     {
