@@ -199,7 +199,8 @@ namespace WelriLix.Module.UI
         }
 
         /// <summary>
-        /// The group's tab i (made when missing), whose click sends the group's event with its index.
+        /// The group's tab i (made when missing), whose click sends the group's event with its value: the number its name
+        /// ends with (a prefab's Group_Func_4 sends 4 wherever it stands), else its index.
         /// </summary>
         GameObject EnsureTab(GameObject group, int evtId, int i)
         {
@@ -212,7 +213,7 @@ namespace WelriLix.Module.UI
             }
             if (evtId != 0 && wiredTabs.Add(tab))
             {
-                int idx = i;
+                int idx = int.TryParse(tab.name.Substring(tab.name.LastIndexOf('_') + 1), out int value) ? value : i;
                 GetOrAdd<Button>(tab).onClick.AddListener(() => { groupIdx[group] = idx; OnCallEvent(evtId, new object[] { idx, insID }); });
             }
             return tab;
