@@ -100,44 +100,57 @@ public class JobsSocialTests
     public void FriendsListGiftsRequestsUpToTheLimitAndDelete()
     {
         string requests = Friends + "/con_MyFriendApply/Lst_MyFriendApply/UI_ItemFriendApply/Btn_Accept";
-        var run = PlayerProcess.FromLobby(OpenFriends.Concat(new[]
+        // the friends' help income has no button on screen (tab 2 shows nothing): the protocol panel sends it
+        var run = PlayerProcess.PlayWith("--with ProtocolTest", PlayerProcess.ToLobby.Concat(OpenFriends).Concat(new[]
         {
             "click " + Friends + "/Con_MyFriend/Lst_MyFriends/UI_ItemFriend/Btn_SayHello", "frames 30", "screen",
             "click " + Friends + "/Tabs_Menu/Tabs_Menu_1", "frames 10",
             "click " + Friends + "/Con_ReceiveGifts/Lst_ReceiveGift/UI_ItemReceiveGift/Btn_GetNormalGift", "frames 30",
+            "button utility.FriendReceiveAssistIncome", "frames 30", "button utility.FriendReceiveAssistIncome", "frames 30", "screen",
+            "click UIRoot/UI_CheckDialog_Notify/Btn_Confirm", "frames 5",
             "click " + Friends + "/Tabs_Menu/Tabs_Menu_4", "frames 30", "click " + requests, "frames 30", "click " + requests, "frames 30", "screen",
             "click UIRoot/UI_CheckDialog_Notify/Btn_Confirm", "frames 5",
             "click " + Friends + "/Tabs_Menu/Tabs_Menu_0", "frames 30", "screen",
             "click " + Friends + "/Con_MyFriend/Btn_Delete", "frames 10",
             "click " + Friends + "/Con_DeleteFriend/Lst_DeleteFriend/UI_ItemDeleteFriend/Tog_Select", "frames 5",
             "click " + Friends + "/Con_DeleteFriend/Btn_DeleteFriend", "frames 30", "click " + Friends + "/Con_DeleteFriend/Btn_Back", "frames 5", "screen",
+            "click " + Friends + "/Btn_Close", "frames 10", "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle/Btn_Check", "frames 30", "screen",
         }).ToArray());
 
+        var screens = Screens(run);
         Assert.Contains("Txt_NickName  \"Aria\"", run.Out);
         Assert.Contains("POST /FriendSendGift.php friend_id=20001 gift_type=1 ", run.Log);
+        // a hello: friend_gift_setting's 10 friendship (6000 before) and 10 friend coins, and the day's "Send a gift" mission done
+        Assert.Contains("Txt_Friendness  \"6010\"", screens[1]);
         Assert.Contains("\"Hellos left: 4  Gifts left: 1\"", run.Out);
+        Assert.Matches("Txt_MissionTxt  \"Send a gift\"\\s+Img_Icon  <currency_1>\\s+Img_TaskIcon  <task_1003>\\s+Txt_Progress  \"1/1\"", screens[6]);
         Assert.Contains("POST /FriendReceiveGift.php friend_id=20001 gift_type=1 ", run.Log);
+        // the help income is friend_setting's 10 coins for Aria's help, once: 50 + 10 (hello) + 10 (gift taken) + 10
+        Assert.Equal(2, PlayerProcess.Count(run.Log, "POST /FriendReceiveAssistIncome.php friends_help_info_id=0 "));
+        Assert.Contains("Txt_Des  \"No help income to take.\"", screens[2]);
         // Cato is accepted; Borin's request finds the list full (friend_max 2) and is not sent.
         Assert.Equal(1, PlayerProcess.Count(run.Log, "POST /FriendAccept.php"));
         Assert.Contains("POST /FriendAccept.php friends_info_id=20003 agree=1 ", run.Log);
-        var screens = Screens(run);
-        Assert.Contains("Txt_Des  \"Your friend list is full\"", screens[2]);
-        Assert.Contains("\"Friends 2/2\"", screens[3]);
-        Assert.Contains("\"Friend coins: 70\"", screens[3]);
+        Assert.Contains("Txt_Des  \"Your friend list is full\"", screens[3]);
+        Assert.Contains("\"Friends 2/2\"", screens[4]);
+        Assert.Contains("\"Friend coins: 80\"", screens[4]);
         Assert.Contains("POST /FriendDelete.php friend_ids=20001 ", run.Log);
-        Assert.Contains("\"Friends 1/2\"", screens[4]);
-        Assert.DoesNotContain("Aria", screens[4]);
+        Assert.Contains("\"Friends 1/2\"", screens[5]);
+        Assert.DoesNotContain("Aria", screens[5]);
     }
 
     [Fact]
     public void FriendsSearchAndApplyBlockFromThePlayerCardAndBorrowAPet()
     {
+        const string Strength = Friends + "/Con_FriendShipStrengthed";
         var run = PlayerProcess.FromLobby(OpenFriends.Concat(new[]
         {
             "click " + Friends + "/Con_MyFriend/Btn_Add", "frames 30",
-            "type UIRoot/UI_AddFriend/Imput_UserNameOrId Cato", "click UIRoot/UI_AddFriend/Btn_Search", "frames 30", "screen",
-            "click UIRoot/UI_AddFriend/Lst_AddFriend/UI_ItemAddFriend/Btn_AddFriend", "frames 30", "click UIRoot/UI_AddFriend/Btn_Close", "frames 5",
-            "click " + Friends + "/Tabs_Menu/Tabs_Menu_3", "frames 30", "click " + Friends + "/Con_FriendShipStrengthed/Con_UnLock/Btn_Replace", "frames 30",
+            "type UIRoot/UI_AddFriend/Imput_UserNameOrId cato", "click UIRoot/UI_AddFriend/Btn_Search", "frames 30", "screen",
+            "click UIRoot/UI_AddFriend/Lst_AddFriend/UI_ItemAddFriend/Btn_AddFriend", "frames 30",
+            "type UIRoot/UI_AddFriend/Imput_UserNameOrId 20002", "click UIRoot/UI_AddFriend/Btn_Search", "frames 30", "screen", "click UIRoot/UI_AddFriend/Btn_Close", "frames 5",
+            "click " + Friends + "/Tabs_Menu/Tabs_Menu_3", "frames 30", "click " + Strength + "/Lst_FriendshipStrengthened/UI_ItemFriendStrength/Btn_HightStrengthBuf", "frames 30",
+            "click " + Strength + "/Con_UnLock/Btn_Replace", "frames 30",
             "click UIRoot/UI_SelectHelpPet/Lst_PetLst/UI_ItemFriendPetInfo/Btn_Select", "frames 5", "click UIRoot/UI_SelectHelpPet/Btn_Confirm", "frames 30", "screen",
             "click " + Friends + "/Tabs_Menu/Tabs_Menu_0", "frames 30",
             "click " + Friends + "/Con_MyFriend/Lst_MyFriends/UI_ItemFriend/Con_SonFriendCharaInfo/Btn_Avatar", "frames 30",
@@ -145,14 +158,22 @@ public class JobsSocialTests
         }).ToArray());
 
         var screens = Screens(run);
-        Assert.Contains("POST /FriendSearch.php search_info=Cato ", run.Log);
+        // the field takes a name in any case, or an id
+        Assert.Contains("POST /FriendSearch.php search_info=cato ", run.Log);
         Assert.Contains("Txt_NickName  \"Cato\"", screens[1]);
         Assert.DoesNotContain("\"Borin\"", screens[1]);
         Assert.Contains("POST /FriendApply.php target_id=20003 ", run.Log);
-        Assert.Contains("POST /FriendPetToSlot.php pet_uid=20001 ", run.Log);
-        Assert.Matches("Con_PetInfo\\s+Txt_Name  \"Owl\"", screens[2]);
+        Assert.Contains("Txt_NickName  \"Borin\"", screens[2]);
+        Assert.DoesNotContain("\"Cato\"", screens[2]);
+        // Aria's friendship (6000, from lv2 3000) gives the diamond friendship buff, once today
+        Assert.Contains("POST /FriendReceiveBuff.php friend_id=20001 ", run.Log);
+        Assert.Contains("Txt_HightStrengthBuf  \"Diamond friendship\"", screens[3]);
+        Assert.DoesNotContain("Btn_HightStrengthBuf", screens[3]);
+        // the pet chosen first in Aria's list (her Turtle, level 8, before her Owl) is the one lent
+        Assert.Contains("POST /FriendPetToSlot.php pet_uid=20011 ", run.Log);
+        Assert.Matches("Con_PetInfo\\s+Txt_Name  \"Turtle\"", screens[3]);
         Assert.Contains("POST /BlockCharacter.php character_id=20001 ", run.Log);
-        Assert.Contains("Obj_10  \"Blocked\"", screens[3]);
+        Assert.Contains("Obj_10  \"Blocked\"", screens[4]);
     }
 
     [Fact]
@@ -182,16 +203,31 @@ public class JobsSocialTests
         Assert.Contains("POST /GuildJoin.php guild_id=1 ", run.Log);
         Assert.Contains("Txt_Name  \"Aria\"", screens[1]);
         Assert.Contains("Txt_Name  \"Hero1\"", screens[1]);
-        // One prayer a day: after it the prayers are spent and every prayer button is off.
+        Assert.Contains("Text_leaguer_num  \"Members 2/30\"", screens[1]);
+        // each hall button opens the panel its label names
+        Assert.Contains("Group_Func_0  \"Prayer\"", screens[1]);
+        Assert.Contains("Group_Func_4  \"Fortune shop\"", screens[1]);
+        // One prayer a day: after it the prayers are spent and every prayer button is off. guild_pray_config 2 gives
+        // the guild 20 progress (20 before) and 100 funds (1000 before), the member 20 contribution.
         Assert.Contains("POST /GuildPray.php type=2 ", run.Log);
         Assert.Contains("Txt_Speed_num  \"Prays left today: 0\"", screens[2]);
         Assert.DoesNotContain("Btn_Pray  [click", screens[2]);
+        Assert.Contains("Txt_Surplus_num  \"Prayer progress 40\"", screens[2]);
+        Assert.Contains("Text_money  \"Funds 1100\"", screens[2]);
+        // the tech's 500 come from the guild's funds
         Assert.Contains("POST /GuildTechUnlock.php skill_id=2 ", run.Log);
-        // 500 contribution buys one 300 item; the second finds 200 left and is refused.
+        Assert.Contains("Txt_money  \"600\"", screens[3]);
+        // The 20 contribution buy the 20 item; the 30 one is refused.
         Assert.Equal(1, PlayerProcess.Count(run.Log, "POST /GuildShopBuy.php"));
+        Assert.Contains("Obj_2  \"0\"", screens[3]);
         Assert.Contains("\"Not enough contribution\"", screens[3]);
+        // a shard given: the request's count, the guild's 10 funds (guild_donate_config)
         Assert.Contains("POST /GuildDonateSend.php request_id=1 num=1 ", run.Log);
         Assert.Contains("Txt_Percentage  \"3/10\"", screens[4]);
+        Assert.Contains("Txt_Donation  \"Donated 1/5\"", screens[4]);
+        Assert.Contains("Text_money  \"Funds 610\"", screens[4]);
+        // the dungeon shows the Dragons' own progress (30 of stage 601001's 10000)
+        Assert.Contains("Txt_Percentage  \"0.3%\"", screens[5]);
         Assert.Contains("UI_GuildInfo_CopyMainStageDetail", screens[5]);
         // Training waits for level 30; the new character is level 1.
         Assert.Contains("\"Guild training opens at level 30\"", screens[6]);
@@ -214,9 +250,62 @@ public class JobsSocialTests
         Assert.Contains("POST /GuildSearch.php keyword=Wolves ", run.Log);
         string result = screens[1].Substring(screens[1].IndexOf("UI_GuildInfo_SearchResult"));
         Assert.Contains("Text_name  \"Wolves\"", result);
+        Assert.Contains("Txt_LeaderName  \"Leader Cato\"", result);
         Assert.DoesNotContain("\"Dragons\"", result);
         // 200 diamonds create a guild; the new character has 100.
         Assert.Contains("Txt_Des  \"Not enough diamonds\"", screens[2]);
         Assert.DoesNotContain("GuildCreate", run.Log);
+    }
+
+    [Fact]
+    public void GuildCreatedForTheDiamondsIsLedByThePlayer()
+    {
+        // the console gives the 200 diamonds (guild_setting's create_guild_money) a player earns by play
+        var run = PlayerProcess.PlayWith("--with TestCommand", PlayerProcess.ToLobby.Concat(new[]
+        {
+            "type #0 add item 2,200", "button Enter", "frames 30",
+            "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0", "frames 30", Guild, "frames 30", "click UIRoot/UI_GuildNo_Main/Btn_Create", "frames 10",
+            "type UIRoot/UI_GuildNo_Create/Ipt_Naming dragons", "click UIRoot/UI_GuildNo_Create/Btn_Create", "frames 5",
+            "click UIRoot/UI_CheckCostDialog/Btn_Confirm", "frames 30", "screen", "click UIRoot/UI_CheckDialog_Notify/Btn_Confirm", "frames 5",
+            "type UIRoot/UI_GuildNo_Create/Ipt_Naming Ravens", "click UIRoot/UI_GuildNo_Create/Btn_Create", "frames 5",
+            "click UIRoot/UI_CheckCostDialog/Btn_Confirm", "frames 60", "click UIRoot/UI_GuildMain/Btn_GuildLeaguer", "frames 30", "screen",
+        }).ToArray());
+
+        var screens = Screens(run);
+        // a guild's name is taken in any case, and nothing is paid
+        Assert.Contains("Txt_Des  \"This guild name is taken.\"", screens[1]);
+        Assert.Contains("POST /GuildCreate.php name=Ravens ", run.Log);
+        Assert.Contains("Txt_Num  \"100\"", screens[2]);
+        Assert.Contains("Text_name  \"Ravens\"", screens[2]);
+        Assert.Contains("Txt_LeaderName  \"Leader Hero1\"", screens[2]);
+        Assert.Contains("Text_leaguer_num  \"Members 1/30\"", screens[2]);
+        // the leader's members panel opens with the leader's own buttons
+        Assert.Contains("Txt_MemberNum_Info  \"1/30\"", screens[2]);
+        Assert.Contains("Btn_Jump_MemberApply", screens[2]);
+    }
+
+    [Fact]
+    public void GuildShardsAreAskedForOnceAtATime()
+    {
+        const string Select = "UIRoot/UI_GuildPetInfo_ApplySelect";
+        var run = PlayerProcess.FromLobby(new[]
+        {
+            "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0", "frames 30", Guild, "frames 30",
+            "click UIRoot/UI_GuildNo_Main/Lst_Guild/UI_ItemGuildInfo_GuildNo_Apply/Btn_apply", "frames 30",
+            "click UIRoot/UI_GuildNo_Main/Btn_Close", "frames 10", Guild, "frames 30", "click UIRoot/UI_GuildMain/Group_Func/Group_Func_5", "frames 30",
+            "click UIRoot/UI_GuildFn_PetMain/Btn_LaunchDonation", "frames 30", "screen",
+            "click " + Select + "/Lst_PetApplySelect/UI_GuildPetInfo_ItemApplySelect#2/Tog_Select", "frames 5", "click " + Select + "/Btn_Confirm", "frames 30", "screen",
+            "click UIRoot/UI_GuildFn_PetMain/Btn_LaunchDonation", "frames 30",
+            "click " + Select + "/Lst_PetApplySelect/UI_GuildPetInfo_ItemApplySelect/Tog_Select", "frames 5", "click " + Select + "/Btn_Confirm", "frames 30", "screen",
+        });
+
+        var screens = Screens(run);
+        // the shards held (12 fox, 20 owl) that guild_donate_config lets a player ask for
+        Assert.Matches("Txt_Name  \"Owl shard\"\\s+Txt_Num  \"20\"", screens[1]);
+        Assert.Matches("Txt_Name  \"Fox shard\"\\s+Txt_Num  \"12\"", screens[1]);
+        Assert.Contains("POST /GuildDonateRequest.php pet_piece_id=500101 ", run.Log);
+        Assert.Matches("PetSonItem[\\s\\S]*Txt_Percentage  \"0/10\"", screens[2]);
+        Assert.Contains("POST /GuildDonateRequest.php pet_piece_id=500102 ", run.Log);
+        Assert.Contains("Txt_Des  \"You have asked for shards already.\"", screens[3]);
     }
 }

@@ -16,13 +16,14 @@ namespace WelriLix.Business.UI
     }
 
     /// <summary>
-    /// guild_member_info.place: the rank in the guild, higher ranks have higher values (1 = member).
+    /// guild_member_info.place: the rank in the guild, higher ranks have higher values (1 = member, 5 = deputy as
+    /// ENUM_GUILD_PLACE_DEPUTY, 10 = leader, as UIFeatureGuild.GetPosition names them).
     /// </summary>
     public enum GuildPlaceType
     {
         Normal = 1,
-        ViceLeader = 2,
-        Leader = 3,
+        ViceLeader = 5,
+        Leader = 10,
     }
 
     // The system_unlock_config ids below are not named anywhere in this code; their ids are left
