@@ -1,5 +1,9 @@
 // Stand-in for the game's server: what the battle requests (stages, sweeps, arena, sky tower) change in a character's records.
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 
 namespace GameServer
 {
@@ -8,7 +12,241 @@ namespace GameServer
         /// <summary>Applies the request to the character's records; the reason it is refused, or null. Other protocols change nothing here.</summary>
         public string Battle(Character ch, string protocol, Dictionary<string, string> f)
         {
+            int F(string name) => int.TryParse(f.GetValueOrDefault(name), out int v) ? v : 0;
+            var ci = ch.Row("character_info");
+            var daily = ch.Row("character_daily_info");
+            var statistic = ch.Row("character_statistic_info");
+            var stage = Proto("stage_config", F("stage_id"));
+            switch (protocol)
+            {
+                case "StartBattle":
+                {
+                    // an arena fight spends one of the day's challenges (dailyrefresh_config), then an arena ticket
+                    if (Int(stage?["type_enum"]) != 4)
+                        return null;
+                    bool free = Int(daily["arena_count"]) < DailyLimit(ch, 1016);
+                    if (!free && Int(statistic["arena_ticket_count"]) <= 0)
+                        return "No arena challenges left today.";
+                    if (free)
+                        Add(daily, "arena_count", 1);
+                    else
+                        Add(statistic, "arena_ticket_count", -1);
+                    Add(ch.Row("character_challenge_info"), "challenge_counts", 1);
+                    return null;
+                }
+                case "EndBattle":
+                    EndBattle(ch, stage, F("result"));
+                    return null;
+                case "FarmBoss":
+                {
+                    // a sky tower stage is swept with the day's free sweeps, then sky tower tickets, and pays its loot;
+                    // a stage of the idle battle with sweep tickets (item 390001, as the sweep panel counts them), and pays its boss
+                    int times = F("times");
+                    var tower = Proto("sky_tower_config", F("stage_id"));
+                    if (tower != null)
+                    {
+                        int free = Math.Clamp(DailyLimit(ch, 1001) - Int(daily["skytower_farm_count"]), 0, times);
+                        if (times <= 0 || Int(statistic["sky_tower_farm_ticket_count"]) < times - free)
+                            return "No sky tower sweeps left today.";
+                        Add(daily, "skytower_farm_count", free);
+                        Add(statistic, "sky_tower_farm_ticket_count", free - times);
+                        Yield(ch, Enumerable.Range(0, times).SelectMany(_ => Roll((string)tower["loot"])), 11);
+                        return null;
+                    }
+                    var boss = Int(stage?["type_enum"]) == 1 ? Proto("boss_config", Int(stage["bossid"])) : null;
+                    if (boss == null)
+                        return null;
+                    if (!Take(ch, 390001, times))
+                        return "Not enough sweep tickets.";
+                    PayBoss(ch, boss, times, 11);
+                    return null;
+                }
+                case "QuickBattle":
+                {
+                    // the next of the day's quick battles costs its dailycost_config row (UIBinderQuickBattle shows it) and pays the
+                    // idle income of the stage for the quick battle's minutes (battle_setting), as the offline income panel shows it
+                    var buy = ch.Row("character_daily_buy_info");
+                    var costs = Protos("dailycost_config").Where(r => Int(r["module"]) == 1222 && Int(r["is_vip"]) == Int(ci["is_vip"])).ToList();
+                    int next = Int(buy["quick_battle_count"]) + 1;
+                    var cost = costs.FirstOrDefault(r => Int(r["times"]) == next) ?? costs.FirstOrDefault(r => Int(r["times"]) == -1);
+                    if (cost == null)
+                        return "No quick battles left today.";
+                    if (!Pay(ch, "(" + ((string)cost["cost"]).Replace('*', ',') + ")"))
+                        return "Not enough diamonds.";
+                    buy["quick_battle_count"] = next;
+                    Add(daily, "task_quick_battle_count", 1);
+                    var setting = (JsonObject)_prototype["battle_setting"];
+                    int minutes = Int(setting["quick_battle_base_time"]) + Math.Min(Int(statistic["quick_battle_count"]), Int(setting["quick_battle_extra_time"]));
+                    var at = Proto("stage_config", Int(ci["stage"]));
+                    // the stage's gold a minute, raised by the gold_effect_rate of the pets in a slot (UIBinderItemStageInfo)
+                    int rate = 100 + ch.List("pet_info").Where(p => Int(p["slot"]) > 0 && Int(p["gold_effect_rate"]) > 0).Sum(p => Int(p["gold_effect_rate"]));
+                    int gold = (int)Math.Ceiling(Int(at?["gold"]) * rate / 100f) * minutes, exp = Int(at?["exp"]) * minutes;
+                    Give(ch, 1, gold);
+                    GainExp(ch, exp);
+                    var offline = ch.Row("battle_offline_info");
+                    offline["offline_time"] = minutes * 60;
+                    offline["gold"] = gold;
+                    offline["exp"] = exp;
+                    offline["equip_total"] = 0;
+                    offline["equip_sold"] = 0;
+                    offline["start_time"] = Now();
+                    return null;
+                }
+                case "GMJumpStage":
+                    return Proto("stage_config", F("stage")) == null ? "No such stage." : null;
+            }
             return null;
+        }
+
+        /// <summary>
+        /// A won battle (result 1) pays the stage's gold and exp and counts a won stage (task_stage_farm_count), after what
+        /// its kind pays: a sky tower stage (type 2; the tower sends no StartBattle), won for the first time, records the
+        /// floor's progress and pays its sky_tower_config loot; an arena fight (type 4) started by StartBattle pays the
+        /// ladder_search_match_config row of the opponent's slot (battle_arg "ArenaStart,slot"); a boss fight of the idle
+        /// battle (StartBattle's is_boss on the stage) pays the boss (boss_config) once and moves the character on to the
+        /// next stage. A tower stage won before, or an arena fight already paid, pays nothing.
+        /// </summary>
+        void EndBattle(Character ch, JsonObject stage, int result)
+        {
+            if (result != 1 || stage == null)
+                return;
+            var ci = ch.Row("character_info");
+            var battle = ch.Row("battle_info");
+            var statistic = ch.Row("character_statistic_info");
+            bool started = Int(battle["stage_id"]) == Int(stage["id"]);
+            switch (Int(stage["type_enum"]))
+            {
+                case 2:
+                {
+                    var tower = Proto("sky_tower_config", Int(stage["id"]));
+                    string floor = "skytower_progress_" + Int(tower?["tower_level"]);
+                    if (tower == null || Int(tower["sub_level"]) != Int(statistic[floor]) + 1)
+                        return;
+                    statistic[floor] = Int(tower["sub_level"]);
+                    Yield(ch, Roll((string)tower["loot"]), 3);
+                    break;
+                }
+                case 4:
+                {
+                    var match = started ? Regex.Match(Text(battle["battle_arg"]), @"^ArenaStart,(\d+)") : Match.Empty;
+                    if (!match.Success)
+                        return;
+                    battle["battle_arg"] = "";
+                    var challenge = ch.Row("character_challenge_info");
+                    Add(challenge, "win_counts", 1);
+                    Yield(ch, Regex.Matches((string)Proto("ladder_search_match_config", int.Parse(match.Groups[1].Value))?["award"] ?? "", @"\((\d+)[*,](\d+)\)")
+                        .Select(m => (int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value))), 6);
+                    // the ladder level is the last ladder_level_config row whose score ("(116,score)") the ladder points reach
+                    foreach (var level in Protos("ladder_level_config").OrderBy(r => Int(r["level"])))
+                        if (Int(challenge["ladder_score"]) >= int.Parse(Regex.Match((string)level["condition"], @"(\d+)\)").Groups[1].Value))
+                            challenge["ladder_level"] = Int(level["level"]);
+                    break;
+                }
+                case 1 when started && Int(battle["is_boss"]) == 1:
+                {
+                    battle["is_boss"] = 0;
+                    PayBoss(ch, Proto("boss_config", Int(stage["bossid"])), 1, 2);
+                    var next = Protos("stage_config").FirstOrDefault(s => Int(s["type_enum"]) == 1 && Int(s["progress"]) == Int(stage["progress"]) + 1);
+                    if (next == null)
+                        break;
+                    ci["stage"] = Int(next["id"]);
+                    ci["progress"] = Int(next["progress"]);
+                    statistic["stage_progress"] = Math.Max(Int(statistic["stage_progress"]), Int(next["progress"]));
+                    break;
+                }
+            }
+            Give(ch, 1, Int(stage["gold"]));
+            GainExp(ch, Int(stage["exp"]));
+            Add(ch.Row("character_daily_info"), "task_stage_farm_count", 1);
+        }
+
+        /// <summary>A boss_config row's reward, times over: its gold and exp, and its loot rolled each time; the yield goes to the temp bag from the source.</summary>
+        void PayBoss(Character ch, JsonObject boss, int times, int source)
+        {
+            if (boss == null)
+                return;
+            GainExp(ch, Int(boss["exp"]) * times);
+            Yield(ch, Enumerable.Range(0, times).SelectMany(_ => Roll((string)boss["loot"])).Prepend((1, Int(boss["gold"]) * times)), source);
+        }
+
+        /// <summary>
+        /// Gives the items (a currency id adds to the currency, 116 to the arena's ladder points) and lists them, an item's
+        /// amounts together, in the temp bag from the source (ENUM_INCOME_SOURCE).
+        /// </summary>
+        void Yield(Character ch, IEnumerable<(int id, int num)> items, int source)
+        {
+            var bag = ch.List("temp_bag_info");
+            foreach (var item in items.GroupBy(i => i.id, i => i.num))
+            {
+                foreach (int num in item)
+                    if (item.Key == 116)
+                        Add(ch.Row("character_challenge_info"), "ladder_score", num);
+                    else
+                        Give(ch, item.Key, num);
+                bag.Add(new JsonObject { ["id"] = bag.Count + 1, ["character_id"] = ch.Id, ["item_id"] = item.Key, ["amount"] = item.Sum(), ["source"] = source });
+            }
+        }
+
+        /// <summary>Adds the exp; exp counts within the level: the next level's row (level_config, at the character's rebirth) says what it takes.</summary>
+        void GainExp(Character ch, int exp)
+        {
+            var ci = ch.Row("character_info");
+            ci["exp"] = Int(ci["exp"]) + exp;
+            for (JsonObject up; (up = Protos("level_config").FirstOrDefault(r => Int(r["reborn"]) == Int(ci["reborn"]) && Int(r["level"]) == Int(ci["level"]) + 1)) != null
+                && Int(ci["exp"]) >= Int(up["exp"]); )
+            {
+                ci["exp"] = Int(ci["exp"]) - Int(up["exp"]);
+                ci["level"] = Int(up["level"]);
+                ci["raw_level"] = Int(up["raw_level"]);
+            }
+        }
+
+        /// <summary>How many times a day the character may use the module free (dailyrefresh_config, by the character's vip).</summary>
+        int DailyLimit(Character ch, int module) =>
+            Int(Protos("dailyrefresh_config").FirstOrDefault(r => Int(r["module"]) == module && Int(r["is_vip"]) == Int(ch.Row("character_info")["is_vip"]))?["num"]);
+
+        static void Add(JsonObject row, string field, int n) => row[field] = Int(row[field]) + n;
+
+        /// <summary>
+        /// Rolls a loot string as the client's DataParserHelper.getIdAndNumsFromRollString(loot, 2) does: entries
+        /// "(id*min~max@group#weight)", chances "[group=chance,...]"; an entry without a group is a group of its own. Each
+        /// group, when its chance comes up, yields one of its entries by weight, a count from min to max.
+        /// </summary>
+        static List<(int id, int num)> Roll(string loot)
+        {
+            var chances = new Dictionary<int, double>();
+            var groups = new List<(int group, List<(int id, int min, int max, double weight)> entries)>();
+            int single = 10000;
+            foreach (string part in (loot ?? "").Replace(" ", "").Replace(")&(", "),(").Replace(")(", "),(").Split("),", StringSplitOptions.RemoveEmptyEntries))
+            {
+                if (part.StartsWith("["))
+                {
+                    foreach (string[] kv in part.Trim('[', ']', ')').Split(',').Select(p => p.Split('=')).Where(kv => kv.Length == 2))
+                        chances[int.Parse(kv[0])] = double.Parse(kv[1], System.Globalization.CultureInfo.InvariantCulture);
+                    continue;
+                }
+                // the text after each mark: none the id, '*' the count ("min~max"), '@' the group, '#' the weight
+                var v = Regex.Matches(part.Trim('(', ')'), @"([*@#]?)([^*@#]+)").GroupBy(m => m.Groups[1].Value).ToDictionary(g => g.Key, g => g.Last().Groups[2].Value);
+                string[] num = v.GetValueOrDefault("*", "0").Split('~');
+                int group = v.ContainsKey("@") ? int.Parse(v["@"]) : ++single;
+                if (!groups.Any(g => g.group == group))
+                    groups.Add((group, new List<(int, int, int, double)>()));
+                groups.First(g => g.group == group).entries.Add((int.Parse(v[""]), int.Parse(num[0]), int.Parse(num[^1]),
+                    double.Parse(v.GetValueOrDefault("#", "0"), System.Globalization.CultureInfo.InvariantCulture)));
+            }
+            var rolled = new List<(int id, int num)>();
+            foreach (var (group, entries) in groups)
+            {
+                double roll = Random.Shared.NextDouble(), at = 0;
+                if (roll > chances.GetValueOrDefault(group, 1))
+                    continue;
+                if (entries.Count > 1)
+                    roll = Random.Shared.NextDouble() * entries.Sum(e => e.weight);
+                var hit = entries.FirstOrDefault(e => roll < (at += e.weight));
+                if (hit.weight > 0)
+                    rolled.Add((hit.id, Random.Shared.Next(hit.min, hit.max + 1)));
+            }
+            return rolled;
         }
     }
 }

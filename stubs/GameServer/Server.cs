@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -47,6 +48,8 @@ namespace GameServer
         public const int ErrorAccountExists = 1002;
         public const int ErrorNameTaken = 1003;
         public const int ErrorNoCharacter = 1004;
+        public const int ErrorNameEmpty = 1005;
+        public const int ErrorAccountFull = 1006;
         public const int ErrorUnpaid = 3001;
         /// <summary>An item request the character's records do not allow (too few items, gold short).</summary>
         public const int ErrorRefused = 3101;
@@ -70,9 +73,10 @@ namespace GameServer
         public string BaseUrl => "http://127.0.0.1:" + Port + "/";
 
         /// <param name="port">0 picks a free port.</param>
-        public Server(int port = 0)
+        /// <param name="saveFile">Keeps the accounts and characters in this file across runs (null: in memory only).</param>
+        public Server(int port = 0, string saveFile = null)
         {
-            _store = Store.Load();
+            _store = Store.Load(saveFile);
             if (port == 0)
             {
                 var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -140,6 +144,8 @@ namespace GameServer
             lock (_lock)
             {
                 reply = Answer(req.Protocol, fields, req.AccessToken);
+                if (reply.Code == 0)
+                    _store.Save();
                 req.ErrorCode = reply.Code;
                 _requests.Add(req);
             }
@@ -250,6 +256,10 @@ namespace GameServer
                     if (acc == null)
                         return new Reply(ErrorNotLoggedIn, "Please log in again.");
                     int.TryParse(Field("career"), out int career);
+                    if (Field("name") == "")
+                        return new Reply(ErrorNameEmpty, "Please enter a name.");
+                    if (_store.CharactersOf(acc).Count() >= Store.CharacterSlots)
+                        return new Reply(ErrorAccountFull, "This account has no free character slot.");
                     if (_store.CreateCharacter(acc, Field("name"), Field("avatar"), career) == null)
                         return new Reply(ErrorNameTaken, "This name is taken.");
                     return CharacterList(acc);
@@ -293,8 +303,6 @@ namespace GameServer
             if (refused != null)
                 return new Reply(ErrorRefused, refused);
             _store.Apply(me, protocol, f);
-            if (protocol == "EndBattle")
-                _store.EndBattle(me, f);
             return Records(new Reply(), me, protocol, f);
         }
 

@@ -71,10 +71,27 @@ namespace GameServer
         readonly List<Account> _accounts = new List<Account>();
         readonly Dictionary<int, Character> _characters = new Dictionary<int, Character>();
         int _nextCharacterId = 10001;
+        /// <summary>The file that keeps the accounts and characters across runs (null: they live in memory only).</summary>
+        string _saveFile;
 
-        public static Store Load()
+        /// <param name="saveFile">The accounts and characters saved there by Save, if any, are read back.</param>
+        public static Store Load(string saveFile = null)
         {
-            var store = new Store();
+            var store = new Store { _saveFile = saveFile };
+            if (saveFile != null && File.Exists(saveFile))
+            {
+                var saved = JsonNode.Parse(File.ReadAllText(saveFile));
+                foreach (var a in saved["accounts"].AsArray())
+                    store._accounts.Add(new Account { Id = Int(a["id"]), Name = (string)a["name"], Password = (string)a["password"], Token = (string)a["token"] });
+                foreach (var c in saved["characters"].AsArray())
+                {
+                    var ch = new Character { Id = Int(c["id"]), AccountId = Int(c["account_id"]), Token = (string)c["token"] };
+                    foreach (var kv in c["records"].AsObject())
+                        ch.Records[kv.Key] = kv.Value.DeepClone().AsArray();
+                    store._characters[ch.Id] = ch;
+                }
+                store._nextCharacterId = Int(saved["next_character_id"]);
+            }
             var asm = typeof(Store).Assembly;
             foreach (string res in asm.GetManifestResourceNames())
             {
@@ -98,6 +115,25 @@ namespace GameServer
         public string Now() => (DateTime.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_TIME"), out var t) ? t : DateTime.Now).ToString("yyyy-MM-dd HH:mm:ss");
 
         public static string NewToken() => Guid.NewGuid().ToString("N");
+
+        /// <summary>Writes the accounts and characters to the save file, when there is one.</summary>
+        public void Save()
+        {
+            if (_saveFile == null)
+                return;
+            var saved = new JsonObject
+            {
+                ["accounts"] = new JsonArray(_accounts.Select(a => (JsonNode)new JsonObject { ["id"] = a.Id, ["name"] = a.Name, ["password"] = a.Password, ["token"] = a.Token }).ToArray()),
+                ["characters"] = new JsonArray(_characters.Values.Select(c => (JsonNode)new JsonObject
+                {
+                    ["id"] = c.Id, ["account_id"] = c.AccountId, ["token"] = c.Token,
+                    ["records"] = new JsonObject(c.Records.Select(kv => KeyValuePair.Create(kv.Key, (JsonNode)kv.Value.DeepClone()))),
+                }).ToArray()),
+                ["next_character_id"] = _nextCharacterId,
+            };
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(_saveFile)));
+            File.WriteAllText(_saveFile, saved.ToJsonString());
+        }
 
         /// <summary>One row per table; updatetime is a digest of the table as sent, so a changed table is fetched again.</summary>
         public JsonArray PrototypeConfig()
@@ -137,11 +173,10 @@ namespace GameServer
 
         public IEnumerable<Character> CharactersOf(Account acc) => _characters.Values.Where(c => c.AccountId == acc.Id).OrderBy(c => c.Id);
 
-        /// <summary>A new character from character.json; null when the name is taken or the account's slots are full.</summary>
+        /// <summary>A new character from character.json; null when the name is taken.</summary>
         public Character CreateCharacter(Account acc, string name, string avatar, int career)
         {
-            if (string.IsNullOrEmpty(name) || _characters.Values.Any(c => (string)c.Row("character_info")["name"] == name)
-                || CharactersOf(acc).Count() >= CharacterSlots)
+            if (_characters.Values.Any(c => (string)c.Row("character_info")["name"] == name))
                 return null;
             var ch = new Character { Id = _nextCharacterId++, AccountId = acc.Id };
             var values = new Dictionary<string, string>
@@ -243,42 +278,6 @@ namespace GameServer
                             row[field.Key] = Change(row[field.Key], field.Value, values);
                 }
             }
-        }
-
-        /// <summary>
-        /// A won battle (result 1) pays the stage's gold and exp (levelling the character up); a won boss battle
-        /// (StartBattle's is_boss) pays the boss's gold too (boss income in the temp bag) and moves the character on to
-        /// the stage of the same kind with the next progress, as the idle battle's next level.
-        /// </summary>
-        public void EndBattle(Character ch, Dictionary<string, string> fields)
-        {
-            var stages = ((JsonArray)_prototype["stage_config"]).Select(n => (JsonObject)n).ToList();
-            var stage = stages.FirstOrDefault(s => Int(s["id"]).ToString() == fields.GetValueOrDefault("stage_id"));
-            if (fields.GetValueOrDefault("result") != "1" || stage == null)
-                return;
-            var ci = ch.Row("character_info");
-            ci["gold"] = Int(ci["gold"]) + Int(stage["gold"]);
-            ci["exp"] = Int(ci["exp"]) + Int(stage["exp"]);
-            // exp counts within the level: the next level's row (level_config, at the character's rebirth) says what it takes
-            for (JsonObject up; (up = Protos("level_config").FirstOrDefault(r => Int(r["reborn"]) == Int(ci["reborn"]) && Int(r["level"]) == Int(ci["level"]) + 1)) != null
-                && Int(ci["exp"]) >= Int(up["exp"]); )
-            {
-                ci["exp"] = Int(ci["exp"]) - Int(up["exp"]);
-                ci["level"] = Int(up["level"]);
-                ci["raw_level"] = Int(up["raw_level"]);
-            }
-            if (Int(ch.Row("battle_info")["is_boss"]) != 1)
-                return;
-            int bossGold = Int(Proto("boss_config", Int(stage["bossid"]))?["gold"]);
-            Give(ch, 1, bossGold);
-            ch.List("temp_bag_info").Add(new JsonObject { ["id"] = 1, ["character_id"] = ch.Id, ["item_id"] = 1, ["amount"] = bossGold, ["source"] = 2 });
-            var next = stages.FirstOrDefault(s => Int(s["type_enum"]) == Int(stage["type_enum"]) && Int(s["progress"]) == Int(stage["progress"]) + 1);
-            if (next == null)
-                return;
-            ci["stage"] = Int(next["id"]);
-            ci["progress"] = Int(next["progress"]);
-            var statistic = ch.Row("character_statistic_info");
-            statistic["stage_progress"] = Math.Max(Int(statistic["stage_progress"]), Int(next["progress"]));
         }
 
         /// <summary>StoryComplete's id_str ("11,12,") records each story not yet recorded, under its chapter (story_config).</summary>

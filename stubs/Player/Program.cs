@@ -7,8 +7,9 @@
 // (about 450 frames bring the login screen). `key` and `button` take effect in the frames run after them.
 // End of input or `quit` stops.
 // Settings: --server URL (or GAME_SERVER_URL) uses that game server instead of starting the stand-in on a free
-// 127.0.0.1 port; --data DIR (or GAME_DATA_DIR) is Application.persistentDataPath (default: a new folder under the
-// system temp folder, removed at the end, as the stand-in server forgets its accounts too); --with A,B puts the game's test
+// 127.0.0.1 port; --data DIR (or GAME_DATA_DIR) is Application.persistentDataPath, where the stand-in server keeps its
+// accounts and characters too (GameServer.json), so a later run with the same folder comes back to them (default: a new
+// folder under the system temp folder, removed at the end); --with A,B puts the game's test
 // MonoBehaviours A and B in the first scene, as a developer drops them in (TestCommand: the console line; ProtocolTest,
 // ProtocolTestManual: the protocol test panels).
 // Game and server logs go to stderr, command output to stdout.
@@ -34,7 +35,7 @@ namespace Host
             GameServer.Server server = null;
             if (serverUrl == null)
             {
-                server = new GameServer.Server();
+                server = new GameServer.Server(0, ownData ? null : Path.Combine(dataPath, "GameServer.json"));
                 server.Log = Console.Error;
                 server.Start();
                 serverUrl = server.BaseUrl;

@@ -31,13 +31,15 @@ public class JobsBattleTests
     }
 
     // The arena pauses between seasons on Monday from 0 to 5 o'clock; its runs set the server's clock to a Wednesday noon.
-    static PlayerProcess PlayInTheArena(params string[] commands)
+    const string Arena = "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#3/Btn_Check";
+    const string Challenge2 = "click UIRoot/UI_Map_ArenaMain/Con_Map_Arena/Con_Detail/Lst_OppentInfo/UI_ItemCharaInfo_InMapArena#2/Btn_Challenge";
+
+    static PlayerProcess PlayInTheArena(string options, params string[] commands)
     {
         Environment.SetEnvironmentVariable("GAME_SERVER_TIME", "2026-12-16 12:00:00");
         try
         {
-            return PlayerProcess.FromLobby(new[] { Town, "frames 30", "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#3/Btn_Check", "frames 60" }
-                .Concat(commands).ToArray());
+            return PlayerProcess.PlayWith(options, PlayerProcess.ToLobby.Concat(new[] { Town, "frames 30", Arena, "frames 60" }).Concat(commands).ToArray());
         }
         finally
         {
@@ -48,8 +50,7 @@ public class JobsBattleTests
     [Fact]
     public void ArenaListsTheOpponentsAndFightsTheChosenOne()
     {
-        var run = PlayInTheArena("screen", "click UIRoot/UI_Map_ArenaMain/Con_Map_Arena/Con_Detail/Lst_OppentInfo/UI_ItemCharaInfo_InMapArena#2/Btn_Challenge",
-            "frames 300", "screen", "frames 450", "screen");
+        var run = PlayInTheArena("", "screen", Challenge2, "frames 300", "screen", "frames 450", "screen", Town, "frames 30", Arena, "frames 60", "screen");
 
         Assert.Contains("POST /ArenaGetMatch.php", run.Log);
         Assert.Contains("\"Borin\"", run.Out);
@@ -59,6 +60,22 @@ public class JobsBattleTests
         Assert.Contains("POST /EndBattle.php stage_id=400001 result=2", run.Log);
         // The loss is followed by the hint to grow stronger.
         Assert.Contains("Txt_Notify1  \"Grow stronger to win\"", run.Out);
+        // The fight took one of the day's five challenges.
+        Assert.Contains("Txt_LeftChallengeTime  \"Challenges left: 5\"", run.Out);
+        Assert.Contains("Txt_LeftChallengeTime  \"Challenges left: 4\"", run.Out.Substring(run.Out.LastIndexOf("clicked " + Arena.Substring(6))));
+    }
+
+    [Fact]
+    public void ArenaWinPaysTheLadderPointsAndArenaCoinsOfTheOpponentsSlot()
+    {
+        // At level 30 the hero beats the opponent of slot 2, whose ladder_search_match_config row pays 20 points and 400 arena coins.
+        var run = PlayInTheArena("--with TestCommand", "type #0 set player level 30", "button Enter", "frames 30", Challenge2, "frames 5",
+            "click UIRoot/UI_CheckDialog_Notify/Btn_Cancel", "frames 750", "screen");
+
+        Assert.Contains("POST /EndBattle.php stage_id=400001 result=1", run.Log);
+        Assert.Contains("Txt_ArenaScore  \"20/500\"", run.Out);
+        Assert.Contains("Txt_SuccessAddScore  \"+20 points\"", run.Out);
+        Assert.Contains("Txt_ArenaSuccessCurrencyCount  \"400Arena coin\"", run.Out);
     }
 
     [Fact]
@@ -68,7 +85,7 @@ public class JobsBattleTests
         const string Buy = "/Con_SonUnFoldSkill/Lst_Runes/UI_ItemRune_InArenaShop/Btn_Buy";
         const string Confirm = "click UIRoot/UI_CheckCostDialog/Btn_Confirm";
         // A new character has 150 arena coins; a rune costs 100.
-        var run = PlayInTheArena("click UIRoot/UI_Map_ArenaMain/Tab_Menu/Tab_Menu_4", "frames 10",
+        var run = PlayInTheArena("", "click UIRoot/UI_Map_ArenaMain/Tab_Menu/Tab_Menu_4", "frames 10",
             "click " + Skills + Buy, "frames 5", Confirm, "frames 30", "screen", "click " + Skills + "#2" + Buy, "frames 5", Confirm, "frames 2", "screen");
 
         Assert.Equal(1, run.Log.Split("POST /ArenaBuyRuneReel.php").Length - 1);
@@ -81,14 +98,21 @@ public class JobsBattleTests
     [Fact]
     public void SkyTowerFloorsStageIsChallengedAsABossFight()
     {
-        var run = PlayerProcess.FromLobby(Town, "frames 30", "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#2/Btn_Check", "frames 60",
+        string[] floor2 = { Town, "frames 30", "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#2/Btn_Check", "frames 60",
             "click UIRoot/UI_TowerMain/Obj_3/UI_ItemTowerAllFloor/Lst_Floor/UI_ItemTowerFloor/Btn_Check", "frames 30",
-            "click UIRoot/UI_TowerMain/Obj_6/Evt_1", "frames 30", "screen",
-            "click UIRoot/UI_TowerFloor/Lst_TowerStages/UI_ItemTowerStageDetail/Btn_Challenge", "frames 300", "screen", "frames 600");
+            "click UIRoot/UI_TowerMain/Obj_6/Evt_1", "frames 30", "screen" };
+        var run = PlayerProcess.FromLobby(floor2.Concat(new[] { "click UIRoot/UI_TowerFloor/Lst_TowerStages/UI_ItemTowerStageDetail/Btn_Challenge", "frames 300", "screen",
+            "frames 600", "screen", "click UIRoot/UI_AwardBattle/Con_Award/Btn_NextBattle", "frames 60" }).Concat(floor2).ToArray());
 
-        Assert.Contains("Txt_BossName  \"Sky tower 4 boss\"", run.Out);
-        Assert.Contains("Txt_LevelName  \"Sky tower 4\"", run.Out);
+        Assert.Contains("Txt_BossName  \"Sky tower 2-1 boss\"", run.Out);
+        Assert.Contains("Txt_LevelName  \"Sky tower 2-1\"", run.Out);
         Assert.Contains("POST /EndBattle.php stage_id=202001", run.Log);
+        // The win pays the stage's sky_tower_config loot, and floor 2 opens again at its next stage, the first one swept from now on.
+        Assert.Contains("Txt_NameNCount  \"Gold / x100\"", run.Out);
+        string again = run.Out.Substring(run.Out.LastIndexOf("clicked UIRoot/UI_TowerMain/Obj_6/Evt_1"));
+        Assert.Contains("Txt_BossName  \"Sky tower 2-2 boss\"", again);
+        Assert.Contains("UI_ItemTowerStageDetail/Btn_Sweep]", again);
+        Assert.Contains("UI_ItemTowerStageDetail#2/Btn_Challenge]", again);
     }
 
     // ---- the gameplay systems, through the calls the game makes ----

@@ -58,26 +58,48 @@ public class JobsLobbyTests
             "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_2", "frames 5",
             "click UIRoot/UI_BattleMain/SonGeneral_ComnLeft/Btn_PVE", "frames 30",
             "click UIRoot/UI_PVEMain/Lst_Chapter/UI_ItemPVECharpter/Lst_StageChapter1/UI_ItemStageInfo/Btn_Level", "frames 30",
-            "click UIRoot/UI_LevelInfo/Btn_Sweep", "frames 30", "click UIRoot/UI_SelectSweepNum/Btn_Sweep", "frames 30", "screen");
+            "click UIRoot/UI_LevelInfo/Btn_Sweep", "frames 30", "click UIRoot/UI_SelectSweepNum/Btn_Add", "frames 5",
+            "click UIRoot/UI_SelectSweepNum/Btn_Sweep", "frames 30", "screen");
 
-        Assert.Contains("Txt_NameNCount  \"Gold / x50\"", run.Out.Substring(0, run.Out.IndexOf("clicked UIRoot/UI_AwardBattle")));
+        // The first boss (boss_config 1001) pays its 50 gold and its loot: the weapon, and 1 to 2 iron ore.
+        string boss = run.Out.Substring(0, run.Out.IndexOf("clicked UIRoot/UI_AwardBattle"));
+        Assert.Contains("Txt_NameNCount  \"Gold / x50\"", boss);
+        Assert.Contains("Txt_NameNCount  \"Warrior Weapon + / x1\"", boss);
+        Assert.Matches("Txt_NameNCount  \"Iron ore / x[12]\"", boss);
         Assert.Contains("POST /StoryChapterComplete.php id=1", run.Log);
         Assert.Contains("Txt_NameNCount  \"Diamond / x20\"", run.Out);
-        Assert.Contains("POST /FarmBoss.php stage_id=101001 times=1", run.Log);
-        Assert.Contains("UI_AwardBattle", run.Out.Substring(run.Out.LastIndexOf("clicked UIRoot/UI_SelectSweepNum")));
+        // Two sweeps of stage 1 take two of the three tickets and pay its boss twice.
+        Assert.Contains("POST /FarmBoss.php stage_id=101001 times=2", run.Log);
+        string sweep = run.Out.Substring(run.Out.LastIndexOf("clicked UIRoot/UI_SelectSweepNum"));
+        Assert.Contains("Txt_NameNCount  \"Gold / x100\"", sweep);
+        Assert.Contains("Txt_NameNCount  \"Warrior Weapon + / x2\"", sweep);
+        Assert.Contains("Txt_SweepNum  \"1\"", sweep);
     }
 
     [Fact]
     public void QuickBattleShowsTheOfflineIncome()
     {
-        var run = PlayerProcess.FromLobby("click UIRoot/UI_BattleMain/SonGeneral_ComnLeft/Btn_QuickBattle", "frames 10", "screen",
-            "click UIRoot/UI_QuickBattle/Btn_QuickBattle", "frames 30", "screen");
+        const string Open = "click UIRoot/UI_BattleMain/SonGeneral_ComnLeft/Btn_QuickBattle";
+        var run = PlayerProcess.FromLobby(Open, "frames 10", "screen", "click UIRoot/UI_QuickBattle/Btn_QuickBattle", "frames 60", "screen",
+            "click UIRoot/UI_AwardOffLine/Btn_MakeSure", Open, "frames 10", "screen",
+            "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0", "frames 30", "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle/Btn_Check", "frames 30", "screen");
 
-        Assert.Contains("Txt_Num  \"10\"", run.Out);
+        // The first of the day costs 10 diamonds (dailycost_config) and pays 120 minutes of stage 1's 10 gold and 20 exp a minute.
+        string first = run.Out.Substring(0, run.Out.IndexOf("clicked UIRoot/UI_AwardOffLine"));
+        Assert.Contains("Txt_QuickBattleLeftDes  \"3\"", first);
+        Assert.Contains("Txt_Num  \"10\"", first);
         Assert.Contains("POST /QuickBattle.php", run.Log);
-        Assert.Contains("UI_AwardOffLine", run.Out);
-        Assert.Contains("\"Offline income\"", run.Out);
-        Assert.Contains("\"2h 0m 0s\"", run.Out);
+        Assert.Contains("\"Offline income\"", first);
+        Assert.Contains("\"2h 0m 0s\"", first);
+        Assert.Matches("Txt_Name  \"Exp\"\\s+Txt_Value  \"2400\"", first);
+        Assert.Matches("Txt_Name  \"Gold\"\\s+Txt_Value  \"1200\"", first);
+        Assert.Contains("Txt_Num  \"2210\"", first);
+        Assert.Contains("Txt_Num  \"90\"", first);
+        // The second costs 20, with 2 left; the quick battle counts for the daily mission.
+        string second = run.Out.Substring(run.Out.LastIndexOf("clicked" + Open.Substring(5)));
+        Assert.Contains("Txt_QuickBattleLeftDes  \"2\"", second);
+        Assert.Contains("Txt_Num  \"20\"", second);
+        Assert.Matches("Txt_MissionTxt  \"Sweep a stage\"[^U]+Txt_Progress  \"1/1\"", second);
     }
 
     [Fact]

@@ -129,6 +129,40 @@ public class NetTests : IDisposable
     }
 
     [Fact]
+    public void CreateCharacterRefusesAnEmptyNameATakenNameAndAFullAccount()
+    {
+        Await("CreateAccount", () => Protocol_login.CreateAccount("[auto]", "123456", 0, string.Empty));
+        string token = DataStorage.Instance.my_account_info.account_token;
+        (int, string) Create(string name)
+        {
+            int code = Await("CreateCharacter", () => Protocol_login.CreateCharacter(token, name, "avatar_1", 1));
+            return (code, DataManager.getLastError.desc);
+        }
+
+        Assert.Equal((GameServer.Server.ErrorNameEmpty, "Please enter a name."), Create(""));
+        Assert.Equal(0, Create("Ann").Item1);
+        Assert.Equal((GameServer.Server.ErrorNameTaken, "This name is taken."), Create("Ann"));
+        Assert.Equal(0, Create("Bob").Item1);
+        Assert.Equal(0, Create("Cid").Item1);
+        Assert.Equal((GameServer.Server.ErrorAccountFull, "This account has no free character slot."), Create("Dan"));
+        Assert.Equal(3, DataStorage.Instance.dict_character_info.Count);
+    }
+
+    [Fact]
+    public void PlayerRestartedWithItsDataFolderComesBackToItsCharacter()
+    {
+        string data = Path.Combine(dir, "player");
+        PlayerProcess.PlayWith("--data " + data, PlayerProcess.ToLobby);
+        var again = PlayerProcess.PlayWith("--data " + data, "frames 450", "click UIRoot/UI_LoginMain/Btn_LoginByAnonymous", "frames 200",
+            "click UIRoot/UI_Login_Chara_Select/Btn_EnterGame", "frames 300", "screen");
+
+        Assert.DoesNotContain("POST /CreateAccount.php", again.Log);
+        Assert.Matches(@"POST /LoginAccount\.php account_name=guest0001 .* -> 0", again.Log);
+        Assert.Contains("POST /EnterCharacter.php", again.Log);
+        Assert.Contains("Obj_1266  \"Hero1\"", again.Out);
+    }
+
+    [Fact]
     public void PurchaseIsUnpaidUnlessTheTestGrantsIt()
     {
         Await("CreateAccount", () => Protocol_login.CreateAccount("[auto]", "123456", 0, string.Empty));
