@@ -149,9 +149,24 @@ public class JobsDailyTests
         Assert.Contains("POST /MarketChestOpen.php", run.Log);
         Assert.Contains("POST /MarketRefresh.php use_gold=1", run.Log);
         Assert.Contains("Txt_Left  \"2\"", run.Out);
+        // the next refresh is priced by the next dailycost_config row; the chest pays award_by_level_config's 100 gold
+        Assert.Contains("Txt_RefreshGold  \"200\"", run.Out);
+        Assert.Contains("Txt_NameNCount  \"Gold / x100\"", run.Out);
+        Assert.DoesNotContain("Sold out", run.Out.Substring(run.Out.LastIndexOf("clicked UIRoot/UI_MarketMain/Btn_Refresh")));
         var money = Money(run);
-        Assert.Equal(new[] { money[1] - 20, money[1] }, new[] { money[3], money[5] });
-        Gained(money[0], money[4], -500 - 100);
+        Assert.Equal(new[] { money[1] - 20, money[1] - 20 }, new[] { money[3], money[5] });
+        Gained(money[0], money[4], -500 + 100 - 100);
+    }
+
+    [Fact]
+    public void Job26_ASoldOutSlotIsNotBoughtAgain()
+    {
+        var run = Town(3, Goods + "/Btn_Buy", "frames 60", Goods + "/Btn_Buy", "frames 60", "screen");
+
+        Assert.Equal(1, Requests(run, "MarketBuy"));
+        Assert.Contains("Txt_Des  \"This item is sold out.\"", run.Out);
+        var money = Money(run);
+        Gained(money[0], money[2], -500);
     }
 
     [Fact]
@@ -164,25 +179,40 @@ public class JobsDailyTests
     }
 
     const string Cape = "click UIRoot/UI_RMBShop/Con5/Content_UI_ItemShopFashion/UI_ItemShopFashion#2/";
+    const string Shop = "click UIRoot/UI_RMBShop/";
 
     [Fact]
-    public void Job27_GoldIsExchangedAChestOpenedAndACapeBoughtAndWorn()
+    public void Job27_GoldIsExchangedChestsOpenedAndACapeBoughtAndWorn()
     {
-        var run = Town(6,
-            "click UIRoot/UI_RMBShop/Tabs_Menu/Tabs_Menu_1", "frames 10", "click UIRoot/UI_RMBShop/Con2/Btn_BuyGold", "frames 60",
-            "click UIRoot/UI_RMBShop/Tabs_Menu/Tabs_Menu_2", "frames 10", "click UIRoot/UI_RMBShop/Con3/Button_Buy_gold", "frames 60",
-            "click UIRoot/UI_RMBShop/Tabs_Menu/Tabs_Menu_4", "frames 10", "click UIRoot/UI_RMBShop/Con5/Button_GetHonor", "frames 30",
+        // the developer console gives the diamonds and friend coins the ten-chests cost
+        var run = PlayerProcess.PlayWith("--with TestCommand", PlayerProcess.ToLobby.Concat(new[]
+        {
+            "click UIRoot/UI_WebView/Btn_Close", "frames 10", "type #0 add item 2,2000", "button Enter", "frames 10", "type #0 add item 5,200", "button Enter", "frames 30",
+            "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0", "frames 30", "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#7/Btn_Check", "frames 30",
+            Shop + "Tabs_Menu/Tabs_Menu_1", "frames 10", "screen", Shop + "Con2/Btn_BuyGold", "frames 60", "screen", Shop + "Con2/Btn_BuyGold", "frames 60",
+            Shop + "Con2/Btn_BuyGold", "frames 60", Shop + "Con2/Btn_BuyGold", "frames 60", "screen", Shop + "Con2/Btn_BuyGold", "frames 60", "screen",
+            Shop + "Con2/Btn_BuyGold10", "frames 60", Shop + "Tabs_Menu/Tabs_Menu_2", "frames 10", Shop + "Con3/Button_Buy_diamond", "frames 60", "screen",
+            Shop + "Con3/Button_Buy_diamond", "frames 60", Shop + "Con3/Button_Buy_diamond10", "frames 150", "screen",
+            Shop + "Con3/Button_Buy_gold", "frames 60", Shop + "Con3/Button_Buy_gold10", "frames 60",
+            Shop + "Tabs_Menu/Tabs_Menu_4", "frames 10", Shop + "Con5/Button_GetHonor", "frames 30",
             "click UIRoot/UI_SpreadShare/Btn_ShareToFriends", "frames 30", "click UIRoot/UI_SpreadShare/Btn_Close", "frames 30",
-            Cape + "Img_Button_buy/Button_buy", "frames 60", Cape + "Img_Button_dresson/Button_dresson", "frames 60", "screen");
+            Cape + "Img_Button_buy/Button_buy", "frames 60", Cape + "Img_Button_dresson/Button_dresson", "frames 60", "screen",
+        }).ToArray());
 
-        Assert.Contains("POST /ShopGoldExchange.php times=1 use_diamond=0", run.Log);
-        Assert.Contains("POST /ShopOpenChest.php chest_module=1031", run.Log);
+        // the panel's promise at Forest 1: (gold_exchange_base_time 180 + 0 exchanges) x 10 stage gold; three free a day, then 10, 20 diamonds
+        Assert.Contains("Text_Gold_income_number  \"1800\"", run.Out);
+        Assert.Contains("POST /ShopGoldExchange.php times=10 use_diamond=1", run.Log);
+        Assert.Contains("Txt_costDiamond10  \"300\"", run.Out);
+        Assert.Contains("Text_cost_diamond  \"50\"", run.Out);
+        Assert.Equal(5, Requests(run, "ShopOpenChest"));
+        Assert.Contains("Lst_Award2/UI_ItemCommonItem_Award#10/", run.Out);
         Assert.Contains("POST /ShopBuyDress.php spread_shop_id=2", run.Log);
         Assert.Contains("POST /EquipDressWear.php part=11 item_proto_id=1000202", run.Log);
-        Assert.Contains("POST /ShareGame.php", run.Log);
         Assert.DoesNotContain("[" + Cape + "Img_Button_dresson", run.Out);
         var money = Money(run);
         Gained(money[0], money[2], 1800);
+        // diamonds: the 4th exchange, the 5th, ten more (30 each), the free chest, one at 50, the ten-chest at 880
+        Assert.Equal(new[] { money[3] - 10, money[3] - 30, money[3] - 330, money[3] - 330 - 50 - 880 }, new[] { money[5], money[7], money[9], money[11] });
     }
 
     [Fact]
@@ -206,6 +236,7 @@ public class JobsDailyTests
             "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#8/Btn_Check", "frames 30", "screen",
             "click UIRoot/UI_MailMain/Con_Mail/List_Mail/UI_ItemMail#2/Btn_Receive", "frames 60", "screen",
             "click UIRoot/UI_MailMain/Tab_Menus/Tab_Menus_1", "frames 30", "screen",
+            "click UIRoot/UI_MailMain/Tab_Menus/Tab_Menus_0", "frames 30", "click UIRoot/UI_MailMain/Btn_ReceiveAll", "frames 60", "screen",
         }).ToArray());
 
         Assert.Contains("UI_WebView", run.Out);
@@ -214,8 +245,11 @@ public class JobsDailyTests
         Assert.Contains("POST /OpenEmail.php mail_id=1", run.Log);
         Assert.Single(Regex.Matches(run.Out, "Txt_Title  \"Welcome\""));
         Assert.Contains("Txt_Content  \"This is a local test server.\"", run.Out);
+        // the welcome mail pays its attachment (2,50); receiving all then opens only the mail without one
+        Assert.Contains("POST /OpenEmail.php mail_id=0", run.Log);
+        Assert.Contains("Txt_MailCount  \"Mails: 0\"", run.Out);
         var money = Money(run);
-        Assert.Equal(money[3] + 50, money[5]);
+        Assert.Equal(new[] { money[3] + 50, money[3] + 50 }, new[] { money[5], money[9] });
     }
 
     [Fact]
@@ -226,15 +260,31 @@ public class JobsDailyTests
             "click UIRoot/UI_GiftPack/Btn_Close", "frames 10",
             "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#7/Btn_Check", "frames 30",
             "click UIRoot/UI_RMBShop/Tabs_Menu/Tabs_Menu_4", "frames 10", "click UIRoot/UI_RMBShop/Con5/Button_GetHonor", "frames 30",
-            "click UIRoot/UI_SpreadShare/Btn_ShareToFriends", "frames 30", "click UIRoot/UI_SpreadShare/Btn_Close", "frames 10",
-            "click UIRoot/UI_RMBShop/Btn_Close", "frames 10",
+            "click UIRoot/UI_SpreadShare/Btn_ShareToFriends", "frames 30", "click UIRoot/UI_SpreadShare/Btn_ShareToFriends", "frames 30",
+            "click UIRoot/UI_SpreadShare/Btn_Close", "frames 10", "click UIRoot/UI_RMBShop/Btn_Close", "frames 10",
             "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#7/Btn_Check", "frames 30",
             "click UIRoot/UI_RMBShop/Tabs_Menu/Tabs_Menu_4", "frames 10", "screen");
 
         Assert.Contains("POST /GiftCodeExchange.php gift_code=WELCOME", run.Log);
+        // the code's gift_config row: 1000 gold, 100 diamonds, 5 iron ore; one share a day (dailyrefresh_config module 1020) pays 200
         Assert.Contains("Txt_NameNCount  \"Diamond / x100\"", run.Out);
-        Assert.Contains("POST /ShareGame.php", run.Log);
+        Assert.Contains("Txt_NameNCount  \"Iron ore / x5\"", run.Out);
+        Assert.Equal(1, Requests(run, "ShareGame"));
+        Assert.Contains("Txt_Des  \"No more shares today.\"", run.Out);
         Assert.Contains("Txt_HonorPoint_num  \"200\"", run.Out);
+        var money = Money(run);
+        Assert.Equal(money[1] + 100, money[3]);
+        Gained(money[0], money[2], 1000);
+    }
+
+    [Fact]
+    public void Job32_AGiftCodeIsUsedOnce()
+    {
+        var run = Major("screen", "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_4", "frames 30", "type UIRoot/UI_GiftPack/Ipt_GiftNumber WELCOME",
+            "click UIRoot/UI_GiftPack/Btn_Check", "frames 60", "click UIRoot/UI_GiftPack/Btn_Check", "frames 60", "screen");
+
+        Assert.Equal(1, Requests(run, "GiftCodeExchange"));
+        Assert.Contains("Txt_Des  \"This gift code has been used.\"", run.Out);
         var money = Money(run);
         Assert.Equal(money[1] + 100, money[3]);
     }
