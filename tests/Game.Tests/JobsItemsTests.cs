@@ -34,7 +34,8 @@ public class JobsItemsTests
         Assert.Contains("POST /BagExpand.php times=0", run.Log);
         string screen = Screen(run);
         Assert.Contains("\"Gold chest / x1\"", screen);
-        Assert.Contains("\"Iron ore / x11\"", screen);
+        // the chest's loot rolls 1 to 3 ore
+        Assert.Matches("\"Iron ore / x1[1-3]\"", screen);
         Assert.Contains("\"Speed potion / x2\"", screen);
         Assert.Contains("Obj_5  \"2/60\"", screen);
     }
@@ -82,16 +83,38 @@ public class JobsItemsTests
     [Fact]
     public void Job13_ASlotLevelledUpToTheCharacterLevelIsTieredUp()
     {
-        // the developer console makes the character level 10 and gives the gold for ten slot levels
+        // the developer console makes the character level 10, its slots level 5, and gives the gold for the other five slot levels
         var run = PlayerProcess.PlayWith("--with TestCommand", PlayerProcess.ToLobby.Concat(new[]
         {
-            "type #0 set player level 10", "button Enter", "frames 10", "type #0 add item 1,3000", "button Enter", "frames 30",
+            "type #0 set player level 10", "button Enter", "frames 10", "type #0 set equipslot level 5", "button Enter", "frames 10",
+            "type #0 add item 1,3000", "button Enter", "frames 100", "screen",
             CharaTab, "frames 30", "click " + Slots + "/Btn_Check", "frames 10", "click UIRoot/UI_DetailEquip_Chara/Btn_LvUp", "frames 10",
-            "click UIRoot/UI_EquipLvUp/Btn_LevelupToTop", "frames 30", "click UIRoot/UI_EquipLvSectionUp/Btn_LevelUpgrade", "frames 30", "screen",
+            "click UIRoot/UI_EquipLvUp/Btn_LevelupToTop", "frames 30", "click UIRoot/UI_EquipLvSectionUp/Btn_LevelUpgrade", "frames 100", "screen",
         }).ToArray());
+        Assert.Contains("POST /GMSetEquipSlotLevel.php level=5 grade=1 part=0", run.Log);
         Assert.Contains("POST /EquipSlotLevelup.php part=1 level=10", run.Log);
         Assert.Contains("POST /EquipSlotUpgrade.php part=1", run.Log);
         Assert.Contains("UI_CelebrateUpgrade", Screen(run));
+        // levels 6 to 10 cost 2000 gold, the tier 500 (and two ore); the idle battle's stage gold keeps coming in
+        var money = run.Money();
+        Assert.InRange(money[^2] - money[0] + 2500, 0, 40);
+    }
+
+    [Fact]
+    public void Job13_ALevelUpShortOfGoldChangesNothing()
+    {
+        // the level-up panel prices the levels up to the character's level 1 when it opens; the character is level 10 when
+        // it asks for all ten levels, 2750 gold
+        var run = PlayerProcess.PlayWith("--with TestCommand", PlayerProcess.ToLobby.Concat(new[]
+        {
+            CharaTab, "frames 30", "click " + Slots + "/Btn_Check", "frames 10", "click UIRoot/UI_DetailEquip_Chara/Btn_LvUp", "frames 100", "screen",
+            "type #0 set player level 10", "button Enter", "frames 30", "click UIRoot/UI_EquipLvUp/Btn_LevelupToTop", "frames 100", "screen",
+        }).ToArray());
+        Assert.Matches(@"EquipSlotLevelup\.php part=1 level=10 .* -> 3101", run.Log);
+        Assert.Contains("Txt_Des  \"Not enough gold.\"", Screen(run));
+        Assert.Contains("Txt_EquipName  \"Warrior Weapon\"", Screen(run));
+        var money = run.Money();
+        Assert.InRange(money[^2] - money[0], 0, 40);
     }
 
     [Fact]
@@ -124,16 +147,21 @@ public class JobsItemsTests
             "click UIRoot/UI_CheckDialog_OneBtn/Btn_Close", "frames 10", "click UIRoot/UI_CheckDialog_OneBtn/Btn_Close", "frames 90",
             "click UIRoot/UI_MeltingShop/Group_Tabs/Group_Tabs_1", "frames 30",
             "click UIRoot/UI_MeltingShop/Con_ExchangeEquip/Lst_ProduceEquipment/UI_ItemMeltingExchangeEquip/Btn_ExchangeEquip", "frames 30",
-            "click UIRoot/UI_MeltingShop/Con_ExchangeEquip/Btn_Refresh", "frames 30");
+            "click UIRoot/UI_MeltingShop/Con_ExchangeEquip/Btn_Refresh", "frames 30", "click UIRoot/UI_MeltingShop/Con_ExchangeEquip/Btn_Refresh", "frames 30",
+            "click UIRoot/UI_MeltingShop/Con_ExchangeEquip/Btn_Refresh", "frames 30", "click UIRoot/UI_MeltingShop/Con_ExchangeEquip/Btn_Refresh", "frames 100");
         Assert.Contains("POST /MeltingEquipment.php item_id_1=2 item_id_2=3 item_id_3=0", run.Log);
         Assert.Contains("POST /BuyMeltingShop.php meltingshop_id=1", run.Log);
-        Assert.Contains("POST /RefreshMeltingShop.php type=1", run.Log);
+        Assert.Equal(4, PlayerProcess.Count(run.Log, "POST /RefreshMeltingShop.php type=1"));
         string screen = Screen(run);
         // 30 + 20 for the armor and the helmet, 30 paid for the weapon
         Assert.Contains("Txt_CurrentMeltingValue  \"20\"", screen);
         Assert.Contains("Obj_5  \"1/50\"", screen);
         Assert.Contains("\"Warrior Weapon + / x1\"", screen);
-        Assert.Contains("Txt_MeltingCost  \"20\"", screen);
+        // a good for each of the seven parts, green or blue at a low, middle or high price; three refreshes a day are free, the fourth costs 20 diamonds
+        var prices = System.Text.RegularExpressions.Regex.Matches(screen, "Txt_MeltingCost  \"(\\d+)\"").Select(m => int.Parse(m.Groups[1].Value)).ToList();
+        Assert.Equal(7, prices.Count);
+        Assert.All(prices, price => Assert.Contains(price, new[] { 20, 25, 30, 40, 50 }));
+        Assert.Equal(80, run.Money()[^1]);
     }
 
     [Fact]

@@ -12,10 +12,10 @@ public class JobsSkillsTests
     const string Pet = "UIRoot/UI_PetDetail/Con_Mode1FightSkill";
     const string Hunt = "UIRoot/UI_PetTreasureHuntingMain";
 
-    /// <summary>From the launch to the lobby (the server notice closed), a bottom tab (3 character, 4 pets), then the commands.</summary>
+    /// <summary>From the launch to the lobby (the server notice closed), a bottom tab (3 character, 4 pets), then the commands; the debug console is there.</summary>
     static PlayerProcess Tab(int tab, params string[] commands)
     {
-        return PlayerProcess.Play(PlayerProcess.ToLobby.Concat(new[]
+        return PlayerProcess.PlayWith("--with TestCommand", PlayerProcess.ToLobby.Concat(new[]
         {
             "click UIRoot/UI_WebView/Btn_Close", "frames 10",
             "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_" + tab, "frames 30",
@@ -41,10 +41,13 @@ public class JobsSkillsTests
     [Fact]
     public void Job16_UpgradingSlashAndSlottingWhirlwind()
     {
-        var run = Tab(3,
+        var run = Tab(3, "frames 70", "screen",
             "click UIRoot/UI_CharaMain/Btn_Skill", "frames 30",
             "click " + Skills + "/Lst_Skills/UI_ItemSkill/Btn_Upgrade", "frames 30",
-            "click " + Skills + "/Lst_Skills/UI_ItemSkill#2/Btn_Replace", "frames 30", "screen");
+            "click " + Skills + "/Lst_Skills/UI_ItemSkill#2/Btn_Replace", "frames 100", "screen",
+            // at level 11 Shield bash unlocks: the server sends it learned
+            "type #0 set player level 11", "button Enter", "frames 30", "click " + Skills + "/Btn_Close", "frames 10",
+            "click UIRoot/UI_CharaMain/Btn_Skill", "frames 30", "screen");
 
         Assert.Equal(1, Requests(run, "LearnSkill.php skill_proto=1101 level=2"));
         Assert.Equal(1, Requests(run, "UpdateSkillSlot.php equip_slot_1=1102 equip_slot_2=0 equip_slot_3=0 equip_slot_4=0 equip_slot_5=0 type=0"));
@@ -55,6 +58,10 @@ public class JobsSkillsTests
         var slash = Regex.Match(run.Out, @"      UI_ItemSkill\n(.*\n)*?        Btn_Upgrade  (.*)\n");
         Assert.Contains("Txt_Level  \"Lv.2\"", slash.Value);
         Assert.EndsWith("[disabled]", slash.Groups[2].Value);
+        // Slash's second level costs 200 gold; the idle battle's stage gold keeps coming in
+        var money = run.Money();
+        Assert.InRange(money[2] - money[0] + 200, 0, 40);
+        Assert.Contains("Txt_NameAndLevel  \"Shield bash Lv.1\"", run.Out.Substring(run.Out.LastIndexOf("\nUIRoot\n")));
     }
 
     [Fact]
@@ -75,6 +82,8 @@ public class JobsSkillsTests
         Assert.Equal(1, Requests(run, "Reborn.php reborn=1"));
         Assert.Contains("Txt_Career  \"Knight\"", run.Out);
         Assert.Contains("<UI_Icon_Rebirth1>", run.Out);
+        // the first rebirth's award: 100 diamonds
+        Assert.Equal(200, run.Money()[^1]);
     }
 
     [Fact]
@@ -88,11 +97,14 @@ public class JobsSkillsTests
             "click UIRoot/UI_SkillRune/Btn_Close", "frames 30",
             "click " + Skills + "/Btn_Runes", "frames 30",
             "click " + Skills + "/Lst_Runes/UI_ItemRune/Btn_Selected", "frames 30", "screen",
+            "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_1", "frames 30", "click UIRoot/UI_BagMain/Obj_6/Obj_6_2", "frames 5", "screen",
         }).ToArray());
 
         Assert.Equal(1, Requests(run, "UnlockRune.php rune_id=11011"));
         Assert.Equal(1, Requests(run, "SkillAddRune.php skill_id=1101 rune_id=11011 is_pvp=0"));
         Assert.Contains("Txt_SelectedRunesDes  \"Strengthens Slash\"", run.Out);
+        // the rune cost 5 of the 10 iron ore
+        Assert.Contains("\"Iron ore / x5\"", run.Out);
     }
 
     [Fact]
@@ -121,7 +133,7 @@ public class JobsSkillsTests
             "click UIRoot/UI_FeedPet/Lst_FeedItems/UI_ItemFeedItem/Btn_Feed", "frames 30", "screen",
             "click UIRoot/UI_FeedPet/Lst_FeedItems/UI_ItemFeedItem/Btn_Feed", "frames 30", "screen",
             "click UIRoot/UI_FeedPet/Btn_Close", "frames 10",
-            "click " + Pet + "/Btn_UpStar", "frames 30",
+            "click " + Pet + "/Btn_UpStar", "frames 30", "screen",
             "click UIRoot/UI_PetRisingStar/Btn_UpStar", "frames 30",
             "click UIRoot/UI_PetRisingStarSuccess/Btn_MakeSure", "frames 10",
             "click " + Pet + "/Btn_WakeUp", "frames 30",
@@ -130,9 +142,14 @@ public class JobsSkillsTests
 
         Assert.Equal(1, Requests(run, "PetFeed.php pet_proto_id=5001 pet_food_id=600001 num=1"));
         Assert.Contains("Txt_Contains  \"4\"", run.Out);
-        // Fed to level 2, the cap of a fox not yet awakened: the second biscuit is refused with a tip.
+        // Fed to level 2 (a biscuit's 100 exp), the cap of a fox not yet awakened: the second biscuit is refused with a tip.
+        Assert.Contains("Obj_1063  \"Lv.2\"", run.Out);
         Assert.Contains("Txt_Str  \"Max level\"", run.Out);
         Assert.Equal(1, Requests(run, "PetAddStar.php pet_proto_id=5001"));
+        // The second star of a rarity 2 pet: 10 of its 12 shards and 500 gold.
+        Assert.Contains("Txt_PieceNeed  \"12/10\"", run.Out);
+        var money = run.Money();
+        Assert.InRange(money[^2] - money[0] + 500, 0, 40);
         Assert.Contains("UI_PetRisingStarSuccess", run.Out);
         Assert.Equal(1, Requests(run, "PetAwake.php pet_proto_id=5001"));
         Assert.Contains("Txt_Des  \"Pets hit harder\"", run.Out);
@@ -155,7 +172,7 @@ public class JobsSkillsTests
             "click " + Pet + "/Btn_Refining", "frames 30",
             "click UIRoot/UI_PetRefining/Btn_Refining", "frames 30",
             "click UIRoot/UI_PetRefiningSuccess/Btn_MakeSure", "frames 10",
-            "click UIRoot/UI_PetRefining/Btn_Refining", "frames 30");
+            "click UIRoot/UI_PetRefining/Btn_Refining", "frames 100", "screen");
 
         Assert.Equal(1, Requests(run, "PetCombine.php pet_piece_id=500102"));
         Assert.Contains("UI_CelebratePetUnlock", run.Out);
@@ -165,29 +182,41 @@ public class JobsSkillsTests
         Assert.Equal(1, Requests(run, "PetToSlot.php pet_proto_id=5002 slot=1"));
         // A reroll costs 100 diamonds, all the character has: the second one is refused before it is sent.
         Assert.Equal(1, Requests(run, "PetReroll.php pet_proto_id=5002 type=1 slot=1"));
+        Assert.Equal(0, run.Money()[^1]);
     }
 
     [Fact]
-    public void Job20_TreasureHuntStartedWithTheFoxAndFinishedForDiamonds()
+    public void Job20_TreasureHuntStartedWithTheFoxDoubledAndFinishedForDiamonds()
     {
-        var run = Tab(4,
+        var run = Tab(4, "screen",
             "click UIRoot/UI_PetMain/Btn_Seek", "frames 30",
-            "click " + Hunt + "/Lst_PetMission/UI_ItemPetMission/Btn_ToMissionDetail", "frames 30",
+            "click " + Hunt + "/Lst_PetMission/UI_ItemPetMission#2/Btn_ToMissionDetail", "frames 30",
             "click UIRoot/UI_PetTreasureHuntDetail/Btn_LineUp", "frames 30",
             "click UIRoot/UI_SelectMissionPet/Lst_Pets/UI_Item_InSelectMissionPet/Tog_Select", "frames 5",
             "click UIRoot/UI_SelectMissionPet/Btn_MakeSure", "frames 30",
+            "click UIRoot/UI_PetTreasureHuntDetail/Tog_UsedDouble", "frames 10",
             "click UIRoot/UI_PetTreasureHuntDetail/Btn_StartSeek", "frames 30",
             "click " + Hunt + "/Tab_Menus/Tab_Menus_1", "frames 10",
             "click " + Hunt + "/Lst_PetDoingMission/UI_ItemPetMission/Btn_Left", "frames 30", "screen",
-            "click UIRoot/UI_CheckCostDialog/Btn_Confirm", "frames 30", "screen");
+            "click UIRoot/UI_CheckCostDialog/Btn_Confirm", "frames 100", "screen",
+            "click UIRoot/UI_AwardNormalPet/Btn_MakeSure", "frames 10", "click " + Hunt + "/Tab_Menus/Tab_Menus_0", "frames 30", "screen");
 
-        Assert.True(Requests(run, "PetAdventureRefresh.php is_diamond=0") >= 1);
-        Assert.Equal(1, Requests(run, "PetAdventureStart.php advanture_instance_id=1 pet_1=5001 pet_2=0 pet_3=0 is_double=0"));
+        Assert.True(Requests(run, "PetAdventureRefresh.php is_diamond=0") >= 2);
+        Assert.Equal(1, Requests(run, "PetAdventureStart.php advanture_instance_id=2 pet_1=5001 pet_2=0 pet_3=0 is_double=1"));
         Assert.Contains("Lst_PetDoingMission\n      UI_ItemPetMission", run.Out);
-        Assert.Contains("Txt_Cost  \"30\"", run.Out);
-        Assert.Equal(1, Requests(run, "PetAdventureCommit.php advanture_instance_id=1 use_diamond=1"));
-        string last = run.Out.Substring(run.Out.LastIndexOf("clicked UIRoot/UI_CheckCostDialog"));
-        Assert.Contains("UI_AwardNormalPet", last);
+        // the two-hour hunt finished now: 30 diamonds for each hour left
+        Assert.Contains("Txt_Cost  \"60\"", run.Out);
+        Assert.Equal(1, Requests(run, "PetAdventureCommit.php advanture_instance_id=2 use_diamond=1"));
+        var money = run.Money();
+        Assert.Equal(40, money[^1]);
+        // its 400 gold doubled, found at its success rate (80), besides the idle battle's stage gold
+        int gain = money[^2] - money[0];
+        Assert.True(gain <= 40 || gain - 800 is >= 0 and <= 40, "gold gained " + gain);
+        if (gain > 40)
+            Assert.Contains("Txt_Num  \"x800\"", run.Out);
+        // the hunts waiting are refilled: one for each stage
+        string last = run.Out.Substring(run.Out.LastIndexOf("\nUIRoot\n"));
+        Assert.Contains("Txt_LeftCanDoMission  \"3 hunts left\"", last);
         Assert.DoesNotContain("Lst_PetDoingMission\n      UI_ItemPetMission", last);
     }
 }

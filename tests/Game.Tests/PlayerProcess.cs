@@ -29,6 +29,10 @@ public sealed class PlayerProcess
     /// <summary>How many times the part stands in the text.</summary>
     public static int Count(string text, string part) => System.Text.RegularExpressions.Regex.Matches(text, System.Text.RegularExpressions.Regex.Escape(part)).Count;
 
+    /// <summary>Gold and diamonds on the top bar, screen by screen: gold, diamonds, gold, diamonds ...</summary>
+    public int[] Money() => System.Text.RegularExpressions.Regex.Matches(Out, @"UI_CommonTop/Lst_Currency/UI_ItemCurrency(?:#2)?/Btn_Charge\]\n\s*Txt_Num  ""(\d+)""")
+        .Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+
     public static PlayerProcess Play(params string[] commands)
     {
         return PlayWith("", commands);
