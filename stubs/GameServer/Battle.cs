@@ -199,6 +199,7 @@ namespace GameServer
                 ci["level"] = Int(up["level"]);
                 ci["raw_level"] = Int(up["raw_level"]);
             }
+            LearnUnlocked(ch);
         }
 
         /// <summary>How many times a day the character may use the module free (dailyrefresh_config, by the character's vip).</summary>
@@ -206,47 +207,5 @@ namespace GameServer
             Int(Protos("dailyrefresh_config").FirstOrDefault(r => Int(r["module"]) == module && Int(r["is_vip"]) == Int(ch.Row("character_info")["is_vip"]))?["num"]);
 
         static void Add(JsonObject row, string field, int n) => row[field] = Int(row[field]) + n;
-
-        /// <summary>
-        /// Rolls a loot string as the client's DataParserHelper.getIdAndNumsFromRollString(loot, 2) does: entries
-        /// "(id*min~max@group#weight)", chances "[group=chance,...]"; an entry without a group is a group of its own. Each
-        /// group, when its chance comes up, yields one of its entries by weight, a count from min to max.
-        /// </summary>
-        static List<(int id, int num)> Roll(string loot)
-        {
-            var chances = new Dictionary<int, double>();
-            var groups = new List<(int group, List<(int id, int min, int max, double weight)> entries)>();
-            int single = 10000;
-            foreach (string part in (loot ?? "").Replace(" ", "").Replace(")&(", "),(").Replace(")(", "),(").Split("),", StringSplitOptions.RemoveEmptyEntries))
-            {
-                if (part.StartsWith("["))
-                {
-                    foreach (string[] kv in part.Trim('[', ']', ')').Split(',').Select(p => p.Split('=')).Where(kv => kv.Length == 2))
-                        chances[int.Parse(kv[0])] = double.Parse(kv[1], System.Globalization.CultureInfo.InvariantCulture);
-                    continue;
-                }
-                // the text after each mark: none the id, '*' the count ("min~max"), '@' the group, '#' the weight
-                var v = Regex.Matches(part.Trim('(', ')'), @"([*@#]?)([^*@#]+)").GroupBy(m => m.Groups[1].Value).ToDictionary(g => g.Key, g => g.Last().Groups[2].Value);
-                string[] num = v.GetValueOrDefault("*", "0").Split('~');
-                int group = v.ContainsKey("@") ? int.Parse(v["@"]) : ++single;
-                if (!groups.Any(g => g.group == group))
-                    groups.Add((group, new List<(int, int, int, double)>()));
-                groups.First(g => g.group == group).entries.Add((int.Parse(v[""]), int.Parse(num[0]), int.Parse(num[^1]),
-                    double.Parse(v.GetValueOrDefault("#", "0"), System.Globalization.CultureInfo.InvariantCulture)));
-            }
-            var rolled = new List<(int id, int num)>();
-            foreach (var (group, entries) in groups)
-            {
-                double roll = Random.Shared.NextDouble(), at = 0;
-                if (roll > chances.GetValueOrDefault(group, 1))
-                    continue;
-                if (entries.Count > 1)
-                    roll = Random.Shared.NextDouble() * entries.Sum(e => e.weight);
-                var hit = entries.FirstOrDefault(e => roll < (at += e.weight));
-                if (hit.weight > 0)
-                    rolled.Add((hit.id, Random.Shared.Next(hit.min, hit.max + 1)));
-            }
-            return rolled;
-        }
     }
 }
