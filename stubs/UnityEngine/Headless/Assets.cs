@@ -381,6 +381,8 @@ namespace UnityEngine.Headless
                 object obj = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
                     ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
                 ApplyFields(obj, v, root);
+                var receiver = obj as ISerializationCallbackReceiver;
+                if (receiver != null) receiver.OnAfterDeserialize();
                 return obj;
             }
             return JsonSerializer.Deserialize(v.GetRawText(), t);
