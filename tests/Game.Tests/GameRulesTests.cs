@@ -1,3 +1,4 @@
+using System.Linq;
 using GameSystem;
 using GameSystem.SkillSystem;
 using UnityEngine;
@@ -32,6 +33,18 @@ public class GameRulesTests
         Assert.Equal(316f, hp.StatValue);
         Assert.Equal(316f, hp.CurrentValue);
         Assert.Equal(30f + Mathf.Pow(4, 1.2f), Stat(hero, ActorStatType.AttackPower), 3);
+    }
+
+    [Fact]
+    public void EachMonsterHasItsOwnTemplate()
+    {
+        GameWorld.Reset();
+        Character[] monsters = new[] { 1001, 1002, 1003, 2001 }.Select(id => (Character)CharacterManager.CreateMonster(id)).ToArray();
+
+        // Slime, goblin, wolf and the goblin king at level 1: health and attack each of its own (plus 1 for the level).
+        Assert.Equal(new[] { 41f, 61f, 51f, 251f }, monsters.Select(m => Stat(m, ActorStatType.Health)));
+        Assert.Equal(new[] { 7f, 9f, 11f, 13f }, monsters.Select(m => Stat(m, ActorStatType.AttackPower)));
+        Assert.Equal(new[] { 2f, 3f, 5f, 3f }, monsters.Select(m => Stat(m, ActorStatType.MoveSpeed)));
     }
 
     [Fact]

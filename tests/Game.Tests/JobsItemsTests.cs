@@ -50,16 +50,23 @@ public class JobsItemsTests
     }
 
     [Fact]
-    public void Job12_CharacterSheetShowsTheBaseAndBattleAttributes()
+    public void Job12_CharacterSheetShowsTheBaseAndBattleAttributesAndPowerFollowsTheGear()
     {
-        var run = Play(CharaTab, "frames 30", "click UIRoot/UI_CharaMain/Btn_Props", "frames 10");
+        var run = Play(CharaTab, "frames 30", "click UIRoot/UI_CharaMain/Btn_Props", "frames 10", "screen", "click UIRoot/UI_CharaProps/Btn_Close", "frames 10",
+            "click " + Slots + "#3/Btn_Check", "frames 10", "click UIRoot/UI_EquipSelect_Chara/Obj_1182/UI_ItemEquip_Chara_NotEquiped/Btn_Equip", "frames 30",
+            "click UIRoot/UI_CharaMain/Btn_Props", "frames 10");
         string screen = Screen(run);
         Assert.Contains("UI_CharaMain", screen);
         Assert.Contains("\"Strength\"", screen);
         Assert.Contains("\"Warrior Weapon\"", screen);
         Assert.Contains("UI_CharaProps", screen);
-        Assert.Contains("\"AttackPower\"", screen);
         Assert.Contains("\"Hero1\"", screen);
+        // Endurance 10 gives armour 10 and Strength 10 attack 10 (with 20 base, 1 for the level and the weapon's 10): power is
+        // health 313 x 0.1 + attack 41 x 2 + armour 10 x 2 + 10 and 5 for the critical and dodge rates; the armor adds 20 armour
+        Assert.Matches("\"AttackPower\"\n +Txt_Value  \"41\"", run.Out);
+        Assert.Contains("Txt_Force  \"148\"", run.Out);
+        Assert.Matches("\"ArmorClass\"\n +Txt_Value  \"30\"", screen);
+        Assert.Contains("Txt_Force  \"188\"", screen);
     }
 
     [Fact]
@@ -97,23 +104,32 @@ public class JobsItemsTests
     [Fact]
     public void Job14_JewelsAreInlaidRemovedGivenASlotAndCombinedThreeToOne()
     {
+        const string Equip = "click UIRoot/UI_JewelSelect_Chara/Obj_1185/UI_ItemJewelEquip/Obj_EquipButton/Btn_Equip";
         var run = Play(CharaTab, "frames 30", "click " + Slots + "/Btn_Check", "frames 10", "click UIRoot/UI_DetailEquip_Chara/Btn_Jewel", "frames 10",
-            "click " + JewelSlots + "/Btn_Click", "frames 10", "click UIRoot/UI_JewelSelect_Chara/Obj_1185/UI_ItemJewelEquip/Obj_EquipButton/Btn_Equip", "frames 30",
+            "click " + JewelSlots + "/Btn_Click", "frames 10", Equip, "frames 30",
             "click " + JewelSlots + "/Btn_Click", "frames 10", "click UIRoot/UI_JewelSelect_Chara/Obj_1181/Obj_RemoveEquipButton/Btn_RemoveFromSlot", "frames 30",
             "click " + JewelSlots + "#2/Btn_Unlock/Btn_UnlockSlock", "frames 10", "click UIRoot/UI_CheckCostDialog/Btn_Confirm", "frames 30",
+            // a ruby in the first slot; the second one offers the jewels of another stat only, the sapphire
+            "click " + JewelSlots + "/Btn_Click", "frames 10", Equip, "frames 30", "click " + JewelSlots + "#2/Btn_Click", "frames 10", Equip, "frames 30",
+            "key Escape", "frames 10", "key Escape", "frames 10", "click UIRoot/UI_CharaMain/Btn_Props", "frames 10", "screen",
             BagTab, "frames 30", "click UIRoot/UI_BagMain/Obj_6/Obj_6_1", "frames 5", "click UIRoot/UI_BagMain/Obj_8/Obj_2/UI_ItemCommonItem_Jewel/Btn_Operate", "frames 10",
             "click UIRoot/UI_DetailJewel_Bag/Con_ComposeEquipButton/Btn_GoCompositeUI", "frames 10",
             "click UIRoot/UI_JewelSelect_Combine/Obj_1185/UI_ItemJewelComposite/Btn_Composite", "frames 30",
-            // two Lv.1 jewels are left: their row's combine stays off
+            // one Lv.1 ruby is left: its row's combine stays off
             "click UIRoot/UI_JewelSelect_Combine/Obj_1185/UI_ItemJewelComposite#2/Btn_Composite", "frames 30");
-        Assert.Contains("POST /EquipSlotUseJewel.php part=1 jewel_slot=1 item_id=200101", run.Log);
+        Assert.Equal(2, PlayerProcess.Count(run.Log, "POST /EquipSlotUseJewel.php part=1 jewel_slot=1 item_id=200101"));
         Assert.Contains("POST /EquipSlotRemoveJewel.php part=1 jewel_slot=1", run.Log);
         Assert.Contains("POST /EquipSlotAddJewelSlot.php part=1", run.Log);
+        Assert.Contains("POST /EquipSlotUseJewel.php part=1 jewel_slot=2 item_id=200201", run.Log);
+        // the ruby's Strength +3 moves the attack from 41 to 44
+        Assert.Matches("\"Strength\"\n +Txt_Value  \"13\"", run.Out);
+        Assert.Matches("\"Agility\"\n +Txt_Value  \"13\"", run.Out);
+        Assert.Matches("\"AttackPower\"\n +Txt_Value  \"44\"", run.Out);
         Assert.Contains("POST /JewelCombine.php jewel_proto=200101", run.Log);
         Assert.Equal(1, Requests(run, "JewelCombine"));
         string screen = Screen(run);
         Assert.Contains("\"Ruby Lv.2 / x1\"", screen);
-        Assert.Contains("Txt_LowerJewelCount  \"2/3\"", screen);
+        Assert.Contains("Txt_LowerJewelCount  \"1/3\"", screen);
     }
 
     [Fact]

@@ -33,6 +33,8 @@ public class JobsSkillsTests
         "click UIRoot/UI_CharaMain/Btn_CareerUp", "frames 30",
         "click UIRoot/UI_CharaProfUp/Btn_Up", "frames 60",
         "click UIRoot/UI_CelebrateChara/Btn_Close", "frames 30",
+        // the sheet shows the rebirth button once it is opened again (or the next battle's reply comes)
+        "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_3", "frames 30",
         "click UIRoot/UI_CharaMain/Btn_Reborn", "frames 30",
         "click UIRoot/UI_CharaReborn/Btn_Up", "frames 60",
         "click UIRoot/UI_CelebrateChara/Btn_Close", "frames 30",
