@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using GameSystem;
 using GameSystem.ItemSystem;
@@ -142,6 +143,80 @@ public class JobsBattleTests
         Assert.False(Skill(1101, hero.Chara).CheckCoolDown());
         Engine.Run(30 * 4);
         Assert.True(Skill(1101, hero.Chara).CheckCoolDown());
+    }
+
+    // The hero of the career casts the skill at the level (every hit lands, none is critical) with an enemy on each side of
+    // him and a third 9 away; the damage each took in the second that follows.
+    static float[] Cast(int career, int skillId, int level, out Actor hero, out Actor[] mobs)
+    {
+        GameWorld.Reset();
+        hero = Spawn(career, Alignment.Player, 0);
+        hero.Chara.Stats.CreateOrGetStat(ActorStatType.SkillHitRate).StatBaseValue = 2;
+        hero.Chara.Stats.CreateOrGetStat(ActorStatType.CriticalRate).StatBaseValue = 0;
+        mobs = new[] { Spawn(2002, Alignment.Monster, 1.5f), Spawn(2002, Alignment.Monster, -2.5f), Spawn(2002, Alignment.Monster, 9) };
+        Engine.Step();
+        float[] full = mobs.Select(m => Health(m.Chara)).ToArray();
+        Skill skill = Skill(skillId, hero.Chara);
+        skill.Level = level;
+        // as the auto-battle AI casts it, at its target (the far one for Lightning and Shadow step)
+        hero.Chara.AI.Target = mobs[skillId == 2103 || skillId == 3102 ? 2 : 0].Chara;
+        skill.Cast(hero.Chara, hero.Chara.AI.Target);
+        Engine.Run(30);
+        Actor[] hit = mobs;
+        return full.Select((f, i) => f - Health(hit[i].Chara)).ToArray();
+    }
+
+    [Fact]
+    public void EachLearnableSkillDoesWhatItsNameSaysAndHitsHarderAtAHigherLevel()
+    {
+        Actor hero;
+        Actor[] mobs;
+        // Whirlwind cuts every enemy around the warrior for 1.2 x his attack of 31 (give or take 5%), 1.8 x at level 3.
+        float[] hits = Cast(1, 1102, 1, out hero, out mobs);
+        Assert.InRange(hits[0], 35, 39);
+        Assert.InRange(hits[1], 35, 39);
+        Assert.Equal(0, hits[2]);
+        Assert.InRange(Cast(1, 1102, 3, out hero, out mobs)[0], 53, 59);
+        // Shield bash stuns its target.
+        Assert.True(Cast(1, 1103, 1, out hero, out mobs)[0] > 0);
+        Assert.NotNull(mobs[0].Chara.Buffs.GetBuff(102));
+        // Frost nova hits and chills the enemies around the mage: their speed of 5 is halved.
+        hits = Cast(2, 2102, 1, out hero, out mobs);
+        Assert.True(hits[0] > 0 && hits[1] > 0 && hits[2] == 0);
+        Assert.Equal(2.5f, mobs[1].Chara.Stats.CreateOrGetStat(ActorStatType.MoveSpeed).StatValue);
+        // Lightning strikes the far enemy, for 2.5 x the attack.
+        Assert.InRange(Cast(2, 2103, 1, out hero, out mobs)[2], 73, 82);
+        // Shadow step takes the assassin from 9 away to his target's back, where he stabs it.
+        Assert.True(Cast(3, 3102, 1, out hero, out mobs)[2] > 0);
+        Assert.True(Vector3.Distance(hero.transform.position, mobs[2].transform.position) < 2);
+        // Poison blade's poison goes on hurting its target every second.
+        Assert.True(Cast(3, 3103, 1, out hero, out mobs)[0] > 0);
+        float left = Health(mobs[0].Chara);
+        Engine.Run(30 * 2);
+        Assert.True(Health(mobs[0].Chara) < left - 10);
+    }
+
+    [Fact]
+    public void ABossStillStandingAtTheFuryTimeIsEnraged()
+    {
+        GameWorld.Reset(Path.Combine(Path.GetTempPath(), "fury-" + Guid.NewGuid().ToString("N")));
+        using (var server = new GameServer.Server())
+        {
+            server.Start();
+            ProtocolManager.baseUrl = server.BaseUrl;
+            DataManager.initPrototype(false);
+            Assert.True(Engine.RunUntil(() => PrototypeStorage.Instance.s_battle_setting != null && !HttpManager.is_busy, 600));
+        }
+        Monster boss = CharacterManager.CreateMonster(2001);
+        float attack = boss.Stats.CreateOrGetStat(ActorStatType.AttackPower).StatValue;
+
+        boss.BossBattleBegin();
+        Engine.Run(30 * 29);
+        Assert.Null(boss.Buffs.GetBuff(24));
+        // battle_setting's fury time of 30 s: the boss fury buff raises the attack by half
+        Engine.Run(30 * 2);
+        Assert.NotNull(boss.Buffs.GetBuff(24));
+        Assert.Equal(attack * 1.5f, boss.Stats.CreateOrGetStat(ActorStatType.AttackPower).StatValue, 3);
     }
 
     [Fact]

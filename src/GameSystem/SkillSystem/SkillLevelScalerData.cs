@@ -49,7 +49,7 @@ namespace GameSystem.SkillSystem
                 {
                     return 0;
                 }
-                else if (Level >= Datas.Count)
+                else if (Level > Datas.Count)
                 {
                     return 0;
                 }
@@ -122,7 +122,7 @@ namespace GameSystem.SkillSystem
 
             if (config.level <= Datas.Count && value > 0)
             {
-                Datas[config.level] = value;
+                Datas[config.level - 1] = value;
             }
         }
 
@@ -159,7 +159,7 @@ namespace GameSystem.SkillSystem
 
             if (config.level <= Datas.Count && value > 0)
             {
-                Datas[config.level] = value;
+                Datas[config.level - 1] = value;
             }
         }
     }
