@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using GameServer;
 using GameSystem;
+using GameSystem.SkillSystem;
 using UnityEngine;
 using UnityEngine.Headless;
 using WelriLix.Util.Notify;
@@ -55,6 +56,8 @@ public class GameStageTests
             server.Start();
             ProtocolManager.baseUrl = server.BaseUrl;
             LogIn();
+            // The fox goes into the fight slot (slot 3), whose pet fights beside the player.
+            Answered("Server_PetToSlot", () => Protocol_character.PetToSlot(5001, 3));
 
             // The spawners a map scene holds; the scene itself loads empty.
             new GameObject("PlayerSpawner").AddComponent<PlayerSpawner>();
@@ -68,6 +71,10 @@ public class GameStageTests
             GameManager.Instance.EnterGame();
             Assert.True(Engine.RunUntil(() => server.Requests.Any(r => r.Protocol == "StartBattle"), 30 * 30), "no battle began");
             Player player = ActorManager.Instance.player;
+            Character fox = ActorManager.Instance.Pets.Single();
+            Assert.IsType<AISystem.AI_Pet>(fox.AI);
+            bool foxHit = false;
+            SkillCalculator.Instance.OnResult += (s, e) => foxHit |= e.Result.skill != null && e.Result.skill.Caster == fox;
             bool buffed = false;
             player.Buffs.OnAddBuff += (s, e) => buffed = true;
             Assert.True(Engine.RunUntil(() => ActorManager.Instance.Monsters.Count >= 3, 30 * 5), "no wave spawned");
@@ -82,6 +89,7 @@ public class GameStageTests
             Assert.True(ActorManager.Instance.Monsters.All(m => m.IsDead()));
             Assert.False(player.IsDead());
             Assert.True(buffed, "no skill buff was applied");
+            Assert.True(foxHit, "the fox did not fight");
 
             // The server's answer lets the next wave in.
             Assert.True(Engine.RunUntil(() => server.Requests.Count(r => r.Protocol == "StartBattle") == 2 && !HttpManager.is_busy, 30 * 30), "no next wave");

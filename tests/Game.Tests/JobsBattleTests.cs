@@ -92,6 +92,16 @@ public class JobsBattleTests
         Assert.Contains("POST /EndBattle.php stage_id=202001", run.Log);
     }
 
+    [Fact]
+    public void TheFoxIsPutIntoTheFightSlotAtLevelOne()
+    {
+        // Slot 3 holds the pet that fights beside the player (GameStageTests has it fight); a new character opens it.
+        var run = PlayerProcess.FromLobby("click UIRoot/UI_WebView/Btn_Close", "frames 10", "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_4", "frames 30",
+            "click UIRoot/UI_PetMain/Con_FightSlot/Btn_AddOrReplace", "frames 30", "click UIRoot/UI_SelectPet/Lst_Pets2/UI_ItemPet/Btn_DisCharge", "frames 30");
+
+        Assert.Contains("POST /PetToSlot.php pet_proto_id=5001 slot=3", run.Log);
+    }
+
     // ---- the gameplay systems, through the calls the game makes ----
 
     static Actor Spawn(int templateId, Alignment side, float x)
