@@ -36,12 +36,6 @@ public class JobsDailyTests
     }
 
     /// <summary>Gold and diamonds on the top bar, screen by screen: gold, diamonds, gold, diamonds ...</summary>
-    static int[] Money(PlayerProcess run)
-    {
-        return Regex.Matches(run.Out, @"UI_CommonTop/Lst_Currency/UI_ItemCurrency(?:#2)?/Btn_Charge\]\n\s*Txt_Num  ""(\d+)""")
-            .Select(m => int.Parse(m.Groups[1].Value)).ToArray();
-    }
-
     /// <summary>The gold change on the top bar, give or take the idle battle's stage gold that keeps coming in.</summary>
     static void Gained(int before, int after, int change)
     {
@@ -64,7 +58,7 @@ public class JobsDailyTests
         Assert.Contains("Btn_Signs  \"Signed today\"", run.Out);
         Assert.Contains("Btn_Receieved  \"Received today\"", run.Out);
         // signin_config's day 1: 100 gold for the month's sign-in, 50 diamonds for the seven-day gift
-        var money = Money(run);
+        var money = run.Money();
         Gained(money[0], money[2], 100);
         Assert.Equal(money[1] + 50, money[3]);
     }
@@ -81,7 +75,7 @@ public class JobsDailyTests
         Assert.Contains("POST /GMTimeForward.php time=1440", run.Log);
         Assert.Equal(2, Requests(run, "SignIn"));
         // the next day pays signin_config's day 2: 20 diamonds
-        var money = Money(run);
+        var money = run.Money();
         Assert.Equal(money[^3] + 20, money[^1]);
     }
 
@@ -98,7 +92,7 @@ public class JobsDailyTests
         Assert.Contains("POST /CompleteTask.php task_id=11001", run.Log);
         Assert.Contains("Txt_Progress  \"1/1\"", run.Out);
         Assert.Contains("Txt_MissionGet  \"Claimed\"", run.Out);
-        var money = Money(run);
+        var money = run.Money();
         Assert.Equal(money[1] + 30, money[3]);
     }
 
@@ -165,7 +159,7 @@ public class JobsDailyTests
         Assert.Contains("POST /CompleteTask.php task_id=1004 task_type=0", run.Log);
         Assert.Contains("POST /CompleteTask.php task_id=1901", run.Log);
         Assert.Contains("Txt_Complete  \"25/100\"", run.Out);
-        var money = Money(run);
+        var money = run.Money();
         Assert.Equal(money[1] + 20 + 10, money[3]);
     }
 
@@ -186,7 +180,7 @@ public class JobsDailyTests
         // "Win 3 battles": no battle counted today
         Assert.Matches(@"POST /CompleteTask\.php task_id=1001 task_type=0 .* -> 3101", run.Log);
         Assert.Contains("Txt_Des  \"This task is not done yet.\"", run.Out);
-        var money = Money(run);
+        var money = run.Money();
         Assert.Equal(money[1], money[^1]);
     }
 
@@ -207,7 +201,7 @@ public class JobsDailyTests
         Assert.Contains("Txt_RefreshGold  \"200\"", run.Out);
         Assert.Contains("Txt_NameNCount  \"Gold / x100\"", run.Out);
         Assert.DoesNotContain("Sold out", run.Out.Substring(run.Out.LastIndexOf("clicked UIRoot/UI_MarketMain/Btn_Refresh")));
-        var money = Money(run);
+        var money = run.Money();
         Assert.Equal(new[] { money[1] - 20, money[1] - 20 }, new[] { money[3], money[5] });
         Gained(money[0], money[4], -500 + 100 - 100);
     }
@@ -219,7 +213,7 @@ public class JobsDailyTests
 
         Assert.Equal(1, Requests(run, "MarketBuy"));
         Assert.Contains("Txt_Des  \"This item is sold out.\"", run.Out);
-        var money = Money(run);
+        var money = run.Money();
         Gained(money[0], money[2], -500);
     }
 
@@ -263,7 +257,7 @@ public class JobsDailyTests
         Assert.Contains("POST /ShopBuyDress.php spread_shop_id=2", run.Log);
         Assert.Contains("POST /EquipDressWear.php part=11 item_proto_id=1000202", run.Log);
         Assert.DoesNotContain("[" + Cape + "Img_Button_dresson", run.Out);
-        var money = Money(run);
+        var money = run.Money();
         Gained(money[0], money[2], 1800);
         // diamonds: the 4th exchange, the 5th, ten more (30 each), the free chest, one at 50, the ten-chest at 880
         Assert.Equal(new[] { money[3] - 10, money[3] - 30, money[3] - 330, money[3] - 330 - 50 - 880 }, new[] { money[5], money[7], money[9], money[11] });
@@ -302,7 +296,7 @@ public class JobsDailyTests
         // the welcome mail pays its attachment (2,50); receiving all then opens only the mail without one
         Assert.Contains("POST /OpenEmail.php mail_id=0", run.Log);
         Assert.Contains("Txt_MailCount  \"Mails: 0\"", run.Out);
-        var money = Money(run);
+        var money = run.Money();
         Assert.Equal(new[] { money[3] + 50, money[3] + 50 }, new[] { money[5], money[9] });
     }
 
@@ -326,7 +320,7 @@ public class JobsDailyTests
         Assert.Equal(1, Requests(run, "ShareGame"));
         Assert.Contains("Txt_Des  \"No more shares today.\"", run.Out);
         Assert.Contains("Txt_HonorPoint_num  \"200\"", run.Out);
-        var money = Money(run);
+        var money = run.Money();
         Assert.Equal(money[1] + 100, money[3]);
         Gained(money[0], money[2], 1000);
     }
@@ -339,7 +333,7 @@ public class JobsDailyTests
 
         Assert.Equal(1, Requests(run, "GiftCodeExchange"));
         Assert.Contains("Txt_Des  \"This gift code has been used.\"", run.Out);
-        var money = Money(run);
+        var money = run.Money();
         Assert.Equal(money[1] + 100, money[3]);
     }
 

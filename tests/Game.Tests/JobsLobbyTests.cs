@@ -98,7 +98,7 @@ public class JobsLobbyTests
     public void QuickBattleShowsTheOfflineIncome()
     {
         const string Open = "click UIRoot/UI_BattleMain/SonGeneral_ComnLeft/Btn_QuickBattle";
-        var run = PlayerProcess.FromLobby(Open, "frames 10", "screen", "click UIRoot/UI_QuickBattle/Btn_QuickBattle", "frames 60", "screen",
+        var run = PlayerProcess.FromLobby(Open, "frames 10", "screen", "click UIRoot/UI_QuickBattle/Btn_QuickBattle", "frames 150", "screen",
             "click UIRoot/UI_AwardOffLine/Btn_MakeSure", Open, "frames 10", "screen",
             "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0", "frames 30", "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle/Btn_Check", "frames 30", "screen");
 
@@ -111,8 +111,10 @@ public class JobsLobbyTests
         Assert.Contains("\"2h 0m 0s\"", first);
         Assert.Matches("Txt_Name  \"Exp\"\\s+Txt_Value  \"2400\"", first);
         Assert.Matches("Txt_Name  \"Gold\"\\s+Txt_Value  \"1200\"", first);
-        Assert.Contains("Txt_Num  \"2210\"", first);
-        Assert.Contains("Txt_Num  \"90\"", first);
+        // the top bar's gold: 1200 more, give or take the idle battle's stage gold that keeps coming in
+        var money = run.Money();
+        Assert.InRange(money[2] - money[0] - 1200, 0, 40);
+        Assert.Equal(90, money[3]);
         // The second costs 20, with 2 left; the quick battle counts for the daily mission.
         string second = run.Out.Substring(run.Out.LastIndexOf("clicked" + Open.Substring(5)));
         Assert.Contains("Txt_QuickBattleLeftDes  \"2\"", second);
@@ -129,7 +131,7 @@ public class JobsLobbyTests
 
         Assert.Contains("POST /GetTopLeaderBoard.php leaderboard_type=1 start=0 count=100", run.Log);
         // the power board, highest first: Cato 3100, Aria 2400, Borin 1800, then the player with the power the game synced
-        string power = Regex.Match(run.Log, @"SyncAttrib\.php battle_power=(\d+)").Groups[1].Value;
+        string power = Regex.Matches(run.Log.Substring(0, run.Log.IndexOf("POST /GetTopLeaderBoard")), @"SyncAttrib\.php battle_power=(\d+)").Last().Groups[1].Value;
         var places = new[] { "Cato", "Aria", "Borin", "Hero1" }.Select(name => run.Out.IndexOf("Txt_CharacterName  \"" + name + "\"")).ToArray();
         Assert.Equal(places.OrderBy(i => i), places);
         Assert.Contains("Txt_Power  \"Power " + power + "\"", run.Out);
