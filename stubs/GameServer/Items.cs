@@ -318,6 +318,18 @@ namespace GameServer
                     }
                     return null;
                 }
+                case "PetAwake":
+                {
+                    // pet_awaken_setting: the fragments it costs, at its star and level limits
+                    var pet = Pet(ch, F("pet_proto_id"));
+                    var awaken = Setting("pet_awaken_setting");
+                    if (pet == null || Int(pet["awaken"]) != 0 || Int(pet["star"]) < Int(awaken["star_limit"]) || Int(pet["level"]) < Int(awaken["level_limit"]))
+                        return "This pet cannot awaken yet.";
+                    if (!Pay(ch, "(" + Int(awaken["fragment_item_id"]) + "," + Int(awaken["fragment_cost"]) + ")"))
+                        return "Not enough awakening fragments.";
+                    pet["awaken"] = 1;
+                    return null;
+                }
                 case "PetReroll":
                 {
                     // the treasure hunt trait (type 1) or skill (type 2) in the slot is drawn again by the buy weights, for pet_adventure_setting's reroll price
