@@ -153,6 +153,7 @@ public class JobsLobbyTests
         Assert.Contains("Txt_Name  \"Diamond\"", run.Out);
         // the second chapter's toggle picks it, and its details open in their own view
         Assert.Matches("SonItem_ChapterDetail\n(    .*\n)*      Img_Pic_Share  <story_bg_2>", run.Out);
+        Assert.Contains("Txt_Desc  \"Stage progress at least 4\"", run.Out);
         // Stage progress 1 unlocks story 11; once the server holds it, reopening sends nothing.
         Assert.Equal(1, PlayerProcess.Count(run.Log, "POST /StoryComplete.php id_str=11,"));
     }
