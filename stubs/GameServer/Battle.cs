@@ -202,10 +202,6 @@ namespace GameServer
             LearnUnlocked(ch);
         }
 
-        /// <summary>How many times a day the character may use the module free (dailyrefresh_config, by the character's vip).</summary>
-        int DailyLimit(Character ch, int module) =>
-            Int(Protos("dailyrefresh_config").FirstOrDefault(r => Int(r["module"]) == module && Int(r["is_vip"]) == Int(ch.Row("character_info")["is_vip"]))?["num"]);
-
         static void Add(JsonObject row, string field, int n) => row[field] = Int(row[field]) + n;
     }
 }

@@ -76,7 +76,7 @@ namespace GameServer
                         var log = ch.List("luckcat_log_info");
                         log.Add(new JsonObject
                         {
-                            ["id"] = log.Select(r => Int(r["id"])).DefaultIfEmpty(0).Max() + 1, ["character_id"] = ch.Id, ["task_id"] = F("task_id"),
+                            ["id"] = NextId(log), ["character_id"] = ch.Id, ["task_id"] = F("task_id"),
                             ["cost"] = num, ["award"] = Int(task["item_num"]), ["character_name"] = (string)ci["name"], ["event_time"] = Now(),
                         });
                     }
@@ -87,7 +87,7 @@ namespace GameServer
                     var tasks = ch.List("task_info");
                     tasks.Add(new JsonObject
                     {
-                        ["id"] = tasks.Select(r => Int(r["id"])).DefaultIfEmpty(0).Max() + 1, ["status"] = 1, ["character_id"] = ch.Id,
+                        ["id"] = NextId(tasks), ["status"] = 1, ["character_id"] = ch.Id,
                         ["task_id"] = F("task_id"), ["commit_time"] = Now(),
                     });
                     return null;
@@ -172,12 +172,9 @@ namespace GameServer
         {
             foreach (Match m in Regex.Matches(award, @"\((\d+),(\d+)\)"))
             {
-                int id = int.Parse(m.Groups[1].Value), num = int.Parse(m.Groups[2].Value);
-                if (id == 0 || num == 0)
-                    continue;
-                Give(ch, id, num);
-                var bag = ch.List("temp_bag_info");
-                bag.Add(new JsonObject { ["id"] = bag.Count + 1, ["character_id"] = ch.Id, ["item_id"] = id, ["amount"] = num, ["source"] = source });
+                int id = int.Parse(m.Groups[1].Value);
+                if (id != 0)
+                    Yield(ch, id, int.Parse(m.Groups[2].Value), source);
             }
         }
 

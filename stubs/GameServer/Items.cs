@@ -206,7 +206,7 @@ namespace GameServer
                     if (reel == null || !Pay(ch, "(6," + Int(reel["price"]) + ")"))
                         return "Not enough arena coins.";
                     var runes = ch.List("rune_info");
-                    runes.Add(new JsonObject { ["id"] = runes.Select(r => Int(r["id"])).DefaultIfEmpty(0).Max() + 1, ["character_id"] = ch.Id, ["rune_id"] = Int(reel["rune_id"]) });
+                    runes.Add(new JsonObject { ["id"] = NextId(runes), ["character_id"] = ch.Id, ["rune_id"] = Int(reel["rune_id"]) });
                     return null;
                 }
                 case "LearnSkill":
@@ -229,7 +229,7 @@ namespace GameServer
                     if (!Pay(ch, (string)rune["cost"]))
                         return "The cost of this rune is not met.";
                     var runes = ch.List("rune_info");
-                    runes.Add(new JsonObject { ["id"] = runes.Select(r => Int(r["id"])).DefaultIfEmpty(0).Max() + 1, ["character_id"] = ch.Id, ["rune_id"] = F("rune_id") });
+                    runes.Add(new JsonObject { ["id"] = NextId(runes), ["character_id"] = ch.Id, ["rune_id"] = F("rune_id") });
                     return null;
                 }
                 case "GMSetLevel":
@@ -257,7 +257,7 @@ namespace GameServer
                     if (formation == null)
                         ch.List("formation_info").Add(formation = new JsonObject
                         {
-                            ["id"] = ch.List("formation_info").Select(r => Int(r["id"])).DefaultIfEmpty(0).Max() + 1, ["character_id"] = ch.Id,
+                            ["id"] = NextId(ch.List("formation_info")), ["character_id"] = ch.Id,
                             ["formation_id"] = Int(step["formation"]), ["unlock_progress"] = 0, ["is_double"] = 0,
                         });
                     if (Int(step["index"]) != Int(formation["unlock_progress"]) + 1
@@ -356,7 +356,7 @@ namespace GameServer
                         int minutes = int.Parse(Pick((string)loot["time_rate"])) * 60;
                         hunts.Add(new JsonObject
                         {
-                            ["id"] = hunts.Select(r => Int(r["id"])).DefaultIfEmpty(0).Max() + 1, ["character_id"] = ch.Id, ["adventure_stage"] = Int(stage["id"]),
+                            ["id"] = NextId(hunts), ["character_id"] = ch.Id, ["adventure_stage"] = Int(stage["id"]),
                             ["rare"] = Int(stage["rare"]), ["duration"] = minutes, ["refresh_time"] = Now(),
                             ["loot"] = string.Concat(Roll((string)loot["loot_rare_" + Int(stage["rare"])]).Select(l => "(" + l.id + "," + l.num + ")")),
                             ["started"] = 0, ["start_time"] = Now(), ["pet_1"] = 0, ["pet_2"] = 0, ["pet_3"] = 0, ["success_rate"] = Int(stage["base_success_rate"]),
@@ -385,8 +385,7 @@ namespace GameServer
                             foreach (Match m in Regex.Matches(found, @"\((\d+),(\d+)\)"))
                             {
                                 int id = int.Parse(m.Groups[1].Value), num = int.Parse(m.Groups[2].Value) * (Int(hunt["is_double"]) == 1 ? 2 : 1);
-                                Give(ch, id, num);
-                                ch.List("temp_bag_info").Add(new JsonObject { ["id"] = ch.List("temp_bag_info").Count + 1, ["character_id"] = ch.Id, ["item_id"] = id, ["amount"] = num, ["source"] = 12 });
+                                Yield(ch, id, num, 12);
                             }
                     return null;
                 }
@@ -457,8 +456,11 @@ namespace GameServer
             return items.FirstOrDefault(item => (draw -= weight(item)) < 0);
         }
 
+        /// <summary>One of the items drawn by weight out of their whole weight.</summary>
+        static T Draw<T>(IList<T> items, Func<T, double> weight) => Draw(items, weight, items.Sum(weight));
+
         /// <summary>A table row drawn by the weight field of the rows.</summary>
-        static JsonObject Draw(IList<JsonObject> rows, string weight) => Draw(rows, r => Int(r[weight]), rows.Sum(r => Int(r[weight])));
+        static JsonObject Draw(IList<JsonObject> rows, string weight) => Draw(rows, r => Int(r[weight]));
 
         /// <summary>A key of a "(key,weight),(key,weight)" roll, drawn by weight.</summary>
         static string Pick(string roll)
@@ -473,7 +475,7 @@ namespace GameServer
             var pets = ch.List("pet_info");
             pets.Add(new JsonObject
             {
-                ["id"] = pets.Select(r => Int(r["id"])).DefaultIfEmpty(0).Max() + 1, ["character_id"] = ch.Id, ["pet_id"] = Int(pet["id"]),
+                ["id"] = NextId(pets), ["character_id"] = ch.Id, ["pet_id"] = Int(pet["id"]),
                 ["rare"] = Int(pet["rare"]), ["race"] = Int(pet["race"]), ["awaken"] = 0, ["exp"] = 0, ["level"] = 1, ["status"] = 1, ["slot"] = 0, ["adventure"] = 0,
                 ["adventure_attrib_1"] = Int(Draw(Protos("pet_adventure_attrib_config").ToList(), "weight_free")["id"]), ["adventure_attrib_2"] = 0, ["adventure_attrib_3"] = 0,
                 ["adventure_skill_1"] = Int(Draw(Protos("pet_adventure_skill_config").ToList(), "weight_free")["id"]), ["adventure_skill_2"] = 0,
@@ -519,6 +521,23 @@ namespace GameServer
             return true;
         }
 
+        /// <summary>The id of a new row of the table: one past its highest.</summary>
+        static int NextId(JsonArray rows) => rows.Select(r => Int(r["id"])).DefaultIfEmpty(0).Max() + 1;
+
+        /// <summary>How many a day dailyrefresh_config allows of the module, for the character's vip or not; 0 without a row.</summary>
+        int DailyLimit(Character ch, int module) =>
+            Int(Protos("dailyrefresh_config").FirstOrDefault(r => Int(r["module"]) == module && Int(r["is_vip"]) == Int(ch.Row("character_info")["is_vip"]))?["num"]);
+
+        /// <summary>Gives the items and lists them in the temp bag, which the client shows as what the request yielded (source: ENUM_INCOME_SOURCE).</summary>
+        void Yield(Character ch, int itemId, int amount, int source)
+        {
+            if (amount <= 0)
+                return;
+            Give(ch, itemId, amount);
+            var bag = ch.List("temp_bag_info");
+            bag.Add(new JsonObject { ["id"] = bag.Count + 1, ["character_id"] = ch.Id, ["item_id"] = itemId, ["amount"] = amount, ["source"] = source });
+        }
+
         /// <summary>Adds a currency (ids 1 to 6) or items: onto the bag's stack of the item when it piles, else as a new row.</summary>
         void Give(Character ch, int itemId, int amount)
         {
@@ -538,7 +557,7 @@ namespace GameServer
             var items = ch.List("item_info");
             items.Add(new JsonObject
             {
-                ["id"] = items.Select(r => Int(r["id"])).DefaultIfEmpty(0).Max() + 1, ["item_id"] = itemId, ["character_id"] = ch.Id,
+                ["id"] = NextId(items), ["item_id"] = itemId, ["character_id"] = ch.Id,
                 ["item_arg"] = "", ["amount"] = amount, ["bag"] = Int(proto?["item_type"]), ["part"] = 0,
             });
         }

@@ -56,7 +56,7 @@ namespace GameServer
                 case "ShareGame":
                 {
                     // the day's shares (spread_money_count) go up to dailyrefresh_config's module 1020 row; each pays spread_setting's sharepoint
-                    if (Int(daily["spread_money_count"]) >= DailyLimit(1020, vip))
+                    if (Int(daily["spread_money_count"]) >= DailyLimit(ch, 1020))
                         return "No more shares today.";
                     daily["spread_money_count"] = Int(daily["spread_money_count"]) + 1;
                     statistic["game_share_count"] = Int(statistic["game_share_count"]) + 1;
@@ -109,7 +109,7 @@ namespace GameServer
                         return "No exchanges left today.";
                     if (F("use_diamond") == 0)
                     {
-                        if (times != 1 || Int(daily["daily_gold_exchange"]) >= DailyLimit(1035, vip))
+                        if (times != 1 || Int(daily["daily_gold_exchange"]) >= DailyLimit(ch, 1035))
                             return "No free exchange left today.";
                         daily["daily_gold_exchange"] = Int(daily["daily_gold_exchange"]) + 1;
                     }
@@ -146,7 +146,7 @@ namespace GameServer
                     var rows = DailyCosts(k == 3 ? 1233 : 1231 + k, vip);
                     int bought = Int(buy[k == 3 ? "diamond_chest_one_count" : count]);
                     bool unlimited = rows.Count > 0 && Int(rows[^1]["times"]) == -1;
-                    if (k == 2 && Int(daily[count]) < DailyLimit(1033, vip))
+                    if (k == 2 && Int(daily[count]) < DailyLimit(ch, 1033))
                         daily[count] = Int(daily[count]) + 1;
                     else if (!unlimited && bought + (k == 3 ? 10 : 1) > rows.Count)
                         return "This chest is sold out today.";
@@ -188,37 +188,15 @@ namespace GameServer
         /// <summary>The dailycost_config rows of the module for the character's VIP flag, in the table's order (UIFeatureShop.getlist_shop).</summary>
         List<JsonObject> DailyCosts(int module, int vip) => Protos("dailycost_config").Where(r => Int(r["module"]) == module && Int(r["is_vip"]) == vip).ToList();
 
-        /// <summary>The day's allowance of the module (dailyrefresh_config num for the VIP flag; 0 without a row).</summary>
-        int DailyLimit(int module, int vip) => Protos("dailyrefresh_config").Where(r => Int(r["module"]) == module && Int(r["is_vip"]) == vip).Select(r => Int(r["num"])).LastOrDefault();
-
-        /// <summary>Gives the items and lists them in the temp bag, which the client shows as what the request yielded.</summary>
-        void Yield(Character ch, int itemId, int amount, int source)
-        {
-            if (amount <= 0)
-                return;
-            Give(ch, itemId, amount);
-            var bag = ch.List("temp_bag_info");
-            bag.Add(new JsonObject { ["id"] = bag.Count + 1, ["character_id"] = ch.Id, ["item_id"] = itemId, ["amount"] = amount, ["source"] = source });
-        }
-
         /// <summary>Yields one entry of a loot "(item*min~max#weight),(item*num#weight)", picked by weight, its count between min and max.</summary>
         void Roll(Character ch, string loot, int source)
         {
             var entries = Regex.Matches(loot ?? "", @"\((\d+)\*(\d+)(?:~(\d+))?#(\d+)\)").ToList();
             if (entries.Count == 0)
                 return;
-            var m = Pick(entries, e => int.Parse(e.Groups[4].Value));
+            var m = Draw(entries, e => int.Parse(e.Groups[4].Value));
             int min = int.Parse(m.Groups[2].Value);
             Yield(ch, int.Parse(m.Groups[1].Value), Random.Shared.Next(min, (m.Groups[3].Success ? int.Parse(m.Groups[3].Value) : min) + 1), source);
-        }
-
-        static T Pick<T>(IList<T> items, Func<T, double> weight)
-        {
-            double roll = Random.Shared.NextDouble() * items.Sum(weight);
-            foreach (var item in items)
-                if ((roll -= weight(item)) < 0)
-                    return item;
-            return items[^1];
         }
 
         /// <summary>
@@ -235,9 +213,9 @@ namespace GameServer
                 .Select(m => (double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture))).ToList();
             foreach (var slot in ch.List("market_info").Select(n => (JsonObject)n))
             {
-                var row = Pick(rows, r => Int(r["weight"]));
-                int type = (int)Pick(Rolls(row["price_type_roll"]), r => r.chance).value;
-                double discount = Pick(Rolls(row["discount_roll"]), r => r.chance).value;
+                var row = Draw(rows, "weight");
+                int type = (int)Draw(Rolls(row["price_type_roll"]), r => r.chance).value;
+                double discount = Draw(Rolls(row["discount_roll"]), r => r.chance).value;
                 slot["item_id"] = Int(row["item_id"]);
                 slot["item_num"] = Int(row["num"]);
                 slot["market_id"] = Int(row["id"]);

@@ -16,14 +16,10 @@ namespace GameServer
         public string Social(Character ch, string protocol, Dictionary<string, string> f)
         {
             int F(string name) => int.TryParse(f.GetValueOrDefault(name), out int v) ? v : 0;
-            void Add(JsonObject row, string field, int n) => row[field] = Int(row[field]) + n;
-            int Next(JsonArray rows) => rows.Select(r => Int(r["id"])).DefaultIfEmpty(0).Max() + 1;
             double Setting(string table, string field) => (double?)(_prototype.GetValueOrDefault(table) as JsonObject)?[field] ?? 0;
             var ci = ch.Row("character_info");
             var daily = ch.Row("character_daily_info");
             var now = DateTime.Parse(Now());
-            // how many a day dailyrefresh_config allows of the module (the last row for the character's vip or not, as the client reads it)
-            int DayLimit(int module) => Protos("dailyrefresh_config").Where(r => Int(r["module"]) == module && Int(r["is_vip"]) == Int(ci["is_vip"])).Select(r => Int(r["num"])).LastOrDefault();
             // whether the time falls in today, which starts at 05:00 as the client counts gifts, buffs and prayers
             bool Today(JsonNode time) => Text(time) != "" && DateTime.Parse(Text(time)) >= now.Date.AddHours(5);
             // a vip's gifts count friend_setting's vip_gift_rate times
@@ -48,7 +44,7 @@ namespace GameServer
                 var members = ch.List("guild_member_info");
                 members.Add(new JsonObject
                 {
-                    ["id"] = Next(members), ["guild_id"] = Int(to["id"]), ["character_id"] = ch.Id, ["place"] = place, ["money"] = 0, ["activity"] = 0,
+                    ["id"] = NextId(members), ["guild_id"] = Int(to["id"]), ["character_id"] = ch.Id, ["place"] = place, ["money"] = 0, ["activity"] = 0,
                     ["enter_time"] = Now(), ["leave_time"] = "", ["contribution_total"] = 0, ["contribution_money"] = 0, ["is_vip"] = Int(ci["is_vip"]),
                     ["reborn"] = Int(ci["reborn"]), ["battle_power"] = Int(ci["battle_power"]), ["raw_level"] = Int(ci["raw_level"]), ["name"] = (string)ci["name"],
                     ["avatar"] = (string)ci["avatar"], ["career"] = Int(ci["career"]), ["last_online"] = Now(),
@@ -73,7 +69,7 @@ namespace GameServer
                     // a hello (gift_type 1) or a diamond gift (2, for friend_gift_setting's diamond_price): once a day to a friend, as
                     // many a day as dailyrefresh_config 1004/1005 allows; the sender earns the gift's friend coins and friendship
                     var friend = Rows(ch, "friends_info", "target_character_id", F("friend_id")).FirstOrDefault(r => Int(r["relationship"]) == 2);
-                    if (friend == null || Today(friend["send_" + kind + "_gift_time"]) || Int(daily[kind + "_gift_send_count"]) >= DayLimit(1003 + F("gift_type")))
+                    if (friend == null || Today(friend["send_" + kind + "_gift_time"]) || Int(daily[kind + "_gift_send_count"]) >= DailyLimit(ch, 1003 + F("gift_type")))
                         return "No more gifts of this kind today.";
                     if (kind == "diamond" && !Pay(ch, "(2," + Setting("friend_gift_setting", "diamond_price") + ")"))
                         return "Not enough diamonds.";
@@ -89,7 +85,7 @@ namespace GameServer
                     // a friend's gift not taken yet, as many a day as dailyrefresh_config 1006/1007 allows: the gift's friend coins
                     var gift = ch.List("friends_gift_log_info").Select(n => (JsonObject)n)
                         .FirstOrDefault(r => Int(r["my_character_id"]) == F("friend_id") && Int(r["type"]) == F("gift_type") && Int(r["taken"]) == 0);
-                    if (gift == null || Int(daily[kind + "_gift_receive_count"]) >= DayLimit(1005 + F("gift_type")))
+                    if (gift == null || Int(daily[kind + "_gift_receive_count"]) >= DailyLimit(ch, 1005 + F("gift_type")))
                         return "No gift to take today.";
                     gift["taken"] = 1;
                     gift["receive_time"] = Now();
@@ -108,7 +104,7 @@ namespace GameServer
                         pets.Remove(lent);
                     pet["friend_id"] = Int(pet["character_id"]);
                     pet["character_id"] = ch.Id;
-                    pet["id"] = Next(pets);
+                    pet["id"] = NextId(pets);
                     pet["slot"] = 0;
                     pets.Add(pet);
                     return null;
@@ -126,7 +122,7 @@ namespace GameServer
                     var buffs = ch.List("buff_info");
                     buffs.Add(new JsonObject
                     {
-                        ["id"] = Next(buffs), ["character_id"] = ch.Id, ["buff_id"] = Int(buff["id"]), ["start_time"] = Now(), ["arg"] = "",
+                        ["id"] = NextId(buffs), ["character_id"] = ch.Id, ["buff_id"] = Int(buff["id"]), ["start_time"] = Now(), ["arg"] = "",
                         ["end_time"] = now.AddSeconds(Int(buff["last_time"])).ToString("yyyy-MM-dd HH:mm:ss"),
                     });
                     return null;
@@ -160,7 +156,7 @@ namespace GameServer
                     var level = Proto("guild_level_config", 1);
                     var created = new JsonObject
                     {
-                        ["id"] = Next(guilds), ["name"] = name, ["icon"] = f.GetValueOrDefault("icon", ""), ["notice"] = "", ["level"] = 1, ["money"] = 0,
+                        ["id"] = NextId(guilds), ["name"] = name, ["icon"] = f.GetValueOrDefault("icon", ""), ["notice"] = "", ["level"] = 1, ["money"] = 0,
                         ["leader"] = ch.Id, ["leader_name"] = (string)ci["name"], ["member_num"] = 0, ["member_max"] = Int(level?["member_max"]),
                         ["epic_member_max"] = Int(level?["epic_member_max"]), ["activity"] = 0, ["activity_update_time"] = Now(),
                     };
@@ -196,7 +192,7 @@ namespace GameServer
                     // its contribution (and the pray-contribution tech's percent) to the member, a line in the day's prayer log
                     var pray = Proto("guild_pray_config", F("type"));
                     var guildDaily = Row(ch, "guild_daily_info", "id", guildId);
-                    if (pray == null || guildDaily == null || member == null || Int(daily["guild_pray_count"]) >= (Tech(2) > 0 ? Tech(2) : DayLimit(1009)))
+                    if (pray == null || guildDaily == null || member == null || Int(daily["guild_pray_count"]) >= (Tech(2) > 0 ? Tech(2) : DailyLimit(ch, 1009)))
                         return "No prayers left today.";
                     if (!Pay(ch, Text(pray["cost"])))
                         return "You cannot pay for this prayer.";
@@ -210,7 +206,7 @@ namespace GameServer
                     Add(member, "contribution_money", contribution);
                     Add(member, "contribution_total", contribution);
                     var log = ch.List("guild_pray_daily_log_info");
-                    log.Add(new JsonObject { ["id"] = Next(log), ["guild_id"] = guildId, ["character_id"] = ch.Id, ["pray_type"] = F("type"), ["activity"] = activity, ["event_time"] = Now() });
+                    log.Add(new JsonObject { ["id"] = NextId(log), ["guild_id"] = guildId, ["character_id"] = ch.Id, ["pray_type"] = F("type"), ["activity"] = activity, ["event_time"] = Now() });
                     return null;
                 }
                 case "GuildTechUnlock":
@@ -230,7 +226,7 @@ namespace GameServer
                     if (tech == null)
                     {
                         var techs = ch.List("guild_tech_info");
-                        techs.Add(tech = new JsonObject { ["id"] = Next(techs), ["guild_id"] = guildId, ["skill_id"] = F("skill_id"), ["unlock_time"] = Now() });
+                        techs.Add(tech = new JsonObject { ["id"] = NextId(techs), ["guild_id"] = guildId, ["skill_id"] = F("skill_id"), ["unlock_time"] = Now() });
                     }
                     tech["skill_level"] = next;
                     tech["last_upgrade_time"] = Now();
@@ -263,7 +259,7 @@ namespace GameServer
                     var end = now.Date.AddHours(now.Hour < 5 ? 5 : 29);
                     requests.Add(new JsonObject
                     {
-                        ["id"] = Next(requests), ["pet_piece_id"] = F("pet_piece_id"), ["guild_id"] = guildId, ["character_id"] = ch.Id, ["rare"] = Int(config["rare"]),
+                        ["id"] = NextId(requests), ["pet_piece_id"] = F("pet_piece_id"), ["guild_id"] = guildId, ["character_id"] = ch.Id, ["rare"] = Int(config["rare"]),
                         ["max"] = Int(config["request_limit"]), ["current"] = 0, ["start_time"] = Now(), ["end_time"] = end.ToString("yyyy-MM-dd HH:mm:ss"), ["last_refresh_time"] = Now(),
                     });
                     Add(daily, "guild_donate_request_rare_" + Int(config["rare"]), 1);
@@ -285,7 +281,7 @@ namespace GameServer
                     if (!Take(ch, Int(request["pet_piece_id"]), num))
                         return "Not enough shards.";
                     if (donated == null)
-                        donations.Add(donated = new JsonObject { ["id"] = Next(donations), ["request_id"] = F("request_id"), ["guild_id"] = guildId, ["character_id"] = ch.Id });
+                        donations.Add(donated = new JsonObject { ["id"] = NextId(donations), ["request_id"] = F("request_id"), ["guild_id"] = guildId, ["character_id"] = ch.Id });
                     Add(donated, "num", num);
                     Add(donated, "guild_activity", Int(config["guild_activity"]) * num);
                     Add(donated, "guild_money", Int(config["guild_money"]) * num);

@@ -260,7 +260,7 @@ namespace GameServer
                         ch.Records[kv.Key] = rows = new JsonArray();
                     var row = (JsonObject)Fill(kv.Value, values);
                     if (!row.ContainsKey("id"))
-                        row["id"] = rows.Select(r => Int(r["id"])).DefaultIfEmpty(0).Max() + 1;
+                        row["id"] = NextId(rows);
                     rows.Add(row);
                 }
             }
@@ -292,7 +292,7 @@ namespace GameServer
                     continue;
                 rows.Add(new JsonObject
                 {
-                    ["id"] = rows.Select(r => Int(r["id"])).DefaultIfEmpty(0).Max() + 1, ["character_id"] = ch.Id,
+                    ["id"] = NextId(rows), ["character_id"] = ch.Id,
                     ["story_id"] = Int(story["id"]), ["chapter_id"] = Int(story["chapter"]), ["finish_time"] = Now(),
                 });
             }
