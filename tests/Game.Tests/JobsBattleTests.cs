@@ -55,15 +55,7 @@ public class JobsBattleTests
 
     static PlayerProcess PlayInTheArena(string options, params string[] commands)
     {
-        Environment.SetEnvironmentVariable("GAME_SERVER_TIME", "2026-12-16 12:00:00");
-        try
-        {
-            return PlayerProcess.PlayWith(options, PlayerProcess.ToLobby.Concat(new[] { Town, "frames 30", Arena, "frames 60" }).Concat(commands).ToArray());
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("GAME_SERVER_TIME", null);
-        }
+        return PlayerProcess.PlayAt("2026-12-16 12:00:00", options, PlayerProcess.ToLobby.Concat(new[] { Town, "frames 30", Arena, "frames 60" }).Concat(commands).ToArray());
     }
 
     [Fact]

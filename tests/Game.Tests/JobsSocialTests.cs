@@ -146,7 +146,8 @@ public class JobsSocialTests
     public void FriendsSearchAndApplyBlockFromThePlayerCardAndBorrowAPet()
     {
         const string Strength = Friends + "/Con_FriendShipStrengthed";
-        var run = PlayerProcess.FromLobby(OpenFriends.Concat(new[]
+        // at noon: the buff taken today (from 05:00, as the client counts it) leaves no button
+        var run = PlayerProcess.PlayAt("2026-12-16 12:00:00", "", PlayerProcess.ToLobby.Concat(OpenFriends).Concat(new[]
         {
             "click " + Friends + "/Con_MyFriend/Btn_Add", "frames 30",
             "type UIRoot/UI_AddFriend/Imput_UserNameOrId cato", "click UIRoot/UI_AddFriend/Btn_Search", "frames 30", "screen",

@@ -41,6 +41,12 @@ public sealed class PlayerProcess
     /// <summary>The same, the player started with options (e.g. "--with TestCommand").</summary>
     public static PlayerProcess PlayWith(string options, params string[] commands)
     {
+        return PlayAt(null, options, commands);
+    }
+
+    /// <summary>The same, the stand-in server's clock (GAME_SERVER_TIME) set to the time for this run alone; null: the machine's.</summary>
+    public static PlayerProcess PlayAt(string time, string options, params string[] commands)
+    {
         var info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Player.dll") + "\" " + options)
         {
             RedirectStandardInput = true,
@@ -48,6 +54,8 @@ public sealed class PlayerProcess
             RedirectStandardError = true,
             UseShellExecute = false,
         };
+        if (time != null)
+            info.Environment["GAME_SERVER_TIME"] = time;
         using var process = Process.Start(info);
         var output = process.StandardOutput.ReadToEndAsync();
         var log = process.StandardError.ReadToEndAsync();
