@@ -66,12 +66,11 @@ namespace GameServer
                     // the next of the day's quick battles costs its dailycost_config row (UIBinderQuickBattle shows it) and pays the
                     // idle income of the stage for the quick battle's minutes (battle_setting), as the offline income panel shows it
                     var buy = ch.Row("character_daily_buy_info");
-                    var costs = Protos("dailycost_config").Where(r => Int(r["module"]) == 1222 && Int(r["is_vip"]) == Int(ci["is_vip"])).ToList();
                     int next = Int(buy["quick_battle_count"]) + 1;
-                    var cost = costs.FirstOrDefault(r => Int(r["times"]) == next) ?? costs.FirstOrDefault(r => Int(r["times"]) == -1);
+                    var cost = DailyCost(ch, 1222, next);
                     if (cost == null)
                         return "No quick battles left today.";
-                    if (!Pay(ch, "(" + ((string)cost["cost"]).Replace('*', ',') + ")"))
+                    if (!Pay(ch, Cost(cost)))
                         return "Not enough diamonds.";
                     buy["quick_battle_count"] = next;
                     Add(daily, "task_quick_battle_count", 1);

@@ -68,8 +68,7 @@ namespace GameServer
                     // use_gold 0 (the market opened) keeps the goods; a bought refresh costs the dailycost_config row of the day's next one
                     if (F("use_gold") != 1)
                         return null;
-                    var row = DailyCosts(1217, vip).FirstOrDefault(r => Int(r["times"]) == Int(buy["market_count"]) + 1)
-                        ?? DailyCosts(1217, vip).FirstOrDefault(r => Int(r["times"]) == -1);
+                    var row = DailyCost(ch, 1217, Int(buy["market_count"]) + 1);
                     if (row == null)
                         return "No refreshes left today.";
                     if (!Pay(ch, Cost(row)))
@@ -116,7 +115,7 @@ namespace GameServer
                     else
                     {
                         // UIFeatureShop.GetCost: the n-th bought today costs the n-th dailycost_config row, past the rows the last; a -1 row repeats
-                        var rows = DailyCosts(1235, vip);
+                        var rows = DailyCosts(ch, 1235);
                         int cost = 0;
                         for (int i = 0, fixedCount = 0; i < times; i++)
                         {
@@ -143,7 +142,7 @@ namespace GameServer
                     if (k < 0 || k > 3)
                         return "This chest is not sold.";
                     string count = new[] { "gold_chest_one_count", "gold_chest_ten_count", "diamond_chest_one_count", "diamond_chest_ten_count" }[k];
-                    var rows = DailyCosts(k == 3 ? 1233 : 1231 + k, vip);
+                    var rows = DailyCosts(ch, k == 3 ? 1233 : 1231 + k);
                     int bought = Int(buy[k == 3 ? "diamond_chest_one_count" : count]);
                     bool unlimited = rows.Count > 0 && Int(rows[^1]["times"]) == -1;
                     if (k == 2 && Int(daily[count]) < DailyLimit(ch, 1033))
@@ -186,7 +185,15 @@ namespace GameServer
         static string Cost(JsonObject row) => string.Concat(Pairs((string)row["cost"]).Select(p => "(" + p.id + "," + p.num + ")"));
 
         /// <summary>The dailycost_config rows of the module for the character's VIP flag, in the table's order (UIFeatureShop.getlist_shop).</summary>
-        List<JsonObject> DailyCosts(int module, int vip) => Protos("dailycost_config").Where(r => Int(r["module"]) == module && Int(r["is_vip"]) == vip).ToList();
+        List<JsonObject> DailyCosts(Character ch, int module) =>
+            Protos("dailycost_config").Where(r => Int(r["module"]) == module && Int(r["is_vip"]) == Int(ch.Row("character_info")["is_vip"])).ToList();
+
+        /// <summary>The module's dailycost_config row of the day's times-th use, else its row for any further one (times -1); null when none is left.</summary>
+        JsonObject DailyCost(Character ch, int module, int times)
+        {
+            var rows = DailyCosts(ch, module);
+            return rows.FirstOrDefault(r => Int(r["times"]) == times) ?? rows.FirstOrDefault(r => Int(r["times"]) == -1);
+        }
 
         /// <summary>Yields one entry of a loot "(item*min~max#weight),(item*num#weight)", picked by weight, its count between min and max.</summary>
         void Roll(Character ch, string loot, int source)
