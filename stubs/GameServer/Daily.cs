@@ -34,8 +34,10 @@ namespace GameServer
         {
             int F(string name) => int.TryParse(f.GetValueOrDefault(name), out int v) ? v : 0;
             if (protocol == "GMTimeForward")
+            {
                 _forward += TimeSpan.FromMinutes(F("time"));
-            NewDay(ch);
+                NewDay(ch);
+            }
             var ci = ch.Row("character_info");
             var daily = ch.Row("character_daily_info");
             var statistic = ch.Row("character_statistic_info");

@@ -297,6 +297,8 @@ namespace GameServer
                 return new Reply((int)error["code"], (string)error["desc"]);
             // The temp bag holds what this request yields, and nothing from earlier ones.
             me.List("temp_bag_info").Clear();
+            // a day passed since the last request starts the new day's records before any rule reads them
+            _store.NewDay(me);
             if (protocol == "StoryComplete")
                 _store.StoryComplete(me, f);
             string refused = _store.Items(me, protocol, f) ?? _store.Daily(me, protocol, f) ?? _store.Shop(me, protocol, f)
