@@ -36,13 +36,19 @@ public class JobsLobbyTests
     public void SigningOutFromTheSettingsLeavesTheLoginScreenAlone()
     {
         var run = PlayerProcess.FromLobby("click UIRoot/UI_WebView/Btn_Close", "frames 10", MajorTab, "frames 30",
-            "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_3", "frames 30", "click UIRoot/UI_Setting/Btn_signout", "frames 300", "screen");
+            "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_3", "frames 30", "click UIRoot/UI_Setting/Btn_signout", "frames 300", "screen",
+            "click UIRoot/UI_LoginMain/Btn_LoginByAnonymous", "frames 200", "click UIRoot/UI_Login_Chara_Select/Btn_EnterGame", "frames 600",
+            "click UIRoot/UI_WebView/Btn_Close", "frames 10", MajorTab, "frames 30", "screen");
 
-        string last = run.Out.Substring(run.Out.LastIndexOf("\nUIRoot"));
-        Assert.Contains("UI_LoginMain", last);
-        Assert.DoesNotContain("UI_MajorMain", last);
-        Assert.DoesNotContain("UI_Setting", last);
-        Assert.DoesNotContain("Welcome, hero!", last);
+        string[] screens = run.Out.Split("\nUIRoot");
+        string login = screens[^2];
+        Assert.Contains("UI_LoginMain", login);
+        Assert.DoesNotContain("UI_MajorMain", login);
+        Assert.DoesNotContain("UI_Setting", login);
+        Assert.DoesNotContain("Welcome, hero!", login);
+        // The town's titles, moved under UIHudText, close with the bottom menu: none over the login screen, nine in the town again.
+        Assert.DoesNotContain("UI_Item_MajorMainTitle", login);
+        Assert.Equal(9, PlayerProcess.Count(screens[^1], "UI_Item_MajorMainTitle\n"));
     }
 
     [Fact]

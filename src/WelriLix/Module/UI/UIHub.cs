@@ -296,7 +296,13 @@ namespace WelriLix.Module.UI
                 UILinker.instance.Remove(insID);
                 return;
             }
-            foreach (var h in holder.GetComponentsInChildren<UIHolder>(true).Reverse())
+            var under = holder.GetComponentsInChildren<UIHolder>(true);
+            // its items moved out from under it (the town's titles, under UIHudText) close with it
+            foreach (var h in UILinker.instance.uiHolderDict.Values.Where(h => h != null && h.parentHolderInsID == insID && !under.Contains(h)).ToList())
+            {
+                CloseUI(h.insID);
+            }
+            foreach (var h in under.Reverse())
             {
                 var binder = UILinker.instance.GetBinder(h.insID);
                 UILinker.instance.Remove(h.insID);
