@@ -307,6 +307,8 @@ public class JobsSocialTests
         // the shards held (12 fox, 20 owl) that guild_donate_config lets a player ask for
         Assert.Matches("Txt_Name  \"Owl shard\"\\s+Txt_Num  \"20\"", screens[1]);
         Assert.Matches("Txt_Name  \"Fox shard\"\\s+Txt_Num  \"12\"", screens[1]);
+        // a shard icon, in the picker and on the donation board, has no item buttons (a shop good's, a jewel's, the bag's)
+        Assert.DoesNotContain("SomItem_Pet/Btn_", screens[1] + screens[2]);
         Assert.Contains("POST /GuildDonateRequest.php pet_piece_id=500101 ", run.Log);
         Assert.Matches("PetSonItem[\\s\\S]*Txt_Percentage  \"0/10\"", screens[2]);
         Assert.Contains("POST /GuildDonateRequest.php pet_piece_id=500102 ", run.Log);
