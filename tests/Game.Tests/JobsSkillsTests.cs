@@ -76,8 +76,8 @@ public class JobsSkillsTests
     [Fact]
     public void Job17_ProfessionChangeThenRebirth()
     {
-        // the rebirth's celebration stays open
-        var run = Tab(3, ProfessionAndRebirth.SkipLast(2).Append("screen").ToArray());
+        // the rebirth's celebration stays open, then closes; the idle battle goes on for 100 s
+        var run = Tab(3, ProfessionAndRebirth.SkipLast(2).Concat(new[] { "screen", "click UIRoot/UI_CelebrateChara/Btn_Close", "frames 3000", "screen" }).ToArray());
 
         Assert.Equal(1, Requests(run, "ProfessionChange.php profession=102"));
         Assert.Equal(1, Requests(run, "Reborn.php reborn=1"));
@@ -88,6 +88,9 @@ public class JobsSkillsTests
         Assert.Contains("Txt_AwardName  \"Unlocked:Runes\"", run.Out);
         // the first rebirth's award: 100 diamonds
         Assert.Equal(200, run.Money()[^1]);
+        // reborn at level 1, the hero reaches level 2 (level_config's rows of rebirth 1: 200 exp, 20 a won stage)
+        Assert.Contains("Obj_1276  \"1\"", run.Out.Substring(0, run.Out.LastIndexOf("\nUIRoot\n")));
+        Assert.Contains("Obj_1276  \"2\"", run.Out.Substring(run.Out.LastIndexOf("\nUIRoot\n")));
     }
 
     [Fact]
