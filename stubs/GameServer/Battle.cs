@@ -21,7 +21,7 @@ namespace GameServer
             {
                 case "StartBattle":
                 {
-                    // an arena fight spends one of the day's challenges (dailyrefresh_config), then an arena ticket
+                    // an arena fight spends one of the day's challenges (dailyrefresh_config), then an arena ticket, and counts in the season's and the day's fights
                     if (Int(stage?["type_enum"]) != 4)
                         return null;
                     bool free = Int(daily["arena_count"]) < DailyLimit(ch, 1016);
@@ -32,6 +32,7 @@ namespace GameServer
                     else
                         Add(statistic, "arena_ticket_count", -1);
                     Add(ch.Row("character_challenge_info"), "challenge_counts", 1);
+                    Add(daily, "task_arena_fight_count", 1);
                     return null;
                 }
                 case "EndBattle":
@@ -169,7 +170,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Gives the items (a currency id adds to the currency, 116 to the arena's ladder points) and lists them, an item's
+        /// Gives the items (a currency id adds to the currency, 116 to the arena's ladder points of the season and of the day) and lists them, an item's
         /// amounts together, in the temp bag from the source (ENUM_INCOME_SOURCE).
         /// </summary>
         void Yield(Character ch, IEnumerable<(int id, int num)> items, int source)
@@ -179,7 +180,10 @@ namespace GameServer
             {
                 foreach (int num in item)
                     if (item.Key == 116)
+                    {
                         Add(ch.Row("character_challenge_info"), "ladder_score", num);
+                        Add(ch.Row("character_daily_info"), "task_ladder_score", num);
+                    }
                     else
                         Give(ch, item.Key, num);
                 bag.Add(new JsonObject { ["id"] = bag.Count + 1, ["character_id"] = ch.Id, ["item_id"] = item.Key, ["amount"] = item.Sum(), ["source"] = source });

@@ -21,8 +21,8 @@ namespace GameServer
         /// </summary>
         static readonly Dictionary<int, string> ConditionFields = new Dictionary<int, string>
         {
-            [1] = "gold", [2] = "diamond", [113] = "level", [421] = "shop_diamond_pack_1_count", [1101] = "signin_count",
-            [1108] = "task_stage_farm_count", [1110] = "task_quick_battle_count", [1111] = "task_send_gift_count", [1113] = "task_point_count",
+            [1] = "gold", [2] = "diamond", [113] = "level", [421] = "shop_diamond_pack_1_count", [1101] = "signin_count", [1104] = "task_arena_fight_count",
+            [1108] = "task_stage_farm_count", [1110] = "task_quick_battle_count", [1111] = "task_send_gift_count", [1113] = "task_point_count", [1114] = "task_ladder_score",
         };
 
         /// <summary>Each leaderboard_type's board and the figure it ranks by (UIBinderRankMain: 1 power, 2 stage, 4 tower; the arena's 3).</summary>

@@ -79,14 +79,21 @@ public class JobsBattleTests
     [Fact]
     public void ArenaWinPaysTheLadderPointsAndArenaCoinsOfTheOpponentsSlot()
     {
-        // At level 30 the hero beats the opponent of slot 2, whose ladder_search_match_config row pays 20 points and 400 arena coins.
+        // At level 30 the hero beats the opponent of slot 2, whose ladder_search_match_config row pays 20 points and 400 arena coins;
+        // then the daily award tab's "Win an arena fight" (task 8001) is taken
         var run = PlayInTheArena("--with TestCommand", "type #0 set player level 30", "button Enter", "frames 30", Challenge2, "frames 5",
-            "click UIRoot/UI_CheckDialog_Notify/Btn_Cancel", "frames 750", "screen");
+            "click UIRoot/UI_CheckDialog_Notify/Btn_Cancel", "frames 750", "screen", "click UIRoot/UI_AwardBattle/Con_ArenaAward/Btn_MakeSure", "frames 30",
+            Town, "frames 30", Arena, "frames 60", "click UIRoot/UI_Map_ArenaMain/Tab_Menu/Tab_Menu_1", "frames 10", "screen",
+            "click UIRoot/UI_Map_ArenaMain/Lst_DailyAward/UI_ItemDailyAward/Btn_GetAward", "frames 30", "click UIRoot/UI_Map_ArenaMain/Tab_Menu/Tab_Menu_4", "frames 10", "screen");
 
         Assert.Contains("POST /EndBattle.php stage_id=400001 result=1", run.Log);
         Assert.Contains("Txt_ArenaScore  \"20/500\"", run.Out);
         Assert.Contains("Txt_SuccessAddScore  \"+20 points\"", run.Out);
         Assert.Contains("Txt_ArenaSuccessCurrencyCount  \"400Arena coin\"", run.Out);
+        // the day's score has the win's points; the task pays 100 gold and 50 arena coins: 150 + 400 + 50
+        Assert.Contains("Txt_TodayScore  \"20\"", run.Out);
+        Assert.Matches(@"CompleteTask\.php task_id=8001 .* -> 0", run.Log);
+        Assert.Contains("Txt_ArenaCurrcyOwnCount  \"600\"", run.Out);
     }
 
     [Fact]
