@@ -197,13 +197,14 @@ public class JobsSkillsTests
     {
         var run = Tab(4, "screen",
             "click UIRoot/UI_PetMain/Btn_Seek", "frames 30",
-            "click " + Hunt + "/Lst_PetMission/UI_ItemPetMission#2/Btn_ToMissionDetail", "frames 30",
+            "click " + Hunt + "/Lst_PetMission/UI_ItemPetMission#2/Btn_ToMissionDetail", "frames 30", "screen",
             "click UIRoot/UI_PetTreasureHuntDetail/Btn_LineUp", "frames 30",
             "click UIRoot/UI_SelectMissionPet/Lst_Pets/UI_Item_InSelectMissionPet/Tog_Select", "frames 5",
             "click UIRoot/UI_SelectMissionPet/Btn_MakeSure", "frames 30",
             "click UIRoot/UI_PetTreasureHuntDetail/Tog_UsedDouble", "frames 10",
             "click UIRoot/UI_PetTreasureHuntDetail/Btn_StartSeek", "frames 30",
             "click " + Hunt + "/Tab_Menus/Tab_Menus_1", "frames 10",
+            "click " + Hunt + "/Lst_PetDoingMission/UI_ItemPetMission/Btn_ToMissionDetail", "frames 30", "screen", "click UIRoot/UI_PetTreasureHuntDetail/Btn_Close", "frames 10",
             "click " + Hunt + "/Lst_PetDoingMission/UI_ItemPetMission/Btn_Left", "frames 30", "screen",
             "click UIRoot/UI_CheckCostDialog/Btn_Confirm", "frames 100", "screen",
             "click UIRoot/UI_AwardNormalPet/Btn_MakeSure", "frames 10", "click " + Hunt + "/Tab_Menus/Tab_Menus_0", "frames 30", "screen");
@@ -211,6 +212,9 @@ public class JobsSkillsTests
         Assert.True(Requests(run, "PetAdventureRefresh.php is_diamond=0") >= 2);
         Assert.Equal(1, Requests(run, "PetAdventureStart.php advanture_instance_id=2 pet_1=5001 pet_2=0 pet_3=0 is_double=1"));
         Assert.Contains("Lst_PetDoingMission\n      UI_ItemPetMission", run.Out);
+        // the loot's odds: before the start, and at the started hunt's success rate
+        Assert.Contains("Txt_Odds  \"Guaranteed\"", run.Out);
+        Assert.Contains("Txt_Odds  \"80%\"", run.Out);
         // the two-hour hunt finished now: 30 diamonds for each hour left
         Assert.Contains("Txt_Cost  \"60\"", run.Out);
         Assert.Equal(1, Requests(run, "PetAdventureCommit.php advanture_instance_id=2 use_diamond=1"));
