@@ -9,6 +9,18 @@ namespace GameServer
 {
     partial class Store
     {
+        /// <summary>
+        /// Each module BuyDailyLimit sells uses of: its count in character_daily_buy_info (EnumConditionHelper) and what a bought use
+        /// adds: a sky tower sweep ticket (condition 442) or an arena ticket (443) that FarmBoss and StartBattle spend after the free
+        /// ones, or a guild dungeon attempt given back (UIBinderGuildFn_CopyMain counts the dungeon's daily limit less the day's uses).
+        /// </summary>
+        static readonly Dictionary<int, (string Count, string Table, string Field, int Sign)> Bought = new Dictionary<int, (string, string, string, int)>
+        {
+            [1201] = ("skytower_farm_count", "character_statistic_info", "sky_tower_farm_ticket_count", 1),
+            [1212] = ("guild_stage_count", "character_daily_info", "guild_stage_count", -1),
+            [1216] = ("arena_count", "character_statistic_info", "arena_ticket_count", 1),
+        };
+
         /// <summary>Applies the request to the character's records; the reason it is refused, or null. Other protocols change nothing here.</summary>
         public string Battle(Character ch, string protocol, Dictionary<string, string> f)
         {
@@ -89,6 +101,22 @@ namespace GameServer
                     offline["equip_total"] = 0;
                     offline["equip_sold"] = 0;
                     offline["start_time"] = Now();
+                    return null;
+                }
+                case "BuyDailyLimit":
+                {
+                    // num more uses of the module (ENUM_DAILY_BUY): each costs the dailycost_config row of the day's next bought one
+                    // (UIBinderSelectBuyCount sums them), is counted in character_daily_buy_info and adds what the client counts its uses by
+                    if (!Bought.TryGetValue(F("module"), out var use))
+                        return "This cannot be bought.";
+                    var buy = ch.Row("character_daily_buy_info");
+                    var rows = Enumerable.Range(Int(buy[use.Count]) + 1, Math.Max(0, F("num"))).Select(n => DailyCost(ch, F("module"), n)).ToList();
+                    if (rows.Count == 0 || rows.Contains(null))
+                        return "No more can be bought today.";
+                    if (!Pay(ch, string.Concat(rows.Select(Cost))))
+                        return "Not enough diamonds.";
+                    Add(buy, use.Count, rows.Count);
+                    Add(ch.Row(use.Table), use.Field, use.Sign * rows.Count);
                     return null;
                 }
                 case "GMJumpStage":

@@ -61,7 +61,9 @@ public class JobsBattleTests
     [Fact]
     public void ArenaListsTheOpponentsAndFightsTheChosenOne()
     {
-        var run = PlayInTheArena("", "screen", Challenge2, "frames 300", "screen", "frames 450", "screen", Town, "frames 30", Arena, "frames 60", "screen");
+        var run = PlayInTheArena("", "screen", Challenge2, "frames 300", "screen", "frames 450", "screen", Town, "frames 30", Arena, "frames 60", "screen",
+            "click UIRoot/UI_Map_ArenaMain/Btn_AddChallenge", "frames 5", "click UIRoot/UI_SelectBuyCount/Btn_Add", "click UIRoot/UI_SelectBuyCount/Btn_Buy", "frames 5",
+            "click UIRoot/UI_CheckCostDialog/Btn_Confirm", "frames 90", "screen");
 
         Assert.Contains("POST /ArenaGetMatch.php", run.Log);
         Assert.Contains("\"Borin\"", run.Out);
@@ -74,6 +76,10 @@ public class JobsBattleTests
         // The fight took one of the day's five challenges.
         Assert.Contains("Txt_LeftChallengeTime  \"Challenges left: 5\"", run.Out);
         Assert.Contains("Txt_LeftChallengeTime  \"Challenges left: 4\"", run.Out.Substring(run.Out.LastIndexOf("clicked " + Arena.Substring(6))));
+        // Two challenges bought for the 10 and 20 diamonds of dailycost_config's arena rows.
+        Assert.Contains("POST /BuyDailyLimit.php module=1216 num=2 ", run.Log);
+        Assert.Contains("Txt_LeftChallengeTime  \"Challenges left: 6\"", run.Out.Substring(run.Out.LastIndexOf("clicked UIRoot/UI_CheckCostDialog/Btn_Confirm")));
+        Assert.Equal(70, run.Money()[^1]);
     }
 
     [Fact]
@@ -130,6 +136,26 @@ public class JobsBattleTests
         Assert.Contains("Txt_BossName  \"Sky tower 2-2 boss\"", again);
         Assert.Contains("UI_ItemTowerStageDetail/Btn_Sweep]", again);
         Assert.Contains("UI_ItemTowerStageDetail#2/Btn_Challenge]", again);
+    }
+
+    [Fact]
+    public void SkyTowerSweepsPastTheDaysFreeOnesOnBoughtAttempts()
+    {
+        const string Sweep = "click UIRoot/UI_TowerFloor/Lst_TowerStages/UI_ItemTowerStageDetail/Btn_Sweep";
+        // the day's three free sweeps of floor 1's first stage, then a fourth offers the attempts for sale: three bought for the
+        // 10, 20 and 30 diamonds of dailycost_config's sky tower rows, and one of them swept (the floor, opened again, counts it)
+        var run = PlayerProcess.FromLobby(Town, "frames 30", "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#2/Btn_Check", "frames 60",
+            "click UIRoot/UI_TowerMain/Obj_3/UI_ItemTowerAllFloor/Lst_Floor/UI_ItemTowerFloor#2/Btn_Check", "frames 30", "click UIRoot/UI_TowerMain/Obj_6/Evt_1", "frames 30",
+            Sweep, "frames 30", Sweep, "frames 30", Sweep, "frames 30", Sweep, "frames 5", "click UIRoot/UI_SelectBuyCount/Btn_Add", "click UIRoot/UI_SelectBuyCount/Btn_Add",
+            "click UIRoot/UI_SelectBuyCount/Btn_Buy", "frames 5", "click UIRoot/UI_CheckCostDialog/Btn_Confirm", "frames 90", "screen",
+            Sweep, "frames 30", "click UIRoot/UI_TowerFloor/Btn_Close", "frames 10", "click UIRoot/UI_TowerMain/Obj_6/Evt_1", "frames 30", "screen");
+
+        Assert.Contains("POST /BuyDailyLimit.php module=1201 num=3 ", run.Log);
+        string[] screens = run.Out.Split("\nUIRoot\n");
+        Assert.Contains("Txt_LeftSweepTimes  \"Attempts left today: 3\"", screens[^2]);
+        Assert.Equal(40, run.Money()[^1]);
+        Assert.Equal(4, System.Text.RegularExpressions.Regex.Matches(run.Log, @"POST /FarmBoss\.php stage_id=201001 times=1 .* -> 0\n").Count);
+        Assert.Contains("Txt_LeftSweepTimes  \"Attempts left today: 2\"", screens[^1]);
     }
 
     [Fact]

@@ -198,7 +198,8 @@ public class JobsSocialTests
             "click UIRoot/UI_GuildFn_ShopMain/Obj_4/UI_ItemGuildShop#2/Btn_Buy", "frames 1", "screen",
             "click UIRoot/UI_GuildMain/Group_Func/Group_Func_5", "frames 30",
             "click UIRoot/UI_GuildFn_PetMain/Lst_PetApplyDetail/UI_ItemGuildPetDonation_other/Btn_Donation", "frames 30", "screen",
-            "click UIRoot/UI_GuildMain/Group_Func/Group_Func_3", "frames 30",
+            "click UIRoot/UI_GuildMain/Group_Func/Group_Func_3", "frames 30", "click UIRoot/UI_GuildFn_CopyMain/Btn_Add", "frames 5",
+            "click UIRoot/UI_SelectBuyCount/Btn_Buy", "frames 5", "click UIRoot/UI_CheckCostDialog/Btn_Confirm", "frames 60",
             "click UIRoot/UI_GuildFn_CopyMain/StageLst/UI_ItemGuild_CopyMainStage/Btn_Detail", "frames 30", "screen",
             "frames 150", "click UIRoot/UI_GuildMain/Group_Func/Group_Func_1", "frames 1", "screen",
         });
@@ -233,6 +234,10 @@ public class JobsSocialTests
         // the dungeon shows the Dragons' own progress (30 of stage 601001's 10000)
         Assert.Contains("Txt_Percentage  \"0.3%\"", screens[5]);
         Assert.Contains("UI_GuildInfo_CopyMainStageDetail", screens[5]);
+        // an attempt bought for the 10 diamonds of dailycost_config's first dungeon row (60 left after the prayer's 40)
+        Assert.Contains("POST /BuyDailyLimit.php module=1212 num=1 ", run.Log);
+        Assert.Contains("Txt_Surplus_num  \"Attempts left 4/3", screens[5]);
+        Assert.Equal(50, run.Money()[9]);
         // Training waits for level 30; the new character is level 1.
         Assert.Contains("\"Guild training opens at level 30\"", screens[6]);
         Assert.DoesNotContain("GuildTrain", run.Log);
