@@ -345,13 +345,24 @@ namespace GameServer
                 case "PetAdventureRefresh":
                 {
                     // a free refresh gives each pet_adventure_stage_config stage of the character's level a waiting hunt: the stage's rarity and
-                    // success rate, the hours ("(hours,weight)") and loot of pet_adventure_loot_config's row of the level
-                    if (F("is_diamond") != 0)
-                        return null;
+                    // success rate, the hours ("(hours,weight)") and loot of pet_adventure_loot_config's row of the level; a paid one (is_diamond)
+                    // costs the dailycost_config row of the day's next one (module 1221) and gives one more hunt, of a stage drawn by weight
                     var hunts = ch.List("pet_adventure_info");
                     var loot = Protos("pet_adventure_loot_config").First(r => Int(r["level_min"]) <= Int(ci["level"]) && Int(ci["level"]) <= Int(r["level_max"]));
-                    foreach (var stage in Protos("pet_adventure_stage_config").Where(r => Int(r["level_min"]) <= Int(ci["level"]) && Int(ci["level"]) <= Int(r["level_max"])
-                        && !hunts.Any(h => Int(h["adventure_stage"]) == Int(r["id"]) && Int(h["started"]) == 0 && Int(h["is_diamond_refresh"]) == 0)).ToList())
+                    var stages = Protos("pet_adventure_stage_config").Where(r => Int(r["level_min"]) <= Int(ci["level"]) && Int(ci["level"]) <= Int(r["level_max"])).ToList();
+                    int paid = F("is_diamond") != 0 ? 1 : 0;
+                    if (paid == 1)
+                    {
+                        var buy = ch.Row("character_daily_buy_info");
+                        var cost = DailyCost(ch, 1221, Int(buy["pet_adventure_count"]) + 1);
+                        if (cost == null)
+                            return "No more extra hunts today.";
+                        if (!Pay(ch, Cost(cost)))
+                            return "Not enough diamonds.";
+                        buy["pet_adventure_count"] = Int(buy["pet_adventure_count"]) + 1;
+                    }
+                    foreach (var stage in paid == 1 ? new List<JsonObject> { Draw(stages, "weight") }
+                        : stages.Where(r => !hunts.Any(h => Int(h["adventure_stage"]) == Int(r["id"]) && Int(h["started"]) == 0 && Int(h["is_diamond_refresh"]) == 0)).ToList())
                     {
                         int minutes = int.Parse(Pick((string)loot["time_rate"])) * 60;
                         hunts.Add(new JsonObject
@@ -361,9 +372,18 @@ namespace GameServer
                             ["loot"] = string.Concat(Roll((string)loot["loot_rare_" + Int(stage["rare"])]).Select(l => "(" + l.id + "," + l.num + ")")),
                             ["started"] = 0, ["start_time"] = Now(), ["pet_1"] = 0, ["pet_2"] = 0, ["pet_3"] = 0, ["success_rate"] = Int(stage["base_success_rate"]),
                             ["final_duration"] = minutes, ["loot_additional"] = string.Concat(Roll((string)loot["loot_additional"]).Select(l => "(" + l.id + "," + l.num + ")")),
-                            ["is_double"] = 0, ["is_diamond_refresh"] = 0,
+                            ["is_double"] = 0, ["is_diamond_refresh"] = paid,
                         });
                     }
+                    return null;
+                }
+                case "PetAdventureStart":
+                {
+                    // the hunt's success rate is reckoned for the pets sent, as the client shows it
+                    var hunt = Row(ch, "pet_adventure_info", "id", F("advanture_instance_id"));
+                    if (hunt == null || Int(hunt["started"]) != 0)
+                        return "This hunt has started.";
+                    hunt["success_rate"] = HuntRate(ch, hunt, new[] { F("pet_1"), F("pet_2"), F("pet_3") });
                     return null;
                 }
                 case "PetAdventureCommit":
@@ -378,14 +398,14 @@ namespace GameServer
                         return "This hunt has not finished yet.";
                     if (!Pay(ch, "(2," + hours * Int(Setting("pet_adventure_setting")["quiick_finish_price"]) + ")"))
                         return "Not enough diamonds.";
-                    // the loot is found at the hunt's success rate (the rate beyond 100 finds the additional loot), twice over when doubled
+                    // the loot is found at the hunt's success rate (the rate beyond 100 finds the additional loot, source 13), twice over when doubled
                     int rate = Int(hunt["success_rate"]);
-                    foreach (var (found, chance) in new[] { (Text(hunt["loot"]), Math.Min(rate, 100)), (Text(hunt["loot_additional"]), rate - 100) })
+                    foreach (var (found, chance, source) in new[] { (Text(hunt["loot"]), Math.Min(rate, 100), 12), (Text(hunt["loot_additional"]), rate - 100, 13) })
                         if (Random.Shared.Next(100) < chance)
                             foreach (Match m in Regex.Matches(found, @"\((\d+),(\d+)\)"))
                             {
                                 int id = int.Parse(m.Groups[1].Value), num = int.Parse(m.Groups[2].Value) * (Int(hunt["is_double"]) == 1 ? 2 : 1);
-                                Yield(ch, id, num, 12);
+                                Yield(ch, id, num, source);
                             }
                     return null;
                 }
@@ -481,6 +501,38 @@ namespace GameServer
                 ["adventure_skill_1"] = Int(Draw(Protos("pet_adventure_skill_config").ToList(), "weight_free")["id"]), ["adventure_skill_2"] = 0,
                 ["friend_id"] = 0, ["attribute"] = "", ["gold_effect_rate"] = 0, ["name"] = (string)pet["name"], ["star"] = 1,
             });
+        }
+
+        /// <summary>
+        /// A hunt's success rate for the pets sent (pet_config ids, own and not hunting), as UIFeaturePet.GetPetAdventureEffect reckons it: the
+        /// stage's base_success_rate, plus each pet's trait that meets a trait of the stage's monsters not met yet, plus each of its skills that
+        /// fits the stage's map (types 1-7), a teammate's race (8-14), a monster's race (15-21) or the treasure (26, a share of treasure_rate);
+        /// in percent of the stage's treasure_rate, up to 100, and the part past 100 (up to 100 more) the chance of the additional loot.
+        /// </summary>
+        int HuntRate(Character ch, JsonObject hunt, int[] petIds)
+        {
+            var stage = Proto("pet_adventure_stage_config", Int(hunt["adventure_stage"]));
+            var monsters = Text(stage["monster_id"]).Split(',', StringSplitOptions.RemoveEmptyEntries).Select(id => Proto("monster_config", int.Parse(id))).Where(m => m != null).ToList();
+            var traits = monsters.SelectMany(m => Text(m["pet_adventure_attrib"]).Split(',', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse)).ToList();
+            var pets = petIds.Where(id => id > 0).Select(id => Pet(ch, id)).Where(p => p != null && Int(p["adventure"]) == 0).ToList();
+            int score = Int(stage["base_success_rate"]), treasure = Int(stage["treasure_rate"]);
+            foreach (var pet in pets)
+            {
+                foreach (var trait in Enumerable.Range(1, 3).Select(i => Proto("pet_adventure_attrib_config", Int(pet["adventure_attrib_" + i]))).Where(a => a != null))
+                    if (traits.Remove(Int(trait["type"])))
+                        score += Int(trait["value"]);
+                foreach (var skill in Enumerable.Range(1, 2).Select(i => Proto("pet_adventure_skill_config", Int(pet["adventure_skill_" + i]))).Where(k => k != null))
+                {
+                    int type = Int(skill["type"]);
+                    if (type is > 0 and <= 7 && type == Int(stage["stage_map"]) || type is > 7 and <= 14 && pets.Any(o => o != pet && Int(o["race"]) == type - 7)
+                        || type is > 14 and <= 21 && monsters.Any(m => Int(m["race"]) == type - 14))
+                        score += Int(skill["value"]);
+                    else if (type == 26)
+                        score += Int(skill["value"]) * treasure / 100;
+                }
+            }
+            float rate = score * 100f / treasure;
+            return Math.Clamp((int)MathF.Ceiling(rate), 0, 100) + Math.Clamp((int)MathF.Ceiling(rate - 100f), 0, 100);
         }
 
         /// <summary>The character's own pet of the pet_config id (not a friend's lent one).</summary>

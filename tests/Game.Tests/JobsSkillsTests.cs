@@ -203,7 +203,13 @@ public class JobsSkillsTests
             "click " + Hunt + "/Tab_Menus/Tab_Menus_1", "frames 10",
             "click " + Hunt + "/Lst_PetDoingMission/UI_ItemPetMission/Btn_Left", "frames 30", "screen",
             "click UIRoot/UI_CheckCostDialog/Btn_Confirm", "frames 100", "screen",
-            "click UIRoot/UI_AwardNormalPet/Btn_MakeSure", "frames 10", "click " + Hunt + "/Tab_Menus/Tab_Menus_0", "frames 30", "screen");
+            "click UIRoot/UI_AwardNormalPet/Btn_MakeSure", "frames 10", "click " + Hunt + "/Tab_Menus/Tab_Menus_0", "frames 30", "screen",
+            // 20 diamonds more (60), for the three paid hunts of the day (10, 20 and 30); a fourth is refused
+            "type #0 add item 2,20", "button Enter", "frames 30",
+            "click " + Hunt + "/Btn_AddMission", "frames 30", "click UIRoot/UI_CheckCostDialog/Btn_Confirm", "frames 30",
+            "click " + Hunt + "/Btn_AddMission", "frames 30", "screen", "click UIRoot/UI_CheckCostDialog/Btn_Confirm", "frames 30",
+            "click " + Hunt + "/Btn_AddMission", "frames 30", "click UIRoot/UI_CheckCostDialog/Btn_Confirm", "frames 30",
+            "click " + Hunt + "/Btn_AddMission", "frames 30", "screen");
 
         Assert.True(Requests(run, "PetAdventureRefresh.php is_diamond=0") >= 2);
         Assert.Equal(1, Requests(run, "PetAdventureStart.php advanture_instance_id=2 pet_1=5001 pet_2=0 pet_3=0 is_double=1"));
@@ -211,16 +217,24 @@ public class JobsSkillsTests
         // the two-hour hunt finished now: 30 diamonds for each hour left
         Assert.Contains("Txt_Cost  \"60\"", run.Out);
         Assert.Equal(1, Requests(run, "PetAdventureCommit.php advanture_instance_id=2 use_diamond=1"));
+        // gold and diamonds on the fourth screen, the hunts' list again
         var money = run.Money();
-        Assert.Equal(40, money[^1]);
-        // its 400 gold doubled, found at its success rate (80), besides the idle battle's stage gold
-        int gain = money[^2] - money[0];
-        Assert.True(gain <= 40 || gain - 800 is >= 0 and <= 40, "gold gained " + gain);
-        if (gain > 40)
-            Assert.Contains("Txt_Num  \"x800\"", run.Out);
+        Assert.Equal(40, money[7]);
+        // the Fox's skill fits the cave's map: (80 + 5) over its treasure rate 10 is past 200%, so its 400 gold and
+        // the additional iron ore, doubled, are both found, besides the idle battle's stage gold
+        Assert.InRange(money[6] - money[0] - 800, 0, 40);
+        Assert.Matches("Txt_Name  \"Gold\"\n\\s*Txt_Num  \"x800\"\n(.*\n)*?\\s*Txt_Name  \"Iron ore\"\n\\s*Txt_Num  \"x2\"", run.Out);
         // the hunts waiting are refilled: one for each stage
+        string refilled = run.Out.Substring(0, run.Out.IndexOf("typed into IMGUI field"));
+        refilled = refilled.Substring(refilled.LastIndexOf("\nUIRoot\n"));
+        Assert.Contains("Txt_LeftCanDoMission  \"3 hunts left\"", refilled);
+        Assert.DoesNotContain("Lst_PetDoingMission\n      UI_ItemPetMission", refilled);
+        // the paid hunts: the second costs 20, the three add a hunt each, and the fourth is refused before it is sent
+        Assert.Contains("Txt_Cost  \"20\"", run.Out);
+        Assert.Equal(3, Requests(run, "PetAdventureRefresh.php is_diamond=1"));
         string last = run.Out.Substring(run.Out.LastIndexOf("\nUIRoot\n"));
-        Assert.Contains("Txt_LeftCanDoMission  \"3 hunts left\"", last);
-        Assert.DoesNotContain("Lst_PetDoingMission\n      UI_ItemPetMission", last);
+        Assert.Equal(0, money[^1]);
+        Assert.Contains("Txt_LeftCanDoMission  \"6 hunts left\"", last);
+        Assert.Contains("No more extra hunts today.", last);
     }
 }
