@@ -316,11 +316,12 @@ namespace WelriLix.Business.UI
 
        /// <summary>
        /// Only acts when the displayed guild is the player's own. The view then switches to the
-       /// locally stored own-guild data and redraws every changing field.
+       /// locally stored own-guild data and redraws every changing field. An item not given its guild yet (the guild hall's,
+       /// started with the hall before the members' reply) waits for it.
        /// </summary>
        public void RefreshGuildInfo()
        {
-           if (guildinfo.id == DataManager.my_guild_id)
+           if (guildinfo != null && guildinfo.id == DataManager.my_guild_id)
            {
                this.guildinfo = DataStorage.Instance.my_guild_info;
 
