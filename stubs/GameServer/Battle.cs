@@ -1,6 +1,7 @@
-// Stand-in for the game's server: what the battle requests (stages, sweeps, arena, sky tower) change in a character's records.
+// Stand-in for the game's server: what the battle requests (stages, sweeps, arena, sky tower, guild raids) change in a character's records.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
@@ -17,10 +18,23 @@ namespace GameServer
             var daily = ch.Row("character_daily_info");
             var statistic = ch.Row("character_statistic_info");
             var stage = Proto("stage_config", F("stage_id"));
+            // a guild raid or its sweep spends one of the day's attempts (dailyrefresh_config) on a stage its guild has open
+            string GuildAttempt(JsonObject open)
+            {
+                if (open == null)
+                    return "This guild stage is not open.";
+                if (Int(daily["guild_stage_count"]) >= DailyLimit(ch, 1012))
+                    return "No guild raid attempts left today.";
+                Add(daily, "guild_stage_count", 1);
+                Add(statistic, "guild_stage_count", 1);
+                return null;
+            }
             switch (protocol)
             {
                 case "StartBattle":
                 {
+                    if (Int(stage?["type_enum"]) == 6)
+                        return GuildAttempt(GuildStage(ch, F("stage_id")));
                     // an arena fight spends one of the day's challenges (dailyrefresh_config), then an arena ticket
                     if (Int(stage?["type_enum"]) != 4)
                         return null;
@@ -35,7 +49,7 @@ namespace GameServer
                     return null;
                 }
                 case "EndBattle":
-                    EndBattle(ch, stage, F("result"));
+                    EndBattle(ch, stage, F("result"), f.GetValueOrDefault("extra_result"));
                     return null;
                 case "FarmBoss":
                 {
@@ -53,7 +67,21 @@ namespace GameServer
                         Yield(ch, Enumerable.Range(0, times).SelectMany(_ => Roll((string)tower["loot"])), 11);
                         return null;
                     }
-                    var boss = Int(stage?["type_enum"]) == 1 ? Proto("boss_config", Int(stage["bossid"])) : null;
+                    if (stage == null)
+                        return "No such stage.";
+                    if (Int(stage["type_enum"]) == 6)
+                    {
+                        // a guild stage, once the member's record of it reaches guild_setting's guild_stage_member_point, pays as that raid did
+                        var open = GuildStage(ch, F("stage_id"));
+                        var record = ch.List("guild_member_stage_info").FirstOrDefault(r => Int(r["stage_id"]) == F("stage_id") && Int(r["guild_id"]) == Int(ci["guild_id"]));
+                        if (Int(record?["stage_point"]) < Int(Setting("guild_setting")["guild_stage_member_point"]))
+                            return "Beat this guild stage before sweeping it.";
+                        string refused = GuildAttempt(open);
+                        if (refused == null)
+                            GuildRaid(ch, open, Int(record["max_damage"]), Int(record["stage_point"]));
+                        return refused;
+                    }
+                    var boss = Int(stage["type_enum"]) == 1 ? Proto("boss_config", Int(stage["bossid"])) : null;
                     if (boss == null)
                         return null;
                     if (!Take(ch, 390001, times))
@@ -104,15 +132,28 @@ namespace GameServer
         /// ladder_search_match_config row of the opponent's slot (battle_arg "ArenaStart,slot"); a boss fight of the idle
         /// battle (StartBattle's is_boss on the stage) pays the boss (boss_config) once and moves the character on to the
         /// next stage. A tower stage won before, or an arena fight already paid, pays nothing.
+        /// A guild raid (type 6) sends its damage as the result and its progress as extra_result (1 the boss beaten, less for
+        /// the waves' share): started by StartBattle, it pays once, its points the progress of guild_setting's guild_stage_member_point.
         /// </summary>
-        void EndBattle(Character ch, JsonObject stage, int result)
+        void EndBattle(Character ch, JsonObject stage, int result, string extra)
         {
+            var battle = ch.Row("battle_info");
+            bool started = Int(battle["stage_id"]) == Int(stage?["id"]);
+            if (Int(stage?["type_enum"]) == 6)
+            {
+                var open = GuildStage(ch, Int(stage["id"]));
+                if (started && open != null && double.TryParse(extra, NumberStyles.Float, CultureInfo.InvariantCulture, out double progress))
+                {
+                    battle["stage_id"] = 0;
+                    GuildRaid(ch, open, (int)(result * 10000L / Int(Proto("guild_stage_config", Int(stage["id"]))["total_hp"])),
+                        (int)(progress * Int(Setting("guild_setting")["guild_stage_member_point"])));
+                }
+                return;
+            }
             if (result != 1 || stage == null)
                 return;
             var ci = ch.Row("character_info");
-            var battle = ch.Row("battle_info");
             var statistic = ch.Row("character_statistic_info");
-            bool started = Int(battle["stage_id"]) == Int(stage["id"]);
             switch (Int(stage["type_enum"]))
             {
                 case 2:
@@ -157,6 +198,41 @@ namespace GameServer
             Give(ch, 1, Int(stage["gold"]));
             GainExp(ch, Int(stage["exp"]));
             Add(ch.Row("character_daily_info"), "task_stage_farm_count", 1);
+        }
+
+        /// <summary>The character's guild's progress row of the guild stage (guild_stage_info), while it falls short of guild_setting's guild_stage_total_point; else null.</summary>
+        JsonObject GuildStage(Character ch, int stageId) => Rows(ch, "guild_stage_info", "stage_id", stageId).FirstOrDefault(r =>
+            Int(r["guild_id"]) == Int(ch.Row("character_info")["guild_id"]) && Int(r["stage_prgress"]) < Int(Setting("guild_setting")["guild_stage_total_point"]));
+
+        /// <summary>
+        /// A guild raid's points move its guild's progress on the stage (up to guild_stage_total_point); the member's record of the
+        /// stage keeps its best damage (ten-thousandths of the stage's total_hp) and points. guild_stage_config pays its loot to the
+        /// character, its funds and activity to the guild, its contribution and activity to the member, all listed in the temp bag
+        /// (GUILD_STAGE_WIN; 214 the contribution, 213 the activity, as the award panel reads them).
+        /// </summary>
+        void GuildRaid(Character ch, JsonObject open, int damage, int points)
+        {
+            var config = Proto("guild_stage_config", Int(open["stage_id"]));
+            int guildId = Int(open["guild_id"]), activity = Int(config["activity"]), contribution = Int(config["contribution"]);
+            var guild = Row(ch, "guild_info", "id", guildId);
+            var member = Rows(ch, "guild_member_info", "character_id", ch.Id).First(m => Int(m["guild_id"]) == guildId);
+            open["stage_prgress"] = Math.Min(Int(open["stage_prgress"]) + points, Int(Setting("guild_setting")["guild_stage_total_point"]));
+            var records = ch.List("guild_member_stage_info");
+            var record = records.FirstOrDefault(r => Int(r["stage_id"]) == Int(open["stage_id"]) && Int(r["guild_id"]) == guildId);
+            if (record == null)
+                records.Add(record = new JsonObject { ["id"] = NextId(records), ["guild_id"] = guildId, ["character_id"] = ch.Id, ["stage_id"] = Int(open["stage_id"]), ["start_time"] = Now() });
+            record["stage_point"] = Math.Max(Int(record["stage_point"]), points);
+            record["max_damage"] = Math.Max(Int(record["max_damage"]), damage);
+            record["last_refresh_time"] = Now();
+            Add(guild, "money", Int(config["guild_money"]));
+            Add(guild, "activity", activity);
+            Add(member, "activity", activity);
+            Add(member, "contribution_money", contribution);
+            Add(member, "contribution_total", contribution);
+            Yield(ch, Roll((string)config["loot"]), 8);
+            var bag = ch.List("temp_bag_info");
+            foreach (var (id, num) in new[] { (214, contribution), (213, activity) })
+                bag.Add(new JsonObject { ["id"] = bag.Count + 1, ["character_id"] = ch.Id, ["item_id"] = id, ["amount"] = num, ["source"] = 8 });
         }
 
         /// <summary>A boss_config row's reward, times over: its gold and exp, and its loot rolled each time; the yield goes to the temp bag from the source.</summary>

@@ -181,9 +181,13 @@ namespace GameServer
                         Add(guild, "member_num", -1);
                     return null;
                 case "GuildStageGetProgress":
-                    // the dungeon's records of the character's guild only: the client keeps every row of these it is sent
+                    // the dungeon's records of the character's guild only (the client keeps every row of these it is sent): the
+                    // character's own once it has its guild's, which its raids move, else the world's
                     foreach (string table in new[] { "guild_stage_info", "guild_chapter_info" })
-                        ch.Records[table] = new JsonArray(((JsonArray)Fill(_world[table], WorldValues)).Where(r => Int(r["guild_id"]) == guildId).Select(r => r.DeepClone()).ToArray());
+                    {
+                        var rows = ch.List(table).Where(r => Int(r["guild_id"]) == guildId).ToList();
+                        ch.Records[table] = new JsonArray((rows.Count > 0 ? rows : ((JsonArray)Fill(_world[table], WorldValues)).Where(r => Int(r["guild_id"]) == guildId)).Select(r => r.DeepClone()).ToArray());
+                    }
                     return null;
                 case "GuildPray":
                 {
