@@ -38,15 +38,40 @@ public class JobsBattleTests
     [Fact]
     public void GuildRaidFightsItsStageThenTheIdleBattleGoesOn()
     {
-        // the developer console's "test ST 2" starts the first guild raid stage, as the guild dungeon's challenge does
-        var run = PlayerProcess.PlayWith("--with TestCommand", PlayerProcess.ToLobby.Concat(new[] { "type #0 test ST 2", "button Enter", "frames 1500", "screen" }).ToArray());
+        // A level-40 hero joins the Dragons and challenges their dungeon's first stage (guild_stage_config 601001), then sweeps it.
+        const string Guild = "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#5/Btn_Check";
+        const string Stage = "click UIRoot/UI_GuildFn_CopyMain/StageLst/UI_ItemGuild_CopyMainStage/Btn_Detail";
+        var run = PlayerProcess.PlayWith("--with TestCommand", PlayerProcess.ToLobby.Concat(new[]
+        {
+            "type #0 set player level 40", "button Enter", "frames 60", Town, "frames 30", Guild, "frames 30",
+            "click UIRoot/UI_GuildNo_Main/Lst_Guild/UI_ItemGuildInfo_GuildNo_Apply/Btn_apply", "frames 30", "click UIRoot/UI_GuildNo_Main/Btn_Close", "frames 10",
+            Guild, "frames 30", "click UIRoot/UI_GuildMain/Group_Func/Group_Func_3", "frames 30", Stage, "frames 30",
+            "click UIRoot/UI_GuildInfo_CopyMainStageDetail/Btn_Challenge", "frames 1500", "screen",
+            "click UIRoot/UI_GuildInfo_CopyAward/Btn_GotoGuildStage_c", "frames 60", Stage, "frames 30", "screen",
+            "click UIRoot/UI_GuildInfo_CopyMainStageDetail/Btn_FarmBoss", "frames 60", "screen",
+            "click UIRoot/UI_GuildInfo_CopyAward/Btn_Confirm_f", "frames 10", Guild, "frames 30", "screen",
+        }).ToArray());
+        var screens = run.Out.Split("\nUIRoot\n");
 
-        Assert.Contains("POST /StartBattle.php stage_id=601001 is_boss=0", run.Log);
-        // the raid's result is the damage its waves took
-        Assert.Matches("POST /EndBattle.php stage_id=601001 result=[1-9]", run.Log);
-        string after = run.Log.Substring(run.Log.LastIndexOf("POST /EndBattle.php stage_id=601001"));
-        Assert.Contains("POST /StartBattle.php stage_id=101001", after);
-        Assert.Contains("Txt_LevelName  \"Forest 1\"", run.Out.Substring(run.Out.LastIndexOf("\nUIRoot")));
+        // the raid's result is the damage its waves and boss took, its progress 1 (the boss beaten)
+        var end = System.Text.RegularExpressions.Regex.Match(run.Log, @"POST /EndBattle\.php stage_id=601001 result=(\d+) .*extra_result=1 .*-> 0");
+        Assert.True(end.Success);
+        // the award panel: the stage's loot, contribution and activity, and a beaten boss's 100 points (1% of the stage's 10000)
+        Assert.Contains("Txt_FAward1  \"Gold +500\"", screens[1]);
+        Assert.Contains("Txt_FAward3  \"Contribution +10\"", screens[1]);
+        Assert.Contains("\"Progress +1%\"", screens[1]);
+        // the Dragons' 30 points and the raid's 100; one of the day's 3 attempts spent; the best damage, in ten-thousandths of total_hp 10000
+        Assert.Contains("Txt_Percentage  \"1.3%\"", screens[2]);
+        Assert.Contains("\"Attempts left 2/3", screens[2]);
+        Assert.Contains("Txt_MaxFighting  \"Best damage " + end.Groups[1].Value + "\"", screens[2]);
+        // the sweep pays as the raid did, for another attempt; the guild's funds gained 100 from each (1000 before)
+        Assert.Matches(@"POST /FarmBoss\.php stage_id=601001 times=1 .*-> 0", run.Log);
+        Assert.Contains("Txt_Percentage  \"2.3%\"", screens[3]);
+        Assert.Contains("\"Attempts left 1/3", screens[3]);
+        Assert.Contains("Txt_FAward1  \"Gold +500\"", screens[3]);
+        Assert.Contains("Text_money  \"Funds 1200\"", screens[4]);
+        // the idle battle goes on after the raid
+        Assert.Contains("POST /StartBattle.php stage_id=101001", run.Log.Substring(end.Index));
     }
 
     // The arena pauses between seasons on Monday from 0 to 5 o'clock; its runs set the server's clock to a Wednesday noon.
