@@ -114,7 +114,7 @@ public class JobsBattleTests
         string[] floor2 = { Floors + "/Btn_Check", "frames 30", "click UIRoot/UI_TowerMain/Obj_6/Evt_1", "frames 30", "screen" };
         // floor 1, all five stages cleared by a new character, then floor 2's first stage challenged, then floor 2 again
         var run = PlayerProcess.FromLobby(tower.Concat(new[] { Floors + "#2/Btn_Check", "frames 30", "click UIRoot/UI_TowerMain/Obj_6/Evt_1", "frames 30", "screen",
-            "click UIRoot/UI_TowerFloor/Btn_Close", "frames 10" }).Concat(floor2).Concat(new[] {
+            "click UIRoot/UI_TowerFloor/Btn_Close", "frames 36" }).Concat(floor2).Concat(new[] {
             "click UIRoot/UI_TowerFloor/Lst_TowerStages/UI_ItemTowerStageDetail/Btn_Challenge", "frames 300", "screen",
             "frames 600", "screen", "click UIRoot/UI_AwardBattle/Con_Award/Btn_NextBattle", "frames 60" }).Concat(tower).Concat(floor2).ToArray());
 
@@ -122,6 +122,8 @@ public class JobsBattleTests
         Assert.Contains("Btn_Sweep  [click UIRoot/UI_TowerFloor/Lst_TowerStages/UI_ItemTowerStageDetail#5/Btn_Sweep]", run.Out);
         Assert.Contains("Txt_BossName  \"Sky tower 1-5 boss\"", run.Out);
         Assert.Contains("Txt_BossName  \"Sky tower 2-1 boss\"", run.Out);
+        // floor 2 opens while the hero still swings at a monster it killed, gone back to the pool and taken for the boss shown: nothing throws
+        Assert.DoesNotContain("[Exception]", run.Log);
         Assert.Contains("Txt_LevelName  \"Sky tower 2-1\"", run.Out);
         Assert.Contains("POST /EndBattle.php stage_id=202001", run.Log);
         // The win pays the stage's sky_tower_config loot, and floor 2 opens again at its next stage, the first one swept from now on.
