@@ -48,7 +48,7 @@ public class StartTests : IDisposable
         server.Start();
         string options = "--server " + server.BaseUrl + " --data " + dir;
         const string Create = "UIRoot/UI_Login_Chara_Create";
-        PlayerProcess.PlayWith(options, "frames 450", "click UIRoot/UI_LoginMain/Btn_LoginByAnonymous", "frames 100",
+        var first = PlayerProcess.PlayWith(options, "frames 450", "click UIRoot/UI_LoginMain/Btn_LoginByAnonymous", "frames 100",
             "click " + Create + "/Group_ProfSelect/Group_ProfSelect_1", "frames 5",
             "click " + Create + "/Con_AvatarLst2/List_Icons2/UI_ItemCommonItem_CharaAvatar2#2/Evt_1", "frames 5",
             "type " + Create + "/Ipt_Naming Shade", "click " + Create + "/Btn_FinishRegister", "frames 100");
@@ -61,5 +61,7 @@ public class StartTests : IDisposable
         Assert.Contains("Txt_CharaName  \"Shade\"", again.Out);
         Assert.Contains("Txt_Career  \"Assassin\"", again.Out);
         Assert.Contains("Img_Avatar  <item_1000132>", again.Out);
+        // the assassin's weapon model loads at the start and on the select screen
+        Assert.DoesNotContain("doesn't find Prefab", first.Log + again.Log);
     }
 }
