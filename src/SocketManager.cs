@@ -12,7 +12,9 @@ using WelriLix.Util.Notify;
 /// The chat connection to a room's gateway (chat_room_info.gateway_address, "host:port"), one JSON object
 /// per line each way. The client sends {"cmd":"login",...} and {"cmd":"say",...}; the gateway answers in
 /// the reply format of the HTTP protocols: {"room_id":"5"} once a room is entered, "chat_message_info" rows
-/// for messages. Lines are read on a background thread and handled in Update, on the main thread.
+/// for messages. Lines are read on a background thread and handled in Update, on the main thread. Each command
+/// the client sends is answered by one line to it; as the headless player waits for an HTTP reply within its frame,
+/// Update waits for the lines still owed, so that a run of frames gives the same result however busy the machine is.
 /// </summary>
 public class SocketManager : MonoBehaviour
 {
@@ -38,6 +40,8 @@ public class SocketManager : MonoBehaviour
     StreamWriter _writer;
     // A null line marks the end of the connection.
     readonly Queue<string> _received = new Queue<string>();
+    // Lines owed to the commands sent.
+    int _awaited;
 
     public void Open(string address)
     {
@@ -69,7 +73,10 @@ public class SocketManager : MonoBehaviour
             while ((line = reader.ReadLine()) != null)
             {
                 lock (_received)
+                {
                     _received.Enqueue(line);
+                    Monitor.PulseAll(_received);
+                }
             }
         }
         catch (IOException)
@@ -79,7 +86,10 @@ public class SocketManager : MonoBehaviour
         {
         }
         lock (_received)
+        {
             _received.Enqueue(null);
+            Monitor.PulseAll(_received);
+        }
     }
 
     public void Login(int room_id)
@@ -118,6 +128,8 @@ public class SocketManager : MonoBehaviour
         try
         {
             _writer.WriteLine(msg.ToJson());
+            lock (_received)
+                _awaited++;
         }
         catch (IOException e)
         {
@@ -137,9 +149,16 @@ public class SocketManager : MonoBehaviour
             string line;
             lock (_received)
             {
+                if (_received.Count == 0 && _awaited > 0 && connected)
+                    Monitor.Wait(_received, TimeSpan.FromSeconds(10));
                 if (_received.Count == 0)
+                {
+                    _awaited = 0;
                     break;
+                }
                 line = _received.Dequeue();
+                if (_awaited > 0)
+                    _awaited--;
             }
             if (line == null)
             {
