@@ -316,12 +316,11 @@ namespace WelriLix.Business.UI
 
        /// <summary>
        /// Only acts when the displayed guild is the player's own. The view then switches to the
-       /// locally stored own-guild data and redraws every changing field. An item not given its guild yet (the guild hall's,
-       /// started with the hall before the members' reply) waits for it.
+       /// locally stored own-guild data and redraws every changing field.
        /// </summary>
        public void RefreshGuildInfo()
        {
-           if (guildinfo != null && guildinfo.id == DataManager.my_guild_id)
+           if (guildinfo.id == DataManager.my_guild_id)
            {
                this.guildinfo = DataStorage.Instance.my_guild_info;
 
