@@ -218,18 +218,19 @@ public class JobsSkillsTests
         Assert.True(Requests(run, "PetAdventureRefresh.php is_diamond=0") >= 2);
         Assert.Equal(1, Requests(run, "PetAdventureStart.php advanture_instance_id=2 pet_1=5001 pet_2=0 pet_3=0 is_double=1"));
         Assert.Contains("Lst_PetDoingMission\n      UI_ItemPetMission", run.Out);
-        // the loot's odds: before the start, and at the started hunt's success rate
-        Assert.Contains("Txt_Odds  \"Guaranteed\"", run.Out);
-        Assert.Contains("Txt_Odds  \"80%\"", run.Out);
+        // the loot's odds before the start, and at the success rate the server reckoned for the Fox sent, are the same
+        var screens = run.Out.Split("\nUIRoot\n");
+        Assert.Contains("Txt_Odds  \"Guaranteed\"", screens[2]);
+        Assert.Contains("Txt_Odds  \"Guaranteed\"", screens[3]);
         // the two-hour hunt finished now: 30 diamonds for each hour left
         Assert.Contains("Txt_Cost  \"60\"", run.Out);
         Assert.Equal(1, Requests(run, "PetAdventureCommit.php advanture_instance_id=2 use_diamond=1"));
-        // gold and diamonds on the fourth screen, the hunts' list again
+        // gold and diamonds on the fifth screen, the award
         var money = run.Money();
-        Assert.Equal(40, money[7]);
+        Assert.Equal(40, money[9]);
         // the Fox's skill fits the cave's map: (80 + 5) over its treasure rate 10 is past 200%, so its 400 gold and
         // the additional iron ore, doubled, are both found, besides the idle battle's stage gold
-        Assert.InRange(money[6] - money[0] - 800, 0, 40);
+        Assert.InRange(money[8] - money[0] - 800, 0, 40);
         Assert.Matches("Txt_Name  \"Gold\"\n\\s*Txt_Num  \"x800\"\n(.*\n)*?\\s*Txt_Name  \"Iron ore\"\n\\s*Txt_Num  \"x2\"", run.Out);
         // the hunts waiting are refilled: one for each stage
         string refilled = run.Out.Substring(0, run.Out.IndexOf("typed into IMGUI field"));
