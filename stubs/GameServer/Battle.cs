@@ -106,14 +106,9 @@ namespace GameServer
                 {
                     // the next of the day's quick battles costs its dailycost_config row (UIBinderQuickBattle shows it) and pays the
                     // idle income of the stage for the quick battle's minutes (battle_setting), as the offline income panel shows it
-                    var buy = ch.Row("character_daily_buy_info");
-                    int next = Int(buy["quick_battle_count"]) + 1;
-                    var cost = DailyCost(ch, 1222, next);
-                    if (cost == null)
-                        return "No quick battles left today.";
-                    if (!Pay(ch, Cost(cost)))
-                        return "Not enough diamonds.";
-                    buy["quick_battle_count"] = next;
+                    string refused = PayDailyUses(ch, 1222, "quick_battle_count", 1, "No quick battles left today.", "Not enough diamonds.");
+                    if (refused != null)
+                        return refused;
                     Add(daily, "task_quick_battle_count", 1);
                     var setting = (JsonObject)_prototype["battle_setting"];
                     int minutes = Int(setting["quick_battle_base_time"]) + Math.Min(Int(statistic["quick_battle_count"]), Int(setting["quick_battle_extra_time"]));
@@ -138,15 +133,10 @@ namespace GameServer
                     // (UIBinderSelectBuyCount sums them), is counted in character_daily_buy_info and adds what the client counts its uses by
                     if (!Bought.TryGetValue(F("module"), out var use))
                         return "This cannot be bought.";
-                    var buy = ch.Row("character_daily_buy_info");
-                    var rows = Enumerable.Range(Int(buy[use.Count]) + 1, Math.Max(0, F("num"))).Select(n => DailyCost(ch, F("module"), n)).ToList();
-                    if (rows.Count == 0 || rows.Contains(null))
-                        return "No more can be bought today.";
-                    if (!Pay(ch, string.Concat(rows.Select(Cost))))
-                        return "Not enough diamonds.";
-                    Add(buy, use.Count, rows.Count);
-                    Add(ch.Row(use.Table), use.Field, use.Sign * rows.Count);
-                    return null;
+                    string refused = PayDailyUses(ch, F("module"), use.Count, F("num"), "No more can be bought today.", "Not enough diamonds.");
+                    if (refused == null)
+                        Add(ch.Row(use.Table), use.Field, use.Sign * F("num"));
+                    return refused;
                 }
                 case "GMJumpStage":
                     return Proto("stage_config", F("stage")) == null ? "No such stage." : null;

@@ -351,16 +351,9 @@ namespace GameServer
                     var loot = Protos("pet_adventure_loot_config").First(r => Int(r["level_min"]) <= Int(ci["level"]) && Int(ci["level"]) <= Int(r["level_max"]));
                     var stages = Protos("pet_adventure_stage_config").Where(r => Int(r["level_min"]) <= Int(ci["level"]) && Int(ci["level"]) <= Int(r["level_max"])).ToList();
                     int paid = F("is_diamond") != 0 ? 1 : 0;
-                    if (paid == 1)
-                    {
-                        var buy = ch.Row("character_daily_buy_info");
-                        var cost = DailyCost(ch, 1221, Int(buy["pet_adventure_count"]) + 1);
-                        if (cost == null)
-                            return "No more extra hunts today.";
-                        if (!Pay(ch, Cost(cost)))
-                            return "Not enough diamonds.";
-                        buy["pet_adventure_count"] = Int(buy["pet_adventure_count"]) + 1;
-                    }
+                    string refused = paid == 1 ? PayDailyUses(ch, 1221, "pet_adventure_count", 1, "No more extra hunts today.", "Not enough diamonds.") : null;
+                    if (refused != null)
+                        return refused;
                     foreach (var stage in paid == 1 ? new List<JsonObject> { Draw(stages, "weight") }
                         : stages.Where(r => !hunts.Any(h => Int(h["adventure_stage"]) == Int(r["id"]) && Int(h["started"]) == 0 && Int(h["is_diamond_refresh"]) == 0)).ToList())
                     {

@@ -68,14 +68,10 @@ namespace GameServer
                     // use_gold 0 (the market opened) keeps the goods; a bought refresh costs the dailycost_config row of the day's next one
                     if (F("use_gold") != 1)
                         return null;
-                    var row = DailyCost(ch, 1217, Int(buy["market_count"]) + 1);
-                    if (row == null)
-                        return "No refreshes left today.";
-                    if (!Pay(ch, Cost(row)))
-                        return "Not enough gold.";
-                    buy["market_count"] = Int(buy["market_count"]) + 1;
-                    RollMarket(ch);
-                    return null;
+                    string refused = PayDailyUses(ch, 1217, "market_count", 1, "No refreshes left today.", "Not enough gold.");
+                    if (refused == null)
+                        RollMarket(ch);
+                    return refused;
                 }
                 case "MarketBuy":
                 {
@@ -193,6 +189,22 @@ namespace GameServer
         {
             var rows = DailyCosts(ch, module);
             return rows.FirstOrDefault(r => Int(r["times"]) == times) ?? rows.FirstOrDefault(r => Int(r["times"]) == -1);
+        }
+
+        /// <summary>
+        /// Charges the day's next num uses of the module, each at its dailycost_config row, and counts them in character_daily_buy_info's
+        /// field; the refusal (none left, or the cost short), with nothing changed, or null.
+        /// </summary>
+        string PayDailyUses(Character ch, int module, string field, int num, string noneLeft, string costShort)
+        {
+            var buy = ch.Row("character_daily_buy_info");
+            var rows = Enumerable.Range(Int(buy[field]) + 1, Math.Max(0, num)).Select(n => DailyCost(ch, module, n)).ToList();
+            if (rows.Count == 0 || rows.Contains(null))
+                return noneLeft;
+            if (!Pay(ch, string.Concat(rows.Select(Cost))))
+                return costShort;
+            Add(buy, field, rows.Count);
+            return null;
         }
 
         /// <summary>Yields one entry of a loot "(item*min~max#weight),(item*num#weight)", picked by weight, its count between min and max.</summary>
