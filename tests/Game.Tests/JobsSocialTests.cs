@@ -304,6 +304,7 @@ public class JobsSocialTests
             "click UIRoot/UI_GuildNo_Main/Btn_Close", "frames 10", Guild, "frames 30", "click UIRoot/UI_GuildMain/Group_Func/Group_Func_5", "frames 30",
             "click UIRoot/UI_GuildFn_PetMain/Btn_LaunchDonation", "frames 30", "screen",
             "click " + Select + "/Lst_PetApplySelect/UI_GuildPetInfo_ItemApplySelect#2/Tog_Select", "frames 5", "click " + Select + "/Btn_Confirm", "frames 30", "screen",
+            "click UIRoot/UI_GuildFn_PetMain/Img_ComApply/PetSonItem/Btn_Detail", "frames 30", "screen", "click UIRoot/UI_GuildPetInfo_DonationDetail/Btn_Close", "frames 10",
             "click UIRoot/UI_GuildFn_PetMain/Btn_LaunchDonation", "frames 30",
             "click " + Select + "/Lst_PetApplySelect/UI_GuildPetInfo_ItemApplySelect/Tog_Select", "frames 5", "click " + Select + "/Btn_Confirm", "frames 30", "screen",
         });
@@ -317,6 +318,10 @@ public class JobsSocialTests
         Assert.Contains("POST /GuildDonateRequest.php pet_piece_id=500101 ", run.Log);
         Assert.Matches("PetSonItem[\\s\\S]*Txt_Percentage  \"0/10\"", screens[2]);
         Assert.Contains("POST /GuildDonateRequest.php pet_piece_id=500102 ", run.Log);
-        Assert.Contains("Txt_Des  \"You have asked for shards already.\"", screens[3]);
+        // the own request's detail shows the shard asked for, with no item buttons either
+        Assert.Matches("UI_GuildPetInfo_DonationDetail[\\s\\S]*Txt_Percentage  \"0/10\"", screens[3]);
+        Assert.DoesNotContain("SonItem_Pet/Btn_", screens[3]);
+        Assert.DoesNotContain("[Exception]", run.Log);
+        Assert.Contains("Txt_Des  \"You have asked for shards already.\"", screens[4]);
     }
 }
