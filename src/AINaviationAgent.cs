@@ -519,9 +519,9 @@ public class AINaviationAgent : MonoBehaviour
         if (useNavMeshAgent)
         {
 
-            // In agent mode a complete path counts as reached at once, before the remaining
-            // distance is checked.
-            if (agent.pathStatus == NavMeshPathStatus.PathComplete)
+            // In agent mode a calculated, complete path counts as reached once the remaining
+            // distance is within the stopping distance.
+            if (!agent.pathPending && agent.pathStatus == NavMeshPathStatus.PathComplete && GetRemainingDistance() <= StoppingDistance)
             {
                 return true;
             }
@@ -910,7 +910,7 @@ public class AINaviationAgent : MonoBehaviour
             }
         }
 
-        if (WayPoints.Count == 0)
+        if (WayPoints.Count == 0 && distanceToActor <= 15f)
         {
             destPos = GetRandomPointAround(transform.position, 5f);
             SetTarget(destPos,false);
