@@ -129,6 +129,7 @@ namespace AISystem
         public virtual void ClearEvents()
         {
             OnSeeEnemy = null;
+            OnInBattle = null;
         }
 
         public virtual void Die()
@@ -152,8 +153,7 @@ namespace AISystem
 
             ParentChara = null;
             Target = null;
-            // When the AI was in battle this raises OnInBattle, whose handlers ClearEvents leaves
-            // attached.
+            // ClearEvents has already detached the OnInBattle handlers, so this raises no event.
             InBattle = false;
 
             // Stops and disables the Animator before dropping the reference, so it does not keep
