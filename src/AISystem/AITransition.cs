@@ -122,6 +122,7 @@ namespace AISystem
 			{
 				myAsset.CurrentStateId = CurrentStateId;
 				myAsset.NextStateId = NextStateId;
+				myAsset.Delay = Delay;
 
 				myAsset.DecisionAssets.Clear ();
 				foreach (AIDecision decision in Decisions)
