@@ -624,7 +624,7 @@ namespace AISystem
                     {
                         continue;
                     }
-                    if (skill.Id == ParentChara.SkillMgr.DefaultSkill.Id)
+                    if ((object) ParentChara.SkillMgr.DefaultSkill != null && skill.Id == ParentChara.SkillMgr.DefaultSkill.Id)
                     {
                         continue;
                     }
@@ -757,6 +757,11 @@ namespace AISystem
                                     Target = character;
                                 }
                             }
+                        }
+
+                        if (closestDist < 99999f)
+                        {
+                            SelectSkillToCast(Target);
                         }
                     }
                 }
