@@ -165,6 +165,10 @@ namespace AISystem
 
 			FSMAIControllerAsset sourceAsset = asset as FSMAIControllerAsset;
 			List<AIStateAsset> sourceStates = sourceAsset != null ? new List<AIStateAsset>(sourceAsset.StateAssets) : new List<AIStateAsset>();
+			if (sourceAsset != null)
+			{
+				_defaultStateId = sourceAsset.DefaultStateId;
+			}
 
 			StateAssets.Clear();
 			foreach (AIStateAsset myAsset in sourceStates)
