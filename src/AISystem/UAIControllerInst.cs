@@ -104,6 +104,11 @@ namespace AISystem
 		{
 			IsRunning = false;
 			IsPaused = false;
+			if (controllerJob != null)
+			{
+				controllerJob.KillJob();
+				controllerJob = null;
+			}
 			Controller = null;
 
 			base.Recycle();
