@@ -391,14 +391,14 @@ public class AudioManager : MonoBehaviour
             masterMixer.SetFloat("SEVolume", on ? SEVolInternal : -80f);
         }
 
-        System.Guid guid; FMOD.Studio.Bus bus;
+        System.Guid guid; FMOD.Studio.VCA vca;
         foreach (var sfx_bus in SEPaths)
         {
             if (!CheckFmodEventExist(sfx_bus))
                 break;
             FMODUnity.RuntimeManager.StudioSystem.lookupID(sfx_bus, out guid);
-            FMODUnity.RuntimeManager.StudioSystem.getBusByID(guid, out bus);
-            bus.setFaderLevel((on ? SEVolume : 0f));
+            FMODUnity.RuntimeManager.StudioSystem.getVCAByID(guid, out vca);
+            vca.setFaderLevel((on ? SEVolume : 0f));
         }
     }
 
@@ -420,16 +420,16 @@ public class AudioManager : MonoBehaviour
             masterMixer.SetFloat("BGMVolume", on ? BGMVolInternal : -80f);
         }
 
-        System.Guid guid; FMOD.Studio.Bus bus;
-        foreach (var sfx_bus in SEPaths)
+        System.Guid guid; FMOD.Studio.VCA vca;
+        foreach (var vca_entity in vcaPaths)
         {
-            // The loop walks SEPaths and sets faders to SEVolume, so the FMOD side tracks the SE
-            // settings rather than the BGM ones.
-            if (!CheckFmodEventExist(sfx_bus))
+            // The loop walks vcaPaths and sets faders to BGMVolume, so the FMOD side tracks the
+            // BGM settings.
+            if (!CheckFmodEventExist(vca_entity))
                 continue;
-            FMODUnity.RuntimeManager.StudioSystem.lookupID(sfx_bus, out guid);
-            FMODUnity.RuntimeManager.StudioSystem.getBusByID(guid, out bus);
-            bus.setFaderLevel((on ? SEVolume : 0f));
+            FMODUnity.RuntimeManager.StudioSystem.lookupID(vca_entity, out guid);
+            FMODUnity.RuntimeManager.StudioSystem.getVCAByID(guid, out vca);
+            vca.setFaderLevel((on ? BGMVolume : 0f));
         }
 
     }
