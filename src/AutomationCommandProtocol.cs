@@ -58,7 +58,7 @@ public class AutomationCommandProtocol
             retry_num = ProtocolHelper.m_protocol_retry_dict[protocol_name];
         }
         
-        // The block counter is raised by the retry count but lowered by 1 in the reply.
+        // The block of the protocol's retry type is added here; the reply removes that same type.
         ProtocolManager.AddProtocolBlock(retry_num);
 
         HttpManager.Instance.SendPostRequest(protocol_name, rep_ExcuteProtocol, parameters);
@@ -81,7 +81,7 @@ public class AutomationCommandProtocol
         }
 
         NotifyMgr.Broadcast<int>("Server_" + protocol_name, error_code);
-        ProtocolManager.RemoveProtocolBlock(1);
+        ProtocolManager.RemoveProtocolBlock(retry_num);
 
         return error_code == 0;
     }
