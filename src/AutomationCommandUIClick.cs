@@ -168,15 +168,18 @@ public class AutomationCommandUIClick
             }
         }
 
-        // With no panel, an object of that name anywhere in the scene is also added. Its UIButton
-        // may be null.
+        // With no panel, an object of that name anywhere in the scene is also added when it
+        // has a UIButton.
         if (panelName == string.Empty)
         {
             GameObject go = GameObject.Find(btnName);
             if (go)
             {
                 UIButton button = go.GetComponent<UIButton>();
-                results.Add(button);
+                if (button != null)
+                {
+                    results.Add(button);
+                }
             }
         }
 
