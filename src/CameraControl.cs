@@ -124,7 +124,7 @@ public class CameraControl : MonoBehaviour
 		rotateCon.localEulerAngles =
 			rotateCon.localEulerAngles
 				+ (new Vector3(baseRotateX + toDeviceOrientationChangeY,
-				               baseRotateY + toDeviceOrientationChangeX, rotateCon.rotation.z) - rotateCon.localEulerAngles)
+				               baseRotateY + toDeviceOrientationChangeX, rotateCon.localEulerAngles.z) - rotateCon.localEulerAngles)
 				* 0.1f;
 	}
 }
