@@ -423,6 +423,10 @@ public class CharacterMovement : MonoBehaviour {
             // 下落状态，计算受重力影响
             movement.y -= gravity * Time.deltaTime;
         }
+        else if (movement.y < 0)
+        {
+            movement.y = 0;
+        }
     }
     /// <summary>
     /// Re-reads the stat rather than using the event args. A null lookup leaves the speed
