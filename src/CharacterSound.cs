@@ -42,6 +42,11 @@ public class CharacterSound : MonoBehaviour
         SkillCalculator.Instance.OnResult += OnResultCallback;
     }
 
+    void OnDestroy()
+    {
+        SkillCalculator.Instance.OnResult -= OnResultCallback;
+    }
+
     void OnResultCallback(object sender, SkillResultArgs e)
     {
         switch (e.Result.ResultType)
