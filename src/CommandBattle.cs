@@ -229,6 +229,10 @@ public class CommandBattle : GameCommand
             // A bad id parses to 0.
             int.TryParse(args[0], out buffID);
             var buff = GameSystem.SkillSystem.SkillManager.CreateBuff(buffID);
+            if (buff == null)
+            {
+                return;
+            }
             // System-type buffs are sent to the server; others are applied locally with args 2 and
             // up as parameters 1 and up.
             if (buff.buffType == GameSystem.SkillSystem.BuffType.System)
