@@ -213,6 +213,8 @@ public class DataGetHelper
 			return friends_total;
 
 		case 3103:
+			if (DataStorage.Instance.my_character_info == null)
+				return -1;
 			int stage=DataStorage.Instance.my_character_info.stage;
 			stage_config sc;
 			if(PrototypeStorage.Instance.dict_stage_config.ContainsKey(stage))
@@ -226,6 +228,8 @@ public class DataGetHelper
 			}
 			
 		case 3106:
+			if (DataStorage.Instance.my_character_info == null)
+				return -1;
 			int expstage=DataStorage.Instance.my_character_info.stage;
 			stage_config sc2;
 			if(PrototypeStorage.Instance.dict_stage_config.ContainsKey(expstage))
