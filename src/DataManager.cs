@@ -64,7 +64,11 @@ public class DataManager : MonoBehaviour
     {
         get
         {
-            return DataStorage.Instance.my_character_info.guild_id;
+            if (DataStorage.Instance.my_character_info != null)
+            {
+                return DataStorage.Instance.my_character_info.guild_id;
+            }
+            return 0;
         }
     }
 
@@ -80,7 +84,15 @@ public class DataManager : MonoBehaviour
 
         List<string> notifyArr = new List<string>();
 
-        JsonData jsondata = JsonMapper.ToObject(data);
+        JsonData jsondata = null;
+        try
+        {
+            jsondata = JsonMapper.ToObject(data);
+        }
+        catch (JsonException)
+        {
+            jsondata = null;
+        }
         if (jsondata == null)
         {
             data_change_log += "Php error: " + data;
