@@ -537,8 +537,8 @@ public class DataParserHelper
 				continue;
 			}
 			if (result_type == 2 && items.Count > 1) {
-				// For a single-item group, cur keeps its chance roll, which is at most pop. If pop
-				// is above the item's weight, that item can be skipped.
+				// For a single-item group, cur keeps its chance roll, and that item is always
+				// picked once the chance check has passed.
 				cur = Random.Range (0f, dict_group_maxweight [group]);
 			}
 			
@@ -552,7 +552,7 @@ public class DataParserHelper
 				pos += item.weight;
 				
 				if (result_type == 2) {
-					if (cur < pos) {
+					if (cur < pos || items.Count == 1) {
 						retitem.id = item.id;
 						// The integer overload of Random.Range excludes its upper bound, so adding
 						// 1 makes max reachable.
