@@ -76,11 +76,11 @@ public class EffectMove : MonoBehaviour
     }
 
     /// <summary>
-    /// Shared by all instances, so the target position is computed once per frame no matter how
-    /// many pickups are flying. It assumes all live pickups in a frame share one target.
+    /// Cached per pickup, so each pickup computes its own target position at most once per frame;
+    /// the corner buffer is shared scratch space.
     /// </summary>
-    static int frameUpdated = 0;
-    static Vector3 toTargetPos;
+    int frameUpdated = 0;
+    Vector3 toTargetPos;
     static Vector3[] corners = new Vector3[4]; 
 
     Vector3 getTargetPos()
