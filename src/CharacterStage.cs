@@ -194,7 +194,10 @@ public class CharacterStage : MonoBehaviour, IUI3DModel
             ModelCamera.clearFlags = CameraClearFlags.Depth;
         }
 
-        actor.Shadow.gameObject.SetActive(false);
+        if (actor.Shadow != null)
+        {
+            actor.Shadow.gameObject.SetActive(false);
+        }
         _rtex = rtex;
 
         return actor.gameObject;

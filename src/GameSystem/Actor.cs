@@ -192,8 +192,11 @@ namespace GameSystem
                     if (_shadow == null)
                     {
                         GameObject go = ObjectPool.GetPooledObject("shadow");
-                        go.transform.SetParent(transform);
-                        _shadow = go.GetComponent<ShadowOnGround>();
+                        if (go != null)
+                        {
+                            go.transform.SetParent(transform);
+                            _shadow = go.GetComponent<ShadowOnGround>();
+                        }
                     }
                 }
                 return _shadow;
