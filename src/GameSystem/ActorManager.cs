@@ -372,6 +372,7 @@ namespace GameSystem
                 if (go == null)
                 {
                     Debug.Log("Model not found! Id=" + actorPet.MonsterId);
+                    go = ObjectPool.GetPooledObject("DummyObject");
                 }
                 actor = go.GetComponent<Actor>();
                 if (actor == null)
@@ -393,7 +394,7 @@ namespace GameSystem
                         {
                             handler = obj.AddComponent<AnimationEventHandler>();
                         }
-                        pet.AnimationMgr.AnimEventHandler = handler;
+                        actorPet.AnimationMgr.AnimEventHandler = handler;
 
                     }
                     actor.Movement.Init();                    
@@ -852,9 +853,8 @@ namespace GameSystem
                     {
                         // StarLevel picks the buff by 1-based index. With StarLevel 3 and 4 battle
                         // buffs, index 2 is used and the buff level is 3. A star level above the
-                        // buff count adds nothing. A StarLevel of 0 passes this check and then
-                        // indexes at -1.
-                        if (pet.StarLevel <= pet.BattleBuffs.Count)
+                        // buff count adds nothing. A StarLevel of 0 adds nothing.
+                        if (pet.StarLevel >= 1 && pet.StarLevel <= pet.BattleBuffs.Count)
                         {
                             var petBuff = pet.BattleBuffs[pet.StarLevel - 1];
                             var petBuff1 = SkillSystem.SkillManager.CreateBuff(petBuff.Id);
