@@ -127,8 +127,6 @@ namespace GameSystem {
 					if(!mod.Stacks) {
 						if(mod.Value > calcModMax) {
 							calcModMax = mod.Value;
-						} else {
-							calcModValue += mod.Value;
 						}
 					} else {
 						calcModValue += mod.Value;
@@ -156,8 +154,6 @@ namespace GameSystem {
 					if(!mod.Stacks) {
 						if(mod.Value > calcModMax) {
 							calcModMax = mod.Value;
-						} else {
-							calcModValue += mod.Value;
 						}
 					} else {
 						calcModValue += mod.Value;
@@ -177,14 +173,14 @@ namespace GameSystem {
 			base.CopyFrom(stat);
 			ActorStatModifiable modStat = stat as ActorStatModifiable;
 			if(modStat != null) {
-				// Drops this stat's own modifiers before cloning the source's. The clones are not
-				// subscribed to OnModValueChange, and nothing is recomputed here.
+				// Drops this stat's own modifiers before cloning the source's. The clones are
+				// subscribed to OnModValueChange, but nothing is recomputed here.
 				ClearModifier();
 				for(int i = 0; i < modStat.StatMods.Count; ++i) {
 					StatModifier statMod = modStat.StatMods[i];
 					StatModifier newMod = StatModifier.CreateInstance(statMod.ModType);
 					newMod.CopyFrom(statMod);
-					StatMods.Add(newMod);
+					AddModifier(newMod);
 				}
 			}
 		}
