@@ -42,6 +42,7 @@ namespace GameSystem
                     }
 
                     _parentChara = value;
+                    _animator = null;
                     if (_parentChara != null)
                     {
                         BindEvents();
@@ -96,6 +97,7 @@ namespace GameSystem
 
             if (atkSpd != null)
             {
+                atkSpd.OnValueChange -= OnAttackSpeedChangeCallback;
                 atkSpd.OnValueChange += OnAttackSpeedChangeCallback;
             }
         }
@@ -155,8 +157,9 @@ namespace GameSystem
 
             if (attrMoveSpeed != null && attrMoveSpeed.StatValue > 0f)
             {
-                // For non-pets this is the current move speed over its raw base.
-                float fullSpeedRate = attrMoveSpeed.StatValue / attrMoveSpeed.BaseValueRaw;
+                // For non-pets this is the current move speed over its raw base, or over
+                // StatBaseValue when the raw base is zero or less.
+                float fullSpeedRate = attrMoveSpeed.StatValue / (attrMoveSpeed.BaseValueRaw > 0 ? attrMoveSpeed.BaseValueRaw : attrMoveSpeed.StatBaseValue);
 
                 Pet pet = ParentChara as Pet;
 
