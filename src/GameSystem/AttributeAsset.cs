@@ -165,7 +165,7 @@ namespace GameSystem
         }
 
         /// <summary>
-        /// Makes deep copies of linkers and scalers, but as base-type instances, not subtypes.
+        /// Makes deep copies of linkers, rebuilt as their concrete types, and of scalers as base-type instances.
         /// </summary>
         public override void CopyFrom(BaseDatabaseAsset asset)
         {
@@ -182,7 +182,7 @@ namespace GameSystem
                 this.StatLinkers.Clear();
                 foreach (var linker in attr.StatLinkers)
                 {
-                    StatLinkerAsset newLinker = new StatLinkerAsset();
+                    StatLinkerAsset newLinker = StatLinkerAsset.CreateStatLinkerAsset(linker.LinkerType) ?? new StatLinkerAsset();
                     newLinker.CopyFrom(linker);
                     this.StatLinkers.Add(newLinker);
                 }
