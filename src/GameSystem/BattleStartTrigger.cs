@@ -31,7 +31,7 @@ namespace GameSystem
         public override void UnbindEvents()
         {
             base.UnbindEvents();
-            var ai = Chara.AI as AI_Normal;
+            var ai = Chara != null ? Chara.AI as AI_Normal : null;
             if (ai != null)
                 ai.OnSeeEnemy -= OnEnterBattleCallback;
         }
