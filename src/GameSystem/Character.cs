@@ -572,6 +572,8 @@ namespace GameSystem
                     ActorStat stat = Stats.CreateOrGetStat(ActorStatType.RebirthLevel);
                     stat.BaseValueRaw = value;
                     _rebirthLevel = value;
+                    _rebirth = null;
+                    _profession = null;
 
                     if (OnCharacterRebirth != null)
                     {
@@ -593,6 +595,7 @@ namespace GameSystem
                 if (_professionId != value)
                 {
                     _professionId = value;
+                    _profession = null;
                     TriggerProfessionChange();
                 }
             }
@@ -993,6 +996,10 @@ namespace GameSystem
             }
 
             CurrentPrefabName = string.Empty;
+            if (_prefabNames != null)
+            {
+                _prefabNames.Clear();
+            }
             if (_prefabs != null)
             {
                 _prefabs.Clear();
@@ -1381,7 +1388,10 @@ namespace GameSystem
             if (aiType != null)
             {
                 AI = Activator.CreateInstance(aiType) as AIBase;
-                AI.animator = OwnerActor.aiAnimator.aiAnimator;
+                if (OwnerActor != null)
+                {
+                    AI.animator = OwnerActor.aiAnimator.aiAnimator;
+                }
                 AI.ParentChara = this;
                 if (OnAIChange != null)
                 {
@@ -1576,7 +1586,7 @@ namespace GameSystem
                             var attr = Stats.CreateOrGetAttribute(slot.equipment.MainAttribute.StatType);
                             var modCopy = StatModifier.CreateInstance(mod.ModType);
                             modCopy.CopyFrom(mod);
-                            mod.Source = StatModifierSource.Equipment;
+                            modCopy.Source = StatModifierSource.Equipment;
                             attr.AddModifier(modCopy);
                         }
                     }
