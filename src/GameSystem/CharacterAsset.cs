@@ -279,6 +279,10 @@ namespace GameSystem
                 this.IconName = chara.IconName;
                 this.TemplateId = chara.TemplateId;
                 this.Description = chara.Description;
+                this.BossScale = chara.BossScale;
+                this.DefaultSE = chara.DefaultSE;
+                this.RebirthLevel = chara.RebirthLevel;
+                this.DisplayPetConfig = chara.DisplayPetConfig;
                 this.Professions.Clear();
                 foreach (var profession in chara.Professions)
                 {
