@@ -169,13 +169,13 @@ namespace GameSystem
                 if (template != null)
                 {
                     monster = ObjectPool<Monster>.GetInstance().GetObjectFromPool(template);
-                }
-                monster.MonsterId = asset.Id;
-                monster.Description = asset.Description;
-                monster.Name = asset.Name;
+                    monster.MonsterId = asset.Id;
+                    monster.Description = asset.Description;
+                    monster.Name = asset.Name;
 
-                monster.IconName = asset.IconName;
-                monster.IconName = asset.IconName;
+                    monster.IconName = asset.IconName;
+                    monster.IconName = asset.IconName;
+                }
             }
             else if (config != null)
             {
@@ -187,11 +187,11 @@ namespace GameSystem
                     monster.MonsterId = config.id;
                     monster.Description = config.desc;
                     monster.Name = config.name;
+                    monster.IconName = config.icon;
                 }
-                monster.IconName = config.icon;
             }
 
-            if (config != null)
+            if (config != null && monster != null)
             {
                 monster.ScaleSize = config.scale;
             }
@@ -224,10 +224,13 @@ namespace GameSystem
                         pet.MonsterId = config.model;
                         pet.Description = config.descripition;
                         pet.Name = config.name;
+                        pet.IconName = monstConf.icon;
                     }
-                    pet.IconName = monstConf.icon;
                 }
-                pet.UpdateSkills(config);
+                if (pet != null)
+                {
+                    pet.UpdateSkills(config);
+                }
             }
             return pet;
         }
