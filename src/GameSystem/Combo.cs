@@ -160,6 +160,7 @@ namespace GameSystem
         {
             ClearEvents();
             UnbindCallbacks();
+            _inited = false;
             comboJob = null;
             ParentChara = null;
         }
