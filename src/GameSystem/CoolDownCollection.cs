@@ -214,13 +214,13 @@ namespace GameSystem
 				if (tmpTimeLeft <= 0)
 				{
 					// 0表示结束这个冷却
-					RemoveCoolDown(cd);
+					removeCDTargets.Add(cd);
 					if (skillSlotCD != null)
 					{
-						RemoveCoolDown(skillSlotCD);
+						removeCDTargets.Add(skillSlotCD);
 					}
-					// 不能在枚举中修改集合，所以大递归来了
-					return ReduceAllSkillCoolDown(timeReduce);
+					// 不能在枚举中修改集合，所以在循环结束后再移除
+					continue;
 				}
 				
 				cd.StartCoolDown(tmpTimeLeft);
@@ -230,6 +230,11 @@ namespace GameSystem
 					skillSlotCD.StartCoolDown(tmpTimeLeft);
 					skillSlotCD.StartTime -= timeReduce;
 				}
+			}
+
+			foreach (CoolDown target in removeCDTargets)
+			{
+				RemoveCoolDown(target);
 			}
 
 			return true;
