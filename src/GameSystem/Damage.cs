@@ -208,6 +208,7 @@ namespace GameSystem
 			if(setupParameters.Length == 3)
 			{
                 this.SourceBuff = setupParameters[0] as Buff;
+                this.SourceSkill = this.SourceBuff != null ? this.SourceBuff.SrcSkill : null;
 				this.DamageType = (SkillDamageType)setupParameters[1];
 				this.DamageValue = (int)setupParameters[2];
 				this.IsCritical = false;
