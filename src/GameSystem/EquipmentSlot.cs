@@ -235,14 +235,13 @@ namespace GameSystem
                         int scoreInt = Mathf.RoundToInt(score);
                         if (_score != scoreInt)
                         {
+                            _score = scoreInt;
                             // The score update is broadcast only for the local player's slots, and
                             // only when the rounded score really changes.
                             if (PlayerManager.Instance != null && this.ParentChara == PlayerManager.Instance.player)
                             {
                                 NotifyMgr.Broadcast("game_equipment_slot_score_update", this.SlotType);
                             }
-
-                            _score = scoreInt;
                         }
                         scoreDirty = false;
                     }
@@ -267,11 +266,12 @@ namespace GameSystem
                 get { return _equipment; }
                 set
                 {
-                    // Assigning the same instance raises no change event, and the slot's stats are
-                    // not recomputed here.
+                    // Assigning the same instance raises no change event; a new one recomputes the
+                    // slot's stats first.
                     if (_equipment != value)
                     {
                         _equipment = value;
+                        UpdateStatValue();
                         TriggerEquipmentChange(this);
                     }
                 }
