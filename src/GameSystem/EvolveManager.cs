@@ -30,9 +30,9 @@ namespace GameSystem
 			get
 			{
 				Profession nextProfession = ParentChara.profession.NextEvolve as Profession;
-				// Assumes the next profession always has a quest; professions built without
-				// objectives leave UpgradeQuest null.
-				return nextProfession != null && nextProfession.UpgradeQuest.Completed;
+				// Professions built without objectives leave UpgradeQuest null, which counts
+				// as not upgradable.
+				return nextProfession != null && nextProfession.UpgradeQuest != null && nextProfession.UpgradeQuest.Completed;
 			}
 		}
 
@@ -54,7 +54,7 @@ namespace GameSystem
 			{
 				// Reads the global player rather than ParentChara.
 				Rebirth nextRebirth = PlayerManager.Instance.player.profession.NextEvolve as Rebirth;
-				return nextRebirth != null && nextRebirth.UpgradeQuest.Completed;
+				return nextRebirth != null && nextRebirth.UpgradeQuest != null && nextRebirth.UpgradeQuest.Completed;
 			}
 		}
 
