@@ -93,7 +93,7 @@ namespace GameSystem
 
         public virtual void Recycle()
         {
-            onDisposing(this, null);
+            if (onDisposing != null) onDisposing(this, null);
         }
     }
 }
