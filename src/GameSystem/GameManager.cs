@@ -210,7 +210,7 @@ namespace GameSystem
             WelriLix.Util.Notify.NotifyMgr.Broadcast("game_set_next_mode", gameMode, stageId);
 
             // A running singleplay session is ended unless it is a boss fight.
-            if (GameRoot.Instance.CurrentGameMode.ModeType == GameModeType.Singleplay && !GameModeSingleplay.Instance.IsFightBoss)
+            if (GameRoot.Instance.CurrentGameMode != null && GameRoot.Instance.CurrentGameMode.ModeType == GameModeType.Singleplay && !GameModeSingleplay.Instance.IsFightBoss)
             {
                 GameModeSingleplay.Instance.GameEnd();
             }
