@@ -603,8 +603,8 @@ namespace GameSystem
 		}
 		
 		/// <summary>
-		/// Waits while paused, polling every 0.5 s. A dead player ends the game; a completed level
-		/// ends it and stops here, leaving this job's entry in Jobs. Otherwise spawning resumes.
+		/// Waits while paused, polling every 0.5 s. A dead player or a completed level ends the
+		/// game and stops here, leaving this job's entry in Jobs. Otherwise spawning resumes.
 		/// </summary>
 		public virtual IEnumerator EndBattleFinishJob() {
             while (GamePaused)
@@ -614,6 +614,7 @@ namespace GameSystem
             if (ActorManager.Instance.player.IsDead())
 			{
 				GameEnd();
+				yield break;
 			}
 
 			if (LevelCompleted) {
