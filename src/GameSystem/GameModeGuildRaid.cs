@@ -248,6 +248,10 @@ namespace GameSystem {
 			}
 			spawning = false;
 			spawnJob = null;
+			if (MonsterCount == 0) {
+				MonsterWave++;
+				SpawnMonsters();
+			}
 		}
 
 		Utility.JobSystem.Job spawnJob = null;
@@ -304,6 +308,7 @@ namespace GameSystem {
 				spawnJob.KillJob();
 				spawnJob = null;
 			}
+			spawning = false;
 			base.GameModeOver ();
 		}
 		
