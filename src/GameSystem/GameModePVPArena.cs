@@ -120,10 +120,10 @@ namespace GameSystem {
 			int plus = 0;
 			int level = opp.Level.Level;
 			if (adjPower > 0) {
-				// Each pass advances level twice, once in the lookup and once after it, so every
-				// other level's delta is used. It stops at the stat table's end.
+				// Each pass advances level by one and uses that level's delta. It stops at the
+				// stat table's end.
 				while (adjPower > 0 && level < stat.LevelStats.Count) {
-					CharacterLevelStatsAsset data = stat.GetByLevel(++level);
+					CharacterLevelStatsAsset data = stat.GetByLevel(level + 1);
 					if (data != null) {
 						adjPower -= data.DeltaPower;
 					} else {
@@ -133,12 +133,12 @@ namespace GameSystem {
 					plus++;
 				}
 				// For example, from level 10 with adjPower 50 and deltas of 30: level 11 leaves
-				// 20, level 13 leaves -10, plus is 2, and the opponent ends up one level higher.
+				// 20, level 12 leaves -10, plus is 2, and the opponent ends up one level higher.
 				if (plus != 0) plus--;
 			} else if (adjPower < 0) {
 				// Mirrors the upward case and never goes below level 1.
 				while (adjPower < 0 && level > 1) {
-					CharacterLevelStatsAsset data = stat.GetByLevel(--level);
+					CharacterLevelStatsAsset data = stat.GetByLevel(level - 1);
 					if (data != null) {
 						adjPower += data.DeltaPower;
 					} else {
