@@ -345,10 +345,13 @@ namespace GameSystem {
 
 		private void OnCharacterDieCallback(object sender,CharacterEventArgs args)   
 		{
-			// Every character death decrements, so the count is clamped at zero rather than going
+			// Each monster death decrements, and the count is clamped at zero rather than going
 			// negative.
 			int monsterCount = animator.GetInteger("MonsterCount");
-			monsterCount --;
+			if(args.Chara.ActorAlignment == Alignment.Monster)
+			{
+				monsterCount --;
+			}
 			
 			if(monsterCount < 0)
 			{
