@@ -95,15 +95,17 @@ namespace GameSystem
 
 			MonsterSpawner spawner = MonsterSpawnerManager.Instance.GetRandomNearbySpawner(ActorManager.Instance.player.OwnerActor.transform.position, 5);
 			Actor boss = spawner.SpawnActor(StageManager.Instance.CurrentStage.BossId,true);
-			// Unlike single-player, a null boss here is not checked before use.
+			// As in single-player, a null boss here is checked before use.
 			IsFightBoss = true;
 
-			boss.Movement.LookTowards(ActorManager.Instance.player.OwnerActor.transform,true);
+			if(boss != null)
+				boss.Movement.LookTowards(ActorManager.Instance.player.OwnerActor.transform,true);
 			ActorManager.Instance.StopAllAI();
 			AIActive = false;
 			//技能冷却重置,角色面向boss
 			ActorManager.Instance.player.CoolDowns.Clear();
-			ActorManager.Instance.player.OwnerActor.Movement.LookTowards(boss.transform,true);
+			if(boss != null)
+				ActorManager.Instance.player.OwnerActor.Movement.LookTowards(boss.transform,true);
 			Utility.JobSystem.Job.Make(FightBossShowJob());
 		}
 
