@@ -69,11 +69,11 @@ namespace GameSystem
 		public GameModeBase CurrentGameMode {
 			get { return _currentGameMode; }
 			set {
-				// The change event reads the old mode's ModeType, so it assumes a listener is
-				// never attached while the current mode is still null.
+				// While the current mode is still null, the change event gives None as the old
+				// mode's ModeType.
 				if (_currentGameMode != value) {
 					if (OnGameModeChange != null) {
-						OnGameModeChange(this, new GameModeChangeEventArgs(_currentGameMode.ModeType, value.ModeType));
+						OnGameModeChange(this, new GameModeChangeEventArgs(_currentGameMode != null ? _currentGameMode.ModeType : GameModeType.None, value.ModeType));
 					}
 					// The broadcast runs before the field is assigned, so broadcast receivers
 					// still see the old mode through CurrentGameMode.
@@ -279,6 +279,7 @@ namespace GameSystem
 		public void Release() {
 			StopLogic();
 			ClearCallbacks();
+			UnbindCallbacks();
 			
 			// Setting null here runs the setter, which reads value.ModeType for any change
 			// listener.
