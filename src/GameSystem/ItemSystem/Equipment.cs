@@ -298,6 +298,9 @@ namespace GameSystem.ItemSystem
                 _stats.Recycle();
                 _stats = null;
             }
+            _mainAttribute = null;
+            _attrStrings = null;
+            _score = 0;
             base.Recycle();
         }
     }
@@ -524,12 +527,19 @@ namespace GameSystem.ItemSystem
                         {
                             UnityEngine.GameObject.Destroy(meshes[i]);
                         }
+                        AttachedPrefabName[relatedSlotType] = string.Empty;
                     }
                     List<GameObject> attachedObjects = GetAttachedObject(slot.SlotType);
                     for (int i = 0; i < attachedObjects.Count; i++)
                     {
                         UnityEngine.GameObject.Destroy(attachedObjects[i]);
                     }
+                    List<SkinnedMeshRenderer> skinnedMeshes = GetAttachedSkeletalMeshes(slot.SlotType);
+                    for (int i = 0; i < skinnedMeshes.Count; i++)
+                    {
+                        UnityEngine.GameObject.Destroy(skinnedMeshes[i].gameObject as GameObject);
+                    }
+                    skinnedMeshes.Clear();
                     Transform meshParent = GameObjectHelper.FindChildByName(actor.ActorAnimator.transform, helperName);
                     AttachStaticMesh(slot.SlotType, meshParent, go);
 
@@ -578,7 +588,15 @@ namespace GameSystem.ItemSystem
                         // The list was already cleared above; this access needs the key to exist,
                         // and GetAttachedSkeletalMeshes has just created it.
                         AttachedSkeletalMeshes[relatedDress.RelatedSlotType].Clear();
+                        AttachedPrefabName[relatedDress.RelatedSlotType] = string.Empty;
                     }
+                    List<GameObject> staticObjects = GetAttachedObject(slot.SlotType);
+                    for (int i = 0; i < staticObjects.Count; i++)
+                    {
+                        UnityEngine.GameObject.Destroy(staticObjects[i]);
+                    }
+                    staticObjects.Clear();
+                    GetTrails(slot.SlotType).Clear();
                     attachedMeshes = GetAttachedSkeletalMeshes(slot.SlotType);
                     if (attachedMeshes.Count > 0)
                     {
