@@ -217,9 +217,8 @@ namespace GameSystem.ItemSystem
             Stats.Clear();
             for (var index = 0; index < Sets.Count; index++)
             {
-                // Stops one short of Attributes.Count, so the last tier is never applied and a set
-                // with a single tier applies none.
-                if (index >= Attributes.Count - 1)
+                // Stops at Attributes.Count, so pieces beyond the last tier add no further bonus.
+                if (index >= Attributes.Count)
                 {
                     break;
                 }
