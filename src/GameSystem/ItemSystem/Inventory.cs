@@ -83,12 +83,23 @@ namespace GameSystem.ItemSystem
         }
 
         /// <summary>
-        /// The list is declared as List&lt;Item&gt;, so this cast yields null for any T other than
-        /// Item.
+        /// The list is declared as List&lt;Item&gt;, so for any T other than Item a new list of the
+        /// items of type T is returned.
         /// </summary>
         public List<T> GetItems<T>() where T : Item
         {
-            return Items as List<T>;
+            List<T> list = Items as List<T>;
+            if ( list != null ) return list;
+            list = new List<T>( );
+            foreach ( Item item in Items )
+            {
+                T typed = item as T;
+                if ( typed != null )
+                {
+                    list.Add( typed );
+                }
+            }
+            return list;
         }
 
         // 获取指定物品
