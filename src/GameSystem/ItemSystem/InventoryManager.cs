@@ -321,6 +321,7 @@ namespace GameSystem.ItemSystem
             commonBag.Clear( );
             jewelBag.Clear( );
             avatarBag.Clear( );
+            dressBag.Clear( );
 
             equipmentBag.UpdateBag( items );
 
