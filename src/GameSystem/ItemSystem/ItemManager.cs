@@ -77,6 +77,10 @@ namespace GameSystem.ItemSystem
 			// Creates a fresh item from its id, then overwrites per-instance fields with the
 			// stored data.
 			Item item = Instance.CreateItem(info.item_id);
+			if (item == null)
+			{
+				return null;
+			}
 			item.UpdateByStorageData(info);
 			return item;
 		}
