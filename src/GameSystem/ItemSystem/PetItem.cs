@@ -66,11 +66,11 @@ namespace GameSystem.ItemSystem
         }
 
         /// <summary>
-        /// Only creates a new template when none exists, so an existing template keeps its pet id.
+        /// Creates a new template when none exists or its pet id differs from the server's pet id.
         /// </summary>
         public void UpdateByPrototype(pet_info info)
         {
-            if (PetData == null)
+            if (PetData == null || PetData.Id != info.pet_id)
             {
                 InitPetData(info.pet_id);
             }
