@@ -272,6 +272,7 @@ namespace GameSystem
                 if (special.skill_id == config.special_id)
                 {
                     var buff = GameSystem.SkillSystem.SkillManager.CreateBuff(special.buff_id);
+                    if (buff == null) continue;
                     buff.SourceType = BuffSourceType.PetBuff;
                     // Zero means the column is unset; such parameters keep the buff's own default.
                     if (special.param_value1 != 0)
