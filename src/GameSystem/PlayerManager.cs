@@ -701,6 +701,7 @@ namespace GameSystem {
                                     ActorAttribute statAttr = Stats.GetStat<ActorAttribute>(statType);
                                     StatModifier statModifier = StatModifier.CreateInstance(StatModifierType.StatModifierBaseAdd);
                                     statModifier.Value = attr.value;
+                                    statModifier.Source = StatModifierSource.Profession;
                                     statAttr.AddModifier(statModifier);
                                 }
                             }
