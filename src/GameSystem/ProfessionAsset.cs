@@ -47,6 +47,7 @@ namespace GameSystem
 			ProfessionAsset professionAsset = (ProfessionAsset)asset;
 			CharaClass = professionAsset.CharaClass;
 			ProfessionLevel = professionAsset.ProfessionLevel;
+			RebirthLevel = professionAsset.RebirthLevel;
 			Description = professionAsset.Description;
 			// Copies the raw field, not through a fallback, keeping a null icon null.
 			Icon = professionAsset._icon;
@@ -59,6 +60,7 @@ namespace GameSystem
 				ProfessionLimit tmpLimit = new ProfessionLimit();
 				tmpLimit.PlayerLevel = limit.PlayerLevel;
 				tmpLimit.RebirthLevel = limit.RebirthLevel;
+				tmpLimit.EquipmentSlotLevel = limit.EquipmentSlotLevel;
 				Limits.Add(tmpLimit);
 			}
 		}
