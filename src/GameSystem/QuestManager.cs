@@ -289,9 +289,10 @@ namespace GameSystem
             QuestCollection tAchievements = GetQuests(QuestType.Achievement);
             QuestCollection tOther = GetQuests(QuestType.Other);
 
-            // Other is not cleared here, so calling Init again adds its quests a second time.
+            // All three are cleared here, so calling Init again does not add quests a second time.
             tDailys.Clear();
             tAchievements.Clear();
+            tOther.Clear();
 
             foreach (task_config _config in PrototypeStorage.Instance.dict_task_config.Values)
             {
