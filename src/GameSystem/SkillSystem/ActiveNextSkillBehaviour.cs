@@ -84,8 +84,8 @@ namespace GameSystem.SkillSystem
         {
             base.DoPerform();
 
-            // Marks NextSkill active only when the configured id equals this skill's own id.
-            if (ParentSkill.NextSkill != null && ParentSkill.Id == NextSkillId)
+            // Marks NextSkill active only when its id equals the configured follow-up id.
+            if (ParentSkill.NextSkill != null && ParentSkill.NextSkill.Id == NextSkillId)
             {
                 ParentSkill.NextSkill.IsActive = true;
 
