@@ -862,11 +862,10 @@ namespace GameSystem.SkillSystem
                     PerformDamageBehaviour(BuffTiming.DamageHit, e.Result);
                     PerformNormalAttackHitBehaviour(e);
                     PerformBeResultBehaviour(BuffTiming.BeHit, e.Result);
-                    // A critical hit runs ResultHit a second time in addition to the critical
-                    // timings.
+                    // A critical hit also runs the critical timings.
                     if (e.Result.FinalDamage != null && e.Result.FinalDamage.IsCritical)
                     {
-                        PerformResultBehaviour(BuffTiming.ResultHit, e.Result);
+                        PerformResultBehaviour(BuffTiming.ResultCriticalHit, e.Result);
                         PerformDamageBehaviour(BuffTiming.DamageCriticalHit, e.Result);
                         PerformBeResultBehaviour(BuffTiming.BeCriticalHit, e.Result);
                     }
