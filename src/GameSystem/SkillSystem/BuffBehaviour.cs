@@ -47,6 +47,9 @@ namespace GameSystem.SkillSystem
         //打后续buff的job
         private Job nextTimingJob = null;
 
+        //延迟执行的job
+        private Job performJob = null;
+
         private List<BuffCondition> _conditions;
         private List<InputParameter> _inputParams;
 
@@ -241,6 +244,13 @@ namespace GameSystem.SkillSystem
             // Clearing first lets BindEvents be called again without subscribing the same target
             // twice. Only normal-attack timing subscribes to anything. Other timings leave
             // EventTargets empty.
+            foreach (var target in EventTargets)
+            {
+                if (target != null)
+                {
+                    target.OnCastSkill -= OnCastSkillCallback;
+                }
+            }
             EventTargets.Clear();
             var targets = GetTargets();
             foreach (var target in targets)
@@ -333,7 +343,7 @@ namespace GameSystem.SkillSystem
             if (Delay > 0)
             {
                 //执行任务
-                Job.Make(PerformJob());
+                performJob = Job.Make(PerformJob());
             }
             else
             {
@@ -354,6 +364,7 @@ namespace GameSystem.SkillSystem
             // UnbindEvents takes it off, and ResetBehaviour runs when the owner's cast ends.
             if (Timing == BuffTiming.NormalAttack)
             {
+                ParentBuff.Owner.OnEndCastSkill -= OnSkillEndCallback;
                 ParentBuff.Owner.OnEndCastSkill += OnSkillEndCallback;
             }
             // This sets BehaviourState to Performing. StopBehaviour needs that state before it
@@ -594,6 +605,8 @@ namespace GameSystem.SkillSystem
             Timing = beh.Timing;
             TimingName = beh.TimingName;
             TargetType = beh.TargetType;
+            Delay = beh.Delay;
+            PerformRate = beh.PerformRate;
             IsTriggerNextTiming = beh.IsTriggerNextTiming;
             NextTimingTiming = beh.NextTimingTiming;
             NextTimingCount = beh.NextTimingCount;
@@ -804,6 +817,11 @@ namespace GameSystem.SkillSystem
         /// </summary>
         public override void Recycle()
         {
+            if (performJob != null)
+            {
+                performJob.KillJob();
+                performJob = null;
+            }
             Release();
             UnbindEvents();
             ClearCallbacks();
