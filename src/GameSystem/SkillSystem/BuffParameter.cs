@@ -240,11 +240,11 @@ namespace GameSystem.SkillSystem
         {
             this.Id = asset.Id;
             this.ParamType = asset.ParamType;
-            // ParamId is set while ParamName still holds its old value. The setter can therefore
-            // resolve the property from a stale name before ParamName is assigned below.
-            this.ParamId = asset.ParamId;
+            // ParamName and ComponentTypeId are set before ParamId, so the setter resolves the
+            // property from the new name and component type.
             this.ParamName = asset.ParamName;
             this.ComponentTypeId = asset.ComponentTypeId;
+            this.ParamId = asset.ParamId;
             this.ComponentId = asset.ComponentId;
             this.ParamValue = asset.ParamValue;
             this.SubComponentId = asset.SubComponentId;
@@ -268,8 +268,9 @@ namespace GameSystem.SkillSystem
             base.CopyFrom(comp);
             BuffParameter param = comp as BuffParameter;
             this.ParamType = param.ParamType;
-            this.ParamId = param.ParamId;
+            this.ParamName = param.ParamName;
             this.ComponentTypeId = param.ComponentTypeId;
+            this.ParamId = param.ParamId;
             this.ComponentId = param.ComponentId;
             this.ParamValue = param.ParamValue;
             this.SubComponentId = param.SubComponentId;
@@ -343,8 +344,8 @@ namespace GameSystem.SkillSystem
         }
 
         /// <summary>
-        /// Resets state before the instance goes back to its pool. ParamId is reset after ParamName
-        /// is emptied, which can trigger one more lookup from the id.
+        /// Resets state before the instance goes back to its pool. ParamId is reset through its
+        /// field, so no further lookup runs.
         /// </summary>
         public override void            Recycle()
         {
@@ -357,7 +358,7 @@ namespace GameSystem.SkillSystem
             }
             ParamType = BuffParameterType.None;
             ParamName = string.Empty;
-            ParamId = 0;
+            _paramId = 0;
             ComponentId = 0;
             ParamValue = 0.0f;
         }
