@@ -301,7 +301,11 @@ namespace GameSystem.SkillSystem
             buff                        = null;
             // The value source is dropped without Recycle, and its modifier link stays in place.
             _modValue                   = null;
-            Disposing( this, null );
+            EventHandler handler        = Disposing;
+            if( handler != null )
+            {
+                handler( this, null );
+            }
         }
 
 
