@@ -37,7 +37,7 @@ namespace GameSystem.SkillSystem
                 {
                     if (ParentBuff.lastSkillResult.Result.FinalDamage.DamageType != DamageType)
                     {
-                        return true;
+                        return false;
                     }
                 }
 
