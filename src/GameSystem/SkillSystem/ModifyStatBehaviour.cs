@@ -354,6 +354,11 @@ namespace GameSystem.SkillSystem
                 this.ModifyValue = modify.ModifyValue;
                 this.StatValueType = modify.StatValueType;
                 this.SetToMax = modify.SetToMax;
+                this.LinkType = modify.LinkType;
+                this.SubLinkType = modify.SubLinkType;
+                this.LinkValue = modify.LinkValue;
+                this.ValueExtend = modify.ValueExtend;
+                this.UpdateWithStat = modify.UpdateWithStat;
             }
         }
 
@@ -374,14 +379,13 @@ namespace GameSystem.SkillSystem
 
         public override void Recycle()
         {
-            // The modifier is recycled and cleared before StopBehaviour, so StopBehaviour finds
-            // nothing to remove from the owner's stats.
-            if (_modifier != null)
-            {
-                _modifier.Recycle();
-                _modifier = null;
-            }
+            // StopBehaviour removes the modifier from the owner's stats before it is recycled.
+            StatModifier modifier = _modifier;
             StopBehaviour();
+            if (modifier != null)
+            {
+                modifier.Recycle();
+            }
             base.Recycle();
         }
     }
