@@ -254,18 +254,19 @@ namespace GameSystem.SkillSystem
 			float elapserDistance = 0;
 
 		    // A zero source point means there is no hit source, so the target passed in is kept.
-		    if (sourcePt != Vector3.zero)
+		    if (sourcePt != Vector3.zero && actor.Chara != ParentSkill.Caster)
 		    {
                 Vector3 forward = sourcePt - actor.transform.position;
 		        moveTarget = GetMoveTarget(actor.Chara,forward);
 		    }
 
 		    float dist = Vector3.Distance(moveTarget, actor.transform.position);
+		    float speed = MoveSpeed;
 		    if (Duration > 0)
 		    {
 		        // Speed is raised so the whole distance fits in the duration, e.g. 6 units over
 		        // 0.5 s needs 12 per second.
-		        MoveSpeed = Mathf.Max(MoveSpeed, dist/Duration);
+		        speed = Mathf.Max(MoveSpeed, dist/Duration);
 		    }
 		    
 			while (true)
@@ -278,11 +279,12 @@ namespace GameSystem.SkillSystem
 
                 Vector3 sourcePosition = actor.transform.position;
                 float sourceY = actor.transform.position.y;
+                Vector3 lastPosition = actor.transform.position;
                 // The height is fixed before sampling the nav mesh and the actor's own height is
                 // restored after, so only horizontal position is changed.
                 sourcePosition.y = 1;
 
-                Vector3 movePosition = Vector3.MoveTowards(sourcePosition, moveTarget, MoveSpeed*Time.deltaTime);
+                Vector3 movePosition = Vector3.MoveTowards(sourcePosition, moveTarget, speed*Time.deltaTime);
                 NavMeshHit hit;
                 if (NavMesh.SamplePosition(movePosition, out hit, 10, -1))
                 {
@@ -295,6 +297,12 @@ namespace GameSystem.SkillSystem
                 // Ends within 0.1 of the target, after the duration, or after the travelled
                 // distance passes Distance; a zero limit is ignored.
                 if (Vector3.Distance(moveTarget, actor.transform.position) < 0.1f)
+                {
+                    break;
+                }
+
+                // No progress in a frame where time moved means the target cannot be reached.
+                if (Time.deltaTime > 0 && actor.transform.position == lastPosition)
                 {
                     break;
                 }
