@@ -287,6 +287,10 @@ namespace GameSystem.SkillSystem
 
 			if(AnimLength > 0)
 			{
+				if (animPlayJob != null)
+				{
+					animPlayJob.KillJob();
+				}
                 animPlayJob = Job.Make(AnimationPlayJob());
             }
 		}
@@ -358,7 +362,7 @@ namespace GameSystem.SkillSystem
 			{
 				if (striked > 0)
 				{
-					waitTime = NextTimingInterval;
+					waitTime = NextTimingInterval/asRate;
 				}
 				yield return new WaitForSeconds (waitTime);
 				TriggerAnimationStrike ();
