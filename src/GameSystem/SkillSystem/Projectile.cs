@@ -232,6 +232,10 @@ namespace GameSystem.SkillSystem
         /// </summary>
         private void OnTriggerEnter(Collider other)
         {
+            if (!isFired)
+            {
+                return;
+            }
             Actor hitActor = other.gameObject.GetComponent<Actor>();
             if (hitActor == null)
             {
