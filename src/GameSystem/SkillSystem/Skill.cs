@@ -1078,6 +1078,8 @@ namespace GameSystem.SkillSystem
             {
                 activeSkillJob.KillJob();
                 activeSkillJob = null;
+                if (Caster != null)
+                    Caster.OnCastSkill -= OnCastSkillCallback;
             }
 			
 			base.Recycle();
