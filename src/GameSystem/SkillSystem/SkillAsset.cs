@@ -627,15 +627,17 @@ namespace GameSystem.SkillSystem
                     }
                 }
 
+                bool buffApplied = false;
                 foreach (SkillBehaviour behaviour in Behaviours)
                 {
-                    if (config.buff > 0)
+                    if (config.buff > 0 && !buffApplied)
                     {
                         AddBuffBehaviour buffBehaviour = behaviour as AddBuffBehaviour;
                         if (buffBehaviour != null)
                         {
                             buffBehaviour.BuffId = config.buff;
-                            break;
+                            buffApplied = true;
+                            continue;
                         }
                     }
                     SingleTargetAndSplashCheck checkBehaviour = behaviour as SingleTargetAndSplashCheck;
