@@ -480,6 +480,7 @@ namespace GameSystem.SkillSystem
 
             //基础信息
             Id = asset.Id;
+            _levelMax = 0;
             BaseType = asset.BaseType;
             SkillType = asset.SkillType;
 
