@@ -673,7 +673,7 @@ namespace GameSystem.SkillSystem
 
 			foreach (SkillBehaviour subBeh in beh.SubBehaviours)
 			{
-				subBeh.BindEvents();
+				beh.BindEvents(subBeh);
 			}
 		}
 
@@ -708,7 +708,7 @@ namespace GameSystem.SkillSystem
 			
 			foreach (SkillBehaviour subBeh in beh.SubBehaviours)
 			{
-				subBeh.UnbindEvents();
+				beh.UnbindEvent(subBeh);
 			}
 		}
 
