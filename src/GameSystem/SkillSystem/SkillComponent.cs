@@ -115,6 +115,7 @@ namespace GameSystem.SkillSystem
             Name = asset.Name;
             ParentId = asset.ParentId;
             TargetType = asset.TargetType;
+            TargetSpecialId = asset.TargetSpecialId;
             TimeDelay = asset.TimeDelay;
         }
 
@@ -128,6 +129,7 @@ namespace GameSystem.SkillSystem
             asset.Id = Id;
             asset.ParentId = ParentId;
             asset.TargetType = TargetType;
+            asset.TargetSpecialId = TargetSpecialId;
             asset.TimeDelay = TimeDelay;
 
             return asset;
