@@ -83,8 +83,8 @@ namespace GameSystem.SkillSystem
             }
             else
             {
-                //cost all MP
-                vital.CurrentValue -= vital.StatValue;
+                //cost flat value
+                vital.CurrentValue -= CostValue;
             }
         }
 
