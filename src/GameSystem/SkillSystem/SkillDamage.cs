@@ -600,8 +600,8 @@ namespace GameSystem.SkillSystem
             Caster                      = caster;
             Target                      = target;
             InputDamage                 = inputDmg;
-            // The clone copies BaseValue as already resolved, including this object's own _value
-            // and level scaler. Its later level and link terms add on top of that.
+            // The clone copies the raw base value and this object's own _value. Its level and
+            // link terms are then applied once on top of the raw base.
             SkillDamage instance        = Clone();
             Character linkchar          = caster;
             // Pets link to their master's stats. The modifiers still see the pet as caster.
@@ -651,9 +651,8 @@ namespace GameSystem.SkillSystem
 
         public void MakeAsset( SkillDamageAsset asset )
         {
-            // Stores the effective BaseValue, level and link terms included, and not the raw
-            // _baseValue.
-            asset.BaseValue     = BaseValue;
+            // Stores the raw _baseValue, without the level and link terms.
+            asset.BaseValue     = _baseValue;
             asset.DamageType    = DamageType;
             asset.LinkType      = LinkType;
             asset.LinkStat      = LinkStat;
@@ -685,7 +684,7 @@ namespace GameSystem.SkillSystem
             instance.ParentSkill                = ParentSkill;
 
             instance.DamageType                 = DamageType;
-            instance.BaseValue                  = BaseValue;
+            instance._baseValue                 = _baseValue;
             instance.LinkType                   = LinkType;
             instance.LinkStat                   = LinkStat;
             instance._linkValue                  = _linkValue;
@@ -775,11 +774,19 @@ namespace GameSystem.SkillSystem
             if( prop != null )
             {
                 object value    = prop.GetValue( this, null );
-                // Unboxes the current value as float, so it only works for float properties such
-                // as LinkValue and not for int ones such as BaseValue.
-                float floatValue    = (float)value;
-                floatValue          += (float)param;
-                prop.SetValue( this, floatValue, null );
+                // BaseValue and LinkValue are read from their stored parts, and the sum is
+                // converted back to the property's own type.
+                if( prop.Name == "BaseValue" )
+                {
+                    value   = _baseValue;
+                }
+                else if( prop.Name == "LinkValue" )
+                {
+                    value   = _linkValue;
+                }
+                float floatValue    = Convert.ToSingle( value );
+                floatValue          += Convert.ToSingle( param );
+                prop.SetValue( this, Convert.ChangeType( floatValue, prop.PropertyType ), null );
                 return true;
             }
             return false;
