@@ -455,6 +455,10 @@ namespace GameSystem.SkillSystem
         /// </summary>
         public void CopyFrom(SkillManager mgr)
         {
+            bool hadActive = _activeSkillBag != null;
+            bool wasPvp = _activeSkillBag is PVPSkillBag;
+            if (_parent != null)
+                UnbindEvents();
             SkillBags.Clear();
             foreach (SkillCollectionType type in mgr.SkillBags.Keys)
             {
@@ -464,6 +468,11 @@ namespace GameSystem.SkillSystem
                 copy.ParentChara = ParentChara;
                 SkillBags.Add(type, copy);
             }
+
+            if (_parent != null)
+                BindEvents();
+            if (hadActive)
+                SetActiveEquipBag(wasPvp);
 
             foreach (Skill skill in skillBag.Skills)
             {
