@@ -265,6 +265,8 @@ namespace GameSystem.SkillSystem
             ComponentId = asset.ComponentId;
             ParamValue = asset.ParamValue;
             SubComponentId = asset.SubComponentId;
+            Param = null;
+            UpdateParamValueType();
         }
 
         public virtual SkillParameterAsset MakeAsset(SkillParameterAsset asset)
@@ -304,6 +306,10 @@ namespace GameSystem.SkillSystem
             }
 
             propertyName = ParamName;
+            if (ParamName == null)
+            {
+                return;
+            }
 
             // A dotted name is resolved against GameSystem.SkillSystem.<prefix>. An undotted name
             // is resolved against ComponentType.
