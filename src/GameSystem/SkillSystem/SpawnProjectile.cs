@@ -124,7 +124,7 @@ namespace GameSystem.SkillSystem
             {
                 position = ParentSkill.Caster.OwnerActor.Center;
             }
-            else if (PosType == SkillPosition.PosTarget)
+            else if (PosType == SkillPosition.PosTarget && ParentSkill.CastTarget != null && ParentSkill.CastTarget.OwnerActor != null)
             {
                 position = ParentSkill.CastTarget.OwnerActor.Center;
             }
