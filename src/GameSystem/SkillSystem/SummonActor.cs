@@ -117,14 +117,14 @@ namespace GameSystem.SkillSystem
                 monster.SetAI("AI_MonsterNormal");
             }
 
-            // Level 0 means use the caster's level. This is written back to the property, so the
-            // first caster's level sticks for all later casts and for MakeAsset.
-            if (MonsterLevel == 0)
+            // Level 0 means use the caster's level, taken afresh on each cast.
+            int level = MonsterLevel;
+            if (level == 0)
             {
-                MonsterLevel = ParentSkill.Caster.Level.Level;
+                level = ParentSkill.Caster.Level.Level;
             }
 
-            monster.Level.Level = MonsterLevel;
+            monster.Level.Level = level;
             // Pet stats are built from the caster's stats, then configured before the level is
             // set.
             monster.Stats = new PetStats(ParentSkill.Caster.Stats);
@@ -132,7 +132,7 @@ namespace GameSystem.SkillSystem
             monster.Stats.Parent = ParentSkill.Caster;
 
             monster.Stats.ConfigurateStats();
-            monster.Stats.CharacterLevel = MonsterLevel;
+            monster.Stats.CharacterLevel = level;
 
             actor.aiNaviAgent.ResetAndStart();
 
