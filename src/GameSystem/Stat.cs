@@ -461,6 +461,8 @@ namespace GameSystem
         public ActorStatLinkerLevelParam(ActorStat stat, ActorStat fLvl, ActorStatsCollection stats) : base(stat, stats)
         {
             this.LevelParam = fLvl;
+            if (fLvl != null)
+                fLvl.OnValueChange += OnLinkedStatValueChanged;
         }
         #endregion Ctor
 
@@ -487,8 +489,10 @@ namespace GameSystem
                 // This keeps the source's level stat object itself instead of resolving one in
                 // this collection, unlike the main stat in the base CopyFrom. The base CopyFrom
                 // has already called BindEvents, when _flvl still held its old value, so the newly
-                // copied level stat is not subscribed.
+                // copied level stat is subscribed here.
                 _flvl = linkerCasted._flvl;
+                if (_flvl != null)
+                    _flvl.OnValueChange += OnLinkedStatValueChanged;
             }
         }
 
@@ -517,13 +521,13 @@ namespace GameSystem
         }
 
         /// <summary>
-        /// Clearing _flvl before base.Recycle means the base unbind cannot see the level stat, and
-        /// the handler attached to that stat is left in place.
+        /// Clearing _flvl after base.Recycle lets the base unbind see the level stat, so the
+        /// handler attached to that stat is removed.
         /// </summary>
         public override void Recycle()
         {
-            _flvl = null;
             base.Recycle();
+            _flvl = null;
         }
         #endregion Method
     }
