@@ -23,7 +23,7 @@ namespace GameSystem
         }
 
 		/// <summary>
-		/// This does not reset the registered flag, so RegisterServerEvents will not add the
+		/// This resets the registered flag, so RegisterServerEvents will add the
 		/// listeners again afterwards.
 		/// </summary>
 		public void UnRegisterServerEvents()
@@ -31,6 +31,7 @@ namespace GameSystem
 			NotifyMgr.RemoveListener("Storage_my_character_info", UpdateByStorage);
 			NotifyMgr.RemoveListener("Storage_my_character_statistic_info", UpdateByStorage);
 			NotifyMgr.RemoveListener("Storage_my_guild_info", UpdateByStorage);
+			registered = false;
 		}
 			
 
