@@ -57,10 +57,10 @@ namespace GameUI
 
                 GameSystem.SkillSystem.EquipableSkillBag bag = null;
 
-                bagType = player.SkillMgr.activeEquipBag.Type;
                 bag = player.SkillMgr.activeEquipBag;
 
                 if (bag == null) { return null; }
+                bagType = bag.Type;
 
                 outSkill = bag.GetSkillBySlot(slotId);
 
