@@ -78,8 +78,8 @@ namespace GameUI
 		}
 
 		/// <summary>
-		/// UpdateBuff runs before the check, so buff must already be set. The icon destroys itself
-		/// once StackCount goes negative.
+		/// UpdateBuff runs before the check and skips a null buff. The icon destroys itself once
+		/// StackCount goes negative.
 		/// </summary>
 		private void Update()
 		{
@@ -106,6 +106,10 @@ namespace GameUI
 
 		private void UpdateBuff()
 		{
+			if (this.buff == null)
+			{
+				return;
+			}
 			if (this.StackCount <= 1)
 			{
 				this.stackText.gameObject.SetActive(false);

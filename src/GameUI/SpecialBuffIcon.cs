@@ -83,6 +83,10 @@ namespace GameUI
         }
         void UpdateBuff()
         {
+            if (this.buff == null)
+            {
+                return;
+            }
             this.buffDes.text = this.buff.Name;
             // Two decimals with the point shown as an apostrophe, e.g. 3.456 becomes "3'46".
             string timeStr = string.Format("{0:F2}", this.buff.TimeLeft);
