@@ -34,6 +34,7 @@ namespace GameUI
         /// <param name="act"></param>
         public void AttachToActor(Actor act)
         {
+            UnbindCallbacks();
             actor = act;
             character = actor.Chara;
             // The health stat is cached so it can be unsubscribed even if the character changes.
@@ -156,6 +157,16 @@ namespace GameUI
             // Only height is divided by the character's scale here; width keeps the distance scale
             // alone.
             _rectTransform.localScale = new Vector3(1, baseScale, 1) * rateScale;
+        }
+
+        void OnEnable()
+        {
+            if (actor != null && actor.Chara != null && hp != null)
+            {
+                hp.OnCurrentValueChange -= OnHealthValueChangeCallback;
+                hp.OnCurrentValueChange += OnHealthValueChangeCallback;
+                UpdateHealthBar();
+            }
         }
 
         void OnDisable()
