@@ -25,6 +25,7 @@ public class GoldMove : MonoBehaviour
 
     float runtime_speedValue = 200.0f;
     float runtime_speedForward = 100.0f;
+    float runtime_speedStart = 0.0f;
 
     // Use this for initialization
     void Start()
@@ -52,6 +53,7 @@ public class GoldMove : MonoBehaviour
 
         runtime_speedValue *= Random.Range(0.5f, 1.5f);
         runtime_speedForward *= Random.Range(0.5f, 1.5f);
+        runtime_speedStart = runtime_speedValue;
         onTarget = false;
     }
 
@@ -98,11 +100,11 @@ public class GoldMove : MonoBehaviour
             moveVec.Normalize();
             transform.position += moveVec * runtime_speedForward * Time.deltaTime;
 
-            if (speedValue > 0.0f)
+            if (runtime_speedStart > 0.0f)
             {
                 // Scale grows from scaleStart toward 1 as the scatter speed decays; e.g. with
                 // scaleStart 0.1 and half the speed gone, the scale is 0.55.
-                scaleValue = scaleStart + (1.0f - scaleStart) * (speedValue - runtime_speedValue) / speedValue;
+                scaleValue = scaleStart + (1.0f - scaleStart) * (runtime_speedStart - runtime_speedValue) / runtime_speedStart;
             }
 
             if (scaleValue >= 1.0f)
