@@ -53,9 +53,8 @@ public class HttpManager : MonoBehaviour
 
     public void RetryRequest(string protocol_name, ProtocolCallbackDelegate callback, Dictionary<string, string> parameters = null, int current_request = 0)
     {
-        // The coroutine is handed the shared request_count, not current_request, so a retry reuses
-        // whatever number was issued last rather than the failed request's own.
-        StartCoroutine(DelayRetryRequest(protocol_name, callback, parameters, request_count));
+        // The retry keeps the failed request's own number, so its extra callbacks stay attached to it.
+        StartCoroutine(DelayRetryRequest(protocol_name, callback, parameters, current_request));
     }
     
     public IEnumerator DelayRetryRequest(string protocol_name, ProtocolCallbackDelegate callback, Dictionary<string, string> parameters = null, int current_request = 0)
@@ -77,18 +76,18 @@ public class HttpManager : MonoBehaviour
         if (current_request > 0)
         {
             // 重试请求，request 序号单独处理
-            request_count = current_request;
         }
         else
         {
             request_count++;
+            current_request = request_count;
         }
 
         // Only one request is in flight at a time; the rest wait in pending_request in arrival
         // order and are sent one by one from the end of SendRequest.
         if (!is_busy)
         {
-            StartCoroutine(SendRequest(protocol_name, callback, parameters, request_count));
+            StartCoroutine(SendRequest(protocol_name, callback, parameters, current_request));
         }
         else
         {
@@ -96,7 +95,7 @@ public class HttpManager : MonoBehaviour
             pkg.protocol_name = protocol_name;
             pkg.callback = callback;
             pkg.parameters = parameters;
-            pkg.request_count = request_count;
+            pkg.request_count = current_request;
             pending_request.Add(pkg);
         }
     }
