@@ -152,11 +152,11 @@ public class MonsterSpawner : MonoBehaviour {
     }
 
     /// <summary>
-    /// The returned position is always this spawner's own position flattened to y = 0.
+    /// The returned position is an empty position near this spawner, flattened to y = 0.
     /// </summary>
     public Vector3 GetRandomPos()  {
         Vector3 pos = transform.position;
-        ActorManager.Instance.GetEmptyPosition(pos, radius);
+        pos = ActorManager.Instance.GetEmptyPosition(pos, radius);
         pos.y = 0;
         return pos;
     }

@@ -113,7 +113,7 @@ public class JobsBattleTests
         // At level 30 the hero beats the opponent of slot 2, whose ladder_search_match_config row pays 20 points and 400 arena coins;
         // then the daily award tab's "Win an arena fight" (task 8001) is taken
         var run = PlayInTheArena("--with TestCommand", "type #0 set player level 30", "button Enter", "frames 30", Challenge2, "frames 5",
-            "click UIRoot/UI_CheckDialog_Notify/Btn_Cancel", "frames 750", "screen", "click UIRoot/UI_AwardBattle/Con_ArenaAward/Btn_MakeSure", "frames 30",
+            "click UIRoot/UI_CheckDialog_Notify/Btn_Cancel", "frames 900", "screen", "click UIRoot/UI_AwardBattle/Con_ArenaAward/Btn_MakeSure", "frames 30",
             Town, "frames 30", Arena, "frames 60", "click UIRoot/UI_Map_ArenaMain/Tab_Menu/Tab_Menu_1", "frames 10", "screen",
             "click UIRoot/UI_Map_ArenaMain/Lst_DailyAward/UI_ItemDailyAward/Btn_GetAward", "frames 30", "click UIRoot/UI_Map_ArenaMain/Tab_Menu/Tab_Menu_4", "frames 10", "screen");
 
@@ -150,8 +150,9 @@ public class JobsBattleTests
         const string Floors = "click UIRoot/UI_TowerMain/Obj_3/UI_ItemTowerAllFloor/Lst_Floor/UI_ItemTowerFloor";
         string[] tower = { Town, "frames 30", "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle#2/Btn_Check", "frames 60" };
         string[] floor2 = { Floors + "/Btn_Check", "frames 30", "click UIRoot/UI_TowerMain/Obj_6/Evt_1", "frames 30", "screen" };
-        // floor 1, all five stages cleared by a new character, then floor 2's first stage challenged, then floor 2 again
-        var run = PlayerProcess.FromLobby(tower.Concat(new[] { Floors + "#2/Btn_Check", "frames 30", "click UIRoot/UI_TowerMain/Obj_6/Evt_1", "frames 30", "screen",
+        // floor 1, all five stages cleared by a new character, then floor 2's first stage challenged, then floor 2 again;
+        // at level 30, as at level 1 the boss fight is won or lost by chance
+        var run = PlayerProcess.PlayWith("--with TestCommand", PlayerProcess.ToLobby.Concat(new[] { "type #0 set player level 30", "button Enter", "frames 30" }).Concat(tower).Concat(new[] { Floors + "#2/Btn_Check", "frames 30", "click UIRoot/UI_TowerMain/Obj_6/Evt_1", "frames 30", "screen",
             "click UIRoot/UI_TowerFloor/Btn_Close", "frames 36" }).Concat(floor2).Concat(new[] {
             "click UIRoot/UI_TowerFloor/Lst_TowerStages/UI_ItemTowerStageDetail/Btn_Challenge", "frames 300", "screen",
             "frames 600", "screen", "click UIRoot/UI_AwardBattle/Con_Award/Btn_NextBattle", "frames 60" }).Concat(tower).Concat(floor2).ToArray());

@@ -172,13 +172,13 @@ public class JobsDailyTests
             "click UIRoot/UIHudText/root_MainTownTitle/UI_Item_MajorMainTitle/Btn_Check", "frames 30",
             "click UIRoot/UI_MissionMain/Lst_DailyMission/UI_ItemMission_ProfUpCondition/Btn_MissionGet", "frames 60", "screen",
             "button activity.CompleteTask 1004", "frames 30", "screen", "click UIRoot/UI_CheckDialog_Notify/Btn_Confirm", "frames 10",
-            "button activity.CompleteTask 1001", "frames 30", "screen",
+            "button activity.CompleteTask 2001", "frames 30", "screen",
         }).ToArray());
 
         Assert.Matches(@"POST /CompleteTask\.php task_id=1004 task_type=0 .* -> 3101", run.Log);
         Assert.Contains("Txt_Des  \"This task has been claimed.\"", run.Out);
-        // "Win 3 battles": no battle counted today
-        Assert.Matches(@"POST /CompleteTask\.php task_id=1001 task_type=0 .* -> 3101", run.Log);
+        // "Reach level 5": the new hero is level 1 ("Win 3 battles" is not used: the idle battle may have won three by now)
+        Assert.Matches(@"POST /CompleteTask\.php task_id=2001 task_type=0 .* -> 3101", run.Log);
         Assert.Contains("Txt_Des  \"This task is not done yet.\"", run.Out);
         var money = run.Money();
         Assert.Equal(money[1], money[^1]);
