@@ -220,23 +220,25 @@ public class MusicManager : MonoBehaviour
     private IEnumerator FadeOutJobFmod(float seconds)
     {
         float lastBGMVolume = 0;
-        if (lastBGM_FmodEvent != null)
+        FMOD.Studio.EventInstance fadingBGM = lastBGM_FmodEvent;
+        FMOD.Studio.EventInstance risingBGM = currentBGM_FmodEvent;
+        if (fadingBGM != null)
         {
-            lastBGM_FmodEvent.getVolume(out lastBGMVolume);
+            fadingBGM.getVolume(out lastBGMVolume);
         }
         
         while (lastBGMVolume > 0)
         {
             lastBGMVolume -= Time.deltaTime / seconds;
             if (lastBGMVolume < 0) lastBGMVolume = 0;
-            lastBGM_FmodEvent.setVolume(lastBGMVolume);
-            currentBGM_FmodEvent.setVolume(1 - lastBGMVolume);
+            fadingBGM.setVolume(lastBGMVolume);
+            risingBGM.setVolume(1 - lastBGMVolume);
             yield return null;
         }
 
-        if (lastBGM_FmodEvent != null)
+        if (fadingBGM != null)
         {
-            lastBGM_FmodEvent.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
+            fadingBGM.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
         }
 
     }
