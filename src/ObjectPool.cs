@@ -107,7 +107,7 @@ public class ObjectPool
                 pools.Add(p);
                 go = obj;
             }
-        } else if (CreatePool(objectName, createPoolSize)) {
+        } else if (CreatePool(objectName, createPoolSize) && n != null && ObjectPools.ContainsKey(n)) {
             go = GetPooledObject(objectName);
         }
         GameDebug.EndSample();
