@@ -29,11 +29,13 @@ public class ProtocolTest : MonoBehaviour {
 
 
 
-		// The view sits at screen x 10, y 400 and is 300 by 400 pixels. The content area is 300 by
-		// 1600. The returned offset must be stored back into scrollPosition; if it were not,
+		// The view sits at screen x 10, y 400 and is 300 by 400 pixels. The content area is 300
+		// wide and at least 1600 high, grown to fit the rows counted by the previous call (the
+		// counter still holds that count here, before the reset below). The returned offset must
+		// be stored back into scrollPosition; if it were not,
 		// dragging the scrollbar would snap back on the next event. This call must be paired with
 		// the EndScrollView call at the end of the method.
-		scrollPosition = GUI.BeginScrollView(new Rect(10, 400, 300, 400), scrollPosition, new Rect(0, 0, 300, 1600));
+		scrollPosition = GUI.BeginScrollView(new Rect(10, 400, 300, 400), scrollPosition, new Rect(0, 0, 300, Mathf.Max(1600, button_line * 20)));
 
 
 
