@@ -180,9 +180,8 @@ public class ScreenShake : MonoBehaviour
             }
 
             Vector3 offset = new Vector3(x, y, 0);
-            // This sets the offset as the local position directly rather than adding it to
-            // originalCamPos, so it only lines up when the rest position is zero.
-            shakeCamera.transform.localPosition = offset;
+            // The offset is added to originalCamPos so the camera jitters around its rest position.
+            shakeCamera.transform.localPosition = originalCamPos + offset;
             yield return null;
         }
 
