@@ -86,9 +86,13 @@ namespace Utility
 		private IEnumerator AssetManagerInitJob ()
 		{
 			AssetBundleLoadManifestOperation mop = AssetBundleManager.Initialize ();
-			// A null manifest operation is only logged; the loop below would then throw.
+			// A null manifest operation is logged and reported as a failed init.
 			if (mop == null) {
 				Debug.LogError ("Init Asset Manager fail!");
+				if (OnInitComplete != null) {
+					OnInitComplete (this, new AssetManagerInitCompleteEventArgs (false));
+				}
+				yield break;
 			}
 			while (!mop.IsDone()) {
 				if (OnInitProgress != null) {
@@ -97,9 +101,9 @@ namespace Utility
 				yield return null;
 			}
 
-			// Success is always reported as true, even if the manifest failed to load.
+			// Success is reported only if the manifest was loaded.
 			if (OnInitComplete != null) {
-				OnInitComplete (this, new AssetManagerInitCompleteEventArgs (true));
+				OnInitComplete (this, new AssetManagerInitCompleteEventArgs (AssetBundleManager.m_AssetBundleManifest != null));
 			}
 		}
 
@@ -137,7 +141,8 @@ namespace Utility
                     if (bundle == null)
                     {
                         // If the bundle is not loaded, the complete callback receives null and the
-                        // returned op never reaches IsDone.
+                        // returned op is marked done.
+                        op.IsDone = true;
                         if (completeCallback != null)
                         {
                             completeCallback(this, new AssetLoadCompleteEventArgs(null));
@@ -299,12 +304,12 @@ namespace Utility
                 NotifyMgr.Broadcast<float>("DownLoadAssetBundleFromServer_Progress", bundle.progress);
             }
 
-            // On error, a false complete is broadcast here, and a second complete follows below
-            // with the result of saving.
+            // On error, a false complete is broadcast here and nothing is saved.
             if (!string.IsNullOrEmpty(bundle.error))
             {
                 Debug.Log(DataParserHelper.getMessage(4964)+ assetBundleName);
                 NotifyMgr.Broadcast<bool>("DownLoadAssetBundleFromServer_Complete", false);
+                yield break;
             }
 
             if (bundle.assetBundle != null)
@@ -365,18 +370,26 @@ namespace Utility
         /// </summary>
         public UnityEngine.Object LoadAssetFromLocalAssetBundle(string assetBundleName, string assetName, bool reloadAssetBundle = false)
         {
-            // Reload only drops the cache entry without unloading the old bundle, so the reload
-            // can fail if that bundle is still loaded.
+            // Reload unloads the old bundle, keeping its loaded assets, and drops the cache entry.
             if (reloadAssetBundle && m_loaded_assetBundle.ContainsKey(assetBundleName))
             {
+                if (m_loaded_assetBundle[assetBundleName] != null)
+                {
+                    m_loaded_assetBundle[assetBundleName].Unload(false);
+                }
                 m_loaded_assetBundle.Remove(assetBundleName);
             }
 
             if (!m_loaded_assetBundle.ContainsKey(assetBundleName))
             {
-                // LoadFromFile returns null for a missing file. That null is cached and fails on
-                // the next line.
-                m_loaded_assetBundle.Add(assetBundleName, AssetBundle.LoadFromFile(assetbundleSavePath + "/" + assetBundleName));
+                // LoadFromFile returns null for a missing file. That null is not cached and null
+                // is returned.
+                AssetBundle loadedBundle = AssetBundle.LoadFromFile(assetbundleSavePath + "/" + assetBundleName);
+                if (loadedBundle == null)
+                {
+                    return null;
+                }
+                m_loaded_assetBundle.Add(assetBundleName, loadedBundle);
             }
 
             UnityEngine.Object test = m_loaded_assetBundle[assetBundleName].LoadAsset(assetName);
@@ -389,12 +402,18 @@ namespace Utility
         {
             if (reloadAssetBundle && m_loaded_assetBundle.ContainsKey(assetBundleName))
             {
+                m_loaded_assetBundle[assetBundleName].Unload(false);
                 m_loaded_assetBundle.Remove(assetBundleName);
             }
 
             if (!m_loaded_assetBundle.ContainsKey(assetBundleName))
             {
-                m_loaded_assetBundle.Add(assetBundleName, AssetBundle.LoadFromFile(assetbundleSavePath + "/" + assetBundleName));
+                AssetBundle loadedBundle = AssetBundle.LoadFromFile(assetbundleSavePath + "/" + assetBundleName);
+                if (loadedBundle == null)
+                {
+                    return;
+                }
+                m_loaded_assetBundle.Add(assetBundleName, loadedBundle);
             }
 
             // The asset names are read and then ignored.
@@ -431,13 +450,10 @@ namespace Utility
                 if (!string.IsNullOrEmpty(bundle.error))
                 {
                     Debug.Log(DataParserHelper.getMessage(4964) + name);
-                    if (notify)
-                    {
-                        NotifyMgr.Broadcast<bool>("DownLoadAssetBundleFromServer_Complete", false);
-                    }
-                    // The loop stops at the first failure, yet success is still broadcast
-                    // afterwards, without the notify check.
-                    break;
+                    // The job stops at the first failure and reports it, as it reports success
+                    // whether or not progress is notified; no success is broadcast.
+                    NotifyMgr.Broadcast<bool>("DownLoadAssetBundleFromServer_Complete", false);
+                    yield break;
                 }
 
                 complete++;
