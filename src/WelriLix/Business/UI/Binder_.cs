@@ -313,7 +313,7 @@ namespace WelriLix.Business.UI
                     isCoolDown = UIFeatureArena.CheckIsCoolDown();
                     _NextStartTime = UIFeatureArena.GetCoolDownTimeString();
                 }
-                else
+                else if (TabIndex == 0)
                 {
                     SelectTab(TabIndex);
                 }
@@ -323,7 +323,7 @@ namespace WelriLix.Business.UI
                 // While opponents are shown, a cooldown that starts re-selects the tab, which
                 // moves to state 0 and shows the countdown.
                 isCoolDown = UIFeatureArena.CheckIsCoolDown();
-                if (isCoolDown)
+                if (isCoolDown && TabIndex == 0)
                 {
                     SelectTab(TabIndex);
                 }
