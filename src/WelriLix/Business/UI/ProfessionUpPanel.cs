@@ -392,7 +392,7 @@ namespace WelriLix.Business.UI
             _charName = charaInfo.player.Name;
             // The avatar is only set when the entry for the local player's id is non-null;
             // otherwise the previous image stays.
-            if (DataStorage.Instance.dict_character_info[charaInfo.PlayerUID] != null)
+            if (DataStorage.Instance.dict_character_info.ContainsKey(charaInfo.PlayerUID) && DataStorage.Instance.dict_character_info[charaInfo.PlayerUID] != null)
                 _avatarIcon = DataStorage.Instance.dict_character_info[charaInfo.PlayerUID].avatar;
            
             // Level is read from the live player, not from dict_character_info.
@@ -402,7 +402,7 @@ namespace WelriLix.Business.UI
             {
                 _careerName = _proInfo.name;
             }
-            if (DataStorage.Instance.dict_character_info[charaInfo.PlayerUID] != null)
+            if (DataStorage.Instance.dict_character_info.ContainsKey(charaInfo.PlayerUID) && DataStorage.Instance.dict_character_info[charaInfo.PlayerUID] != null)
             {
                 int reborn = DataStorage.Instance.dict_character_info[charaInfo.PlayerUID].reborn;
                 // Same rule as the property view: a positive reborn count selects the numbered
