@@ -132,7 +132,7 @@ namespace WelriLix.Business.UI
             if (UIFeatureCommon.CalWordsLength(_InputUserNameOrId) <= 12 && UIFeatureCommon.CalWordsLength(_InputUserNameOrId) > 0)
             {
                 DataStorage.Instance.dict_search_result_info_arr.Clear();//清理一下
-                Protocol_utility.FriendSearch(_InputUserNameOrId, _StartIndex, _Count);
+                Protocol_utility.FriendSearch(_InputUserNameOrId, 1, _Count);
                 // The flag is set after the request is sent; UpdateSearchLst reads it when the
                 // reply arrives.
                 TD.val["FriendSearch"] = 1;
