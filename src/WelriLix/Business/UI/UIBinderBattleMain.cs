@@ -85,7 +85,7 @@ namespace WelriLix.Business.UI
             if (DataStorage.Instance.my_character_statistic_info.stage_progress >= PrototypeStorage.Instance.s_battle_setting.max_stage_level
                 && DataStorage.Instance.my_character_info.progress >= PrototypeStorage.Instance.s_battle_setting.max_stage_level)
             {
-                this.onUpdateName(9, DataParserHelper.getMessage(10001));
+                this.onUpdateName(4, DataParserHelper.getMessage(10001));
                 this.onUpdateState(4, UIStateType.Disable);
                 this.onUpdateState(8, UIStateType.Hide);
             }
@@ -200,9 +200,6 @@ namespace WelriLix.Business.UI
         public override void OnEnd()
         {
             base.OnEnd();
-            // Closing the panel also closes the shared socket connection, not only this screen's
-            // listeners.
-            SocketManager.Instance.Close();
             UINotifyMgr.Remove<GameBattleEventArgs>(this.OnBattleBeginCallback);
             UINotifyMgr.Remove(this.OnChallengeBoss);
             UINotifyMgr.Remove(this.OnGameOverCallback);
