@@ -128,6 +128,7 @@ namespace WelriLix.Business.UI
             // since the setters skip repeated values.
             _curJobIdx = -1;
             curAvatarsConIdx = -1;
+            _char3DModule = -1;
             // The login scene is cleaned only when the player left the screen by entering the
             // game.
             if (hasClickedEnterBtn)
@@ -137,7 +138,7 @@ namespace WelriLix.Business.UI
         }
         private void InitProfAvatars(int idx)
         {
-            List<AvatarItem> preItems =  GameSystem.ItemSystem.ItemManager.GetFreeAvatarsByCharacter(_careerList[idx].CharaClass);
+            List<AvatarItem> preItems =  GameSystem.ItemSystem.ItemManager.GetFreeAvatarsByCharacter(_careerList[_curJobIdx].CharaClass);
             if (idx == 0) onUpdateLst(3, preItems);
             else if (idx == 1) onUpdateLst(16, preItems);
         }
