@@ -223,7 +223,7 @@ namespace WelriLix.Business.UI
             if (_CharaInfo != null)
             {
                 // Only created players are recycled; the local player object is shared and kept.
-                if (_CharaInfo.Id != PlayerManager.Instance.PlayerUID)
+                if (_CharaId != PlayerManager.Instance.PlayerUID)
                 {
                     _CharaInfo.Recycle();
                 }
