@@ -211,8 +211,8 @@ namespace WelriLix.Business.UI
         }
 
         /// <summary>
-        /// Builds the list in four passes, which sets the display order. First come level 1 skills
-        /// with a pending tip; second, levelled skills with only an upgrade tip; third, levelled
+        /// Builds the list in four passes, which sets the display order. First come levelled skills
+        /// with a pending current level tip; second, levelled skills with only an upgrade tip; third, levelled
         /// skills with no tip; last, at most one unlearned skill. Normal attacks and NextSkill
         /// entries are always skipped. Returns early, leaving the old list in place, when the bag
         /// or its skill list is null.
@@ -235,7 +235,7 @@ namespace WelriLix.Business.UI
                 if (skills[i].SkillType == SkillType.NormalAttck)
                     continue;
 
-                if (skills[i].Level != 1)
+                if (skills[i].Level < 1)
                     continue;
 
                 if (skills[i].BaseType == SkillBaseType.NextSkill )
@@ -341,8 +341,8 @@ namespace WelriLix.Business.UI
                 string UnLockSkillCanStudySkillNewKey_Next = "8_" + UIFeatureChara_Skill.GetSkillUnLockConfigId(skills[i].Id, skills[i].Level);
                 string UnLockSkillCanStudySkillNewKey_Current = "8_" + UIFeatureChara_Skill.GetSkillUnLockConfigId(skills[i].Id, skills[i].Level + 1);
                 // Skills with neither tip go here. Together with the second pass this covers every
-                // skill with Level > 0, except that a level 1 skill with tips is listed by the
-                // first pass.
+                // skill with Level > 0, except that a skill with a current level tip is listed by
+                // the first pass.
                 if (UIFeatureTips.getTipsValue(UnLockSkillCanStudySkillNewKey_Next) == 0 && UIFeatureTips.getTipsValue(UnLockSkillCanStudySkillNewKey_Current) == 0)
                 {
                     this.skilllst.Add(skills[i]);
