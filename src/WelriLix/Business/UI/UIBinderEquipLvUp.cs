@@ -152,12 +152,11 @@ namespace WelriLix.Business.UI
             _advanceAttributeTitle = equipSlot.equipment.MainAttribute.DisplayName + ": ";
             float _attributeNum = (UIFeatureChara_Equip.GetMyEquipSlotLevelUpScoreAndLevelSectionUpScore((int)equipSlot.SlotType) + equipSlot.equipment.MainAttribute.StatValue);
             _attribute = _attributeNum.ToString();
-            // Bonus of the next single level; the loop then adds the levels from next up to the
-            // cap. With current level 10 and cap 13, levels 11, 11 and 12 are summed, so level 11
-            // is counted twice while 13 is left out.
+            // Bonus of the next single level; the loop then adds the levels after next up to the
+            // cap. With current level 10 and cap 13, levels 11, 12 and 13 are summed.
             float _attributeStep = EquipmentSlot.GetStatValue(PlayerManager.Instance.player.ClassType, equipSlot.SlotType, _lvUpNext, equipSlot.Grade);
             float _attributeNumAll = _attributeStep;
-            for (int _lvTmp = _lvUpNext; _lvTmp < _lvUpMax; _lvTmp++)
+            for (int _lvTmp = _lvUpNext + 1; _lvTmp <= _lvUpMax; _lvTmp++)
             {
                 float _attributeStepTmp = EquipmentSlot.GetStatValue(PlayerManager.Instance.player.ClassType, equipSlot.SlotType, _lvTmp, equipSlot.Grade);
                 _attributeNumAll += _attributeStepTmp;
