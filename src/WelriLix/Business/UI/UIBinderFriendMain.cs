@@ -443,8 +443,8 @@ namespace WelriLix.Business.UI
 
             myFriendHelpList = UIFeatureFriend.GetMyHelpLst();
 
-            // Binds myFriendGiftList, not myFriendHelpList.
-            onUpdateLst(25, myFriendGiftList);
+            // Binds myFriendHelpList.
+            onUpdateLst(25, myFriendHelpList);
         }
 
         public void UpdateFriendShipStrengthLst()
