@@ -224,9 +224,9 @@ namespace WelriLix.Business.UI
             UIFeatureGuild.cacheCurSelectApplyMember.Clear();
             if (isAll)
             {
-                // memberList is null until InitAppication has run, so select-all must not be
-                // switched on before the application list arrives.
-                memberList.ForEach(i => 
+                // application_member starts as an empty list, so select-all before the
+                // application list arrives selects nothing.
+                application_member.ForEach(i => 
                 {
                     UIFeatureGuild.cacheCurSelectApplyMember.Add(i.id);
                 });
@@ -368,9 +368,9 @@ namespace WelriLix.Business.UI
             onUpdateName.Invoke(3, DataParserHelper.getMessage(4015));
             
 
-            // Fills the input field without going through _ipt_notice, so ipt_notice stays null
-            // until the player edits the text.
-            onUpdateIptInitStr(2, myguild.notice);
+            // Fills the input field through _ipt_notice, so saving without editing keeps the
+            // current notice.
+            _ipt_notice = myguild.notice;
         }
         /// <summary>
         /// The sensitive-word check runs before the length check. A notice longer than 80
