@@ -82,7 +82,7 @@ namespace WelriLix.Business.UI
                 // The chest marker (4) shows only when the chapter task is unfinished, both times
                 // are set, and isOutDate, negated here, says the clear time does not fall into a
                 // round before joining the guild.
-                if (pass.clear_time != string.Empty && myGD.enter_time != string.Empty)
+                if (pass != null && pass.clear_time != string.Empty && myGD.enter_time != string.Empty)
                 {
                     bool IsOutDate = !UIFeatureCommon.isOutDate(DateTime.Parse(pass.clear_time), DateTime.Parse(myGD.enter_time));
                     float value = UIFeatureGuild.GetChapterProgress(chapter_id);
