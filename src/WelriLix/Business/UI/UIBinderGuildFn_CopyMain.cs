@@ -23,6 +23,7 @@ namespace WelriLix.Business.UI
         string _ChapterNewkey = "51";
         string _AwardNewkey = "52";
         int taskid;
+        bool awardListening;
         List<dailyrefresh_config> freeConfigs = new List<dailyrefresh_config>();
         public override void OnStart()
         {
@@ -136,7 +137,11 @@ namespace WelriLix.Business.UI
 
                 // The chest marker is hidden once the server confirms the task completed with
                 // errorCode 0.
-                UINotifyMgr.Register<int>(onAwardChest, "Server_CompleteTask");
+                if (!awardListening)
+                {
+                    awardListening = true;
+                    UINotifyMgr.Register<int>(onAwardChest, "Server_CompleteTask");
+                }
             }
         }
 
@@ -159,6 +164,10 @@ namespace WelriLix.Business.UI
             base.OnEnd();
             UIFeatureNew.instance.Remove(_ChapterNewkey, insID, 7);
             UIFeatureNew.instance.Remove(_AwardNewkey, insID, 8);
+            if (awardListening)
+            {
+                UINotifyMgr.Remove<int>(onAwardChest);
+            }
         }
     }
 }

@@ -10,6 +10,8 @@ namespace WelriLix.Business.UI
     /// </summary>
     public class UIBinderGuildInfo_ChapterAwardPreview : UIBinder
     {
+        private bool awardListening;
+
         public UIBinderGuildInfo_ChapterAwardPreview(int uiPanelType, int instanceID) : base(uiPanelType, instanceID)
         {
         }
@@ -61,7 +63,11 @@ namespace WelriLix.Business.UI
                 // The panel closes in onAwardChest only after the server reports success.
                 Protocol_activity.CompleteTask(taskid, 7);
 
-                UINotifyMgr.Register<int>(onAwardChest, "Server_CompleteTask");
+                if (!awardListening)
+                {
+                    awardListening = true;
+                    UINotifyMgr.Register<int>(onAwardChest, "Server_CompleteTask");
+                }
             }
         }
 
@@ -70,6 +76,15 @@ namespace WelriLix.Business.UI
             if (errorCode == 0)
             {
                 OnBtnClose();
+            }
+        }
+
+        public override void OnEnd()
+        {
+            base.OnEnd();
+            if (awardListening)
+            {
+                UINotifyMgr.Remove<int>(onAwardChest);
             }
         }
     }
