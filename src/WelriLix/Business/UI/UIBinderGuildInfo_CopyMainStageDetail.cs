@@ -177,7 +177,7 @@ namespace WelriLix.Business.UI
                 this.onUpdateProgress(
                     EnumGuildInfoCopyMainStageDetail.IMG_SLD,
                     this.progress,
-                    PrototypeStorage.Instance.s_guild_setting.guild_stage_member_point);
+                    100);
             }
         }
 
@@ -237,7 +237,7 @@ namespace WelriLix.Business.UI
                 if (this.stage_fo != null)
                 {
                     // Turns the guild's points into a percent of the configured total, e.g. 450 of
-                    // 1000 gives 45. The bar is then given this percent against member_point as
+                    // 1000 gives 45. The bar is then given this percent against 100 as
                     // its maximum.
                     per = ((float)this.stage_fo.stage_prgress * 100) /
                         (float)PrototypeStorage.Instance.s_guild_setting.guild_stage_total_point;
@@ -602,10 +602,9 @@ namespace WelriLix.Business.UI
             int fCount = DataGetHelper
                 .GetConditionValue((int)ConditionType.ENUM_CONDITION_TYPE_GUILD_RAID_FARM_COUNT);
 
-            // The action is refused only when there are no challenge attempts left and the sweep
-            // count is also below 1; either one by itself is enough to allow it. The isChallenge
-            // flag does not change the result.
-            if (((total - rCount) <= 0 && fCount < 1))
+            // The action is refused when there are no challenge attempts left, whatever the sweep
+            // count. The isChallenge flag does not change the result.
+            if ((total - rCount) <= 0)
             {
                 UIHudText_ValsChangeTip
                 .instance
