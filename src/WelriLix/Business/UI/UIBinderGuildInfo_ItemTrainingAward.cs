@@ -77,20 +77,23 @@ namespace WelriLix.Business.UI
 			base.OnStart(info);
 			onUpdateTxt.Invoke(9, DataParserHelper.getMessage(4334));
 			awardinfo = info as guild_train_award_info;
-			// Assumes the character is still a guild member; a null result throws on the VIP
-			// check.
+			// A character no longer in the guild has no member entry; its member fields are
+			// skipped.
 			guild_member_info guildMember = UIFeatureGuild.GetGuildMember(awardinfo.character_id);
 			onUpdateState.Invoke(2, UIStateType.Hide);
-			if (guildMember.is_vip == 1)
+			if (guildMember != null && guildMember.is_vip == 1)
 			{
 				onUpdateState.Invoke(2, UIStateType.Show);
 			}
-			_title = DataParserHelper.getMessage(3025).Replace("%num%", guildMember.name) + DataParserHelper.getMessage(3024) + UIFeatureGuild.GetTrainType(awardinfo.train_id);
-			_avator = guildMember.avatar;
-			// raw_level keeps only its last three digits for display, e.g. 2045 shows as 45.
-			_level = DataParserHelper.getMessage(4227) + guildMember.raw_level % 1000;
-			_name = guildMember.name;
-			_career = UIFeatureCommon.GetCareer(guildMember.career);
+			if (guildMember != null)
+			{
+				_title = DataParserHelper.getMessage(3025).Replace("%num%", guildMember.name) + DataParserHelper.getMessage(3024) + UIFeatureGuild.GetTrainType(awardinfo.train_id);
+				_avator = guildMember.avatar;
+				// raw_level keeps only its last three digits for display, e.g. 2045 shows as 45.
+				_level = DataParserHelper.getMessage(4227) + guildMember.raw_level % 1000;
+				_name = guildMember.name;
+				_career = UIFeatureCommon.GetCareer(guildMember.career);
+			}
 			List<id_and_num> idAndNumsFromString = DataParserHelper.getIdAndNumsFromString(awardinfo.friend_loot);
 			int conditionValue = DataGetHelper.GetConditionValue(3103);
 			int conditionValue2 = DataGetHelper.GetConditionValue(3106);
