@@ -133,7 +133,7 @@ namespace WelriLix.Business.UI
         void SetStaticShowProps()
         {
             //玩家基本信息
-            if (DataStorage.Instance.dict_character_info[_charaId] != null)
+            if (DataStorage.Instance.dict_character_info.ContainsKey(_charaId) && DataStorage.Instance.dict_character_info[_charaId] != null)
             {
                 _charAvatar = DataStorage.Instance.dict_character_info[charaInfo.PlayerUID].avatar;
 
