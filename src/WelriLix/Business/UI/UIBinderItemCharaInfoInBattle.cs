@@ -61,15 +61,14 @@ namespace WelriLix.Business.UI
             if(DataStorage.Instance.my_character_info != null)
             {
                 _charAvatar = DataStorage.Instance.my_character_info.avatar;
-            }
  
-            // Reading name here needs my_character_info to be set, even though the avatar line
-            // above checks it for null.
-            _charName = DataStorage.Instance.my_character_info.name;
-            profession_config cfg_prof = UIFeatureChara.GetProfessionConfigByProfressionId(DataStorage.Instance.my_character_info.profession);
-            if (cfg_prof != null)
-            {
-                _careerIcon = cfg_prof.icon;
+                // Name and profession are read only when my_character_info is set, like the avatar.
+                _charName = DataStorage.Instance.my_character_info.name;
+                profession_config cfg_prof = UIFeatureChara.GetProfessionConfigByProfressionId(DataStorage.Instance.my_character_info.profession);
+                if (cfg_prof != null)
+                {
+                    _careerIcon = cfg_prof.icon;
+                }
             }
             if (DataStorage.Instance.my_character_info != null)
             {
@@ -103,7 +102,7 @@ namespace WelriLix.Business.UI
             if (GameSystem.PlayerManager.Instance.player != null)
             {
                 lv = GameSystem.PlayerManager.Instance.player.Level.Level;
-                if (DataStorage.Instance.dict_character_info[_charaId] != null)
+                if (DataStorage.Instance.dict_character_info.ContainsKey(_charaId) && DataStorage.Instance.dict_character_info[_charaId] != null)
                 {
                     int rebirth = DataStorage.Instance.dict_character_info[_charaId].reborn;
                     // At max level the bar is pinned full (1/1) and a max-level message replaces
