@@ -130,6 +130,7 @@ namespace WelriLix.Business.UI
             if (GameSystem.PlayerManager.Instance != null
                     && GameSystem.PlayerManager.Instance.player != null
                     && GameSystem.PlayerManager.Instance.player.OwnerActor != null
+                    && charaInfo != null
                     && charaInfo.PlayerUID == GameSystem.PlayerManager.Instance.PlayerUID
              )
             {
@@ -140,6 +141,7 @@ namespace WelriLix.Business.UI
                 if (_ui3DModle != null)
                 {
                     _ui3DModle.Release();
+                    this._char3DModule = null;
                 }
                 char3DModule = charaInfo;
             }
