@@ -331,9 +331,9 @@ namespace WelriLix.Business.UI
                _guildID = DataParserHelper.getMessage(4712) + guildinfo.id;
                _leaderName = DataParserHelper.getMessage(4713) + guildinfo.leader_name;
                _int_guildID = guildinfo.id;
-               // The max level here is the literal 9, while OnStart asks UIFeatureGuild, so both
-               // checks must agree for the bar to show the same way.
-               if (guildinfo.level < 9)
+               // The max level here comes from UIFeatureGuild, as in OnStart, so both checks
+               // agree and the bar shows the same way.
+               if (guildinfo.level < UIFeatureGuild.GetGuildConfigMaxLevel())
                {
                     onUpdateState(12,UIStateType.Show);
                     _maxprogress = PrototypeStorage.Instance.dict_guild_level_config[guildinfo.level + 1].activity;
