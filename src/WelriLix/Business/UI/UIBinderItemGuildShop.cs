@@ -121,9 +121,15 @@ namespace WelriLix.Business.UI
 		{
 			AudioManager.Instance.Skip_Default_Button_Sound = true;
 			int my_contribution = UIFeatureGuild.GetMyGuildDetail().contribution_money;
-			// The affordability check compares against the undiscounted config cost, not the
-			// discounted price shown.
-			if (my_contribution >= int.Parse(guildShopConfig.cost))
+			// The affordability check compares against the price shown, discounted when the
+			// guild has the shop discount tech.
+			int cost = int.Parse(guildShopConfig.cost);
+			int discountRate = UIFeatureGuild.GetMyGuildTech(ENUM_GUILD_TECH.ENUM_GUILD_TECH_GUILD_TECH_SHOP_DISCOUNT);
+			if (discountRate > 0)
+			{
+				cost = ((100 - discountRate) * cost) / 100;
+			}
+			if (my_contribution >= cost)
 			{
 				if (UIFeatureGuild.DoubleCheckBuyRune(_guildShop))
 				{
