@@ -160,7 +160,7 @@ namespace WelriLix.Business.UI
             // The row index is stored so the list can restore the selection after it rebuilds on
             // the combine reply.
             TD.val["UI_JewelCombine_CurSelectJewelIdxInList"] = curIdxInList;
-            if ( !UIFeatureCommon.CheckCostMoneyEnough( (int)ENUM_CONDITION.ENUM_CONDITION_GOLD, compositeCost ) )
+            if ( tarJewel == null || !UIFeatureCommon.CheckCostMoneyEnough( (int)ENUM_CONDITION.ENUM_CONDITION_GOLD, compositeCost ) )
             {
                 AudioManager.Instance.PlayUISE( UIFmodEventEnum.UI_FMODEVENT_DEF_FAIL );
                 return;
