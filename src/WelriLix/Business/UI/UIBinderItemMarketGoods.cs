@@ -98,19 +98,21 @@ namespace WelriLix.Business.UI
 			}
 			// Only the first cost entry is priced and charged. Cost ids 1, 2 and 5 each have an
 			// icon.
-			if (_goods.Cost.Costs [0] != null) {
-				commoncost = _goods.Cost.Costs [0];
+			commoncost = _goods.Cost.Costs [0];
+			if (commoncost != null) {
+				if (commoncost.CostId == 1) {
+					onUpdateImg.Invoke (6, "Icon_Curreny_Coin01");
+				}
+				if (commoncost.CostId == 2) {
+					onUpdateImg.Invoke (6, "Icon_Curreny_Diam02");
+				}
+				if (commoncost.CostId == 5) {
+					onUpdateImg.Invoke (6, "Icon_Friendship_Coin01");
+				}
+				_cost = UIFeatureCommon.GetAmountStyle(commoncost.Value);
+			} else {
+				_cost = string.Empty;
 			}
-			if (commoncost.CostId == 1) {
-				onUpdateImg.Invoke (6, "Icon_Curreny_Coin01");
-			}
-			if (commoncost.CostId == 2) {
-				onUpdateImg.Invoke (6, "Icon_Curreny_Diam02");
-			}
-			if (commoncost.CostId == 5) {
-				onUpdateImg.Invoke (6, "Icon_Friendship_Coin01");
-			}
-			_cost = UIFeatureCommon.GetAmountStyle(commoncost.Value);
 			_name = _goods.item.Name;
 			// A CountOnSell of 0 marks the goods as sold out. It shows the sold-out overlays and
 			// blocks ShowDetail.
@@ -142,7 +144,7 @@ namespace WelriLix.Business.UI
 		
 				// Cost ids other than 1, 2 and 5 send no purchase but still play the success
 				// sound.
-				switch (commoncost.CostId) {
+				switch (commoncost == null ? 0 : commoncost.CostId) {
 				case 5:// 友情点
 					if (DataStorage.Instance.my_character_info.friend_money >= commoncost.Value) {
 						Protocol_utility.MarketBuy (_goods.Id);
