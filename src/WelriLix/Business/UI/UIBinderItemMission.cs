@@ -130,10 +130,8 @@ namespace WelriLix.Business.UI
             
             // Only one of _quest or _objective is set from info; any other type leaves both null
             // and the entry is left mostly empty.
-            if(info is Quest)
-                _quest = info as Quest;
-            else if(info is CommonObjective)
-                _objective = info as CommonObjective;
+            _quest = info as Quest;
+            _objective = info as CommonObjective;
             
             if (_quest != null)
             {
