@@ -148,8 +148,11 @@ namespace WelriLix.Business.UI
 				}
 				onUpdateState (14, UIStateType.Hide);
 			} else if (result.monster_attribs.Count == 3) {
+				onUpdateState (6, UIStateType.Show);
 				onUpdateSonItem (6, UIFeaturePet.GetAdventureAttribConfigByAttrType (result.monster_attribs [0].id));
+				onUpdateState (7, UIStateType.Show);
 				onUpdateSonItem (7, UIFeaturePet.GetAdventureAttribConfigByAttrType (result.monster_attribs [1].id));
+				onUpdateState (8, UIStateType.Show);
 				onUpdateSonItem (8, UIFeaturePet.GetAdventureAttribConfigByAttrType (result.monster_attribs [2].id));
 				if (result.monster_attribs [0].enable) {
 					onUpdateState (12, UIStateType.Show);
@@ -184,6 +187,9 @@ namespace WelriLix.Business.UI
 		{
 			// The adventure id reaches the mission pet selector through TD.val, so it is set
 			// before the panel loads.
+			if (adventure_info == null) {
+				return;
+			}
 			TD.val ["PetAdventureId_InPetMain"] = adventure_info.id;
 			UIHub.instance.LoadUI (UIPanelType.SelectMissionPet, (string)null);
 		}
