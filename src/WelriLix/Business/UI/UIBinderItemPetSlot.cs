@@ -920,7 +920,7 @@ namespace WelriLix.Business.UI
                 }
             }
             // Text 7 (message 10048) is shown only when this pet brings no adventure skills.
-            onUpdateState_ShowOrHide(7, PetAdventure_effect.second.pet_skills[pet.pet_id].Count <= 0);
+            onUpdateState_ShowOrHide(7, !PetAdventure_effect.second.pet_skills.ContainsKey(pet.pet_id) || PetAdventure_effect.second.pet_skills[pet.pet_id].Count <= 0);
             UpdateToggleStatus();
         }
 
@@ -949,6 +949,8 @@ namespace WelriLix.Business.UI
 
         public void UpdateToggleStatus()
         {
+            if (!TD.obj.ContainsKey("UsedPetId_InHuntDetail"))
+                return;
             Dictionary<int, int> dict = (Dictionary<int, int>)TD.obj["UsedPetId_InHuntDetail"];
             // The number of selectable pets is capped at the number of monster attributes. Once
             // the cap is reached, unselected pets lose their toggle, while selected ones keep
