@@ -105,7 +105,7 @@ namespace WelriLix.Business.UI
             int skillmode = (int)TD.val["CharaSkill_CurrentSkillMode"];
             bool hasskill = false;
             // The fresh collection is always replaced by either branch. If GetSkillBag returns
-            // null, bag is null and reading bag.SkillMax below throws.
+            // null, bag is null and an empty slot is shown as locked below.
             SkillCollection bag = new SkillCollection();
             if ( skillmode == 0 )
             {
@@ -217,7 +217,7 @@ namespace WelriLix.Business.UI
             {
                 // An empty slot is open when its one-based number is within SkillMax. Example:
                 // SkillMax 2 opens slots 0 and 1, and slot 2 stays locked.
-                if ( slotIndex + 1 <= bag.SkillMax )
+                if ( bag != null && slotIndex + 1 <= bag.SkillMax )
                 {
                     //开启
                     SlotStatus = 1;
@@ -253,10 +253,10 @@ namespace WelriLix.Business.UI
 
         public void UpdateSlot( string Con )
         {
-            // Re-initialises using the index from the message, but the bag lookups inside InitSlot
-            // still use this item's own SlotIndex. A payload without '|' throws.
+            // Re-initialises this item's own slot; the index from the message is parsed but not
+            // used for the refresh. A payload without '|' throws.
             int idx = int.Parse( Con.Split( '|' )[1] );
-            InitSlot( idx );
+            InitSlot( SlotIndex );
         }
 
         public override void OnEnd()
