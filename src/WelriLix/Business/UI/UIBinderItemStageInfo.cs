@@ -87,8 +87,8 @@ namespace WelriLix.Business.UI
                 }
             }
             if (_StageConfig != null) {
-                if (StageManager.Instance.CurrentStage != null) {
-                    // While a stage is running, its live name replaces the configured name.
+                if (StageManager.Instance.CurrentStage != null && _StageConfig.progress == DataStorage.Instance.my_character_info.progress) {
+                    // While a stage is running, its live name replaces the configured name of the current-progress entry.
                     _StageName = StageManager.Instance.CurrentStage.Name;
                 }
                 if (_StageConfig.progress == DataStorage.Instance.my_character_info.progress) {
