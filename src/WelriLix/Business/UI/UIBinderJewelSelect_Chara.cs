@@ -131,8 +131,7 @@ namespace WelriLix.Business.UI
 					list2.Add (item);
 			}
 			// The same-stat filter runs after the socketed gem's id is removed.
-			list2 = GetEnbledJewelsForSlot (list2);
-			return list2;
+			return GetEnbledJewelsForSlot (list2);
 		}
 	}
 }
