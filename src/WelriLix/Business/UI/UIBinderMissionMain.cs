@@ -477,9 +477,9 @@ namespace WelriLix.Business.UI
             }
             else
             {
-                // Index 3 assumes at least four task-point quests exist; with fewer, this lookup
-                // throws when nothing is claimable.
-                if (_DailyActivityMission[3].Rewarded == true)
+                // Index 3 is the last tier; with fewer than four task-point quests the
+                // not-yet-reached message is shown.
+                if (_DailyActivityMission.Count > 3 && _DailyActivityMission[3].Rewarded == true)
                 {
                     UIHudText_ValsChangeTip.instance.Show(DataParserHelper.getMessage(4188), 400);
                 }
