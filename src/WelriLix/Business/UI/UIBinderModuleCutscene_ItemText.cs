@@ -66,8 +66,11 @@ namespace WelriLix.Business.UI
                         onUpdateState_ShowOrHide(8, false);
                         break;
                 }
-                dt.SetConState((int)value, curIdxInList == 0);
-                dt.onUpateTxtConDone = onTxtConDone;
+                if (dt != null)
+                {
+                    dt.SetConState((int)value, curIdxInList == 0);
+                    dt.onUpateTxtConDone = onTxtConDone;
+                }
             }
         }
 
