@@ -82,8 +82,12 @@ namespace WelriLix.Business.UI
 		public void UpdatePetInfo ()
 		{
 			//一些可能会立马变动到不会有的表现需要在这里进行处理 ，如先碎片入口 直接合成成为侠客不一致的bug 
-			pet = UIFeaturePet.GetPetInfoByPetId (pet.pet_id);
-			if (pet != null) {
+			if (pet == null) {
+				return;
+			}
+			pet_info latest = UIFeaturePet.GetPetInfoByPetId (pet.pet_id);
+			if (latest != null) {
+				pet = latest;
 				// A piece view whose pet has just been combined turns into a storage pet view; the
 				// TD key is swapped so OnEnd removes the right one.
 				if (_UIStaus == 2 && UIFeaturePet.CheckHaveThisPet (pet.pet_id)) {
