@@ -174,12 +174,16 @@ namespace WelriLix.Business.UI
 		}
 
 		/// <summary>
-		/// Reads pet.pet_id with no null check, so this needs a pet to have been handed over. It
+		/// Does nothing when no pet was handed over. It
 		/// marks tip 16 for this pet as read only when it is still pending.
 		/// </summary>
 		public override void OnEnd()
 		{
 			base.OnEnd();
+			if (pet == null)
+			{
+				return;
+			}
 			string key = "16_" + pet.pet_id;
 			if (UIFeatureTips.getTipsValue(key) > 0)
 			{
