@@ -338,9 +338,13 @@ namespace WelriLix.Business.UI
         //获得转生后的增益
         public static string GetChangeAfterRebirth()
         {
-            // GetCurRebornConfig returns null when the next config is missing, so this dereference
-            // then throws.
+            // GetCurRebornConfig returns null when the next config is missing; an empty string is
+            // returned then.
             var config = GetCurRebornConfig();
+            if (config == null)
+            {
+                return string.Empty;
+            }
             return config.description.CorrectRichText();
         }
 
@@ -348,6 +352,10 @@ namespace WelriLix.Business.UI
         public static string GetAddRewardAfterRebirth()
         {
             var config = GetCurRebornConfig();
+            if (config == null)
+            {
+                return string.Empty;
+            }
             return config.award_desc.CorrectRichText();
         }
 
