@@ -18,6 +18,12 @@ namespace WelriLix.Business.UI
         public static List<chat_message_info> chat_log_list = new List<chat_message_info>();  //聊天记录列表
         private static float lastSpeakTime = 0;
 
+        [Serializable]
+        private class ChatLogWrapper
+        {
+            public List<chat_message_info> items = new List<chat_message_info>();
+        }
+
         /// <summary>
         /// Registration happens once per domain, on first access to this class; handlers fire only
         /// after something touches UIFeatureChat.
@@ -130,7 +136,12 @@ namespace WelriLix.Business.UI
                     sr.Close();
                 }
             }
-            chat_log_list = JsonUtility.FromJson<List<chat_message_info>>(jsonStr);
+            ChatLogWrapper wrapper = null;
+            if (jsonStr.TrimStart().StartsWith("["))
+            {
+                wrapper = JsonUtility.FromJson<ChatLogWrapper>("{\"items\":" + jsonStr + "}");
+            }
+            chat_log_list = (wrapper != null && wrapper.items != null) ? wrapper.items : new List<chat_message_info>();
             return chat_log_list;
         }
 
@@ -157,7 +168,12 @@ namespace WelriLix.Business.UI
             // appending.
             using (StreamWriter sw = new StreamWriter(logPath, false))
             {
-                string jsonStr = JsonUtility.ToJson(chat_log_list);
+                List<string> parts = new List<string>();
+                foreach (chat_message_info item in chat_log_list)
+                {
+                    parts.Add(JsonUtility.ToJson(item));
+                }
+                string jsonStr = "[" + string.Join(",", parts.ToArray()) + "]";
                 sw.Write(jsonStr);
                 sw.Close();
             }
