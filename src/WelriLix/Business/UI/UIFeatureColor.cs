@@ -35,7 +35,7 @@ namespace WelriLix.Business.UI
             string text = input.Replace("</color>", string.Empty);
             int a = text.IndexOf('#');
             int b = text.IndexOf('>');
-            if (a >= 0 && b >= 0)
+            if (a >= 0 && b > a)
             {
                 string colorHex = text.Substring(a + 1, b - a - 1);
 
@@ -61,7 +61,7 @@ namespace WelriLix.Business.UI
         {
             string retSrc = input.Replace("</color>", string.Empty);
             int a = retSrc.IndexOf('<');
-            int b = retSrc.IndexOf('>');
+            int b = a >= 0 ? retSrc.IndexOf('>', a) : -1;
             if (a >= 0 && b >= 0)
             {
                 string t = retSrc.Substring(a, b - a + 1);
