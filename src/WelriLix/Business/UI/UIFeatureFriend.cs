@@ -75,6 +75,7 @@ namespace WelriLix.Business.UI
                             // entries.
                             if (giftInfo.my_character_id == friendLst[0].my_character_id && giftInfo.type == 1 )
                             {
+                                normalInfo = new friends_info();
                                 normalInfo.id = friendLst[0].id;
                                 normalInfo.my_character_id = friendLst[0].my_character_id;
                                 normalInfo.target_character_id = friendLst[0].target_character_id;
@@ -84,13 +85,13 @@ namespace WelriLix.Business.UI
                                 normalInfo.like_time = friendLst[0].like_time;
                                 normalInfo.send_normal_gift_time = giftInfo.send_time;
                                 normalInfo.send_diamond_gift_time = string.Empty;
-                                // Each matching log of type 1 adds normalInfo to the list again.
-                                // That is the same object each time, overwritten with the latest
-                                // log's send_time.
+                                // Each matching log of type 1 adds its own normalInfo record,
+                                // carrying that log's send_time.
                                 myFriendLst.Add(normalInfo);
                             }
                             if (giftInfo.my_character_id == friendLst[0].my_character_id && giftInfo.type == 2)
                             {
+                                diamondInfo = new friends_info();
                                 diamondInfo.id = friendLst[0].id;
                                 diamondInfo.my_character_id = friendLst[0].my_character_id;
                                 diamondInfo.target_character_id = friendLst[0].target_character_id;
@@ -358,11 +359,11 @@ namespace WelriLix.Business.UI
                         DateTime dt = System.DateTime.Parse(friendInfoLst[i].send_diamond_gift_time);
                         // The daily reset falls at 05:00 on today's date from TimeManager.Now. A
                         // send time at or after that counts as today, so a gift at 04:59 still
-                        // counts against the previous day. Note that before 05:00 the reset moment
-                        // is still later today, so sends from the previous day's window are not
-                        // counted here.
+                        // counts against the previous day. Before 05:00 the most recent reset is
+                        // 05:00 of the previous day, so sends since then are counted.
                         string time = TimeManager.Now.ToString("yyyy-MM-dd") + " 05:00:00";
                         DateTime dtRefresh = System.DateTime.Parse(time);
+                        if (TimeManager.Now < dtRefresh) dtRefresh = dtRefresh.AddDays(-1);
                         int com = System.DateTime.Compare(dt, dtRefresh);
                         // Compare returns zero for an equal instant, so a send stamped exactly
                         // 05:00:00 already counts as today's.
@@ -399,6 +400,7 @@ namespace WelriLix.Business.UI
                         // and a send at 2024-03-02 04:00 returns false.
                         string time = TimeManager.Now.ToString("yyyy-MM-dd") + " 05:00:00";
                         DateTime dtRefresh = System.DateTime.Parse(time);
+                        if (TimeManager.Now < dtRefresh) dtRefresh = dtRefresh.AddDays(-1);
                         int com = System.DateTime.Compare(dt, dtRefresh);
                         if (com >= 0)
                         {
@@ -1010,6 +1012,7 @@ namespace WelriLix.Business.UI
                     // string.
                     string time = TimeManager.Now.ToString("yyyy-MM-dd") + " 05:00:00";
                     DateTime dtRefresh = System.DateTime.Parse(time);
+                    if (TimeManager.Now < dtRefresh) dtRefresh = dtRefresh.AddDays(-1);
                     int com = System.DateTime.Compare(dt, dtRefresh);
                     if (com >= 0)
                     {
