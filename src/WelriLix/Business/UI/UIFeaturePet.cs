@@ -321,9 +321,8 @@ namespace WelriLix.Business.UI
                 nowlevel = pet.level;
                 // Levels are consumed while the total experience covers the next cost. Example:
                 // level 3 with 50 exp plus 200 food, at costs of 100 and 120, reaches level 5 with
-                // 30 left. A level whose cost is missing reads as 0, so the loop never ends when
-                // it reaches one.
-                for(; currentExp >= GetPetLevelUpExpByLevel(nowlevel); currentExp -= GetPetLevelUpExpByLevel(nowlevel), nowlevel++)
+                // 30 left. A level whose cost is missing reads as 0, and the loop stops there.
+                for(; GetPetLevelUpExpByLevel(nowlevel) > 0 && currentExp >= GetPetLevelUpExpByLevel(nowlevel); currentExp -= GetPetLevelUpExpByLevel(nowlevel), nowlevel++)
                 {
                 }
                 // first is the level reached and second is the leftover experience. Both stay 0 if
@@ -1068,8 +1067,8 @@ namespace WelriLix.Business.UI
             // Generic fragments for the pet's rarity count together with the pet's own fragments.
             // Their item id is a fixed base plus the rarity.
             int productcount = GetPetPieceCount(391000 + pet.rare);
-            // This reads the next star's row without checking it. At max star the indexer throws.
-            if ( pet.level >= PrototypeStorage.Instance.dict_pet_star_upgrade_config[pet.star + 1].level_limit &&  petpiececount + productcount >= needcount)
+            // At max star there is no next star's row, so the result stays false.
+            if ( PrototypeStorage.Instance.dict_pet_star_upgrade_config.ContainsKey(pet.star + 1) && pet.level >= PrototypeStorage.Instance.dict_pet_star_upgrade_config[pet.star + 1].level_limit &&  petpiececount + productcount >= needcount)
             {
                 result = true;
             }
@@ -1306,9 +1305,13 @@ namespace WelriLix.Business.UI
                 if(PrototypeStorage.Instance.dict_pet_star_upgrade_config[petold.star + 1].enable_master_skill > 0)
                 {
                    pet_master_skill_config config = GetPetMasterSkill(petold);
-                   string fightTool = DataParserHelper.getMessage(4531);
-                   fightTool = fightTool.Replace("%name%",config.name);
-                   string fightskill = config.icon + "|" + fightTool ;
+                   if(config != null)
+                   {
+                       string fightTool = DataParserHelper.getMessage(4531);
+                       fightTool = fightTool.Replace("%name%",config.name);
+                       string fightskill = config.icon + "|" + fightTool ;
+                       result.Add(fightskill);
+                   }
                 }
             }
 
@@ -1438,9 +1441,13 @@ namespace WelriLix.Business.UI
                 if(PrototypeStorage.Instance.dict_pet_star_upgrade_config[pet.star + 1].enable_master_skill > 0)
                 {
                    pet_master_skill_config config = GetPetMasterSkill(pet);
-                   string fightTool = DataParserHelper.getMessage(4531);
-                   fightTool = fightTool.Replace("%name%",config.name);
-                   string fightskill = config.icon + "|" + fightTool ;
+                   if(config != null)
+                   {
+                       string fightTool = DataParserHelper.getMessage(4531);
+                       fightTool = fightTool.Replace("%name%",config.name);
+                       string fightskill = config.icon + "|" + fightTool ;
+                       result.Add(fightskill);
+                   }
                 }
             }
 
@@ -1759,6 +1766,11 @@ namespace WelriLix.Business.UI
         public static void DoPetUpStar(pet_info pet)
         {
             AudioManager.Instance.Skip_Default_Button_Sound = true;
+            if (!PrototypeStorage.Instance.dict_pet_star_upgrade_config.ContainsKey(pet.star + 1))
+            {
+                AudioManager.Instance.PlayUISE(UIFmodEventEnum.UI_FMODEVENT_DEF_FAIL);
+                return;
+            }
             // Same checks as CheckCanUpStar, but each failure shows its own message. The level
             // check comes first so its message wins.
             if (pet.level >= PrototypeStorage.Instance.dict_pet_star_upgrade_config[pet.star + 1].level_limit)
