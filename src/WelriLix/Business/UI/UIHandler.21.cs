@@ -256,6 +256,7 @@ namespace WelriLix.Business.UI {
             // Removal is by delegate alone, matching the delegates registered above.
             UINotifyMgr.Remove(UpdateCurrency_ItemCurrency);
             UINotifyMgr.Remove(UpdateCurrency2_ItemCurrency);
+            UINotifyMgr.Remove<UIEventType>(ClearCurrency_DelayRoll);
         }
 
         /// <summary>
