@@ -187,7 +187,7 @@ namespace WelriLix.Business.UI
         {
             if (errorCode == 0)
             {
-                UIHub.instance.CloseUI(UIPanelType.LoginMain);
+                UIHub.instance.CloseUI((PrototypeStorage.Instance.s_shop_setting.approve_version > 0) ? UIPanelType.LoginMain_BS : UIPanelType.LoginMain);
                 int num = (int) TD.val["AccountCreateType"];
                 // Only create type 0 saves the account and password, which LoginByAnonymous later
                 // needs to log in without creating again.
