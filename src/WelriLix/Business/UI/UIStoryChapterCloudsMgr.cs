@@ -102,9 +102,14 @@ namespace WelriLix.Business.UI
             if (cloudMgr != null)
                 cloudMgr.OnEnd();
 
-            // The dictionary is cleared here but the prefab instances are not destroyed.
+            // The dictionary is cleared here and the prefab instances are destroyed.
             chapterID = 0;
             cloudMgr = null;
+            foreach (var cloud in clouds.Values)
+            {
+                if (cloud != null)
+                    Destroy(cloud);
+            }
             clouds.Clear();
         }
     }
