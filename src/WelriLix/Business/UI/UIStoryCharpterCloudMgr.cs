@@ -79,11 +79,11 @@ namespace WelriLix.Business.UI
                 }
                 
                 // The finish time is the last staggered start plus the show length. With delay 0,
-                // interval 0.5, show 0.5, server count 2 and client count 5, t = 0 + 0.5*2 + 0.5 =
-                // 1.5 s, which becomes 1500 ms. The stagger below starts cloud i at
-                // interval*(i+1), so this total is one interval shorter than the last cloud's
-                // start.
-                var  t = delay4Anim + interval4Anim * (cutClientFinish - curServerFinish - 1) + spineAnim_Show;
+                // interval 0.5, show 0.5, server count 2 and client count 5, t = 0 + 0.5*5 + 0.5 =
+                // 3 s, which becomes 3000 ms. The stagger below starts cloud i at
+                // interval*(i+1), so the last cloud (i = client count - 1) starts at
+                // interval*client count.
+                var  t = delay4Anim + interval4Anim * cutClientFinish + spineAnim_Show;
 
                 TimeWatcher.instance.AddWatcher(timeWatcherNotify, (uint)(t * 1000),false, () =>
                 {
@@ -116,7 +116,7 @@ namespace WelriLix.Business.UI
         private void UpdateClientRecordStory(int clientCompleteStorysCount, int serverCount)
         {
             // The client count is expected to be at least the server count. Otherwise nothing is
-            // animated, though the timer is still scheduled, with a negative span.
+            // animated, though the timer is still scheduled.
             if (clientCompleteStorysCount < serverCount)
             {
                 Debug.LogError("====== storydev ===> clientCompleteStorysCount < serverCompleteStorysCount : is impossible!!!");
