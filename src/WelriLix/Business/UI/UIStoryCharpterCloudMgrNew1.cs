@@ -82,8 +82,8 @@ namespace WelriLix.Business.UI
                 }
                 
                 // This uses the same timing as UIStoryCharpterCloudMgr. For example, a 0.5 s
-                // interval, a 0.5 s show and 3 new clouds give 0 + 1.0 + 0.5 = 1.5 s.
-                var  t = delay4Anim + interval4Anim * (cutClientFinish - curServerFinish - 1) + spineAnim_Show;
+                // interval, a 0.5 s show and a client count of 3 give 0 + 1.5 + 0.5 = 2 s.
+                var  t = delay4Anim + interval4Anim * cutClientFinish + spineAnim_Show;
                 Debug.LogWarning("========================== t: " + t);
                 TimeWatcher.instance.AddWatcher(timeWatcherNotify, (uint)(t * 1000),false, () =>
                 {
