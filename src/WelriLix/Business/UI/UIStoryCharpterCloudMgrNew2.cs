@@ -90,8 +90,8 @@ namespace WelriLix.Business.UI
                 }
 
                 // Matches the last reveal's start plus its show length. Example: delay 1, interval
-                // 0.5, show 0.5, client 3, server 1 gives 1 + 0.5*1 + 0.5 = 2 seconds.
-                float t = delay4Anim + (interval4Anim * (cutClientFinish - curServerFinish - 1)) + spineAnim_Show;
+                // 0.5, show 0.5, client 3, server 1 gives 1 + 0.5*3 + 0.5 = 3 seconds.
+                float t = delay4Anim + (interval4Anim * cutClientFinish) + spineAnim_Show;
                 Debug.LogWarning("========================== t: " + t);
                 TimeWatcher.instance.AddWatcher(timeWatcherNotify, (uint)(t * 1000), false, () => {
                     // One-shot: the key is removed before the callback runs, so the callback may
