@@ -325,7 +325,7 @@ namespace WelriLix.Module.Cutscene
                 }
 
                 // Setting the index also loads _sc from _scList, so with an empty list _sc stays
-                // null and this method returns false without broadcasting.
+                // null and this method ends the cutscene and returns false.
                 curScenarioIndex = 1;
 
                 if (_sc != null)
@@ -336,6 +336,7 @@ namespace WelriLix.Module.Cutscene
                 }
             }
 
+            End();
             return false;
         }
 
