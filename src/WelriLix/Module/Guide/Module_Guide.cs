@@ -431,11 +431,11 @@ namespace WelriLix.Module.Guide
                 }
                 if (!CheckLastOne())
                 {
-                    curGuideIndex = _guideIndex + 1;
                     if (_isForcePassEnable)
                     {
                         HideForcePassBtn();
                     }
+                    curGuideIndex = _guideIndex + 1;
                     return true;
                 }
                 End();
@@ -469,11 +469,11 @@ namespace WelriLix.Module.Guide
                 }
                 if (!CheckLastOne())
                 {
-                    curGuideIndex = _guideIndex + 1;
                     if (_isForcePassEnable)
                     {
                         HideForcePassBtn();
                     }
+                    curGuideIndex = _guideIndex + 1;
                     return true;
                 }
                 End();
@@ -499,10 +499,11 @@ namespace WelriLix.Module.Guide
         private void End()
         {
             // A pending skip-all prompt diverts End into re-triggering the welcome group. The
-            // running guide's state is left in place on this path.
+            // running guide is ended as usual first, so its group leaves the ready set.
             if(isCheckSkipAll)
             {
                 isCheckSkipAll = false;
+                End();
                 TriggerEvt("Guide_BattleMain_Welcome");
             }
             else
@@ -541,7 +542,7 @@ namespace WelriLix.Module.Guide
 
             // gc may already be null here, because End clears it right after ForcePass sends the
             // request.
-            Debug.LogWarning("====== WelriLix / Guide ===> Failed_GuideComplete with group id: " + gc.group);
+            Debug.LogWarning("====== WelriLix / Guide ===> Failed_GuideComplete with group id: " + (gc != null ? gc.group.ToString() : "?"));
         }
 
         #endregion
@@ -1000,7 +1001,7 @@ namespace WelriLix.Module.Guide
                     // hollow_size is "WxH". For example "200x80" gives a 200 by 80 cutout.
                     var rectData2 = gc.hollow_size.Split(new[] { 'x' }, StringSplitOptions.RemoveEmptyEntries);
                     var ssize = new Vector2(float.Parse(rectData2[0]), float.Parse(rectData2[1]));
-                    if (curButton.gameObject.name == "Btn_Replace")
+                    if (curButton != null && curButton.gameObject.name == "Btn_Replace")
                     {
                         _guideHollow.SetInfo4ItemSkill(anchoredPos, ssize, gc.hand_positon);
                     }
