@@ -1,6 +1,7 @@
 using UnityEngine;
 using WelriLix.Module.Data;
 using System.Collections.Generic;
+using System.Globalization;
 namespace WelriLix.Module.UI.Model3D
 {
 	public  class ModelData: ConfigSet {
@@ -46,12 +47,12 @@ namespace WelriLix.Module.UI.Model3D
 		PersonalGroup = itemInfoList [_idxOf ["PersonalGroup"]].Split (',');
 		// An empty cell yields one empty entry, not an empty array.
 		PublicGroup = itemInfoList [_idxOf ["PublicGroup"]].Split (',');
-		ModelSize = float.Parse (itemInfoList [_idxOf ["Modelsize"]]);
+		ModelSize = float.Parse (itemInfoList [_idxOf ["Modelsize"]], CultureInfo.InvariantCulture);
 		ModelRadius = int.Parse (itemInfoList [_idxOf ["ModelRadius"]]);
-		XOffset = float.Parse (itemInfoList [_idxOf ["Xoffset"]]);
-		YOffset = float.Parse (itemInfoList [_idxOf ["Yoffset"]]);
-		YRotation = float.Parse (itemInfoList [_idxOf ["Yrotation"]]);
-		Scale = float.Parse (itemInfoList [_idxOf ["Scale"]]);
+		XOffset = float.Parse (itemInfoList [_idxOf ["Xoffset"]], CultureInfo.InvariantCulture);
+		YOffset = float.Parse (itemInfoList [_idxOf ["Yoffset"]], CultureInfo.InvariantCulture);
+		YRotation = float.Parse (itemInfoList [_idxOf ["Yrotation"]], CultureInfo.InvariantCulture);
+		Scale = float.Parse (itemInfoList [_idxOf ["Scale"]], CultureInfo.InvariantCulture);
 		FxId = int.Parse (itemInfoList [_idxOf ["FxId"]]);
 		AnimData = new List<AnimationData> ();
 		// Five length and keyframe pairs sit side by side from Attackframes. Pair i is at j+2i and
