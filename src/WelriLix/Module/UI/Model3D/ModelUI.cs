@@ -153,7 +153,7 @@ namespace WelriLix.Module.UI.Model3D
 				string clipName=animGroup.GetClipName(_type);
 				Animation animation=model.GetComponentInChildren<Animation>();
 
-				if(animation[clipName] != null)
+				if(animation != null && animation[clipName] != null)
 				{
 						retTime=animation[clipName].length;
 						animation.CrossFade(clipName);
