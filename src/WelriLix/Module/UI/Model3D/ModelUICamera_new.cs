@@ -275,7 +275,10 @@ namespace WelriLix.Module.UI.Model3D
             _transVfx.parent = _transModel;
             _transVfx.localPosition = Vector3.zero;
             _transVfx.localRotation = Quaternion.identity;
-            _transVfx.gameObject.layer = this.gameObject.layer;
+            foreach (Transform _child in _transVfx.GetComponentsInChildren<Transform>(true))
+            {
+                _child.gameObject.layer = this.gameObject.layer;
+            }
         }       
 
         public static ModelUICamera_New Create(int _model_id)
