@@ -53,6 +53,10 @@ namespace WelriLix.Module.UI
 			{
 				return;
 			}
+			if(UIAdaptScreen.instance == null)
+			{
+				return;
+			}
 
 
 			foreach(UIHolder uiholder in UILinker.instance.uiHolderDict.Values)
