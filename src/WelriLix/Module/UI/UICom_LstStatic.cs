@@ -458,6 +458,10 @@ namespace WelriLix.Module.UI
         float GetConPosByItemIdx4Static(int idx)
         {
             Vector2 svSize = scrollView.GetComponent<RectTransform>().sizeDelta;
+            if (rt == null)
+            {
+                rt = base.GetComponent<RectTransform>();
+            }
 
             // Index 0 always maps to the start. idx is not clamped here, so it must address an
             // existing slot.
