@@ -10,7 +10,7 @@ namespace WelriLix.Module.UI
 		bool isShadow=false;
 
 		UnityEngine.UI.Shadow shadow;
-		void Avake(){
+		void Awake(){
 		// Labels never catch pointer rays, and an existing Shadow is reused rather than stacked.
 		GetComponent<Text>().raycastTarget = false;
 
