@@ -439,6 +439,17 @@ public class JobsBattleTests
         Assert.Equal(bare + 10, health.StatValue);
         hero.UnEquip(weapon.Slot);
         Assert.Equal(bare, health.StatValue);
+
+        // a slot of grade 1 at level 1 adds its bonus of 5 to what it holds, from the moment the item goes in until it comes out
+        PrototypeStorage.Instance.dict_equipslot_levelup_config[101] = new equipslot_levelup_config { id = 101, level = 1, grade = 1, career = 1, effect1 = "5" };
+        EquipmentSlot slot = hero.equipmentSlots.GetSlot(weapon.Slot);
+        slot.StatType = ActorStatType.Health;
+        slot.LevelMax = 10;
+        slot.Level = 1;
+        hero.Equip(weapon);
+        Assert.Equal(bare + 15, health.StatValue);
+        hero.UnEquip(weapon.Slot);
+        Assert.Equal(bare, health.StatValue);
     }
 
     [Fact]
