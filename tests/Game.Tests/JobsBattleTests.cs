@@ -388,6 +388,19 @@ public class JobsBattleTests
     }
 
     [Fact]
+    public void AMonsterSpawnerPlacesItsMonstersAroundItNotOnItsOwnPoint()
+    {
+        GameWorld.Reset();
+        var spawner = new GameObject("MonsterSpawner1").AddComponent<MonsterSpawner>();
+        spawner.transform.position = new Vector3(8, 0, 0);
+        Engine.Step();
+
+        Vector3 first = spawner.GetRandomPos(), second = spawner.GetRandomPos();
+        Assert.NotEqual(first, second);
+        Assert.InRange(Vector3.Distance(first, spawner.transform.position), spawner.radius * 0.7f - 0.01f, spawner.radius + 0.01f);
+    }
+
+    [Fact]
     public void NavigationAgentWalksToItsTargetAndStandsWhileStopped()
     {
         GameWorld.Reset();
