@@ -110,6 +110,19 @@ public class JobsItemsTests
     }
 
     [Fact]
+    public void Job13_TheLevelUpPanelSumsTheBonusOfEachLevelUpToTheTop()
+    {
+        // a level 5 slot of a level 10 character: equipslot_levelup_config's weapon rows for levels 6 to 10 give 30+35+40+45+50
+        var run = PlayerProcess.PlayWith("--with TestCommand", PlayerProcess.ToLobby.Concat(new[]
+        {
+            "type #0 set player level 10", "button Enter", "frames 10", "type #0 set equipslot level 5", "button Enter", "frames 10",
+            CharaTab, "frames 30", "click " + Slots + "/Btn_Check", "frames 10", "click UIRoot/UI_DetailEquip_Chara/Btn_LvUp", "frames 10", "screen",
+        }).ToArray());
+        Assert.Contains("Text_equip_Attribute_next  \"+30\"", Screen(run));
+        Assert.Contains("Text_equip_Attribute_max  \"Up to the top: +200\"", Screen(run));
+    }
+
+    [Fact]
     public void Job13_ALevelUpShortOfGoldChangesNothing()
     {
         // the level-up panel prices the levels up to the character's level 1 when it opens; the character is level 10 when
