@@ -62,6 +62,8 @@ public class JobsLobbyTests
             "click UIRoot/UI_OnHookSetting/Tog_Green", "frames 5");
 
         Assert.Contains("Txt_CurrentStage  \"Current stage: Forest 1\"", run.Out);
+        // The running stage's name labels only its own entry: the chapter's boss stage keeps its name.
+        Assert.Contains("Txt_LevelName  \"Forest 5\"", run.Out);
         Assert.Contains("Txt_BossName  \"Forest 1 boss\"", run.Out);
         Assert.Contains("Btn_Sweep  \"Challenge boss\"", run.Out);
         // Only the toggled quality changes: green is now sold, the others keep being kept.
