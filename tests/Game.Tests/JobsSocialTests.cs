@@ -72,6 +72,27 @@ public class JobsSocialTests
     }
 
     [Fact]
+    public void GuideOnASecondCharacterAfterTheSkipPromptIsCancelledWelcomesOnce()
+    {
+        // a second character (its slot opens at level 50) gets the skip-all prompt; Cancel starts the welcome
+        var run = PlayerProcess.PlayWith("--with TestCommand", PlayerProcess.ToLobby.Concat(new[]
+        {
+            "type #0 set player level 50", "button Enter", "frames 30", "click UIRoot/UI_WebView/Btn_Close", "frames 10",
+            "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0", "frames 30", "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_3", "frames 30",
+            "click UIRoot/UI_Setting/Btn_signout", "frames 300", "click UIRoot/UI_LoginMain/Btn_LoginByAnonymous", "frames 200",
+            "click UIRoot/UI_Login_Chara_Select/Lst_Chara/UI_ItemCharaSlot#2/Evt_1", "frames 100",
+            "type UIRoot/UI_Login_Chara_Create/Ipt_Naming Hero2", "click UIRoot/UI_Login_Chara_Create/Btn_FinishRegister", "frames 600",
+            "click UIRoot/UI_WebView/Btn_Close", "frames 10", "click UIRoot/UI_CheckDialog_Notify/Btn_Cancel", "frames 30", "screen",
+            "click Guide/Desc/KnowBtn", "frames 30", "screen",
+        }).ToArray());
+
+        var screens = Screens(run);
+        Assert.Contains("Welcome, hero!", screens[1]);
+        Assert.DoesNotContain("Welcome, hero!", screens[2]);
+        Assert.Equal(1, PlayerProcess.Count(run.Log, "POST /GuideComplete.php id=1 "));
+    }
+
+    [Fact]
     public void GuideSkipButtonComesAfterItsTimeAndSkipsTheStep()
     {
         var run = PlayerProcess.FromLobby(ToTheBoss.Concat(new[] { "screen", "frames 160", "screen", "click Guide/ForcePassBtn", "frames 5", "screen" }).ToArray());
