@@ -3,241 +3,94 @@ using System;
 namespace GameSystem.SkillSystem
 {
     /// <summary>
-    /// Returns the modifier's Ratio itself and is reported as the plain Value type.
+    /// Source of the number a DamageModifier contributes. Subclasses read the modifier's context on
+    /// each access.
     /// </summary>
-    public class RatioValue : SkillDamageModValue
+    public abstract class SkillDamageModValue : IObjectPoolMethods
     {
+        protected DamageModifier modifier                          = null;
 
-        public RatioValue()
+        public event EventHandler Disposing;
+
+        public SkillDamageModValue()
         {
 
         }
 
-        public RatioValue( DamageModifier mod ) : base( mod )
+        public SkillDamageModValue( DamageModifier mod )
         {
+            modifier                = mod;
+        }
 
+        public abstract SkillDamageModValueType ModValueType
+        {
+            get;
         }
 
 
-        public override SkillDamageModValueType ModValueType
+        public abstract float Value
         {
-            get
+            get;
+        }
+
+
+        public static SkillDamageModValue CreateModValue( SkillDamageModValueType type, DamageModifier mod )
+        {
+
+            switch( type )
             {
-                return SkillDamageModValueType.Value;
-            }
-        }
-        public override float Value
-        {
-            get
-            {
-                if( modifier != null )
+                case SkillDamageModValueType.SelfBuff:
                 {
-                    return modifier.Ratio;
-
+                    return ObjectPool<SelfBuffSavedValue>.GetInstance().GetObjectFromPool( mod );
                 }
-                return 0f;
-            }
-        }
-    }
-
-
-
-    public class SelfBuffSavedValue : SkillDamageModValue
-    {
-        public SelfBuffSavedValue() : base()
-        {
-
-        }
-
-        public SelfBuffSavedValue( DamageModifier mod ) : base( mod )
-        {
-
-        }
-
-        public override SkillDamageModValueType ModValueType
-        {
-            get
-            {
-                return SkillDamageModValueType.SelfBuff;
-            }
-        }
-        public override float Value
-        {
-            get
-            {
-                if( modifier != null )
+                case SkillDamageModValueType.SelfHasBuff:
                 {
-                    // 自己身上的buff 存储的保存值
-                    if( modifier.buff != null && modifier.SubType == 0 )
-                    {
-                        return modifier.buff.SavedValue * modifier.Ratio;
-                    }
-                    if( modifier.SubType > 0 && modifier.skill != null && modifier.Caster != null )
-                    {
-                        Buff buffItem   = modifier.Caster.Buffs.GetBuff( modifier.SubType );
-                        if( buffItem != null )
-                        {
-                            return buffItem.SavedValue * modifier.Ratio;
-                        }
-                    }
+                    return ObjectPool<SelfHasBuffValue>.GetInstance().GetObjectFromPool( mod );
                 }
-                return 0f;
-            }
-        }
-
-    }
-
-
-    public class SelfHasBuffValue : SkillDamageModValue
-    {
-
-        public SelfHasBuffValue() : base()
-        {
-
-        }
-
-
-        public SelfHasBuffValue( DamageModifier mod ) : base( mod )
-        {
-
-        }
-
-
-        public override SkillDamageModValueType ModValueType
-        {
-            get
-            {
-                return SkillDamageModValueType.SelfHasBuff;
-            }
-        }
-        public override float Value
-        {
-            get
-            {
-                if( modifier != null && modifier.Caster != null )
+                case SkillDamageModValueType.SelfSkill:
                 {
-                    // Gives Ratio when the caster has buff SubType and 0 otherwise, with no
-                    // scaling.
-                    if( modifier.SubType > 0 && modifier.Caster.Buffs.GetBuff( modifier.SubType ) != null )
-                    {
-                        return modifier.Ratio;
-                    }
+                    return ObjectPool<SelfSkillValue>.GetInstance().GetObjectFromPool( mod );
                 }
-                return 0f;
-            }
-        }
-
-    }
-
-
-
-    public class SelfSkillValue : SkillDamageModValue
-    {
-        public SelfSkillValue() : base()
-        {
-
-        }
-
-        public SelfSkillValue( DamageModifier mod ) : base( mod )
-        {
-
-        }
-
-        public override SkillDamageModValueType ModValueType
-        {
-            get
-            {
-                return SkillDamageModValueType.SelfSkill;
-            }
-        }
-        public override float Value
-        {
-            get
-            {
-                if( modifier != null && modifier.skill != null )
+                case SkillDamageModValueType.SelfStats:
                 {
-                    return modifier.skill.SavedValue * modifier.Ratio;
+                    return ObjectPool<SelfStatsValue>.GetInstance().GetObjectFromPool( mod );
                 }
-                return 0f;
-            }
-        }
-    }
-
-
-    public class SelfStatsValue : SkillDamageModValue
-    {
-        public SelfStatsValue() : base()
-        {
-
-        }
-
-        public SelfStatsValue( DamageModifier mod ) : base( mod )
-        {
-
-        }
-        public override SkillDamageModValueType ModValueType
-        {
-            get
-            {
-                return SkillDamageModValueType.SelfStats;
-            }
-        }
-        public override float Value
-        {
-
-            get
-            {
-                if( modifier != null && modifier.Caster != null )
+                case SkillDamageModValueType.Value:
                 {
-                    // SubType is read as a stat type here.
-                    ActorStatType statType          = (ActorStatType)modifier.SubType;
-                    if( ActorStat.IsVital( statType ) )
-                    {
-                        ActorVital tmpValue         = modifier.Caster.Stats.GetStat<ActorVital>( statType );
-
-                        float reval                 = 0f;
-                        switch( modifier.ValueType )
-                        {
-                            case ActorStatValueType.MaxValue:
-                                reval               = tmpValue.StatValue;
-                                break;
-                            case ActorStatValueType.CurrentValue:
-                                reval               = tmpValue.CurrentValue;
-                                break;
-                            case ActorStatValueType.Ratio:
-                                // A maximum of 0 gives NaN or infinity here. OneDivide has no zero
-                                // guard, unlike UpdateLinkValue.
-                                reval               = tmpValue.CurrentValue / tmpValue.StatValue;
-                                break;
-                            default:
-                                reval               = tmpValue.CurrentValue / tmpValue.StatValue;
-                                break;
-                        }
-
-                        switch( modifier.ValueExtend )
-                        {
-                            case ValueModifyType.OneMinus:
-                                reval   = 1f - reval;
-                                break;
-                            case ValueModifyType.OneDivide:
-                                reval   = 1f / reval;
-                                break;
-                        }
-
-
-                        return reval * modifier.Ratio;
-                    }
-                    else
-                    {
-                        ActorAttribute attr = modifier.Caster.Stats.GetStat<ActorAttribute>( statType );
-                        if( attr != null )
-                        {
-                            return attr.StatValue * modifier.Ratio;
-                        }
-                    }
+                    return ObjectPool<RatioValue>.GetInstance().GetObjectFromPool( mod );
                 }
-                return 0f;
+                case SkillDamageModValueType.TargetStats:
+                {
+                    return ObjectPool<TargetStatsValue>.GetInstance().GetObjectFromPool( mod );
+                }
+                case SkillDamageModValueType.TargetHasBuff:
+                {
+                    return ObjectPool<TargetHasBuffValue>.GetInstance().GetObjectFromPool( mod );
+                }
+            }
+            // Unlisted types give null, and DamageModifier.Value then returns 0.
+            return null;
+        }
+
+
+        public virtual void SetupObject( params object[] setupParameters )
+        {
+            // Used by the pool to bind the owning modifier when the object is reused.
+            if( setupParameters.Length == 1 )
+            {
+                modifier        = setupParameters[0] as DamageModifier;
             }
         }
+
+
+
+        public virtual void Recycle()
+        {
+            modifier                    = null;
+            // Raises Disposing with no null check, so a listener must have subscribed before
+            // Recycle is called.
+            Disposing( this, null );
+        }
+
     }
 }
