@@ -322,11 +322,11 @@ namespace WelriLix.Business.UI
             // Expects the stored value to be a date string that DateTime.Parse accepts. Any other
             // value throws.
             DateTime dt = DateTime.Parse(str);
-            // Today's 05:00 is the reset point. Between midnight and 05:00, the reminder compares
-            // against the upcoming reset, so a reminder shown after the previous day's 05:00 still
-            // counts as not shown.
+            // Today's 05:00 is the reset point. Before 05:00 the most recent reset is 05:00 of the
+            // previous day, so a reminder shown since then counts as shown.
             string str2 = TimeManager.Now.ToString("yyyy-MM-dd") + " 05:00:00";
             DateTime dt2 = DateTime.Parse(str2);
+            if (TimeManager.Now < dt2) dt2 = dt2.AddDays(-1);
             if (dt.CompareTo(dt2) >= 0)
             {
                 isTheFirstTime = false;
@@ -370,7 +370,7 @@ namespace WelriLix.Business.UI
             return taskList;
         }
         /// <summary>
-        /// A task counts as finished only if it was committed at or after 05:00 today. An empty
+        /// A task counts as finished only if it was committed at or after the latest 05:00 reset. An empty
         /// commit time means it is not finished. Only the first entry with this id is checked.
         /// </summary>
         public static bool CheckTaskFinished(int TaskId)
@@ -385,6 +385,7 @@ namespace WelriLix.Business.UI
                         DateTime resTime = DateTime.Parse(tki.commit_time);
                         string str = TimeManager.Now.ToString("yyyy-MM-dd") + " 05:00:00";
                         DateTime dt2 = DateTime.Parse(str);
+                        if (TimeManager.Now < dt2) dt2 = dt2.AddDays(-1);
                         if (resTime.CompareTo(dt2) >= 0)
                         {
                             taskFinish = true;
