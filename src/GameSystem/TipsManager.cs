@@ -2707,6 +2707,7 @@ namespace GameSystem
                             // happens after 05:00, the tip stays off until the next day's 05:00.
                             string time_str = dateTime1.ToString("yyyy-MM-dd") + " 05:00:00";
                             DateTime dateTime2 = DateTime.Parse(time_str);
+                            if (dateTime1 < dateTime2) dateTime2 = dateTime2.AddDays(-1);
                             if (dateTime2.Ticks > lastReadTime)
                             {
                                 return true;
@@ -2751,6 +2752,7 @@ namespace GameSystem
                         DateTime dateTime1 = TimeManager.Now;
                         string time_str = dateTime1.ToString("yyyy-MM-dd") + " 05:00:00";
                         DateTime dateTime2 = DateTime.Parse(time_str);
+                        if (dateTime1 < dateTime2) dateTime2 = dateTime2.AddDays(-1);
                         if (dateTime2.Ticks > lastReadTime)
                         {
                             return true;
