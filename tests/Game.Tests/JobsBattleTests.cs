@@ -128,6 +128,22 @@ public class JobsBattleTests
     }
 
     [Fact]
+    public void ArenaDailyAwardTakenBefore0500StaysTaken()
+    {
+        // at 04:00 the day began at yesterday's 05:00: the award taken now shows as received, not as takeable again
+        const string Daily = "click UIRoot/UI_Map_ArenaMain/Tab_Menu/Tab_Menu_1";
+        var run = PlayerProcess.PlayAt("2026-12-16 04:00:00", "--with TestCommand", PlayerProcess.ToLobby.Concat(new[] { Town, "frames 30", Arena, "frames 60",
+            "type #0 set player level 30", "button Enter", "frames 30", Challenge2, "frames 5", "click UIRoot/UI_CheckDialog_Notify/Btn_Cancel", "frames 900",
+            "click UIRoot/UI_AwardBattle/Con_ArenaAward/Btn_MakeSure", "frames 30", Town, "frames 30", Arena, "frames 60", Daily, "frames 10",
+            "click UIRoot/UI_Map_ArenaMain/Lst_DailyAward/UI_ItemDailyAward/Btn_GetAward", "frames 30", "click UIRoot/UI_Map_ArenaMain/Tab_Menu/Tab_Menu_4", "frames 10", Daily, "frames 10", "screen" }).ToArray());
+
+        Assert.Matches(@"CompleteTask\.php task_id=8001 .* -> 0", run.Log);
+        var last = run.Out.Substring(run.Out.LastIndexOf("\nUIRoot\n"));
+        Assert.Contains("Txt_Receieved  \"Received\"", last);
+        Assert.DoesNotContain("Btn_GetAward", last);
+    }
+
+    [Fact]
     public void ArenaShopSellsARuneForArenaCoinsAndRefusesWhatTheyDoNotCover()
     {
         const string Skills = "UIRoot/UI_Map_ArenaMain/Con_ArenaShop/Lst_Skills/UI_ItemSkill_InArenaShop";
