@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class DataParserHelper
 {
@@ -29,8 +30,8 @@ public class DataParserHelper
 		// stay at their defaults. For example, "(1,3)" gives min 1 and max 3.
 		string[] arr = data.Split ('~');
 		if (arr.Length == 2) {
-			float.TryParse (arr [0], out ret.min);
-			float.TryParse (arr [1], out ret.max);
+			float.TryParse (arr [0], NumberStyles.Float, CultureInfo.InvariantCulture, out ret.min);
+			float.TryParse (arr [1], NumberStyles.Float, CultureInfo.InvariantCulture, out ret.max);
 		}
 		return ret;
 	}
@@ -88,7 +89,7 @@ public class DataParserHelper
 		string[] datas = data.Split (',');
 		foreach (string item_data in datas) {
 			float item = 0;
-			float.TryParse (item_data, out item);
+			float.TryParse (item_data, NumberStyles.Float, CultureInfo.InvariantCulture, out item);
 			ret.Add (item);
 		}
 		return ret;
@@ -147,7 +148,7 @@ public class DataParserHelper
 				if (EnumShort.getEnumFromShort (item_id) != -1) {
 					item.id = EnumShort.getEnumFromShort (item_id);
 				}
-				float.TryParse (arr [1], out item.value);
+				float.TryParse (arr [1], NumberStyles.Float, CultureInfo.InvariantCulture, out item.value);
 				ret.Add (item);
 			}
 		}
@@ -227,7 +228,7 @@ public class DataParserHelper
 						item.id = EnumShort.getEnumFromShort (item_id);
 					}
 					
-					float.TryParse (arr [1], out item.value);
+					float.TryParse (arr [1], NumberStyles.Float, CultureInfo.InvariantCulture, out item.value);
 					break;
 				}
 				
@@ -426,7 +427,7 @@ public class DataParserHelper
 						int b = 0;
 						float g = 1;
 						int.TryParse (arr [0], out b);
-						float.TryParse (arr [1], out g);
+						float.TryParse (arr [1], NumberStyles.Float, CultureInfo.InvariantCulture, out g);
 						dict_group_pop.Add (b, g);
 					}
 				}
@@ -474,7 +475,7 @@ public class DataParserHelper
 				roll_item.group = prev_group;
 			}
 			if (item_weight != string.Empty) {
-				float.TryParse (item_weight, out roll_item.weight);
+				float.TryParse (item_weight, NumberStyles.Float, CultureInfo.InvariantCulture, out roll_item.weight);
 			}
 			if (item_num.Contains ("~")) {
 				string[] nums = item_num.Split ('~');
