@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using WelriLix.Util.Notify;
 using Utility;
 
@@ -612,14 +613,14 @@ namespace GameSystem
                         {
                             // Each slot type reads its own effect column; float.Parse throws on
                             // text that is not a number.
-                            case EquipmentSlotType.Weapon: return float.Parse(it.effect1);
-                            case EquipmentSlotType.Head: return float.Parse(it.effect2);
-                            case EquipmentSlotType.Torso: return float.Parse(it.effect3);
-                            case EquipmentSlotType.Legs: return float.Parse(it.effect4);
-                            case EquipmentSlotType.Feets: return float.Parse(it.effect5);
-                            case EquipmentSlotType.Finger: return float.Parse(it.effect6);
-                            case EquipmentSlotType.Neck: return float.Parse(it.effect7);
-                            case EquipmentSlotType.Wings: return float.Parse(it.effect8);
+                            case EquipmentSlotType.Weapon: return float.Parse(it.effect1, CultureInfo.InvariantCulture);
+                            case EquipmentSlotType.Head: return float.Parse(it.effect2, CultureInfo.InvariantCulture);
+                            case EquipmentSlotType.Torso: return float.Parse(it.effect3, CultureInfo.InvariantCulture);
+                            case EquipmentSlotType.Legs: return float.Parse(it.effect4, CultureInfo.InvariantCulture);
+                            case EquipmentSlotType.Feets: return float.Parse(it.effect5, CultureInfo.InvariantCulture);
+                            case EquipmentSlotType.Finger: return float.Parse(it.effect6, CultureInfo.InvariantCulture);
+                            case EquipmentSlotType.Neck: return float.Parse(it.effect7, CultureInfo.InvariantCulture);
+                            case EquipmentSlotType.Wings: return float.Parse(it.effect8, CultureInfo.InvariantCulture);
                         }
                     }
                 }
@@ -636,14 +637,14 @@ namespace GameSystem
                     {
                         switch(slotType)
                         {
-                            case EquipmentSlotType.Weapon: total += float.Parse(it.effect1); break;
-                            case EquipmentSlotType.Head: total += float.Parse(it.effect2); break;
-                            case EquipmentSlotType.Torso: total += float.Parse(it.effect3); break;
-                            case EquipmentSlotType.Legs: total += float.Parse(it.effect4); break;
-                            case EquipmentSlotType.Feets: total += float.Parse(it.effect5); break;
-                            case EquipmentSlotType.Finger: total += float.Parse(it.effect6); break;
-                            case EquipmentSlotType.Neck: total += float.Parse(it.effect7); break;
-                            case EquipmentSlotType.Wings: total += float.Parse(it.effect8); break;
+                            case EquipmentSlotType.Weapon: total += float.Parse(it.effect1, CultureInfo.InvariantCulture); break;
+                            case EquipmentSlotType.Head: total += float.Parse(it.effect2, CultureInfo.InvariantCulture); break;
+                            case EquipmentSlotType.Torso: total += float.Parse(it.effect3, CultureInfo.InvariantCulture); break;
+                            case EquipmentSlotType.Legs: total += float.Parse(it.effect4, CultureInfo.InvariantCulture); break;
+                            case EquipmentSlotType.Feets: total += float.Parse(it.effect5, CultureInfo.InvariantCulture); break;
+                            case EquipmentSlotType.Finger: total += float.Parse(it.effect6, CultureInfo.InvariantCulture); break;
+                            case EquipmentSlotType.Neck: total += float.Parse(it.effect7, CultureInfo.InvariantCulture); break;
+                            case EquipmentSlotType.Wings: total += float.Parse(it.effect8, CultureInfo.InvariantCulture); break;
                         }
                     }
                 }
