@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using UnityEngine;
 
 namespace GameSystem
@@ -60,7 +61,7 @@ namespace GameSystem
                     int sta = int.Parse(data[row++, i]);
                     int inte = int.Parse(data[row++, i]);
                     int ac = int.Parse(data[row++, i]);
-                    float atkspeed = float.Parse(data[row++, i]);
+                    float atkspeed = float.Parse(data[row++, i], CultureInfo.InvariantCulture);
                     int dpow = int.Parse(data[row++, i]);
 
                     CharacterLevelStatsAsset lsa = new CharacterLevelStatsAsset();
