@@ -2,6 +2,7 @@ using WelriLix.Business.UI;
 using WelriLix.Util;
 using WelriLix.Util.Notify;
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using WelriLix.Module.UI;
@@ -983,7 +984,7 @@ namespace WelriLix.Module.Guide
                 // content_position is "x;y". For example "120;-40" gives (120, -40). Empty parts
                 // are dropped before indexing.
                 var rectData = gc.content_position.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-                var pos = new Vector2(float.Parse(rectData[0]), float.Parse(rectData[1]));
+                var pos = new Vector2(float.Parse(rectData[0], CultureInfo.InvariantCulture), float.Parse(rectData[1], CultureInfo.InvariantCulture));
                 _guideDesc.SetInfo(gc.content, gc.content_confirm, pos, gc.content_style);
                 // 镂空数据生成
                 if (gc.content_confirm == 1)
@@ -1000,7 +1001,7 @@ namespace WelriLix.Module.Guide
 
                     // hollow_size is "WxH". For example "200x80" gives a 200 by 80 cutout.
                     var rectData2 = gc.hollow_size.Split(new[] { 'x' }, StringSplitOptions.RemoveEmptyEntries);
-                    var ssize = new Vector2(float.Parse(rectData2[0]), float.Parse(rectData2[1]));
+                    var ssize = new Vector2(float.Parse(rectData2[0], CultureInfo.InvariantCulture), float.Parse(rectData2[1], CultureInfo.InvariantCulture));
                     if (curButton != null && curButton.gameObject.name == "Btn_Replace")
                     {
                         _guideHollow.SetInfo4ItemSkill(anchoredPos, ssize, gc.hand_positon);
