@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using GameSystem;
 using GameSystem.SkillSystem;
@@ -107,5 +108,21 @@ public class GameRulesTests
         Engine.Run(30 * 6);
         Assert.Equal(attack, Stat(hero, ActorStatType.AttackPower), 3);
         Assert.Null(hero.Buffs.GetBuff(101));
+    }
+
+    [Fact]
+    public void DecimalCellsReadTheSameOnACommaDecimalDevice()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            // a profession's or a boss's attribute cell "(id,value)"
+            Assert.Equal(0.5f, DataParserHelper.getIdAndFloatsFromString("(1,0.5)")[0].value);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 }
