@@ -106,7 +106,7 @@ namespace WelriLix.Business.UI
             // The value goes through its string form so that any boxed numeric type can be
             // accepted. The string must parse as a float, otherwise float.Parse throws.
             string valStr = val.ToString();
-            float valf = (float)float.Parse(valStr);
+            float valf = float.Parse(valStr);
             if (valf < section1)
             {
                 valStr = valf.ToString();
