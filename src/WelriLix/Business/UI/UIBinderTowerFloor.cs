@@ -135,8 +135,8 @@ namespace WelriLix.Business.UI
 			// Remaining attempts are the daily free uses plus the condition 442 extras, the same
 			// sum DoSweep checks.
 			int EnableChallengeTimes = UIFeatureSysCost.GetLeftCanUseTime (ENUM_DAILY_LIMIT.ENUM_DAILY_LIMIT_DAILY_SKYTOWER_FARM)+DataGetHelper.GetConditionValue (442);
-			var mmprstr = DataParserHelper.getMessage(4320);
-			onUpdateTxt.Invoke (7, mmprstr.Replace("%num%",EnableChallengeTimes.ToString()));
+			var message = DataParserHelper.getMessage(4320);
+			onUpdateTxt.Invoke (7, message.Replace("%num%",EnableChallengeTimes.ToString()));
 		}
 
 		public void BuyChallengeTimes(){

@@ -146,8 +146,8 @@ namespace WelriLix.Business.UI
 
 		public void UpdateEnableChallengeTimes(){
 			int EnableChallengeTimes = UIFeatureSysCost.GetLeftCanUseTime (ENUM_DAILY_LIMIT.ENUM_DAILY_LIMIT_DAILY_SKYTOWER_FARM)+DataGetHelper.GetConditionValue (442);
-			var mmprstr = DataParserHelper.getMessage(4320);
-			onUpdateTxt.Invoke (4, mmprstr.Replace("%num%",EnableChallengeTimes.ToString()));
+			var message = DataParserHelper.getMessage(4320);
+			onUpdateTxt.Invoke (4, message.Replace("%num%",EnableChallengeTimes.ToString()));
 		}
 
 		public void BuyChallengeTimes(){
