@@ -47,16 +47,16 @@ namespace WelriLix.Business.UI {
                 .ToList();
             // Reads indices 0 to 4 directly, so the chapter config must hold at least five entries
             // or this throws ArgumentOutOfRangeException.
-            bool tmp_0 = DataGetHelper.CheckConditionString(chapterConfig[0].condition);
-            bool tmp_1 = DataGetHelper.CheckConditionString(chapterConfig[1].condition);
-            bool tmp_2 = DataGetHelper.CheckConditionString(chapterConfig[2].condition);
-            bool tmp_3 = DataGetHelper.CheckConditionString(chapterConfig[3].condition);
-            bool tmp_4 = DataGetHelper.CheckConditionString(chapterConfig[4].condition);
-            pairModule[0] = new Pair<bool, int>(tmp_0, chapterConfig[0].id);
-            pairModule[1] = new Pair<bool, int>(tmp_1, chapterConfig[1].id);
-            pairModule[2] = new Pair<bool, int>(tmp_2, chapterConfig[2].id);
-            pairModule[3] = new Pair<bool, int>(tmp_3, chapterConfig[3].id);
-            pairModule[4] = new Pair<bool, int>(tmp_4, chapterConfig[4].id);
+            bool unlocked0 = DataGetHelper.CheckConditionString(chapterConfig[0].condition);
+            bool unlocked1 = DataGetHelper.CheckConditionString(chapterConfig[1].condition);
+            bool unlocked2 = DataGetHelper.CheckConditionString(chapterConfig[2].condition);
+            bool unlocked3 = DataGetHelper.CheckConditionString(chapterConfig[3].condition);
+            bool unlocked4 = DataGetHelper.CheckConditionString(chapterConfig[4].condition);
+            pairModule[0] = new Pair<bool, int>(unlocked0, chapterConfig[0].id);
+            pairModule[1] = new Pair<bool, int>(unlocked1, chapterConfig[1].id);
+            pairModule[2] = new Pair<bool, int>(unlocked2, chapterConfig[2].id);
+            pairModule[3] = new Pair<bool, int>(unlocked3, chapterConfig[3].id);
+            pairModule[4] = new Pair<bool, int>(unlocked4, chapterConfig[4].id);
             // Keeps only chapters whose condition is met, pairing the list position (first) with
             // the chapter id (second).
             sortedPairModule = pairModule
