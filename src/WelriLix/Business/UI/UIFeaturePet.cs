@@ -2974,18 +2974,17 @@ namespace WelriLix.Business.UI
                 for (int j = i + 1; j < doinglst.Count; j++)
                 {
                     TimeSpan timeingWay = TimeManager.Now.Subtract(System.DateTime.Parse(doinglst[i].start_time));
-                    // These values are elapsed seconds despite the name. Remaining seconds are
-                    // final_duration * 60 minus elapsed.
-                    int leftMinutes = timeingWay.Days * 24 * 60 * 60 + timeingWay.Hours * 60 * 60 + timeingWay.Minutes * 60 + timeingWay.Seconds;
-                    int leftMsecodns = (doinglst[i].final_duration) * 60 - leftMinutes;
+                    // Remaining seconds are final_duration * 60 minus the elapsed seconds.
+                    int elapsedSeconds = timeingWay.Days * 24 * 60 * 60 + timeingWay.Hours * 60 * 60 + timeingWay.Minutes * 60 + timeingWay.Seconds;
+                    int leftSeconds = (doinglst[i].final_duration) * 60 - elapsedSeconds;
 
                     TimeSpan timeingWay1 = TimeManager.Now.Subtract(System.DateTime.Parse(doinglst[j].start_time));
-                    int leftMinutes1 = timeingWay1.Days * 24 * 60 * 60 + timeingWay1.Hours * 60 * 60 + timeingWay1.Minutes * 60 + timeingWay1.Seconds;
-                    int leftMsecodns1 = (doinglst[j].final_duration) * 60 - leftMinutes1;;
+                    int elapsedSeconds1 = timeingWay1.Days * 24 * 60 * 60 + timeingWay1.Hours * 60 * 60 + timeingWay1.Minutes * 60 + timeingWay1.Seconds;
+                    int leftSeconds1 = (doinglst[j].final_duration) * 60 - elapsedSeconds1;;
 
                     // The swap moves the shorter remaining time forward, so the soonest to finish
                     // comes first. Finished adventures stay ahead of all running ones.
-                    if (leftMsecodns > leftMsecodns1)
+                    if (leftSeconds > leftSeconds1)
                     {
                         pet_adventure_info instance = new pet_adventure_info();
                         instance = doinglst[i];
