@@ -27,8 +27,7 @@ namespace WelriLix.Business.UI
             onUpdateTxt.Invoke(11, DataParserHelper.getMessage(4606));
             _account = DataParserHelper.getMessage(4605);
             _slideMusicVolume = Feature_Settings.GetSettingMusicVolume();
-            // The second slider is backed by the SFX volume despite the BGM name.
-            _slideBGMVolume = Feature_Settings.GetSettingSFXVolume();
+            _slideSFXVolume = Feature_Settings.GetSettingSFXVolume();
 
             // The two notification toggles are loaded only when approve_version is above zero;
             // otherwise they keep their prefab defaults.
@@ -46,7 +45,7 @@ namespace WelriLix.Business.UI
         }
 
         float _slideMusicVolume { set { onUpdateSlider.Invoke(2, value); } }
-        float _slideBGMVolume { set { onUpdateSlider.Invoke(3, value); } }
+        float _slideSFXVolume { set { onUpdateSlider.Invoke(3, value); } }
         bool _toggleFullPackageNotify { set { onUpdateToggle.Invoke(4, value); } }
         bool _toggleBeenPlounderNotify { set { onUpdateToggle.Invoke(5, value); } }
         UIStateType _signoutButtonState { set { onUpdateState.Invoke(6, value); } }
@@ -76,7 +75,7 @@ namespace WelriLix.Business.UI
             Feature_Settings.SetSettinggMusicVolume(volume);
         }
 
-        public void slideBGMVolumeChanged(float volume)
+        public void slideSFXVolumeChanged(float volume)
         {
             Feature_Settings.SetSettingSFXVolume(volume);
         }

@@ -81,9 +81,7 @@ namespace WelriLix.Business.UI
 		public void Slide_musicEffect(params object[] arr)
 		{
 			var get_handler = UIHub.instance.GetBinder<UIBinderSetting>((int)arr[1]);
-			// The effect slider calls slideBGMVolumeChanged as it stands; the music slider above
-			// calls slideMusicVolumeChanged.
-			get_handler.slideBGMVolumeChanged((float)arr[0]);
+			get_handler.slideSFXVolumeChanged((float)arr[0]);
 		}
 		
 		/// <summary>
