@@ -526,8 +526,7 @@ namespace WelriLix.Business.UI
         public static List<string> parseQuest(string quest)
         {
 
-            List<string> tempList = new List<string>();
-            return tempList;
+            return new List<string>();
         }
         #region 领取奖励
 
