@@ -1204,8 +1204,7 @@ namespace WelriLix.Business.UI
         public static TimeSpan GetLeftTime_Business(int businessID)
         {
 			// Always returns zero; businessID is not read.
-			TimeSpan result = new TimeSpan(0);
-            return result;
+			return new TimeSpan(0);
         }
 
 		/// <summary>
@@ -1255,8 +1254,7 @@ namespace WelriLix.Business.UI
 			DateTime validTime = validTimeStamp;
 			DateTime curTime = TimeManager.Now;
 			// Negative once validTimeStamp has passed.
-			TimeSpan span = validTime.Subtract(curTime);
-			return span;
+			return validTime.Subtract(curTime);
 		}
 
 		/// <summary>
