@@ -111,8 +111,7 @@ namespace WelriLix.Business.UI
             // Ties here are broken by the sender's my_character_id rather than the target id. The
             // sort indexes dict_character_info directly, so every sender must already be loaded
             // there.
-            List<friends_info> retLst = SortFriendGiftLstByFriendnessAndOffLineTime(myFriendLst);
-            return retLst;
+            return SortFriendGiftLstByFriendnessAndOffLineTime(myFriendLst);
         }
 
         /// <summary>
@@ -309,8 +308,7 @@ namespace WelriLix.Business.UI
                     FriendApplyLst.Add(friendLst[0]);
                 }
             }
-            List<friends_info> retApplyLst = SortFriendInfoLstApplyTime(FriendApplyLst);
-            return retApplyLst;
+            return SortFriendInfoLstApplyTime(FriendApplyLst);
         }
 
         #endregion
@@ -560,8 +558,7 @@ namespace WelriLix.Business.UI
                     tempMax = info.num;
                 }
             }
-            int left = tempMax - DataStorage.Instance.my_character_daily_info.normal_gift_send_count;
-            return left;
+            return tempMax - DataStorage.Instance.my_character_daily_info.normal_gift_send_count;
         }
 
         /// <summary>
@@ -577,8 +574,7 @@ namespace WelriLix.Business.UI
                     tempMax = info.num;
                 }
             }
-            int left = tempMax - DataStorage.Instance.my_character_daily_info.diamond_gift_send_count;
-            return left;
+            return tempMax - DataStorage.Instance.my_character_daily_info.diamond_gift_send_count;
         }
 
         /// <summary>
@@ -594,8 +590,7 @@ namespace WelriLix.Business.UI
                     tempMax = info.num;
                 }
             }
-            int left = tempMax - DataStorage.Instance.my_character_daily_info.normal_gift_receive_count;
-            return left;
+            return tempMax - DataStorage.Instance.my_character_daily_info.normal_gift_receive_count;
         }
 
         /// <summary>
@@ -611,8 +606,7 @@ namespace WelriLix.Business.UI
                     tempMax = info.num;
                 }
             }
-            int left = tempMax - DataStorage.Instance.my_character_daily_info.diamond_gift_receive_count;
-            return left;
+            return tempMax - DataStorage.Instance.my_character_daily_info.diamond_gift_receive_count;
         }
         #endregion
 
@@ -633,8 +627,7 @@ namespace WelriLix.Business.UI
                     tempMax = info.num;
                 }
             }
-            int left = tempMax - DataStorage.Instance.my_character_daily_info.daily_normal_friend_be_helped;
-            return left;
+            return tempMax - DataStorage.Instance.my_character_daily_info.daily_normal_friend_be_helped;
         }
 
         /// <summary>
@@ -650,8 +643,7 @@ namespace WelriLix.Business.UI
                     tempMax = info.num;
                 }
             }
-            int left = tempMax - DataStorage.Instance.my_character_daily_info.daily_diamond_friend_be_helped;
-            return left;
+            return tempMax - DataStorage.Instance.my_character_daily_info.daily_diamond_friend_be_helped;
         }
         #endregion
 
@@ -946,8 +938,7 @@ namespace WelriLix.Business.UI
                  infoLst = DataStorage.Instance.dict_pet_info_arr[CharaId];
                  // The pet list comes back sorted by UIFeaturePet.SortPetLstByLevel. A character
                  // with no pets gives a new empty list.
-                 List<pet_info> retList = UIFeaturePet.SortPetLstByLevel(infoLst);
-                 return retList;
+                 return UIFeaturePet.SortPetLstByLevel(infoLst);
             }
             return List1;
 
