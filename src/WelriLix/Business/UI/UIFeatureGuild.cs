@@ -200,8 +200,7 @@ namespace WelriLix.Business.UI
         /// </summary>
         public static guild_member_info GetMyGuildDetail()
         {
-            guild_member_info info = GetGuildMember(DataStorage.Instance.my_character_info.id);
-            return info;
+            return GetGuildMember(DataStorage.Instance.my_character_info.id);
         }
 
         /// <summary>
@@ -336,8 +335,7 @@ namespace WelriLix.Business.UI
                 }
             }
 
-            float progress = totalPorgress / (1.0f * PrototypeStorage.Instance.s_guild_setting.guild_stage_total_point * guild_stage_list.Count);
-            return progress;
+            return totalPorgress / (1.0f * PrototypeStorage.Instance.s_guild_setting.guild_stage_total_point * guild_stage_list.Count);
         }
 
         /// <summary>
@@ -491,8 +489,7 @@ namespace WelriLix.Business.UI
 
         public static List<object> GetListOrder(List<object> obj, string str)
         {
-            List<object> list = obj;
-            return list;
+            return obj;
         }
 
         /// <summary>
