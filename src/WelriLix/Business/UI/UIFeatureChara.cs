@@ -606,7 +606,7 @@ namespace WelriLix.Business.UI
                             {
                                 if (btn == UIEnum_CheckDlgBtnType.Confirm)
                                 {
-                                    UIFeatureCommon.JumpTo(19, 3);
+                                    UIFeatureCommon.JumpTo((int)UIEnum_JumpType.Shop, 3);
                                 }
                             }
                             );

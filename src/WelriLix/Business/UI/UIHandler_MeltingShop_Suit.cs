@@ -8,11 +8,11 @@ using UnityEngine;
 namespace WelriLix.Business.UI {
 	public sealed partial class UIHandler{
 		/// <summary>
-		/// Only action 2 is bound in this file, and it jumps with the fixed arguments 9 and 0.
+		/// Only action 2 is bound in this file, and it jumps to the treasure tasks with argument 0.
 		/// </summary>
 		[UIActionAtt(2, UIPanelType.MeltingShop_Suit)]
 		public void JumpPetTreasure_MeltingShop_Suit(params object[] arr) {
-			UIFeatureCommon.JumpTo(9, 0);
+			UIFeatureCommon.JumpTo((int)UIEnum_JumpType.TaskTreasure, 0);
 		}
 		
 		[Events4NotifyAtt(true)]

@@ -135,11 +135,11 @@ namespace WelriLix.Business.UI
 		{
 			if (this.iconid == CurrencyType.Diamond)
 			{
-				UIFeatureCommon.JumpTo(19, 0);
+				UIFeatureCommon.JumpTo((int)UIEnum_JumpType.Shop, 0);
 			}
 			else if (this.iconid == CurrencyType.Gold)
 			{
-				UIFeatureCommon.JumpTo(19, 1);
+				UIFeatureCommon.JumpTo((int)UIEnum_JumpType.Shop, 1);
 			}
 		}
 	}
