@@ -209,7 +209,7 @@ namespace WelriLix.Business.UI
                     tabnum = 0;
                     // Board type 1 is power, 2 stage and 4 tower; arguments 0 and 100 request the
                     // first 100 entries. The list is drawn later in RefreshRank, not here.
-                    Protocol_utility.GetTopLeaderBoard(1, 0, 100);//获取1-100名
+                    Protocol_utility.GetTopLeaderBoard((int)GameSystem.RankBoardType.Character, 0, 100);//获取1-100名
                     break;
                 case 1:
                     tabnum = 1;
@@ -225,7 +225,7 @@ namespace WelriLix.Business.UI
                     break;
                 default:
                     tabnum = 0;
-                    Protocol_utility.GetTopLeaderBoard(1, 0, 100);//获取1-100名
+                    Protocol_utility.GetTopLeaderBoard((int)GameSystem.RankBoardType.Character, 0, 100);//获取1-100名
                     break;
             }
         }
