@@ -289,24 +289,24 @@ namespace WelriLix.Business.UI
             // Sunday 08:00 plus 16 hours is the following Monday 00:00, which is when the season
             // ends.
             endTime = endTime.AddHours(24 - 8);
-            TimeSpan ttt = endTime.Subtract(TimeManager.Now);
-            if (ttt.Days > 0 && ttt.Days < 3)
+            TimeSpan timeLeft = endTime.Subtract(TimeManager.Now);
+            if (timeLeft.Days > 0 && timeLeft.Days < 3)
             {
                 // A partial day rounds up. For example, 1 day 3 hours shows as 2 days, while
                 // exactly 2 days shows as 2.
-                if (ttt.Hours > 0 || ttt.Minutes > 0)
+                if (timeLeft.Hours > 0 || timeLeft.Minutes > 0)
                 {
-                    int showTime = ttt.Days + 1;
+                    int showTime = timeLeft.Days + 1;
                     res = showTime.ToString() + DataParserHelper.getMessage(4185);
                 }
                 else
                 {
-                    res = ttt.Days.ToString() + DataParserHelper.getMessage(4185);
+                    res = timeLeft.Days.ToString() + DataParserHelper.getMessage(4185);
                 }
             }
-            else if (ttt.Days == 0 && ttt.Hours > 0)
+            else if (timeLeft.Days == 0 && timeLeft.Hours > 0)
             {
-                res = ttt.Hours.ToString() + DataParserHelper.getMessage(4186);
+                res = timeLeft.Hours.ToString() + DataParserHelper.getMessage(4186);
             }
             return res;
         }
