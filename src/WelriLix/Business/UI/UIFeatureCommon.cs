@@ -1275,7 +1275,7 @@ namespace WelriLix.Business.UI
 		/// </summary>
 		public static bool IsLegalWord(string str)
         {
-            bool bIs = false;
+            bool found = false;
             char[] strChar = str.ToCharArray();
             List<char> illegalChars = new List<char>()
             {
@@ -1301,11 +1301,11 @@ namespace WelriLix.Business.UI
             {
                 if (illegalChars.Contains(strChar[i]))
                 {
-                    bIs = true;
+                    found = true;
                     break;
                 }
             }
-            return bIs;
+            return found;
         }
 
         /// <summary>
@@ -1316,7 +1316,7 @@ namespace WelriLix.Business.UI
         /// </summary>
         public static bool IsSensitiveWord(string str)
         {
-            bool bIs = false;
+            bool found = false;
             str = str.ToLower();
             char[] strChar = str.ToCharArray();
             List<string> SensitiveWrods = new List<string>();
@@ -1339,12 +1339,12 @@ namespace WelriLix.Business.UI
                     {
                         if (cc.Equals(SensitiveWrods[l]))
                         {
-                            bIs = true;
+                            found = true;
                         }
                     }
                 }
             }
-            return bIs;
+            return found;
         }
 
         /// <summary>
