@@ -13,17 +13,17 @@ namespace WelriLix.Module.Asset
             List<string> r = new List<string>();
             // This relative path resolves against the working directory. When it is missing, the
             // list is empty.
-            string pu = "Resources/Icon/";
-            if (Directory.Exists(pu))
+            string iconPath = "Resources/Icon/";
+            if (Directory.Exists(iconPath))
             {
-                DirectoryInfo ress = new DirectoryInfo(pu);
+                DirectoryInfo iconDir = new DirectoryInfo(iconPath);
                 // Subfolders are searched too, and only file names are kept, so one name in two
                 // folders appears twice.
-                FileInfo[] piles = ress.GetFiles("*", SearchOption.AllDirectories);
-                Debug.Log(piles.Length);
-                for (int i = 0; i < piles.Length; i++)
+                FileInfo[] files = iconDir.GetFiles("*", SearchOption.AllDirectories);
+                Debug.Log(files.Length);
+                for (int i = 0; i < files.Length; i++)
                 {
-                    if (piles[i].Name.EndsWith(".meta"))
+                    if (files[i].Name.EndsWith(".meta"))
                     {
                         continue;
                     }
@@ -31,7 +31,7 @@ namespace WelriLix.Module.Asset
                     {
                         // Every ".png" in the name is removed, so "a.png" gives "a". Other
                         // extensions stay.
-                        r.Add(piles[i].Name.Replace(".png", string.Empty));
+                        r.Add(files[i].Name.Replace(".png", string.Empty));
                     }
                 }
             }
