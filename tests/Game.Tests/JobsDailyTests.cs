@@ -35,7 +35,6 @@ public class JobsDailyTests
             .Concat(commands).ToArray());
     }
 
-    /// <summary>Gold and diamonds on the top bar, screen by screen: gold, diamonds, gold, diamonds ...</summary>
     /// <summary>The gold change on the top bar, give or take the idle battle's stage gold that keeps coming in.</summary>
     static void Gained(int before, int after, int change)
     {
