@@ -48,7 +48,7 @@ public class JobsDailyTests
     };
 
     [Fact]
-    public void Job21_SignInMarksTodayAndPaysTheDaysGold()
+    public void SignInMarksTodayAndPaysTheDaysGold()
     {
         var run = Major(new[] { "screen" }.Concat(SignIn).Concat(new[] { "click UIRoot/UI_SignMain/Btn_GetReWard", "frames 60", "screen" }).ToArray());
 
@@ -63,7 +63,7 @@ public class JobsDailyTests
     }
 
     [Fact]
-    public void Job21_ADaySignedIsNotSignedAgainTillTheServersClockPassesTheDay()
+    public void ADaySignedIsNotSignedAgainTillTheServersClockPassesTheDay()
     {
         var run = MajorWith("--with TestCommand", SignIn.Concat(new[]
         {
@@ -79,7 +79,7 @@ public class JobsDailyTests
     }
 
     [Fact]
-    public void Job22_AnActivityTaskDoneIsClaimed()
+    public void AnActivityTaskDoneIsClaimed()
     {
         var run = Major(SignIn.Concat(new[]
         {
@@ -96,7 +96,7 @@ public class JobsDailyTests
     }
 
     [Fact]
-    public void Job22_TheLuckyCatIsNotFedBeyondTheDiamondsHeld()
+    public void TheLuckyCatIsNotFedBeyondTheDiamondsHeld()
     {
         var run = Major(
             "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_2", "frames 30",
@@ -111,7 +111,7 @@ public class JobsDailyTests
     }
 
     [Fact]
-    public void Job22_TheLuckyCatIsFedWithExactlyItsCost()
+    public void TheLuckyCatIsFedWithExactlyItsCost()
     {
         // 130 diamonds after the first feed, and the console's 20 more: the second feed's cost, 150, exactly.
         var run = PlayerProcess.PlayWith("--with TestCommand", PlayerProcess.ToLobby.Concat(new[]
@@ -129,7 +129,7 @@ public class JobsDailyTests
     }
 
     [Fact]
-    public void Job22_TheFirstPurchaseOfferShowsItsRewardsAndLeadsToTheDiamondShop()
+    public void TheFirstPurchaseOfferShowsItsRewardsAndLeadsToTheDiamondShop()
     {
         var run = PlayerProcess.Play(PlayerProcess.ToLobby.Concat(new[]
         {
@@ -144,7 +144,7 @@ public class JobsDailyTests
     }
 
     [Fact]
-    public void Job23_ADailyMissionAndItsActivityPointsAreClaimed()
+    public void ADailyMissionAndItsActivityPointsAreClaimed()
     {
         var run = Major(SignIn.Concat(new[]
         {
@@ -163,7 +163,7 @@ public class JobsDailyTests
     }
 
     [Fact]
-    public void Job23_AMissionNotDoneOrClaimedIsNotPaid()
+    public void AMissionNotDoneOrClaimedIsNotPaid()
     {
         var run = MajorWith("--with ProtocolTestManual", SignIn.Concat(new[]
         {
@@ -186,7 +186,7 @@ public class JobsDailyTests
     const string Goods = "click UIRoot/UI_MarketMain/Plane_jewel_list/UI_ItemMarketGoods";
 
     [Fact]
-    public void Job26_MarketGoodsAreBoughtRefreshedAndTheLuckyChestOpened()
+    public void MarketGoodsAreBoughtRefreshedAndTheLuckyChestOpened()
     {
         var run = Town(3, Goods + "/Btn_Buy", "frames 60", Goods + "#2/Btn_Buy", "frames 60", "screen",
             "click UIRoot/UI_MarketMain/Btn_ActivityAward", "frames 60", "click UIRoot/UI_MarketMain/Btn_Refresh", "frames 60", "screen");
@@ -206,7 +206,7 @@ public class JobsDailyTests
     }
 
     [Fact]
-    public void Job26_ASoldOutSlotIsNotBoughtAgain()
+    public void ASoldOutSlotIsNotBoughtAgain()
     {
         var run = Town(3, Goods + "/Btn_Buy", "frames 60", Goods + "/Btn_Buy", "frames 60", "screen");
 
@@ -217,7 +217,7 @@ public class JobsDailyTests
     }
 
     [Fact]
-    public void Job26_GoodsDearerThanTheGoldHeldAreNotBought()
+    public void GoodsDearerThanTheGoldHeldAreNotBought()
     {
         var run = Town(3, Goods + "#6/Btn_Buy", "frames 30", "screen");
 
@@ -229,7 +229,7 @@ public class JobsDailyTests
     const string Shop = "click UIRoot/UI_RMBShop/";
 
     [Fact]
-    public void Job27_GoldIsExchangedChestsOpenedAndACapeBoughtAndWorn()
+    public void GoldIsExchangedChestsOpenedAndACapeBoughtAndWorn()
     {
         // the developer console gives the diamonds and friend coins the ten-chests cost
         var run = PlayerProcess.PlayWith("--with TestCommand", PlayerProcess.ToLobby.Concat(new[]
@@ -263,7 +263,7 @@ public class JobsDailyTests
     }
 
     [Fact]
-    public void Job27_AnInAppPurchaseIsAnsweredUnpaid()
+    public void AnInAppPurchaseIsAnsweredUnpaid()
     {
         var run = Town(6, "click UIRoot/UI_RMBShop/Tabs_Menu/Tabs_Menu_3", "frames 10",
             "click UIRoot/UI_RMBShop/Con4/Button_Equip_levelup", "frames 60", "screen");
@@ -275,7 +275,7 @@ public class JobsDailyTests
     }
 
     [Fact]
-    public void Job28_TheServerNoticeShowsAndAMailsGiftIsReceived()
+    public void TheServerNoticeShowsAndAMailsGiftIsReceived()
     {
         var run = PlayerProcess.Play(PlayerProcess.ToLobby.Concat(new[]
         {
@@ -300,7 +300,7 @@ public class JobsDailyTests
     }
 
     [Fact]
-    public void Job32_AGiftCodeIsExchangedAndTheGameShared()
+    public void AGiftCodeIsExchangedAndTheGameShared()
     {
         var run = Major("screen", "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_4", "frames 30",
             "type UIRoot/UI_GiftPack/Ipt_GiftNumber WELCOME", "click UIRoot/UI_GiftPack/Btn_Check", "frames 60", "screen",
@@ -325,7 +325,7 @@ public class JobsDailyTests
     }
 
     [Fact]
-    public void Job32_AGiftCodeIsUsedOnce()
+    public void AGiftCodeIsUsedOnce()
     {
         var run = Major("screen", "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_4", "frames 30", "type UIRoot/UI_GiftPack/Ipt_GiftNumber WELCOME",
             "click UIRoot/UI_GiftPack/Btn_Check", "frames 60", "click UIRoot/UI_GiftPack/Btn_Check", "frames 60", "screen");
@@ -337,7 +337,7 @@ public class JobsDailyTests
     }
 
     [Fact]
-    public void Job32_AWrongGiftCodeShowsTheServersAnswer()
+    public void AWrongGiftCodeShowsTheServersAnswer()
     {
         var run = Major("click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_4", "frames 30", "click UIRoot/UI_GiftPack/Btn_Check", "frames 30",
             "type UIRoot/UI_GiftPack/Ipt_GiftNumber NOPE", "click UIRoot/UI_GiftPack/Btn_Check", "frames 30", "screen");
@@ -349,7 +349,7 @@ public class JobsDailyTests
     }
 
     [Fact]
-    public void Job33_AVolumeSetIsKeptAndIdleSellingIsSyncedToTheServer()
+    public void AVolumeSetIsKeptAndIdleSellingIsSyncedToTheServer()
     {
         var run = Major("click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_3", "frames 30",
             "type UIRoot/UI_Setting/Slid_musicVolume 0.25", "click UIRoot/UI_Setting/Btn_Close", "frames 30",

@@ -3,8 +3,8 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// The items group's jobs played from the start as a person plays them: the bag (11), the character sheet (12),
-/// equipment (13), jewels (14) and the melting shop (15), and the rules they rest on.
+/// The items group's jobs played from the start as a person plays them: the bag, the character sheet,
+/// equipment, jewels and the melting shop, and the rules they rest on.
 /// </summary>
 public class JobsItemsTests
 {
@@ -22,7 +22,7 @@ public class JobsItemsTests
     static int Requests(PlayerProcess run, string protocol) => run.Log.Split('\n').Count(l => l.StartsWith("POST /" + protocol + ".php"));
 
     [Fact]
-    public void Job11_BagUsesAChestSellsAPotionAndGrows()
+    public void BagUsesAChestSellsAPotionAndGrows()
     {
         var run = Play(BagTab, "frames 30", "click UIRoot/UI_BagMain/Obj_6/Obj_6_2", "frames 5",
             "click " + Props + "/Btn_Operate", "frames 5", "click UIRoot/UI_DetailProp_Bag/Obj_UsePanel/Btn_Use", "frames 30",
@@ -42,7 +42,7 @@ public class JobsItemsTests
     }
 
     [Fact]
-    public void Job11_ASecondBagExpansionBeyondTheDiamondsHeldIsNotSent()
+    public void ASecondBagExpansionBeyondTheDiamondsHeldIsNotSent()
     {
         var run = Play(BagTab, "frames 30", "click UIRoot/UI_BagMain/Evt_2", "frames 10", "click UIRoot/UI_CheckCostDialog/Btn_Confirm", "frames 60",
             "click UIRoot/UI_BagMain/Evt_2", "frames 10");
@@ -53,7 +53,7 @@ public class JobsItemsTests
     }
 
     [Fact]
-    public void Job12_CharacterSheetShowsTheBaseAndBattleAttributesAndPowerFollowsTheGear()
+    public void CharacterSheetShowsTheBaseAndBattleAttributesAndPowerFollowsTheGear()
     {
         var run = Play(CharaTab, "frames 30", "click UIRoot/UI_CharaMain/Btn_Props", "frames 10", "screen", "click UIRoot/UI_CharaProps/Btn_Close", "frames 10",
             "click " + Slots + "#3/Btn_Check", "frames 10", "click UIRoot/UI_EquipSelect_Chara/Obj_1182/UI_ItemEquip_Chara_NotEquiped/Btn_Equip", "frames 30",
@@ -73,7 +73,7 @@ public class JobsItemsTests
     }
 
     [Fact]
-    public void Job13_EquipmentIsWornAndItsSlotLevelledUpOnlyToTheCharacterLevel()
+    public void EquipmentIsWornAndItsSlotLevelledUpOnlyToTheCharacterLevel()
     {
         var run = Play(CharaTab, "frames 30", "click " + Slots + "#3/Btn_Check", "frames 10",
             "click UIRoot/UI_EquipSelect_Chara/Obj_1182/UI_ItemEquip_Chara_NotEquiped/Btn_Equip", "frames 30",
@@ -90,7 +90,7 @@ public class JobsItemsTests
     }
 
     [Fact]
-    public void Job13_ASlotLevelledUpToTheCharacterLevelIsTieredUp()
+    public void ASlotLevelledUpToTheCharacterLevelIsTieredUp()
     {
         // the developer console makes the character level 10, its slots level 5, and gives the gold for the other five slot levels
         var run = PlayerProcess.PlayWith("--with TestCommand", PlayerProcess.ToLobby.Concat(new[]
@@ -110,7 +110,7 @@ public class JobsItemsTests
     }
 
     [Fact]
-    public void Job13_TheLevelUpPanelSumsTheBonusOfEachLevelUpToTheTop()
+    public void TheLevelUpPanelSumsTheBonusOfEachLevelUpToTheTop()
     {
         // a level 5 slot of a level 10 character: equipslot_levelup_config's weapon rows for levels 6 to 10 give 30+35+40+45+50
         var run = PlayerProcess.PlayWith("--with TestCommand", PlayerProcess.ToLobby.Concat(new[]
@@ -123,7 +123,7 @@ public class JobsItemsTests
     }
 
     [Fact]
-    public void Job13_ALevelUpShortOfGoldChangesNothing()
+    public void ALevelUpShortOfGoldChangesNothing()
     {
         // the level-up panel prices the levels up to the character's level 1 when it opens; the character is level 10 when
         // it asks for all ten levels, 2750 gold
@@ -140,7 +140,7 @@ public class JobsItemsTests
     }
 
     [Fact]
-    public void Job14_JewelsAreInlaidRemovedGivenASlotAndCombinedThreeToOne()
+    public void JewelsAreInlaidRemovedGivenASlotAndCombinedThreeToOne()
     {
         const string Equip = "click UIRoot/UI_JewelSelect_Chara/Obj_1185/UI_ItemJewelEquip/Obj_EquipButton/Btn_Equip";
         var run = Play(CharaTab, "frames 30", "click " + Slots + "/Btn_Check", "frames 10", "click UIRoot/UI_DetailEquip_Chara/Btn_Jewel", "frames 10",
@@ -171,7 +171,7 @@ public class JobsItemsTests
     }
 
     [Fact]
-    public void Job15_EquipmentIsMeltedAndMeltingValueBuysFromTheRefreshedShop()
+    public void EquipmentIsMeltedAndMeltingValueBuysFromTheRefreshedShop()
     {
         var run = Play(BagTab, "frames 30", "click UIRoot/UI_BagMain/Evt_3", "frames 10", "click UIRoot/UI_MeltingShop/Con_Equips/Btn_Melting", "frames 10",
             // it offers to wear the helmet and the armor first; both are declined
@@ -196,7 +196,7 @@ public class JobsItemsTests
     }
 
     [Fact]
-    public void Job15_ASuitIsMadeFromItsPaper()
+    public void ASuitIsMadeFromItsPaper()
     {
         var run = Play(BagTab, "frames 30", "click UIRoot/UI_BagMain/Evt_3", "frames 10", "click UIRoot/UI_MeltingShop/Group_Tabs/Group_Tabs_2", "frames 30",
             "click UIRoot/UI_MeltShop_Suit/Lst_Papper/UI_ItemCommonItem_MeltPaper/Btn_CheckRecipe4Make", "frames 10",

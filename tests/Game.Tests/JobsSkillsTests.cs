@@ -39,7 +39,7 @@ public class JobsSkillsTests
     };
 
     [Fact]
-    public void Job16_UpgradingSlashAndSlottingWhirlwind()
+    public void UpgradingSlashAndSlottingWhirlwind()
     {
         var run = Tab(3, "frames 70", "screen",
             "click UIRoot/UI_CharaMain/Btn_Skill", "frames 30",
@@ -65,7 +65,7 @@ public class JobsSkillsTests
     }
 
     [Fact]
-    public void Job16_RunesAreShutBeforeTheFirstRebirth()
+    public void RunesAreShutBeforeTheFirstRebirth()
     {
         var run = Tab(3, "click UIRoot/UI_CharaMain/Btn_Skill", "frames 30", "click " + Skills + "/Btn_CheckRune", "frames 30", "screen");
 
@@ -74,7 +74,7 @@ public class JobsSkillsTests
     }
 
     [Fact]
-    public void Job17_ProfessionChangeThenRebirth()
+    public void ProfessionChangeThenRebirth()
     {
         // the rebirth's celebration stays open, then closes; the idle battle goes on for 100 s
         var run = Tab(3, ProfessionAndRebirth.SkipLast(2).Concat(new[] { "screen", "click UIRoot/UI_CelebrateChara/Btn_Close", "frames 3000", "screen" }).ToArray());
@@ -94,7 +94,7 @@ public class JobsSkillsTests
     }
 
     [Fact]
-    public void Job16_AfterRebirthARuneIsUnlockedAndPutOnSlash()
+    public void AfterRebirthARuneIsUnlockedAndPutOnSlash()
     {
         var run = Tab(3, ProfessionAndRebirth.Concat(new[]
         {
@@ -115,7 +115,7 @@ public class JobsSkillsTests
     }
 
     [Fact]
-    public void Job18_StarArrayDoubledThenItsFirstStepActivated()
+    public void StarArrayDoubledThenItsFirstStepActivated()
     {
         var run = Tab(3,
             "click UIRoot/UI_CharaMain/Btn_StarArray", "frames 30",
@@ -132,7 +132,7 @@ public class JobsSkillsTests
     }
 
     [Fact]
-    public void Job19_FoxFedRaisedAwakenedAndItsMasterSkillShown()
+    public void FoxFedRaisedAwakenedAndItsMasterSkillShown()
     {
         var run = Tab(4,
             "click UIRoot/UI_PetMain/Lst_PetSlot/UI_ItemPetSlot/Btn_AddOrReplace", "frames 30",
@@ -163,7 +163,7 @@ public class JobsSkillsTests
     }
 
     [Fact]
-    public void Job19_OwlCombinedAndSlottedForTheFoxAndATraitRerolledOnce()
+    public void OwlCombinedAndSlottedForTheFoxAndATraitRerolledOnce()
     {
         var run = Tab(4,
             "click UIRoot/UI_PetMain/Btn_Warehouse", "frames 30",
@@ -193,7 +193,7 @@ public class JobsSkillsTests
     }
 
     [Fact]
-    public void Job20_TreasureHuntStartedWithTheFoxDoubledAndFinishedForDiamonds()
+    public void TreasureHuntStartedWithTheFoxDoubledAndFinishedForDiamonds()
     {
         var run = Tab(4, "screen",
             "click UIRoot/UI_PetMain/Btn_Seek", "frames 30",
