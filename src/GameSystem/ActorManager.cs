@@ -267,7 +267,7 @@ namespace GameSystem
             Monster monster = null;
             CharacterAsset templateAsset;
 
-            templateAsset = CharacterDatabase.Instance.GetById(tempId) as CharacterAsset;
+            templateAsset = CharacterDatabase.Instance.GetById(tempId);
             monster = new Monster(templateAsset);
 
             monster.ActorAlignment = Alignment.Monster;
@@ -445,7 +445,7 @@ namespace GameSystem
             Actor actor = null;
             CharacterAsset templateAsset;
 
-            templateAsset = CharacterDatabase.Instance.GetById(mgr.player.Id) as CharacterAsset;
+            templateAsset = CharacterDatabase.Instance.GetById(mgr.player.Id);
            
             Player newPlayer = new Player(templateAsset);
 
@@ -471,7 +471,7 @@ namespace GameSystem
             {
                 id = PlayerManager.Instance.player.Id;
             }
-            templateAsset = CharacterDatabase.Instance.GetById(id) as CharacterAsset;
+            templateAsset = CharacterDatabase.Instance.GetById(id);
             if (templateAsset == null)
             {
                 return null;

@@ -1481,7 +1481,7 @@ namespace GameSystem
                 }
                 // The model is instantiated directly from Resources and not taken from the object
                 // pool, unlike CreatePrefabObject.
-                obj = MonoBehaviour.Instantiate(Resources.Load(PrefabName) as GameObject) as GameObject;
+                obj = MonoBehaviour.Instantiate(Resources.Load(PrefabName) as GameObject);
                 if (obj != null)
                 {
                     obj.tag = layer;

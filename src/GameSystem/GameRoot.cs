@@ -27,7 +27,7 @@ namespace GameSystem
 					GameObject prefab = Resources.Load("GameRoot") as GameObject;
 					if (prefab != null)
 					{
-						GameObject go = GameObject.Instantiate(prefab) as GameObject;
+						GameObject go = GameObject.Instantiate(prefab);
 						go.name = "GameRoot";
 						_instance = go.GetComponent<GameRoot>();
 						GameObject.DontDestroyOnLoad(go);

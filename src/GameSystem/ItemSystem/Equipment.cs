@@ -490,7 +490,7 @@ namespace GameSystem.ItemSystem
 
             if (model != null)
             {
-                GameObject go = GameObject.Instantiate(model) as GameObject;
+                GameObject go = GameObject.Instantiate(model);
                 go.transform.SetLayer(actor.gameObject.layer);
                 bool isStatic = false;
                 string helperName = string.Empty;
@@ -537,7 +537,7 @@ namespace GameSystem.ItemSystem
                     List<SkinnedMeshRenderer> skinnedMeshes = GetAttachedSkeletalMeshes(slot.SlotType);
                     for (int i = 0; i < skinnedMeshes.Count; i++)
                     {
-                        UnityEngine.GameObject.Destroy(skinnedMeshes[i].gameObject as GameObject);
+                        UnityEngine.GameObject.Destroy(skinnedMeshes[i].gameObject);
                     }
                     skinnedMeshes.Clear();
                     Transform meshParent = GameObjectHelper.FindChildByName(actor.ActorAnimator.transform, helperName);
@@ -558,7 +558,7 @@ namespace GameSystem.ItemSystem
                         if (slot.SlotType == EquipmentSlotType.Weapon || relatedSlotType == EquipmentSlotType.Weapon)
                         {
                             meshParent = GameObjectHelper.FindChildByName(actor.ActorAnimator.transform, "Weapon_L");
-                            go = GameObject.Instantiate(model) as GameObject;
+                            go = GameObject.Instantiate(model);
                             trail = go.GetComponentInChildren<Xft.XWeaponTrail>();
                             if (trail != null)
                             {
@@ -581,7 +581,7 @@ namespace GameSystem.ItemSystem
                         {
                             for (int i = 0; i < attachedMeshes.Count; i++)
                             {
-                                UnityEngine.GameObject.Destroy(attachedMeshes[i].gameObject as GameObject);
+                                UnityEngine.GameObject.Destroy(attachedMeshes[i].gameObject);
                             }
                             attachedMeshes.Clear();
                         }
@@ -602,7 +602,7 @@ namespace GameSystem.ItemSystem
                     {
                         for (int i = 0; i < attachedMeshes.Count; i++)
                         {
-                            UnityEngine.GameObject.Destroy(attachedMeshes[i].gameObject as GameObject);
+                            UnityEngine.GameObject.Destroy(attachedMeshes[i].gameObject);
                         }
                         attachedMeshes.Clear();
                     }

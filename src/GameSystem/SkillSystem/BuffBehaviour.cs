@@ -449,7 +449,7 @@ namespace GameSystem.SkillSystem
 
 		public virtual void InitWithAsset(BuffBehaviourAsset asset)
 		{
-            BuffBehaviourAsset itemAsset = asset as BuffBehaviourAsset;
+            BuffBehaviourAsset itemAsset = asset;
 
             if (itemAsset != null)
             {
@@ -758,7 +758,7 @@ namespace GameSystem.SkillSystem
         /// </summary>
         public virtual BuffBehaviourAsset MakeAsset(BuffBehaviourAsset asset)
         {
-            BuffBehaviourAsset itemAsset = asset as BuffBehaviourAsset;
+            BuffBehaviourAsset itemAsset = asset;
             if (Id <= 0)
             {
                 Id = asset.ParentAsset.CreateComponentID();

@@ -237,7 +237,7 @@ namespace GameSystem.SkillSystem
             {
                 // The template is cloned so the copy never shares a pooled SkillDamage with the
                 // source.
-                this.skillDamage = beff.skillDamage.Clone() as SkillDamage;
+                this.skillDamage = beff.skillDamage.Clone();
                 TimeInterval = beff.TimeInterval;
             }
         }

@@ -113,7 +113,7 @@ namespace GameSystem.SkillSystem
             }
             else
             {
-                this.SkillRunes[slot] = rune as SkillRune;
+                this.SkillRunes[slot] = rune;
             }
 
             // GetSkillBySlot may return the active follow-up skill rather than the base skill, so

@@ -58,7 +58,7 @@ namespace GameSystem.SkillSystem
             base.DoPerform();
 
             // Without a last skill result there is nothing to cap, so the behaviour does nothing.
-            this.skillResult = ParentBuff.lastSkillResult != null ? ParentBuff.lastSkillResult.Result as SkillResult : null;
+            this.skillResult = ParentBuff.lastSkillResult != null ? ParentBuff.lastSkillResult.Result : null;
             if (skillResult == null)
             {
                 return;
