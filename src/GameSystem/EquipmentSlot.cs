@@ -557,7 +557,7 @@ namespace GameSystem
 
                         // Every matching config row adds its own level objective and its own
                         // costs, so duplicate rows would double them.
-                        CommonObjective o = QuestManager.CreateObjective((ENUM_CONDITION)ENUM_CONDITION.ENUM_CONDITION_LEVEL, it.levellimit);
+                        CommonObjective o = QuestManager.CreateObjective(ENUM_CONDITION.ENUM_CONDITION_LEVEL, it.levellimit);
                         UpgradeObjectives.AddObjective(o);
                     }
                 }

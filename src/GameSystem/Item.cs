@@ -324,7 +324,7 @@ namespace GameSystem
 
             public void InitById(int id)
             {
-                ItemAsset asset = ItemDatabase.Instance.GetById((int)id);
+                ItemAsset asset = ItemDatabase.Instance.GetById(id);
                 InitWithAsset(asset);
             }
 

@@ -18,14 +18,14 @@ namespace GameSystem {
 		public override ActorStatLinker CreateLinker(ActorStatsCollection stats) {
 			LinkerType = ActorStatLinkerType.MagicalDamageReduce;
 
-			ActorStat linkStat = (ActorStat)stats.CreateOrGetStat(LinkStat);
-			ActorStat levelStat = (ActorStat)stats.CreateOrGetStat(LevelParam);
+			ActorStat linkStat = stats.CreateOrGetStat(LinkStat);
+			ActorStat levelStat = stats.CreateOrGetStat(LevelParam);
 			// If either stat is unavailable, no linker is made and the caller gets null.
 			if(linkStat == null || levelStat == null)
 			{
 				return null;
 			}
-			ActorStatLinkerMagicDamageReduce strLinker = (ActorStatLinkerMagicDamageReduce)ObjectPool<ActorStatLinkerMagicDamageReduce>.Instance.GetObjectFromPool();
+			ActorStatLinkerMagicDamageReduce strLinker = ObjectPool<ActorStatLinkerMagicDamageReduce>.Instance.GetObjectFromPool();
 			strLinker.Stat = linkStat;
 			strLinker.LevelParam = levelStat;
 			strLinker.ParentCollection = stats;

@@ -16,13 +16,13 @@ namespace GameSystem {
 		public override ActorStatLinker CreateLinker(ActorStatsCollection stats) {
 			LinkerType = ActorStatLinkerType.ParryRate;
 
-			ActorStat linkStat = (ActorStat)stats.CreateOrGetStat(LinkStat);
-			ActorStat levelStat = (ActorStat)stats.CreateOrGetStat(LevelParam);
+			ActorStat linkStat = stats.CreateOrGetStat(LinkStat);
+			ActorStat levelStat = stats.CreateOrGetStat(LevelParam);
 			if(linkStat == null || levelStat == null)
 			{
 				return null;
 			}
-			ActorStatLinkerParryRate strLinker = (ActorStatLinkerParryRate)ObjectPool<ActorStatLinkerParryRate>.Instance.GetObjectFromPool();
+			ActorStatLinkerParryRate strLinker = ObjectPool<ActorStatLinkerParryRate>.Instance.GetObjectFromPool();
 			strLinker.Stat = linkStat;
 			strLinker.LevelParam = levelStat;
 			strLinker.ParentCollection = stats;

@@ -14,12 +14,12 @@ namespace GameSystem {
 		public override ActorStatLinker CreateLinker(ActorStatsCollection stats) {
 			LinkerType = ActorStatLinkerType.Power;
 			
-			ActorStat linkStat = (ActorStat)stats.CreateOrGetStat(LinkStat);
+			ActorStat linkStat = stats.CreateOrGetStat(LinkStat);
 			if(linkStat == null)
 			{
 				return null;
 			}
-			ActorStatLinkerPower strLinker = (ActorStatLinkerPower)ObjectPool<ActorStatLinkerPower>.Instance.GetObjectFromPool();
+			ActorStatLinkerPower strLinker = ObjectPool<ActorStatLinkerPower>.Instance.GetObjectFromPool();
 			strLinker.Stat = linkStat;
 			strLinker.ParentCollection = stats;
 			// Parameter 0 of the asset supplies the power factor; it is narrowed to float.

@@ -27,14 +27,14 @@ namespace GameSystem {
 				LinkStat = ActorStatType.ResistencePower;
 			}
 			
-			ActorStat linkStat = (ActorStat)stats.CreateOrGetStat(LinkStat);
-			ActorStat levelStat = (ActorStat)stats.CreateOrGetStat(LevelParam);
+			ActorStat linkStat = stats.CreateOrGetStat(LinkStat);
+			ActorStat levelStat = stats.CreateOrGetStat(LevelParam);
 			// Null only if the collection cannot supply one of the stats.
 			if(linkStat == null || levelStat == null)
 			{
 				return null;
 			}
-			ActorStatLinkerResistenceRate strLinker = (ActorStatLinkerResistenceRate)ObjectPool<ActorStatLinkerResistenceRate>.Instance.GetObjectFromPool();
+			ActorStatLinkerResistenceRate strLinker = ObjectPool<ActorStatLinkerResistenceRate>.Instance.GetObjectFromPool();
 			strLinker.Stat = linkStat;
 			strLinker.LevelParam = levelStat;
 			strLinker.ParentCollection = stats;

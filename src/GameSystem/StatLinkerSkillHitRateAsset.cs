@@ -26,14 +26,14 @@ namespace GameSystem {
 				LinkStat = ActorStatType.SkillHitPower;
 			}
 			
-			ActorStat linkStat = (ActorStat)stats.CreateOrGetStat(LinkStat);
-			ActorStat levelStat = (ActorStat)stats.CreateOrGetStat(LevelParam);
+			ActorStat linkStat = stats.CreateOrGetStat(LinkStat);
+			ActorStat levelStat = stats.CreateOrGetStat(LevelParam);
 			// Null only if the collection cannot supply one of the stats.
 			if(linkStat == null || levelStat == null)
 			{
 				return null;
 			}
-			ActorStatLinkerSkillHitRate strLinker = (ActorStatLinkerSkillHitRate)ObjectPool<ActorStatLinkerSkillHitRate>.Instance.GetObjectFromPool();
+			ActorStatLinkerSkillHitRate strLinker = ObjectPool<ActorStatLinkerSkillHitRate>.Instance.GetObjectFromPool();
 			strLinker.Stat = linkStat;
 			strLinker.LevelParam = levelStat;
 			strLinker.ParentCollection = stats;

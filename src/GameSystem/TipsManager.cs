@@ -2263,7 +2263,7 @@ namespace GameSystem
                         {
                             return false;
                         }
-                        int myGuildLevel = (int)DataStorage.Instance.my_guild_info.level;
+                        int myGuildLevel = DataStorage.Instance.my_guild_info.level;
                         if (UIFeatureGuild.GetMyGuildDetail() != null && UIFeatureGuild.GetMyGuildDetail().place >= (int)ENUM_GUILD_PLACE.ENUM_GUILD_PLACE_DEPUTY)
                         {
                             if (PrototypeStorage.Instance.dict_guild_tech_config.ContainsKey(arg1))

@@ -166,7 +166,7 @@ namespace GameSystem.SkillSystem
 			asset.SetParamInt(2, IsCombo? 1 : 0);
 			asset.SetParamInt(3, ComboId);
 			asset.SetParamInt(4, NextComboId);
-			asset.SetParamInt(5, (int)(IsTowardsTarget? 1 : 0));
+			asset.SetParamInt(5, IsTowardsTarget? 1 : 0);
 			asset.SetParamFloat(0, NextTimingDelay);
 			asset.SetParamFloat(1, NextTimingInterval);
 			asset.SetParamFloat(2, AnimLength);
