@@ -363,9 +363,9 @@ namespace GameSystem
         public void Release()
         {
             // Each collection releases its own references before the dictionary is emptied.
-            foreach (QuestCollection tDecay in Quests.Values)
+            foreach (QuestCollection collection in Quests.Values)
             {
-                tDecay.Release();
+                collection.Release();
             }
 
             Quests.Clear();
