@@ -22,9 +22,9 @@ namespace GameSystem {
         /// <summary>
         /// Matches both display level and rebirth count; the first match is returned.
         /// </summary>
-        public virtual Stage CreateStageByDisplayLevel(int rebirthint,int level) {
+        public virtual Stage CreateStageByDisplayLevel(int rebirth,int level) {
             foreach (StageAsset asset in Objects) {
-                if (asset.DisplayLevel == level && asset.Rebirth == rebirthint) {
+                if (asset.DisplayLevel == level && asset.Rebirth == rebirth) {
                     Stage stage = new Stage(asset);
                     // Template lookup always uses the base StageDatabase instance, even when
                     // called on a subclass; a missing template leaves the stage unchanged.
