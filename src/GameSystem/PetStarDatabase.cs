@@ -139,12 +139,12 @@ namespace GameSystem
 		
 		public static AssetLoadOp LoadDatabase()
 		{
-			var depath = DatabasePath;
-			var dename = DatabaseName;
+			var dbPath = DatabasePath;
+			var dbName = DatabaseName;
 			EventHandler<AssetLoadProgressEventArgs> progressFunc = LoadDatabaseProgressCallback;
 			EventHandler<AssetLoadCompleteEventArgs> completeFunc = LoadDatabaseCompleteCallback;
 			
-			return LoadDatabaseAsync<PetStarDatabase>(depath, dename, progressFunc, completeFunc);
+			return LoadDatabaseAsync<PetStarDatabase>(dbPath, dbName, progressFunc, completeFunc);
 		}
     }
 }
