@@ -21,17 +21,17 @@ namespace GameSystem
             if (statAttr == null)
                 return null;
 
-            var power = ObjectPool<ActorStatLinkerAgilityAttackSpeed>.Instance.GetObjectFromPool();
-            power.Stat = statAttr;
-            power.ParentCollection = stats;
-            power.Param0 = this.GetParamFloat(0);
-            power.Param1 = this.GetParamFloat(1);
-            power.Param2 = this.GetParamFloat(2);
+            var linker = ObjectPool<ActorStatLinkerAgilityAttackSpeed>.Instance.GetObjectFromPool();
+            linker.Stat = statAttr;
+            linker.ParentCollection = stats;
+            linker.Param0 = this.GetParamFloat(0);
+            linker.Param1 = this.GetParamFloat(1);
+            linker.Param2 = this.GetParamFloat(2);
             // Binding happens after Stat is assigned, because BindEvents does nothing while Stat
             // is null.
-            power.BindEvents();
+            linker.BindEvents();
 
-            return power;
+            return linker;
         }
     }
 
@@ -160,16 +160,16 @@ namespace GameSystem
 
 
             GameDebug.BeginSample("CreateLinker Create Linker");
-            var power = ObjectPool<ActorStatLinkerBasic>.Instance.GetObjectFromPool();
-            power.Stat = statAttr;
-            power.ParentCollection = stats;
-            power.Ratio = this.GetParamFloat(0);
+            var linker = ObjectPool<ActorStatLinkerBasic>.Instance.GetObjectFromPool();
+            linker.Stat = statAttr;
+            linker.ParentCollection = stats;
+            linker.Ratio = this.GetParamFloat(0);
             GameDebug.EndSample();
             GameDebug.BeginSample("CreateLinker Bind Event");
-            power.BindEvents();
+            linker.BindEvents();
             GameDebug.EndSample();
 
-            return power;
+            return linker;
         }
     }
 
@@ -192,13 +192,13 @@ namespace GameSystem
             if (statAttr == null || statLevel == null)
                 return null;
 
-            var power = ObjectPool<ActorStatLinkerCriticalRate>.Instance.GetObjectFromPool();
-            power.Stat = statAttr;
-            power.LevelParam = statLevel;
-            power.ParentCollection = stats;
-            power.BindEvents();
+            var linker = ObjectPool<ActorStatLinkerCriticalRate>.Instance.GetObjectFromPool();
+            linker.Stat = statAttr;
+            linker.LevelParam = statLevel;
+            linker.ParentCollection = stats;
+            linker.BindEvents();
 
-            return power;
+            return linker;
         }
     }
 
@@ -226,12 +226,12 @@ namespace GameSystem
             if (statAttr == null)
                 return null;
 
-            var power = ObjectPool<ActorStatLinkerDPS>.Instance.GetObjectFromPool();
-            power.Stat = statAttr;
-            power.ParentCollection = stats;
-            power.BindEvents();
+            var linker = ObjectPool<ActorStatLinkerDPS>.Instance.GetObjectFromPool();
+            linker.Stat = statAttr;
+            linker.ParentCollection = stats;
+            linker.BindEvents();
 
-            return power;
+            return linker;
         }
     }
 
@@ -250,13 +250,13 @@ namespace GameSystem
             if (statAttr == null || statLevel == null)
                 return null;
 
-            var power = ObjectPool<ActorStatLinkerDamageReduce>.Instance.GetObjectFromPool();
-            power.Stat = statAttr;
-            power.LevelParam = statLevel;
-            power.ParentCollection = stats;
-            power.BindEvents();
+            var linker = ObjectPool<ActorStatLinkerDamageReduce>.Instance.GetObjectFromPool();
+            linker.Stat = statAttr;
+            linker.LevelParam = statLevel;
+            linker.ParentCollection = stats;
+            linker.BindEvents();
 
-            return power;
+            return linker;
         }
     }
 
@@ -275,13 +275,13 @@ namespace GameSystem
             if (statAttr == null || statLevel == null)
                 return null;
 
-            var power = ObjectPool<ActorStatLinkerDodgeRate>.Instance.GetObjectFromPool();
-            power.Stat = statAttr;
-            power.LevelParam = statLevel;
-            power.ParentCollection = stats;
-            power.BindEvents();
+            var linker = ObjectPool<ActorStatLinkerDodgeRate>.Instance.GetObjectFromPool();
+            linker.Stat = statAttr;
+            linker.LevelParam = statLevel;
+            linker.ParentCollection = stats;
+            linker.BindEvents();
 
-            return power;
+            return linker;
         }
     }
 
@@ -300,13 +300,13 @@ namespace GameSystem
             if (statAttr == null || statLevel == null)
                 return null;
 
-            var power = ObjectPool<ActorStatLinkerHitRate>.Instance.GetObjectFromPool();
-            power.Stat = statAttr;
-            power.LevelParam = statLevel;
-            power.ParentCollection = stats;
-            power.BindEvents();
+            var linker = ObjectPool<ActorStatLinkerHitRate>.Instance.GetObjectFromPool();
+            linker.Stat = statAttr;
+            linker.LevelParam = statLevel;
+            linker.ParentCollection = stats;
+            linker.BindEvents();
 
-            return power;
+            return linker;
         }
     }
 

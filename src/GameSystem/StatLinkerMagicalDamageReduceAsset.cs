@@ -25,13 +25,13 @@ namespace GameSystem {
 			{
 				return null;
 			}
-			ActorStatLinkerMagicDamageReduce strLinker = ObjectPool<ActorStatLinkerMagicDamageReduce>.Instance.GetObjectFromPool();
-			strLinker.Stat = linkStat;
-			strLinker.LevelParam = levelStat;
-			strLinker.ParentCollection = stats;
+			ActorStatLinkerMagicDamageReduce linker = ObjectPool<ActorStatLinkerMagicDamageReduce>.Instance.GetObjectFromPool();
+			linker.Stat = linkStat;
+			linker.LevelParam = levelStat;
+			linker.ParentCollection = stats;
 			// Events are bound only after Stat, LevelParam and ParentCollection are all set.
-			strLinker.BindEvents();
-			return strLinker;
+			linker.BindEvents();
+			return linker;
 		}
 	}
 }

@@ -22,13 +22,13 @@ namespace GameSystem {
 			{
 				return null;
 			}
-			ActorStatLinkerParryRate strLinker = ObjectPool<ActorStatLinkerParryRate>.Instance.GetObjectFromPool();
-			strLinker.Stat = linkStat;
-			strLinker.LevelParam = levelStat;
-			strLinker.ParentCollection = stats;
+			ActorStatLinkerParryRate linker = ObjectPool<ActorStatLinkerParryRate>.Instance.GetObjectFromPool();
+			linker.Stat = linkStat;
+			linker.LevelParam = levelStat;
+			linker.ParentCollection = stats;
 			// Binding happens last so the pooled linker sees all of its references.
-			strLinker.BindEvents();
-			return strLinker;
+			linker.BindEvents();
+			return linker;
 		}
 	}
 }

@@ -19,13 +19,13 @@ namespace GameSystem {
 			{
 				return null;
 			}
-			ActorStatLinkerPower strLinker = ObjectPool<ActorStatLinkerPower>.Instance.GetObjectFromPool();
-			strLinker.Stat = linkStat;
-			strLinker.ParentCollection = stats;
+			ActorStatLinkerPower linker = ObjectPool<ActorStatLinkerPower>.Instance.GetObjectFromPool();
+			linker.Stat = linkStat;
+			linker.ParentCollection = stats;
 			// Parameter 0 of the asset supplies the power factor; it is narrowed to float.
-			strLinker.Power = (float)GetParamFloat(0);
-			strLinker.BindEvents();
-			return strLinker;
+			linker.Power = (float)GetParamFloat(0);
+			linker.BindEvents();
+			return linker;
 		}
 	}
 }

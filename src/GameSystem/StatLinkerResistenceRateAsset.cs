@@ -34,12 +34,12 @@ namespace GameSystem {
 			{
 				return null;
 			}
-			ActorStatLinkerResistenceRate strLinker = ObjectPool<ActorStatLinkerResistenceRate>.Instance.GetObjectFromPool();
-			strLinker.Stat = linkStat;
-			strLinker.LevelParam = levelStat;
-			strLinker.ParentCollection = stats;
-			strLinker.BindEvents();
-			return strLinker;
+			ActorStatLinkerResistenceRate linker = ObjectPool<ActorStatLinkerResistenceRate>.Instance.GetObjectFromPool();
+			linker.Stat = linkStat;
+			linker.LevelParam = levelStat;
+			linker.ParentCollection = stats;
+			linker.BindEvents();
+			return linker;
 		}
 	}
 }

@@ -33,12 +33,12 @@ namespace GameSystem {
 			{
 				return null;
 			}
-			ActorStatLinkerSkillHitRate strLinker = ObjectPool<ActorStatLinkerSkillHitRate>.Instance.GetObjectFromPool();
-			strLinker.Stat = linkStat;
-			strLinker.LevelParam = levelStat;
-			strLinker.ParentCollection = stats;
-			strLinker.BindEvents();
-			return strLinker;
+			ActorStatLinkerSkillHitRate linker = ObjectPool<ActorStatLinkerSkillHitRate>.Instance.GetObjectFromPool();
+			linker.Stat = linkStat;
+			linker.LevelParam = levelStat;
+			linker.ParentCollection = stats;
+			linker.BindEvents();
+			return linker;
 		}
 	}
 }
