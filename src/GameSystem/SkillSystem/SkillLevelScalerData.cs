@@ -72,10 +72,9 @@ namespace GameSystem.SkillSystem
             base.InitWithAsset(asset);
 
             LevelMax = asset.ValuesFloat.Count;
-            foreach (float tmp in asset.ValuesFloat)
+            foreach (float value in asset.ValuesFloat)
             {
-                float tempValue = (float)tmp;
-                Datas.Add(tempValue);
+                Datas.Add(value);
             }
         }
 
