@@ -23,7 +23,7 @@ namespace GameSystem {
 			linker.Stat = linkStat;
 			linker.ParentCollection = stats;
 			// Parameter 0 of the asset supplies the power factor; it is narrowed to float.
-			linker.Power = (float)GetParamFloat(0);
+			linker.Power = GetParamFloat(0);
 			linker.BindEvents();
 			return linker;
 		}
