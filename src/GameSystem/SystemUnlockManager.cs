@@ -250,7 +250,7 @@ namespace GameSystem
 
                         // The stage must be strictly greater than unlock_stage, so reaching
                         // exactly that stage is not enough.
-                        if (DataGetHelper.GetConditionValue(108) > cfg.unlock_stage)
+                        if (DataGetHelper.GetConditionValue((int)ENUM_CONDITION.ENUM_CONDITION_CURRENT_PROGRESS) > cfg.unlock_stage)
                             return true;
                     }
                     break;

@@ -704,7 +704,7 @@ namespace GameSystem
                 case 13:
                     foreach (pet_config pet in PrototypeStorage.Instance.dict_pet_config.Values)
                     {
-                        if (DataGetHelper.GetConditionValue(102) >= pet.unlock_level)
+                        if (DataGetHelper.GetConditionValue((int)ENUM_CONDITION.ENUM_CONDITION_RAW_LEVEL) >= pet.unlock_level)
                         {
                             if (isActive(tips_type, pet.id))
                             {
@@ -1198,9 +1198,9 @@ namespace GameSystem
                     }
                     break;
                 case 5:
-                    // Both values must hold: property 306 below 8 and the new-player award not yet
-                    // sent.
-                    if (DataGetHelper.GetConditionValue(306) < 8 && DataGetHelper.GetConditionValue((int)ENUM_ACCOUNT_PROPERTY.ENUM_ACCOUNT_PROPERTY_SENT_NEW_PLAYER_AWARD) == 0)
+                    // Both values must hold: the once-only sign-in days below 8 and the new-player award
+                    // not yet sent.
+                    if (DataGetHelper.GetConditionValue((int)ENUM_CONDITION.ENUM_CONDITION_SIGNIN_ONCE) < 8 && DataGetHelper.GetConditionValue((int)ENUM_ACCOUNT_PROPERTY.ENUM_ACCOUNT_PROPERTY_SENT_NEW_PLAYER_AWARD) == 0)
                     {
                         return true;
                     }
@@ -1541,7 +1541,7 @@ namespace GameSystem
                         if (PrototypeStorage.Instance.dict_pet_config.ContainsKey(arg1))
                         {
                             pet_config config = PrototypeStorage.Instance.dict_pet_config[arg1];
-                            if (DataGetHelper.GetConditionValue(102) >= config.unlock_level)
+                            if (DataGetHelper.GetConditionValue((int)ENUM_CONDITION.ENUM_CONDITION_RAW_LEVEL) >= config.unlock_level)
                             {
                                 int piece_count = UIFeaturePet.GetPetPieceCombineCount(arg1, config.rare);
                                 if (DataGetHelper.GetConditionValue(piece_prototype_id) >= piece_count)
@@ -2334,7 +2334,7 @@ namespace GameSystem
                     }
                     if (UIFeatureActivity.GetLeftCatModeTaskTimes() > 0)
                     {
-                        if (DataGetHelper.GetConditionValue(2) >= UIFeatureActivity.GetCurrentCatModeTaskCost().CompleteValue)
+                        if (DataGetHelper.GetConditionValue((int)ENUM_CONDITION.ENUM_CONDITION_DIAMOND) >= UIFeatureActivity.GetCurrentCatModeTaskCost().CompleteValue)
                         {
                             return true;
                         }
