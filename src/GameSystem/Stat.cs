@@ -182,8 +182,7 @@ namespace GameSystem
             get
             {
                 // ParentStat must be set before reading, and Param2 of 0 gives infinity or NaN.
-                var rtn = (Mathf.Pow(Stat.StatValue, Param0) + Param1) / Param2 - ParentStat.BaseValueRaw;
-                return rtn;
+                return (Mathf.Pow(Stat.StatValue, Param0) + Param1) / Param2 - ParentStat.BaseValueRaw;
             }
         }
 
