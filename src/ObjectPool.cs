@@ -96,7 +96,7 @@ public class ObjectPool
             // full path.
             if (go == null && AutoGrow) {
                 GameObject prefab = LoadObject(objectName);
-                GameObject obj = GameObject.Instantiate(prefab) as GameObject;
+                GameObject obj = GameObject.Instantiate(prefab);
                 obj.transform.SetParent(PoolRoot.transform);
 
                 PooledObject p = new PooledObject();
@@ -146,7 +146,7 @@ public class ObjectPool
                 }
             }
             if (go == null && AutoGrow) {
-                GameObject obj = GameObject.Instantiate(prefab) as GameObject;
+                GameObject obj = GameObject.Instantiate(prefab);
                 obj.transform.SetParent(PoolRoot.transform);
 
                 PooledObject p = new PooledObject();
@@ -233,7 +233,7 @@ public class ObjectPool
 
         // prepopulate pool
         for (int i = 0; i < count; ++i) {
-            GameObject obj = GameObject.Instantiate(prefab) as GameObject;
+            GameObject obj = GameObject.Instantiate(prefab);
             obj.transform.SetParent(PoolRoot.transform);
 
             PooledObject p = new PooledObject();
