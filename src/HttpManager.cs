@@ -62,7 +62,7 @@ public class HttpManager : MonoBehaviour
         // The 1.5 second pause comes before the block is removed and is_busy is cleared, so the
         // queue stays held until the retry is sent.
         yield return new WaitForSeconds(1.5f);
-        ProtocolManager.RemoveProtocolBlock(1);
+        ProtocolManager.RemoveProtocolBlock((int)ENUM_PROTOCOL_BLOCK.ENUM_PROTOCOL_BLOCK_UI);
         // is_busy is cleared here so the retry is sent at once instead of being queued behind
         // requests that are waiting on it.
         is_busy = false;

@@ -84,7 +84,7 @@ public class ProtocolManager : MonoBehaviour {
 			return false;
 		}
 		else{
-			ProtocolManager.AddProtocolBlock(1);
+			ProtocolManager.AddProtocolBlock((int)ENUM_PROTOCOL_BLOCK.ENUM_PROTOCOL_BLOCK_UI);
 			Dictionary<UIEnum_CheckDlgBtnType, string> dictionary = new Dictionary<UIEnum_CheckDlgBtnType, string>();
 			dictionary.Add(UIEnum_CheckDlgBtnType.Confirm, DataParserHelper.getMessage(4015));
 			UIHub.instance.LoadCheckDialog_Notify(DataParserHelper.getMessage(4963), dictionary,
