@@ -286,8 +286,7 @@ public class HttpManager : MonoBehaviour
     public static string Compress(string stringToCompress)
     {
         byte[] bytesEncoded = CompressToByte(stringToCompress);
-        string encodedText = Convert.ToBase64String(bytesEncoded);
-        return encodedText;
+        return Convert.ToBase64String(bytesEncoded);
     }
 
     public static byte[] CompressToByte(string stringToCompress)
