@@ -157,13 +157,13 @@ public class HttpManager : MonoBehaviour
         // four, any draw above 4, is treated as a failure.
         if (testBadNetwork)
         {
-            float ran = UnityEngine.Random.Range(1f, 5f);
-            if (ran > 4f)
+            float delay = UnityEngine.Random.Range(1f, 5f);
+            if (delay > 4f)
             {
                 error_code = 405;
             }
 
-            yield return new WaitForSeconds(ran);
+            yield return new WaitForSeconds(delay);
         }
 
         if (getData.error != null || error_code > 0)
@@ -324,7 +324,7 @@ public class HttpManager : MonoBehaviour
     {
         GameDebug.BeginSample("DeCompress");
 
-        string rtnstring = String.Empty;
+        string decompressedText = String.Empty;
 
         if (stringToDecompress == null)
         {
@@ -337,7 +337,7 @@ public class HttpManager : MonoBehaviour
         {
             // Surrounding whitespace is trimmed before Base64 decoding.
             byte[] bytesEncoded = Convert.FromBase64String(stringToDecompress.Trim());
-            rtnstring = System.Text.Encoding.UTF8.GetString(DeCompress(bytesEncoded));
+            decompressedText = System.Text.Encoding.UTF8.GetString(DeCompress(bytesEncoded));
         }
         catch (NullReferenceException ex)
         {
@@ -347,7 +347,7 @@ public class HttpManager : MonoBehaviour
 
         GameDebug.EndSample();
 
-        return rtnstring;
+        return decompressedText;
     }
 
     /// <summary>
