@@ -152,12 +152,12 @@ public class UIMainTown : MonoBehaviour
 
     private Vector2 GetPopTxtPos(Vector3 goPos)
     {
-        Vector3 temPosition1;
-        temPosition1 = thisCamera.WorldToScreenPoint(goPos);
+        Vector3 screenPosition;
+        screenPosition = thisCamera.WorldToScreenPoint(goPos);
 
 		// Screen pixels are multiplied by the adapter scale, e.g. a screen x of 1080 with scale
 		// 0.5 gives anchored x 540.
-		return new Vector2 (temPosition1.x, temPosition1.y)* UIAdaptScreen.instance.GetScaleValue () ;
+		return new Vector2 (screenPosition.x, screenPosition.y)* UIAdaptScreen.instance.GetScaleValue () ;
     }
 
     public Transform GetInfoPointTrans(UIEnum_MajorMenu uiMenu)
