@@ -33,11 +33,11 @@ public class GoldMove : MonoBehaviour
         // Speeds are tuned for a 640 pixel wide screen; e.g. at a width of 1280 every speed is
         // multiplied by 3. This runs once in Start, so a pooled object is not scaled again when it
         // is reused.
-        float rt = (float)Screen.width / 640 * 1.5f;
-        speedValue *= rt;
-        speedForward *= rt;
-        damping *= rt;
-        forceForword *= rt;
+        float screenScale = (float)Screen.width / 640 * 1.5f;
+        speedValue *= screenScale;
+        speedForward *= screenScale;
+        damping *= screenScale;
+        forceForword *= screenScale;
         Init();
     }
 
