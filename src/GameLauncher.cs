@@ -22,8 +22,8 @@ public class GameLauncher : MonoBehaviour {
 		// This level fills only the first 30% of the bar, so slider and label both scale Progress
 		// by 0.3; for example, 0.5 shows 15%.
 		slider.value = arg.Progress * 0.3f;
-		int p = (int)(arg.Progress * 30);
-		text.text = p.ToString() + "%";
+		int percent = (int)(arg.Progress * 30);
+		text.text = percent.ToString() + "%";
 	}
 
 	private void completeCallback(object sender, LevelLoadCompleteEventArgs arg)
