@@ -111,7 +111,7 @@ public class AutomationCommandUIClick
 
         if (int.TryParse(btnName, out numBtnName))
         {
-            evtID = (int) (numBtnName);
+            evtID = numBtnName;
         }
         else
         {

@@ -61,7 +61,7 @@ public class CameraManager : MonoBehaviour
                     var obj = (GameObject)Resources.Load("CameraManager");
                     if (obj != null)
                     {
-                        var inst = Instantiate(obj) as GameObject;
+                        var inst = Instantiate(obj);
                         DontDestroyOnLoad(inst);
 
                         _instance = inst.GetComponent<CameraManager>();

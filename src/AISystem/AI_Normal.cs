@@ -624,7 +624,7 @@ namespace AISystem
                     {
                         continue;
                     }
-                    if ((object) ParentChara.SkillMgr.DefaultSkill != null && skill.Id == ParentChara.SkillMgr.DefaultSkill.Id)
+                    if (ParentChara.SkillMgr.DefaultSkill != null && skill.Id == ParentChara.SkillMgr.DefaultSkill.Id)
                     {
                         continue;
                     }
@@ -663,7 +663,7 @@ namespace AISystem
             {
                 Skill skillClone = ParentChara.SkillMgr.DefaultSkill;
 
-                if ((object) skillClone == null)
+                if (skillClone == null)
                 {
                     return false;
                 }

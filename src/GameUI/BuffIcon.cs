@@ -84,7 +84,7 @@ namespace GameUI
 		private void Update()
 		{
 			this.UpdateBuff();
-			if ((float)this.StackCount < 0f)
+			if (this.StackCount < 0)
 			{
 				UnityEngine.Object.Destroy(base.gameObject);
 			}

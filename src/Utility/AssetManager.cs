@@ -294,7 +294,7 @@ namespace Utility
         {
             WWW bundle = new WWW(assetURL + AssetBundles.Utility.GetPlatformName() + "/" + assetBundleName);
 
-            NotifyMgr.Broadcast<float>("DownLoadAssetBundleFromServer_Progress", (float)0);
+            NotifyMgr.Broadcast<float>("DownLoadAssetBundleFromServer_Progress", 0f);
             // After the initial 0 broadcast, progress is sent only after each yield, so the final
             // value is broadcast once isDone is true.
             yield return null;
