@@ -27,8 +27,7 @@ public class AutomationCommandProtocol
             return false;
         }
         
-        var key_temp = ProtocolHelper.m_protocol_args_dict[protocol_name];
-        var keys = key_temp.getStringListFromString();
+        var keys = ProtocolHelper.m_protocol_args_dict[protocol_name].getStringListFromString();
 
         if (keys.Count != command_args.Count)
         {

@@ -199,8 +199,7 @@ public class DataGetHelper
 			// With no character info this falls through to -1.
 			break;
 		case 2202:
-			int rune_total = DataStorage.Instance.my_rune_info_arr.Count;
-			return rune_total;
+			return DataStorage.Instance.my_rune_info_arr.Count;
 		case 2203:
 			int friends_total = 0;
             foreach (friends_info ri in DataStorage.Instance.my_friends_info_arr)

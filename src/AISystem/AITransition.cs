@@ -151,8 +151,7 @@ namespace AISystem
 		}
 
 		public static AITransition CreateInstance(){
-			AITransition ret = ObjectPool<AITransition>.Instance.GetObjectFromPool ();
-			return ret;
+			return ObjectPool<AITransition>.Instance.GetObjectFromPool ();
 		}
 		public static AITransition CreateInstance(AITransitionAsset asset){
 			AITransition myTrans = null;

@@ -122,8 +122,7 @@ namespace GameUI
 
             if (timeLeft > 0 && duration > 0)
             {
-                float rate = timeLeft / duration;
-                mask.fillAmount = rate;
+                mask.fillAmount = timeLeft / duration;
 
                 if (!timeText.gameObject.activeSelf)
                 {

@@ -272,8 +272,7 @@ namespace GameUI
                 }
             }
             // 显示数字
-            string damageStr = value.ToString();
-            floatText.text = damageStr;
+            floatText.text = value.ToString();
             //重置状态
             animator.SetBool("IsDamage", true);
             animator.SetBool("IsCritical", IsCritical);
