@@ -178,8 +178,7 @@ public class DataManager : MonoBehaviour
                                 if (special.Contains("character_info."))
                                 {
                                     // Storage_my_character_info_gold
-                                    string filed_name = special.Replace(".", "_");
-                                    notifyArr.Add("Storage_my_" + filed_name);
+                                    notifyArr.Add("Storage_my_" + special.Replace(".", "_"));
                                 }
                             }
                         }
@@ -485,8 +484,7 @@ public class DataManager : MonoBehaviour
         FieldInfo kfield = o.GetType().GetField(keyname);
         if (kfield != null)
         {
-            int key = (int)kfield.GetValue(o);
-            return key;
+            return (int)kfield.GetValue(o);
         }
 
         return -1;
