@@ -452,21 +452,21 @@ public class DataManager : MonoBehaviour
     public static Dictionary<int, T> getDictFromJson<T>(string data, string keyname = "id")
     {
         T[] datas = JsonHelper.getJsonArray<T>(data);
-        Dictionary<int, T> getDictFromJson = new Dictionary<int, T>();
+        Dictionary<int, T> dict = new Dictionary<int, T>();
         
         foreach (var item  in datas)
         {
             int key = getKeyValueFromData(item, keyname);
             if (key > 0)
             {
-                if (!getDictFromJson.ContainsKey(key))
+                if (!dict.ContainsKey(key))
                 {
-                    getDictFromJson.Add(key, item);
+                    dict.Add(key, item);
                 }
             }
             
         }
-        return getDictFromJson;
+        return dict;
     }
     public static object getDictFromJson(string data, Type type, string keyname = "id")
     {
