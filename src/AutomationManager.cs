@@ -368,15 +368,15 @@ public class AutomationManager : MonoBehaviour
                 if (status == (int)AutomationCommandStatus.wait_for_comfirm)
                 {
                     //中断播放
-                    if(current_task.getCurrentCommand().interrput ==5)
+                    if(current_task.getCurrentCommand().interrput == (int)ENUM_INTERRPUT_MODE.ENUM_INTERRPUT_MODE_INTERRPUT_STOP)
                     {
                         Pause();
                     }
                     //弹确认框
-                    if (current_task.getCurrentCommand().interrput == 3
-                        || current_task.getCurrentCommand().interrput == 1
-                        || current_task.getCurrentCommand().interrput == 2
-                        || current_task.getCurrentCommand().interrput == 4)
+                    if (current_task.getCurrentCommand().interrput == (int)ENUM_INTERRPUT_MODE.ENUM_INTERRPUT_MODE_INTERRPUT_NOTICE
+                        || current_task.getCurrentCommand().interrput == (int)ENUM_INTERRPUT_MODE.ENUM_INTERRPUT_MODE_INTERRPUT_WARNING
+                        || current_task.getCurrentCommand().interrput == (int)ENUM_INTERRPUT_MODE.ENUM_INTERRPUT_MODE_INTERRPUT_TIMER
+                        || current_task.getCurrentCommand().interrput == (int)ENUM_INTERRPUT_MODE.ENUM_INTERRPUT_MODE_INTERRPUT_SELECT)
                     {
                         //暂停推进
                         if (isPlaying())
@@ -572,7 +572,7 @@ public class AutomationManager : MonoBehaviour
                 setCommandStatus((int)AutomationCommandStatus.execute_end);
             }
             // 特殊 重试处理
-            if (current_task.command_status == (int)AutomationCommandStatus.wait_for_comfirm && v == "0" && current_task.getCurrentCommand().interrput==4 )
+            if (current_task.command_status == (int)AutomationCommandStatus.wait_for_comfirm && v == "0" && current_task.getCurrentCommand().interrput==(int)ENUM_INTERRPUT_MODE.ENUM_INTERRPUT_MODE_INTERRPUT_SELECT )
             {
                 Play();
             }
