@@ -223,10 +223,10 @@ public class AudioManager : MonoBehaviour
         if (!CheckFmodEventExist(bus_name))
             yield break;
 
-        bool curBoolean;
+        bool faderinAtStart;
         System.Guid g; FMOD.Studio.Bus bus; float fadeLevel;
 
-        curBoolean = mt_faderin;
+        faderinAtStart = mt_faderin;
         FMODUnity.RuntimeManager.StudioSystem.lookupID(bus_name, out g);
         FMODUnity.RuntimeManager.StudioSystem.getBusByID(g, out bus);
 
@@ -234,7 +234,7 @@ public class AudioManager : MonoBehaviour
 
         // Lowers the fader linearly by 1/_switchBGM_time per second. From 1.0 that takes 1.5 s. A
         // stale fade stops partway when mt_faderin flips.
-        while(fadeLevel > 0 && curBoolean == mt_faderin)
+        while(fadeLevel > 0 && faderinAtStart == mt_faderin)
         {
             fadeLevel -= Time.deltaTime/_switchBGM_time ;
             if (fadeLevel < 0)
@@ -251,11 +251,11 @@ public class AudioManager : MonoBehaviour
         if (!CheckFmodEventExist(bus_name))
             yield break;
 
-        bool curBoolean;
+        bool faderinAtStart;
         float waitingSum = 0f;
         System.Guid g; FMOD.Studio.Bus bus; float lerpedVolume;
 
-        curBoolean = mt_faderin;
+        faderinAtStart = mt_faderin;
         FMODUnity.RuntimeManager.StudioSystem.lookupID(bus_name, out g);
         FMODUnity.RuntimeManager.StudioSystem.getBusByID(g, out bus);
 
@@ -264,7 +264,7 @@ public class AudioManager : MonoBehaviour
 
         // Exact equality is safe here because the level is clamped to BGMVolume on overshoot. If
         // the bus starts above BGMVolume, the first step clamps it straight down to BGMVolume.
-        while (lerpedVolume != BGMVolume && curBoolean == mt_faderin)
+        while (lerpedVolume != BGMVolume && faderinAtStart == mt_faderin)
         {
             waitingSum += Time.deltaTime;
             if(waitingSum < _wating_switchBGM_time)
