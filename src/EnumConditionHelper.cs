@@ -1964,19 +1964,19 @@ public class EnumConditionHelper
 			// Type.GetField(string) finds public fields only, so a table exposed as a property, or
 			// as a non-public field, is not found and the result is -1. Example: for 214, the name
 			// built here is "my_guild_member_info".
-			FieldInfo field = DataStorage.Instance.GetType().GetField("my_" + EnumConditionHelper.m_table_dict[condition_enum]);
-			if (field != null)
+			FieldInfo tableField = DataStorage.Instance.GetType().GetField("my_" + EnumConditionHelper.m_table_dict[condition_enum]);
+			if (tableField != null)
 			{
 				// A null table means its data is not loaded yet, which is reported as -1 like the
 				// explicit branches.
-				object conditionTables = field.GetValue(DataStorage.Instance);
+				object conditionTables = tableField.GetValue(DataStorage.Instance);
 				if (conditionTables != null)
 				{
 					// The field is looked up on the runtime type of the table object, so a public
 					// field declared on a derived type is also found. Example: for 214, this is
 					// "contribution_money" on my_guild_member_info.
-					FieldInfo field2 = conditionTables.GetType().GetField(EnumConditionHelper.m_field_dict[condition_enum]);
-					if (field2 != null)
+					FieldInfo valueField = conditionTables.GetType().GetField(EnumConditionHelper.m_field_dict[condition_enum]);
+					if (valueField != null)
 					{
 						// If the text does not parse as an int, TryParse sets num to 0, not -1. So
 						// a non-numeric value or one outside the int range, such as a long above
@@ -1985,7 +1985,7 @@ public class EnumConditionHelper
 						// The value is converted to text and parsed back so that fields of any
 						// numeric type can be read. A bool field gives "True" or "False", which
 						// fails to parse and returns 0.
-						int.TryParse(field2.GetValue(conditionTables).ToString(), out num);
+						int.TryParse(valueField.GetValue(conditionTables).ToString(), out num);
 						return num;
 					}
 				}
