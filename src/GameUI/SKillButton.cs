@@ -100,21 +100,21 @@ namespace GameUI
             // Uses whichever of the skill cooldown and the slot cooldown has more time left. Skill
             // 3s of 10 and slot 5s of 6 give timeLeft 5, duration 6, mask 0.83, text "5.0".
             GameDebug.BeginSample("SkillButton.CheckCD");
-            GameSystem.CoolDown cdObj = player.CoolDowns.GetCoolDown(GameSystem.CoolDownType.Skill, skill.Id);
-            GameSystem.CoolDown cdObj2 = player.CoolDowns.GetCoolDown(GameSystem.CoolDownType.SkillSlot, slotId);
+            GameSystem.CoolDown skillCoolDown = player.CoolDowns.GetCoolDown(GameSystem.CoolDownType.Skill, skill.Id);
+            GameSystem.CoolDown slotCoolDown = player.CoolDowns.GetCoolDown(GameSystem.CoolDownType.SkillSlot, slotId);
             float timeLeft = 0;
             float duration = 0;
-            if (cdObj != null)
+            if (skillCoolDown != null)
             {
-                timeLeft = cdObj.TimeLeft;
-                duration = cdObj.Duration;
+                timeLeft = skillCoolDown.TimeLeft;
+                duration = skillCoolDown.Duration;
             }
-            if (cdObj2 != null)
+            if (slotCoolDown != null)
             {
-                if (timeLeft < cdObj2.TimeLeft)
+                if (timeLeft < slotCoolDown.TimeLeft)
                 {
-                    timeLeft = cdObj2.TimeLeft;
-                    duration = cdObj2.Duration;
+                    timeLeft = slotCoolDown.TimeLeft;
+                    duration = slotCoolDown.Duration;
                 }
             }
             GameDebug.EndSample();
