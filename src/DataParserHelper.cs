@@ -416,19 +416,19 @@ public class DataParserHelper
 		
 		string[] all_items_str = data.Split (new string[]{ "),"}, System.StringSplitOptions.RemoveEmptyEntries);
 		foreach (string item_strs in all_items_str) {
-			string item_strstr = item_strs;
-			if (item_strstr.StartsWith ("[")) {
-				item_strstr = item_strstr.Replace ("[", string.Empty);
-				item_strstr = item_strstr.Replace ("]", string.Empty);
-				string[] group_pops = item_strstr.Split (',');
+			string item_str = item_strs;
+			if (item_str.StartsWith ("[")) {
+				item_str = item_str.Replace ("[", string.Empty);
+				item_str = item_str.Replace ("]", string.Empty);
+				string[] group_pops = item_str.Split (',');
 				foreach (string pops in group_pops) {
 					string[] arr = pops.Split ('=');
 					if (arr.Length == 2) {
-						int b = 0;
-						float g = 1;
-						int.TryParse (arr [0], out b);
-						float.TryParse (arr [1], NumberStyles.Float, CultureInfo.InvariantCulture, out g);
-						dict_group_pop.Add (b, g);
+						int group = 0;
+						float pop = 1;
+						int.TryParse (arr [0], out group);
+						float.TryParse (arr [1], NumberStyles.Float, CultureInfo.InvariantCulture, out pop);
+						dict_group_pop.Add (group, pop);
 					}
 				}
 				continue;
@@ -436,32 +436,32 @@ public class DataParserHelper
 			
 			
 			
-			item_strstr = item_strstr.Replace ("(", string.Empty);
-			item_strstr = item_strstr.Replace (")", string.Empty);
+			item_str = item_str.Replace ("(", string.Empty);
+			item_str = item_str.Replace (")", string.Empty);
 			
 			string last_operation = string.Empty;
 			string item_id = string.Empty;
 			string item_num = string.Empty;
 			string item_group = string.Empty;
 			string item_weight = string.Empty;
-			for (int i=0; i<item_strstr.Length; i++) {
+			for (int i=0; i<item_str.Length; i++) {
 				// The marker most recently seen decides which field the following characters go
 				// to. Characters before any marker form the id.
-				if (item_strstr [i].ToString () == "@" || item_strstr [i].ToString () == "*" || item_strstr [i].ToString () == "#") {
-					last_operation = item_strstr [i].ToString ();
+				if (item_str [i].ToString () == "@" || item_str [i].ToString () == "*" || item_str [i].ToString () == "#") {
+					last_operation = item_str [i].ToString ();
 					continue;
 				}
 				if (last_operation == string.Empty) {
-					item_id += item_strstr [i];
+					item_id += item_str [i];
 				}
 				if (last_operation == "*") {
-					item_num += item_strstr [i];
+					item_num += item_str [i];
 				}
 				if (last_operation == "@") {
-					item_group += item_strstr [i];
+					item_group += item_str [i];
 				}
 				if (last_operation == "#") {
-					item_weight += item_strstr [i];
+					item_weight += item_str [i];
 				}
 			}
 			roll_item roll_item = new roll_item ();
