@@ -176,28 +176,28 @@ namespace WelriLix.Business.UI
 				onUpdateState.Invoke(11, UIStateType.Show);
 				onUpdateState.Invoke(12, UIStateType.Show);
 				onUpdateState.Invoke(18, UIStateType.Show);
-				int num = 0;
+				int contributionBonus = 0;
 				int myGuildTech = UIFeatureGuild.GetMyGuildTech(ENUM_GUILD_TECH.ENUM_GUILD_TECH_GUILD_TECH_TRAIN_EXP);
-				string text = string.Empty;
-				string text2 = string.Empty;
-				string text3 = DataParserHelper.getMessage(3019);
-				// num is always 0, so only the tech bonus text can appear.
-				if (num > 0)
+				string contributionBonusText = string.Empty;
+				string techBonusText = string.Empty;
+				string bonusMessage = DataParserHelper.getMessage(3019);
+				// contributionBonus is always 0, so only the tech bonus text can appear.
+				if (contributionBonus > 0)
 				{
-					text = text3.Replace("%num%", num.ToString());
+					contributionBonusText = bonusMessage.Replace("%num%", contributionBonus.ToString());
 				}
 				if (myGuildTech > 0)
 				{
-					text2 = text3.Replace("%num%", myGuildTech.ToString());
+					techBonusText = bonusMessage.Replace("%num%", myGuildTech.ToString());
 				}
-				string text4 = DataParserHelper.getMessage(3020);
-				_active = text4.Replace("%num%", guild_train_config.guild_activity.ToString());
-				text4 = DataParserHelper.getMessage(3007);
-				_contribution = text4.Replace("%num%", (guild_train_config.contribution + text).ToString());
+				string message = DataParserHelper.getMessage(3020);
+				_active = message.Replace("%num%", guild_train_config.guild_activity.ToString());
+				message = DataParserHelper.getMessage(3007);
+				_contribution = message.Replace("%num%", (guild_train_config.contribution + contributionBonusText).ToString());
 				int stage = DataStorage.Instance.my_character_info.stage;
-				int num2 = PrototypeStorage.Instance.dict_stage_config[stage].exp * guild_train_config.stage_loot;
-				text4 = DataParserHelper.getMessage(3023);
-				_experience = text4.Replace("%num%", (num2 + text2).ToString());
+				int stageExp = PrototypeStorage.Instance.dict_stage_config[stage].exp * guild_train_config.stage_loot;
+				message = DataParserHelper.getMessage(3023);
+				_experience = message.Replace("%num%", (stageExp + techBonusText).ToString());
 			}
 			else
 			{

@@ -85,14 +85,14 @@ namespace WelriLix.Business.UI
 			base.OnStart(info);
 			onUpdateName.Invoke(12, DataParserHelper.getMessage(4938));
 			trainconfig = info as guild_train_config;
-			string text = DataParserHelper.getMessage(3017);
+			string minutesText = DataParserHelper.getMessage(3017);
 			string oldValue = "%num%";
 			// duration is divided by 60 with integer truncation, e.g. 150 shows as 2.
-			int num = trainconfig.duration / 60;
-			text = text.Replace(oldValue, num.ToString());
-			_practice_time = DataParserHelper.getMessage(3021).Replace("%num%", text);
-			string text2 = DataParserHelper.getMessage(3020);
-			_active_add = text2.Replace("%num%", trainconfig.guild_activity.ToString());
+			int minutes = trainconfig.duration / 60;
+			minutesText = minutesText.Replace(oldValue, minutes.ToString());
+			_practice_time = DataParserHelper.getMessage(3021).Replace("%num%", minutesText);
+			string message = DataParserHelper.getMessage(3020);
+			_active_add = message.Replace("%num%", trainconfig.guild_activity.ToString());
 			// Difficulty names are message ids offset from 3200, so difficult 2 reads message
 			// 3202.
 			_training_type = DataParserHelper.getMessage(3200 + trainconfig.difficult);
@@ -116,30 +116,30 @@ namespace WelriLix.Business.UI
 				onUpdateState_ShowOrHide.Invoke(11, true);
 				break;
 			}
-			int num2 = 0;
+			int contributionBonus = 0;
 			int myGuildTech = UIFeatureGuild.GetMyGuildTech(ENUM_GUILD_TECH.ENUM_GUILD_TECH_GUILD_TECH_TRAIN_EXP);
-			string text3 = string.Empty;
-			string text4 = string.Empty;
-			string text5 = DataParserHelper.getMessage(3019);
-			// num2 is always 0, so this bonus text stays empty.
-			if (num2 > 0)
+			string contributionBonusText = string.Empty;
+			string techBonusText = string.Empty;
+			string bonusMessage = DataParserHelper.getMessage(3019);
+			// contributionBonus is always 0, so this bonus text stays empty.
+			if (contributionBonus > 0)
 			{
-				text3 = text5.Replace("%num%", num2.ToString());
+				contributionBonusText = bonusMessage.Replace("%num%", contributionBonus.ToString());
 			}
 			if (myGuildTech > 0)
 			{
-				text4 = text5.Replace("%num%", myGuildTech.ToString());
+				techBonusText = bonusMessage.Replace("%num%", myGuildTech.ToString());
 			}
-			text2 = DataParserHelper.getMessage(3007);
+			message = DataParserHelper.getMessage(3007);
 			// The bonus text is appended as a string, e.g. contribution 30 with bonus text "+5"
 			// shows "30+5" before substitution.
-			_contribution_add = text2.Replace("%num%", (trainconfig.contribution + text3).ToString());
+			_contribution_add = message.Replace("%num%", (trainconfig.contribution + contributionBonusText).ToString());
 			int stage = DataStorage.Instance.my_character_info.stage;
 			// Experience scales with the character stage, e.g. stage exp 200 and stage_loot 3
 			// gives 600.
-			int num3 = PrototypeStorage.Instance.dict_stage_config[stage].exp * trainconfig.stage_loot;
-			text2 = DataParserHelper.getMessage(3023);
-			_experience_add = text2.Replace("%num%", (num3 + text4).ToString());
+			int stageExp = PrototypeStorage.Instance.dict_stage_config[stage].exp * trainconfig.stage_loot;
+			message = DataParserHelper.getMessage(3023);
+			_experience_add = message.Replace("%num%", (stageExp + techBonusText).ToString());
 			// Drops the first two characters of the cost string and keeps the rest as the amount,
 			// which Practice parses as an integer.
 			cost = trainconfig.cost.Substring(2, trainconfig.cost.Length - 2);
