@@ -30,9 +30,9 @@ namespace WelriLix.Business.UI
 			}
 			set {
 				_unLockCondition = value;
-				string mmprstr = DataParserHelper.getMessage(4326);
-				mmprstr = mmprstr.Replace("%num%", value.ToString());
-				onUpdateTxt.Invoke (5, mmprstr);
+				string message = DataParserHelper.getMessage(4326);
+				message = message.Replace("%num%", value.ToString());
+				onUpdateTxt.Invoke (5, message);
 			}
 		}
 

@@ -20,8 +20,8 @@ namespace WelriLix.Business.UI
 		public override void OnStart(object info) {
 			base.OnStart(info);
 			config = info as sky_tower_config;
-			var mmprstr = DataParserHelper.getMessage(10006);
-			onUpdateTxt.Invoke (1, mmprstr.Replace("%num%",config.sub_level.ToString()));
+			var message = DataParserHelper.getMessage(10006);
+			onUpdateTxt.Invoke (1, message.Replace("%num%",config.sub_level.ToString()));
 			onUpdateTxt.Invoke (2, DataParserHelper.getMessage(4329));
 			UpdateChallengeButtonOrSweepButton ();
 
@@ -32,12 +32,12 @@ namespace WelriLix.Business.UI
 			// Only stages 1 and 5 show the extra name line. Stage 5 takes its name from the
 			// floor's first stage.
 			if (config.sub_level == 1) {
-				mmprstr = DataParserHelper.getMessage(10007);
-				onUpdateTxt.Invoke (6,mmprstr.Replace("%name%",UIFeatureSkyTower.GetStarNameBySkyTowerConfig(config)));
+				message = DataParserHelper.getMessage(10007);
+				onUpdateTxt.Invoke (6,message.Replace("%name%",UIFeatureSkyTower.GetStarNameBySkyTowerConfig(config)));
 			} else if (config.sub_level == 5){
-				mmprstr = DataParserHelper.getMessage(10008);
+				message = DataParserHelper.getMessage(10008);
 				var boxConfig = UIFeatureSkyTower.GetSkyTownerConfigByFloorAndLayer(config.tower_level,1);
-				onUpdateTxt.Invoke (6,mmprstr.Replace("%name%",UIFeatureSkyTower.GetStarNameBySkyTowerConfig(boxConfig)));
+				onUpdateTxt.Invoke (6,message.Replace("%name%",UIFeatureSkyTower.GetStarNameBySkyTowerConfig(boxConfig)));
 			} else {
 				onUpdateState.Invoke (6, UIStateType.Hide);
 			}
