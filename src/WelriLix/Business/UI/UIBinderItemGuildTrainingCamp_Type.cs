@@ -85,12 +85,12 @@ namespace WelriLix.Business.UI
 			base.OnStart(info);
 			onUpdateName.Invoke(12, DataParserHelper.getMessage(4938));
 			trainconfig = info as guild_train_config;
-			string minutesText = DataParserHelper.getMessage(3017);
+			string durationText = DataParserHelper.getMessage(3017);
 			string oldValue = "%num%";
 			// duration is divided by 60 with integer truncation, e.g. 150 shows as 2.
-			int minutes = trainconfig.duration / 60;
-			minutesText = minutesText.Replace(oldValue, minutes.ToString());
-			_practice_time = DataParserHelper.getMessage(3021).Replace("%num%", minutesText);
+			int hours = trainconfig.duration / 60;
+			durationText = durationText.Replace(oldValue, hours.ToString());
+			_practice_time = DataParserHelper.getMessage(3021).Replace("%num%", durationText);
 			string message = DataParserHelper.getMessage(3020);
 			_active_add = message.Replace("%num%", trainconfig.guild_activity.ToString());
 			// Difficulty names are message ids offset from 3200, so difficult 2 reads message
