@@ -86,10 +86,9 @@ namespace WelriLix.Business.UI
 			onUpdateName.Invoke(12, DataParserHelper.getMessage(4938));
 			trainconfig = info as guild_train_config;
 			string durationText = DataParserHelper.getMessage(3017);
-			string oldValue = "%num%";
 			// duration is divided by 60 with integer truncation, e.g. 150 shows as 2.
 			int hours = trainconfig.duration / 60;
-			durationText = durationText.Replace(oldValue, hours.ToString());
+			durationText = durationText.Replace("%num%", hours.ToString());
 			_practice_time = DataParserHelper.getMessage(3021).Replace("%num%", durationText);
 			string message = DataParserHelper.getMessage(3020);
 			_active_add = message.Replace("%num%", trainconfig.guild_activity.ToString());
