@@ -93,23 +93,23 @@ namespace WelriLix.Business.UI
             }
             int myGuildTech = UIFeatureGuild.GetMyGuildTech(ENUM_GUILD_TECH.ENUM_GUILD_TECH_GUILD_TECH_PRAY_COUNT);
             int guild_pray_count = DataStorage.Instance.my_character_daily_info.guild_pray_count;
-            int num4 = 0;
+            int remaining = 0;
             // A non-zero pray-count tech replaces the daily-refresh limit instead of adding to it.
             // Example: tech 8, prayed 3, remaining 5.
             if (myGuildTech == 0)
             {
                 // Throws if no daily refresh row matched, since First is called on a possibly
                 // empty list.
-                num4 = list.First<dailyrefresh_config>().num - guild_pray_count;
+                remaining = list.First<dailyrefresh_config>().num - guild_pray_count;
             }
             else
             {
-                num4 = myGuildTech - guild_pray_count;
+                remaining = myGuildTech - guild_pray_count;
             }
-            this._speed_num = $"{DataParserHelper.getMessage(0x131a)}{num4}";
+            this._speed_num = $"{DataParserHelper.getMessage(0x131a)}{remaining}";
             // Shared through TD.val so each pray option item can disable its button when the
             // remaining count is 0.
-            TD.val["Surplus_ItemGuildPray_Type"] = num4;
+            TD.val["Surplus_ItemGuildPray_Type"] = remaining;
             this._pray = new List<guild_pray_config>(PrototypeStorage.Instance.dict_guild_pray_config.Values);
             this._prayType = this._pray;
             this.InitChest();
