@@ -71,10 +71,10 @@ namespace WelriLix.Business.UI
         {
             int level = DataStorage.Instance.my_guild_info.level;
             List<MyGduildScienceSKill> collection = new List<MyGduildScienceSKill>();
-            List<guild_tech_config> list3 = new List<guild_tech_config>(PrototypeStorage.Instance.dict_guild_tech_config.Values);
+            List<guild_tech_config> techConfigs = new List<guild_tech_config>(PrototypeStorage.Instance.dict_guild_tech_config.Values);
             // Each tech is expected to have a level-1 row; a tech without one never appears.
-            List<guild_tech_config> list4 = list3.FindAll(i => i.skill_level == 1);
-            foreach (guild_tech_config config in list4)
+            List<guild_tech_config> firstLevelConfigs = techConfigs.FindAll(i => i.skill_level == 1);
+            foreach (guild_tech_config config in firstLevelConfigs)
             {
                 guild_tech_info t = DataStorage.Instance.my_guild_tech_info_arr.Find(i => i.skill_id == config.skill_id);
                 MyGduildScienceSKill item = new MyGduildScienceSKill();
@@ -86,8 +86,8 @@ namespace WelriLix.Business.UI
                     item.skill_level = config.skill_level;
                     // condition and cost are numeric strings; a non-numeric value throws
                     // FormatException.
-                    int num2 = int.Parse(config.condition);
-                    if (level >= num2)
+                    int requiredLevel = int.Parse(config.condition);
+                    if (level >= requiredLevel)
                     {
                         item.state = Guild_Tech_State.CAN_UNLOCK;
                         item.text_effect = config.decription;
@@ -98,35 +98,35 @@ namespace WelriLix.Business.UI
                     {
                         item.state = Guild_Tech_State.CANT_UNLOCK;
                         item.text_effect = config.decription;
-                        item.text_next_condition = DataParserHelper.getMessage(0x130d).Replace("%num%", num2.ToString());
+                        item.text_next_condition = DataParserHelper.getMessage(0x130d).Replace("%num%", requiredLevel.ToString());
                     }
                 }
                 else
                 {
                     // The next-level row decides upgrade state and cost; the current-level row
                     // only supplies the effect text.
-                    guild_tech_config config2 = list3.Find(i => (i.skill_id == t.skill_id) && (i.skill_level == (t.skill_level + 1)));
-                    guild_tech_config config3 = list3.Find(i => (i.skill_id == t.skill_id) && (i.skill_level == t.skill_level));
+                    guild_tech_config nextConfig = techConfigs.Find(i => (i.skill_id == t.skill_id) && (i.skill_level == (t.skill_level + 1)));
+                    guild_tech_config currentConfig = techConfigs.Find(i => (i.skill_id == t.skill_id) && (i.skill_level == t.skill_level));
                     item.skill_id = t.skill_id;
                     item.skill_level = t.skill_level;
-                    item.text_effect = (config3 == null) ? string.Empty : config3.decription;
-                    item.text_next_condition = (config2 == null) ? string.Empty : (DataParserHelper.getMessage(0x130f) + config2.decription);
+                    item.text_effect = (currentConfig == null) ? string.Empty : currentConfig.decription;
+                    item.text_next_condition = (nextConfig == null) ? string.Empty : (DataParserHelper.getMessage(0x130f) + nextConfig.decription);
                     // No config for the next level means the tech is at max level.
-                    if (config2 == null)
+                    if (nextConfig == null)
                     {
                         item.state = Guild_Tech_State.MAX;
                     }
                     else
                     {
-                        int num3 = int.Parse(config2.condition);
-                        item.skill_cost = int.Parse(config2.cost);
-                        if (level >= num3)
+                        int requiredLevel = int.Parse(nextConfig.condition);
+                        item.skill_cost = int.Parse(nextConfig.cost);
+                        if (level >= requiredLevel)
                         {
                             item.state = Guild_Tech_State.CAN_UPGRADE;
                         }
                         else
                         {
-                            item.limit_level = num3;
+                            item.limit_level = requiredLevel;
                             item.state = Guild_Tech_State.CANT_UPGRADE;
                         }
                     }
