@@ -148,12 +148,9 @@ namespace WelriLix.Business.UI
                 this._type3 = true;
                 this._moneyIcon = "Icon_Curreny_Diam02";
             }
-            string str = DataParserHelper.getMessage(0x1313);
-            this._speed_add = str.Replace("%num%", this._prayType.pray_prgress.ToString());
-            string str2 = DataParserHelper.getMessage(0x1314);
-            this._active_add = str2.Replace("%num%", this._prayType.activity.ToString());
-            string str3 = DataParserHelper.getMessage(0x1315);
-            this._money_add = str3.Replace("%num%", this._prayType.guild_money.ToString());
+            this._speed_add = DataParserHelper.getMessage(0x1313).Replace("%num%", this._prayType.pray_prgress.ToString());
+            this._active_add = DataParserHelper.getMessage(0x1314).Replace("%num%", this._prayType.activity.ToString());
+            this._money_add = DataParserHelper.getMessage(0x1315).Replace("%num%", this._prayType.guild_money.ToString());
             // The contribution tech bonus appears as a separate "+N%" label; it is not applied to
             // the contribution number shown.
             int myGuildTech = UIFeatureGuild.GetMyGuildTech(ENUM_GUILD_TECH.ENUM_GUILD_TECH_GUILD_TECH_PRAY_CONTRIBUTION);
@@ -166,8 +163,7 @@ namespace WelriLix.Business.UI
             {
                 this.onUpdateState(10, UIStateType.Hide);
             }
-            string str4 = DataParserHelper.getMessage(0x1316);
-            this._contribution_add = str4.Replace("%num%", this._prayType.contribution.ToString());
+            this._contribution_add = DataParserHelper.getMessage(0x1316).Replace("%num%", this._prayType.contribution.ToString());
             this._money = this.money_num.ToString();
             // Reads the remaining count published by the main pray window; if that key is absent
             // the button stays enabled.
