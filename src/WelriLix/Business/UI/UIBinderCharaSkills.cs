@@ -282,9 +282,9 @@ namespace WelriLix.Business.UI
                     TD.obj["CharaSkill_SkillReadNewKey"] = skillKey;
                 }
 
-                // Only the current level key adds the skill in this pass. A level 1 skill with
-                // just an upgrade tip is added by the second pass instead, since its current level
-                // key is 0 there.
+                // Only the current level key adds the skill in this pass. A skill with just
+                // an upgrade tip is added by the second pass instead, since its current level key
+                // is 0 there.
                 if (UIFeatureTips.getTipsValue(nextKey) > 0)
                 {
                     this.skilllst.Add(skills[i]);
@@ -309,8 +309,8 @@ namespace WelriLix.Business.UI
                 string currentKey = UnLockSkillCanStudySkillNewKey_Current + UIFeatureChara_Skill.GetSkillUnLockConfigId(skills[i].Id, skills[i].Level + 1);
 
                 // The condition requires the current level key to be 0, so skills already added in
-                // the first pass are not added again. A level 1 skill with both tips is excluded
-                // here.
+                // the first pass are not added again. A skill with both tips is excluded here,
+                // since the first pass lists it.
                 if ( UIFeatureTips.getTipsValue(nextKey) == 0 && UIFeatureTips.getTipsValue(currentKey) > 0 )           
                 {
                     if(this._HaveCanLevelUpSkill == false)
