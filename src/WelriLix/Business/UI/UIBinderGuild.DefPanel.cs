@@ -216,7 +216,7 @@ namespace WelriLix.Business.UI
         private bool isAll = false;
         /// <summary>
         /// Toggles select-all. The shared selection is always cleared first, so switching on gives
-        /// exactly the ids in memberList and switching off leaves it empty.
+        /// exactly the ids in application_member and switching off leaves it empty.
         /// </summary>
         public void SelectAll()
         {
