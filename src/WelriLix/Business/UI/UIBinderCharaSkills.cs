@@ -477,7 +477,7 @@ namespace WelriLix.Business.UI
 
                 // Message 4238 carries a "%num%" placeholder. It is replaced with the unlock level
                 // of the matching slot from the skill slot unlock settings.
-                string unLockLevelMsg = (string)DataParserHelper.getMessage(4238);
+                string unLockLevelMsg = DataParserHelper.getMessage(4238);
 
                 if (index == 0)
                 {

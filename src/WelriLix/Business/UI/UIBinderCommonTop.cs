@@ -90,7 +90,7 @@ namespace WelriLix.Business.UI
 
         public void CheckDetail()
         {
-            TD.val["CharaInfo_CurCheck"] = (int)PlayerManager.Instance.PlayerUID;
+            TD.val["CharaInfo_CurCheck"] = PlayerManager.Instance.PlayerUID;
             UIHub.instance.LoadUI(UIPanelType.CharaInfoSocial);
         }
         #endregion

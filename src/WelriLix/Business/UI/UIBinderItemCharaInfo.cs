@@ -27,7 +27,7 @@ namespace WelriLix.Business.UI
                 this._char3DModule = value;
                 // The render result is kept only if it is a GameObject; otherwise _ui3DModle keeps
                 // its previous value and rotate or animate calls act on that.
-                _ui3DModleGO = this.onUpdateRImgByT((int)enUIBinder_CharaInfo.Chara, value, "CharacterStage") as GameObject;
+                _ui3DModleGO = this.onUpdateRImgByT((int)enUIBinder_CharaInfo.Chara, value, "CharacterStage");
                 if(_ui3DModleGO != null)
                 {
                     _ui3DModle = _ui3DModleGO.GetComponent<CharacterStage>();

@@ -61,7 +61,7 @@ namespace WelriLix.Business.UI
                 _rebirthIcon = string.Empty;
                 onUpdateState_ShowOrHide((int)enUIBinder_CharaInfoByChara.RebirthIcon, false);
             }
-            _IsVip = UIFeatureChara.IsVip((int)charaInfo.id);
+            _IsVip = UIFeatureChara.IsVip(charaInfo.id);
             onUpdateTxt((int)enUIBinder_CharaInfoByChara.CharaName, charaInfo.name);
             onUpdateTxt((int)enUIBinder_CharaInfoByChara.Power, DataParserHelper.getMessage(4352));
             onUpdateTxt((int)enUIBinder_CharaInfoByChara.PowerValue, charaInfo.battle_power.ToString());

@@ -23,7 +23,7 @@ namespace WelriLix.Business.UI
                 // Skips the re-render when the same character is assigned again.
                 if ( value == this._char3DModule) { return; }
                 this._char3DModule = value;
-                _ui3DModleGO = this.onUpdateRImgByT((int)enUIBinder_CharaInfoInCharaMain.Chara, value, "CharacterStage") as GameObject;
+                _ui3DModleGO = this.onUpdateRImgByT((int)enUIBinder_CharaInfoInCharaMain.Chara, value, "CharacterStage");
                 if (_ui3DModleGO != null)
                 {
                     _ui3DModle = _ui3DModleGO.GetComponent<CharacterStage>();

@@ -237,11 +237,11 @@ namespace WelriLix.Business.UI
             int level_limit = 0;//等级限制
             if(pet.awaken == 0)
             {
-                level_limit = (int)PrototypeStorage.Instance.s_pet_awaken_setting.level_limit;
+                level_limit = PrototypeStorage.Instance.s_pet_awaken_setting.level_limit;
             }
             else
             {
-                level_limit = (int)PrototypeStorage.Instance.s_pet_awaken_setting.level_max;
+                level_limit = PrototypeStorage.Instance.s_pet_awaken_setting.level_max;
             }
               
             #region 等级
