@@ -669,7 +669,7 @@ namespace WelriLix.Business.UI
             // The default click sound is skipped because the outcome below picks either a touch
             // sound or a fail sound.
             AudioManager.Instance.Skip_Default_Button_Sound = true;
-            bool flag = false;
+            bool dialogOpened = false;
             // The checks run in order: empty name, diamonds, all-digit name, IsLegalWord,
             // sensitive words. Only the first failure is reported. Note that a true result from
             // IsLegalWord is treated as a failure.
@@ -695,9 +695,9 @@ namespace WelriLix.Business.UI
             }
             else
             {
-                // flag means the confirm dialog opened. The create request is sent only if the
-                // player confirms, and the sound only tells whether validation passed.
-                flag = true;
+                // The create request is sent only if the player confirms the dialog, and the sound
+                // only tells whether validation passed.
+                dialogOpened = true;
                 string message = DataParserHelper.getMessage(4397);
                 UIHub.instance.LoadCheckCostDialogUI(
                    DataParserHelper.getMessage(4473),
@@ -717,7 +717,7 @@ namespace WelriLix.Business.UI
                    });
             }
 
-            if (flag)
+            if (dialogOpened)
             {
                 AudioManager.Instance.PlayUISE(UIFmodEventEnum.UI_FMODEVENT_TOUCH);
             }
