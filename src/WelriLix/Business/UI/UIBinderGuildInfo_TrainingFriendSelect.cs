@@ -45,7 +45,7 @@ namespace WelriLix.Business.UI
 			List<character_info> myFriendCharaInfoLst = UIFeatureFriend.GetMyFriendCharaInfoLst();
 			List<guild_member_info> guildmember = new List<guild_member_info>(DataStorage.Instance.my_guild_member_info_arr);
 			system_unlock_config system_unlock_config = PrototypeStorage.Instance.dict_system_unlock_config[31];
-			int num = 30;
+			int minLevel = 30;
 			guildmember.ForEach(delegate(guild_member_info i)
 			{
 				// Strips raw_level to its last three digits on the shared member objects, since
@@ -56,7 +56,7 @@ namespace WelriLix.Business.UI
 			for (int i = 0; i < guildmember.Count; i++)
 			{
 				// Excludes self and keeps members from level 30 up to the player's own level.
-				if (guildmember[i].character_id != mychara.id && guildmember[i].raw_level <= mychara.level && guildmember[i].raw_level >= num)
+				if (guildmember[i].character_id != mychara.id && guildmember[i].raw_level <= mychara.level && guildmember[i].raw_level >= minLevel)
 				{
 					if (myFriendCharaInfoLst.Find((character_info m) => m.id == guildmember[i].character_id) != null)
 					{
@@ -93,11 +93,11 @@ namespace WelriLix.Business.UI
 			}
 			// Needs the training id stored by the type card's Practice; without it the tip is
 			// shown instead.
-			int n = (int)TD.val["TrainID_TrainingFriendSelect"];
+			int trainId = (int)TD.val["TrainID_TrainingFriendSelect"];
 			if (TD.val.ContainsKey("ID_ItemTrainingFriendSelect") && TD.val["ID_ItemTrainingFriendSelect"] != null)
 			{
-				int n2 = (int)TD.val["ID_ItemTrainingFriendSelect"];
-				Protocol_guild.GuildTrainStart(n, n2);
+				int friendId = (int)TD.val["ID_ItemTrainingFriendSelect"];
+				Protocol_guild.GuildTrainStart(trainId, friendId);
 			}
 			else
 			{
