@@ -48,10 +48,10 @@ namespace WelriLix.Business.UI
             }
             List<ladder_shop_config> runeShops = UIFeatureArena.GetSkillRuneInShop(skillid);
             int ownedRuneCount = UIFeatureArena.GetRuneOwnedCount(skillid);
-            string s1 = DataParserHelper.getMessage(4462);
+            string message = DataParserHelper.getMessage(4462);
             // Replaces "%str%" with owned over total, e.g. "2/5".
-            s1 = s1.Replace("%str%", ownedRuneCount.ToString() + "/" + runeShops.Count.ToString());
-            Own = s1;
+            message = message.Replace("%str%", ownedRuneCount.ToString() + "/" + runeShops.Count.ToString());
+            Own = message;
             this.onUpdateLst<ladder_shop_config>(1, runeShops);
         }
 
@@ -73,9 +73,9 @@ namespace WelriLix.Business.UI
             }
             List<ladder_shop_config> runeShops = UIFeatureArena.GetSkillRuneInShop(skillid);
             int ownedRuneCount = UIFeatureArena.GetRuneOwnedCount(skillid);
-            string s1 = DataParserHelper.getMessage(4462);
-            s1 = s1.Replace("%str%", ownedRuneCount.ToString() + "/" + runeShops.Count.ToString());
-            Own = s1;
+            string message = DataParserHelper.getMessage(4462);
+            message = message.Replace("%str%", ownedRuneCount.ToString() + "/" + runeShops.Count.ToString());
+            Own = message;
         }
 		
 		//===========================onEnd
