@@ -46,9 +46,9 @@ namespace WelriLix.Business.UI
 
                 // The shown count is capped at the total, so 7 finished of 5 reads "5/5", while
                 // the progress bar still gets the uncapped 7.
-                int num = _FinishedConditionNum < _AllMissionConditionNum ? _FinishedConditionNum : _AllMissionConditionNum;
-                onUpdateTxt(10, num + "/" + _AllMissionConditionNum);
-                onUpdateTxt(19, DataParserHelper.getMessage(4459) + num + "/" + _AllMissionConditionNum);
+                int shownCount = _FinishedConditionNum < _AllMissionConditionNum ? _FinishedConditionNum : _AllMissionConditionNum;
+                onUpdateTxt(10, shownCount + "/" + _AllMissionConditionNum);
+                onUpdateTxt(19, DataParserHelper.getMessage(4459) + shownCount + "/" + _AllMissionConditionNum);
                 onUpdateProgress(11, _FinishedConditionNum, _AllMissionConditionNum);
 
                 switch (_Missionstatus)
