@@ -194,7 +194,7 @@ namespace WelriLix.Business.UI
             {
                 isConfirmRegister = true;
                 //安全检查
-                if (!UIFeatureCommon.IsLegalWord(_charaName)
+                if (!UIFeatureCommon.HasIllegalChar(_charaName)
                     && !UIFeatureCommon.IsSensitiveWord(_charaName)) //是否有敏感词
                 {
                     //安全检查

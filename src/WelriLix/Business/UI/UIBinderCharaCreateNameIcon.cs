@@ -94,7 +94,7 @@ namespace WelriLix.Business.UI
 				isConfirmRegister = true;
 				
 				//names
-				if (!UIFeatureCommon.IsLegalWord(_charaName)
+				if (!UIFeatureCommon.HasIllegalChar(_charaName)
 					&& !UIFeatureCommon.IsSensitiveWord(_charaName))
 				{
 					// A non-empty name made only of digits gets message 4371; an empty name gets

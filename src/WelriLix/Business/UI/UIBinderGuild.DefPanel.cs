@@ -670,9 +670,8 @@ namespace WelriLix.Business.UI
             // sound or a fail sound.
             AudioManager.Instance.Skip_Default_Button_Sound = true;
             bool dialogOpened = false;
-            // The checks run in order: empty name, diamonds, all-digit name, IsLegalWord,
-            // sensitive words. Only the first failure is reported. Note that a true result from
-            // IsLegalWord is treated as a failure.
+            // The checks run in order: empty name, diamonds, all-digit name, HasIllegalChar,
+            // sensitive words. Only the first failure is reported.
             if (guildName == string.Empty)
             {
                 UIHudText_ValsChangeTip.instance.Show(DataParserHelper.getMessage(3001), 400f);
@@ -685,7 +684,7 @@ namespace WelriLix.Business.UI
             {
                 UIHudText_ValsChangeTip.instance.Show(DataParserHelper.getMessage(4393), 400f);
             }
-            else if (UIFeatureCommon.IsLegalWord(guildName))
+            else if (UIFeatureCommon.HasIllegalChar(guildName))
             {
                 UIHudText_ValsChangeTip.instance.Show(DataParserHelper.getMessage(4394), 400f);
             }
@@ -837,7 +836,7 @@ namespace WelriLix.Business.UI
                     UIHudText_ValsChangeTip.instance.Show(DataParserHelper.getMessage(3038), 400f);
                 }
             }
-            else if (!UIFeatureCommon.IsLegalWord(searchGuildName) && !UIFeatureCommon.IsSensitiveWord(searchGuildName) && UIFeatureCommon.GetCharCount(searchGuildName) <= 8)
+            else if (!UIFeatureCommon.HasIllegalChar(searchGuildName) && !UIFeatureCommon.IsSensitiveWord(searchGuildName) && UIFeatureCommon.GetCharCount(searchGuildName) <= 8)
             {
 
                 // Clears the previous result set 3 so that SuccSearch does not report an old

@@ -1273,7 +1273,7 @@ namespace WelriLix.Business.UI
 		/// Returns true when str contains any listed character, including a space and the
 		/// full-width quotes and question mark. Empty input returns false and null input throws.
 		/// </summary>
-		public static bool IsLegalWord(string str)
+		public static bool HasIllegalChar(string str)
         {
             bool found = false;
             char[] strChar = str.ToCharArray();
