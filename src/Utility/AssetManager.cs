@@ -370,35 +370,36 @@ namespace Utility
         /// </summary>
         public UnityEngine.Object LoadAssetFromLocalAssetBundle(string assetBundleName, string assetName, bool reloadAssetBundle = false)
         {
-            // Reload unloads the old bundle, keeping its loaded assets, and drops the cache entry.
-            if (reloadAssetBundle && m_loaded_assetBundle.ContainsKey(assetBundleName))
+            AssetBundle bundle = GetLocalAssetBundle(assetBundleName, reloadAssetBundle);
+            if (bundle == null)
             {
-                if (m_loaded_assetBundle[assetBundleName] != null)
-                {
-                    m_loaded_assetBundle[assetBundleName].Unload(false);
-                }
-                m_loaded_assetBundle.Remove(assetBundleName);
+                return null;
             }
 
-            if (!m_loaded_assetBundle.ContainsKey(assetBundleName))
-            {
-                // LoadFromFile returns null for a missing file. That null is not cached and null
-                // is returned.
-                AssetBundle loadedBundle = AssetBundle.LoadFromFile(assetbundleSavePath + "/" + assetBundleName);
-                if (loadedBundle == null)
-                {
-                    return null;
-                }
-                m_loaded_assetBundle.Add(assetBundleName, loadedBundle);
-            }
-
-            UnityEngine.Object test = m_loaded_assetBundle[assetBundleName].LoadAsset(assetName);
+            UnityEngine.Object test = bundle.LoadAsset(assetName);
 
             return test;
         }
 
 		//讲AssetBunde的场景加载展开
         public void LoadlevelFromLocalAssetBundle(string assetBundleName, string levelName, bool isAdditive, bool reloadAssetBundle = false)
+        {
+            AssetBundle bundle = GetLocalAssetBundle(assetBundleName, reloadAssetBundle);
+            if (bundle == null)
+            {
+                return;
+            }
+
+            // The asset names are read and then ignored.
+            string[] test = bundle.GetAllAssetNames();
+        }
+
+        /// <summary>
+        /// The cached bundle of that name, loaded from the local directory the first time. Reload
+        /// unloads the old bundle, keeping its loaded assets, and drops the cache entry.
+        /// LoadFromFile returns null for a missing file; that null is not cached and null is returned.
+        /// </summary>
+        private AssetBundle GetLocalAssetBundle(string assetBundleName, bool reloadAssetBundle)
         {
             if (reloadAssetBundle && m_loaded_assetBundle.ContainsKey(assetBundleName))
             {
@@ -411,13 +412,12 @@ namespace Utility
                 AssetBundle loadedBundle = AssetBundle.LoadFromFile(assetbundleSavePath + "/" + assetBundleName);
                 if (loadedBundle == null)
                 {
-                    return;
+                    return null;
                 }
                 m_loaded_assetBundle.Add(assetBundleName, loadedBundle);
             }
 
-            // The asset names are read and then ignored.
-            string[] test = m_loaded_assetBundle[assetBundleName].GetAllAssetNames();
+            return m_loaded_assetBundle[assetBundleName];
         }
 
         public void DownloadAssetBundle(string[] assetBundleNames,bool notify = false)
