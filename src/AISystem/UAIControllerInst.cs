@@ -135,6 +135,7 @@ namespace AISystem
 			}
 
 			mem = Memories[memType];
+			mem.Remember(memory);
 		}
 
 		/// <summary>

@@ -401,6 +401,11 @@ public class JobsBattleTests
         Assert.True(Engine.RunUntil(() => mob.Chara.IsDead(), 30 * 10), "the enemy did not fall");
         Engine.Run(30);
         Assert.Null(((AISystem.AI_Normal)hero.Chara.AI).Target);
+
+        // the utility AI keeps in its memory what it is told to remember
+        var uai = new AISystem.UAIControllerInst { Chara = hero.Chara };
+        uai.Memorize(AISystem.AIMemoryType.Target, mob.Chara);
+        Assert.Contains(mob.Chara, uai.GetMemory<AISystem.AIMemoryTarget>(AISystem.AIMemoryType.Target).Targets);
     }
 
     [Fact]
