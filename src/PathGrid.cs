@@ -54,6 +54,10 @@ public class PathGrid : MonoBehaviour
     {
         if (grid == null || forceCreate)
         {
+            // Counted here too, for a grid built on request before its Start has run.
+            nodeDiameter = nodeRadius * 2;
+            gridSizeX = Mathf.RoundToInt(gridSize.x / nodeDiameter);
+            gridSizeY = Mathf.RoundToInt(gridSize.y / nodeDiameter);
             grid = new PathNode[gridSizeX, gridSizeY];
             Vector3 worldBottomLeft = transform.position - Vector3.right * gridSize.x / 2 - Vector3.forward * gridSize.y / 2;
             for (int x = 0; x < gridSizeX; x++)

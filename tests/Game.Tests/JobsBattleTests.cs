@@ -454,6 +454,11 @@ public class JobsBattleTests
         Engine.Step();
         Assert.True(grid.GetNodeFromPosition(Vector3.zero).walkable);
         Assert.False(grid.GetNodeFromPosition(new Vector3(4, 0, 0)).walkable);
+
+        // a map with no grid of its own: the player spawner builds one over the same floor
+        PathGrid built = new GameObject("PlayerSpawner").AddComponent<PlayerSpawner>().MapGrid;
+        Assert.True(built.GetNodeFromPosition(Vector3.zero).walkable);
+        Assert.False(built.GetNodeFromPosition(new Vector3(4, 0, 0)).walkable);
     }
 
     [Fact]
