@@ -467,6 +467,8 @@ public class JobsBattleTests
         GameWorld.Reset();
         PrototypeStorage.Instance.dict_item_config[110101] = new item_config { id = 110101, name = "Warrior Weapon", rare = 2, level = 5, item_type = 1 };
         PrototypeStorage.Instance.dict_equip_config[110101] = new equip_config { id = 110101, part = 1, career = 1, attrib_type = (int)ActorStatType.Health, attrib = 10 };
+        for (int currency = 1; currency <= 5; currency++)
+            PrototypeStorage.Instance.dict_item_config[currency] = new item_config { id = currency, pile = 999999 };
         ItemDatabase.Instance.UpdateByPrototype();
         var weapon = (Equipment)ItemManager.Instance.CreateItem(110101);
         var hero = new Character(CharacterDatabase.Instance.GetById(1));
@@ -489,6 +491,15 @@ public class JobsBattleTests
         Assert.Equal(bare + 15, health.StatValue);
         hero.UnEquip(weapon.Slot);
         Assert.Equal(bare, health.StatValue);
+
+        // the gold the server reports reaches the currency's listeners
+        var currencies = new CurrencyManager();
+        currencies.RegisterServerEvents();
+        var told = new System.Collections.Generic.List<int>();
+        currencies.GetCurrency(CurrencyType.Gold).OnValueChange += (sender, e) => told.Add(e.FinalValue);
+        DataStorage.Instance.my_character_info = new character_info { gold = 120 };
+        WelriLix.Util.Notify.NotifyMgr.Broadcast("Storage_my_character_info");
+        Assert.Equal(new[] { 120 }, told);
     }
 
     [Fact]

@@ -31,7 +31,12 @@ namespace GameSystem.ItemSystem
             }
             set
             {
+                int delta = value - this.Stack;
                 this.Stack = value;
+                if (delta != 0 && OnValueChange != null)
+                {
+                    OnValueChange(this, new CurrentChangeEventArgs(delta, value));
+                }
             }
         }
 
