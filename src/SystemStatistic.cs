@@ -21,11 +21,11 @@ public class SystemStatistic
     /// <summary>
     /// 服务端用数字存储版本，方便对版本进行统计分析
     /// </summary>
-    public static int version
+    public static long version
     {
         get
         {
-            int totalVersion = 0;
+            long totalVersion = 0;
             string version = GameManager.ClientVersion;
             string[] subVersions = version.Split('.');
             // Any version string without exactly four parts gives 0.

@@ -103,6 +103,14 @@ public class NetTests : IDisposable
             server.Requests.Select(r => r.Protocol));
         Assert.Equal("avatar_2", server.Requests[4].Fields["avatar"]);
         Assert.Equal(ds.my_character_info.access_token, server.Requests.Last().AccessToken);
+
+        // the entered game reports its version as one number, five digits a part
+        FieldInfo clientVersion = typeof(GameSystem.GameManager).GetField("_clientVersion", BindingFlags.NonPublic | BindingFlags.Static);
+        object shipped = clientVersion.GetValue(null);
+        clientVersion.SetValue(null, "1.0.3.12");
+        try { Assert.Equal(0, Await("SyncSystemInfo", SystemStatistic.SyncVersion)); }
+        finally { clientVersion.SetValue(null, shipped); }
+        Assert.Equal("1000000000300012", server.Requests.Last().Fields["info_value"]);
     }
 
     [Fact]
