@@ -34,6 +34,21 @@ public class GameRulesTests
         Assert.Equal(316f, hp.StatValue);
         Assert.Equal(316f, hp.CurrentValue);
         Assert.Equal(30f + Mathf.Pow(4, 1.2f), Stat(hero, ActorStatType.AttackPower), 3);
+
+        // A skill's raise of 100 health that fills it fills it to the raised maximum.
+        Skill skill = SkillManager.CreateSkill(1);
+        skill.Caster = hero;
+        var raise = ObjectPool<ModifySkillStatsBehaviour>.GetInstance().GetObjectFromPool();
+        raise.StatType = ActorStatType.Health;
+        raise.ModifyStatMethod = StatModifierType.StatModifierBaseAdd;
+        raise.ModifyValue = 100;
+        raise.SetToMax = true;
+        raise.TargetType = SkillTargetType.Self;
+        raise.ParentSkill = skill;
+        hp.CurrentValue = 10;
+        raise.Perform();
+        Assert.Equal(416f, hp.StatValue);
+        Assert.Equal(416f, hp.CurrentValue);
     }
 
     [Fact]

@@ -216,9 +216,10 @@ namespace GameSystem.SkillSystem
 				Modifier.Value = ModifyValue*extendValue;
 
 				target.Stats.AddModifier(StatType, Modifier);
+				target.Stats.UpdateStatModifiers(StatType);
 				
-				// Filling the vital happens after the modifier is added, so the new maximum is the
-				// one reached.
+				// Filling the vital happens after the modifiers are recalculated, so the new maximum
+				// is the one reached.
 				if(SetToMax)
 				{
 					ActorVital targetVital = target.Stats.GetStat<ActorVital>(StatType);
@@ -227,8 +228,6 @@ namespace GameSystem.SkillSystem
 						targetVital.SetToMax();
 					}
 				}
-				
-				target.Stats.UpdateStatModifiers(StatType);
 
 			    Targets.Add(target);
 			}
