@@ -111,17 +111,32 @@ public class GameRulesTests
     public void BuffRaisesAStatForItsDurationThenLetsGo()
     {
         GameWorld.Reset();
-        Character hero = Make(1, Alignment.Player);
+        Player hero = new Player(CharacterDatabase.Instance.GetById(1)) { ActorAlignment = Alignment.Player };
         float attack = Stat(hero, ActorStatType.AttackPower);
+        float health = Stat(hero, ActorStatType.Health);
         Buff fury = SkillManager.CreateBuff(101);
         fury.Caster = hero;
         fury.Owner = hero;
+        // A pet with 100 health in a slot, and a pet behaviour giving its owner a tenth of it.
+        Pet pet = new Pet(hero, CharacterDatabase.Instance.GetById(1));
+        pet.MainAttribute.StatType = ActorStatType.Health;
+        pet.MainAttribute.SetBaseValue(100);
+        hero.PetMgr.PetSlots[3].pet = pet;
+        var petBonus = (ModifyPetAttrBehaviour)BuffBehaviour.CreateInstance(BuffBehaviourType.ModifyPetAttrBehaviour);
+        petBonus.Timing = BuffTiming.Beginning;
+        petBonus.ModifyValue = 0.1f;
+        petBonus.ParentBuff = fury;
+        fury.BuffBehaviours.Add(petBonus);
 
         hero.Buffs.AddBuff(fury);
         Assert.Equal(attack * 1.2f, Stat(hero, ActorStatType.AttackPower), 3);
+        hero.PetMgr.TriggerOnServerPetUpdate();
+        hero.PetMgr.TriggerOnServerPetUpdate();
+        Assert.Equal(health + 10, Stat(hero, ActorStatType.Health), 3);
 
         Engine.Run(30 * 6);
         Assert.Equal(attack, Stat(hero, ActorStatType.AttackPower), 3);
+        Assert.Equal(health, Stat(hero, ActorStatType.Health), 3);
         Assert.Null(hero.Buffs.GetBuff(101));
     }
 

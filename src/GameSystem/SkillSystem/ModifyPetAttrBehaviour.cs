@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace GameSystem.SkillSystem
 {
@@ -11,6 +12,9 @@ namespace GameSystem.SkillSystem
         private float _modifyValue;
 
         private Player parentPlayer;
+
+        // The modifiers this behaviour has added to the owner, so they can be taken off again.
+        private List<KeyValuePair<ActorStatType, StatModifier>> addedModifiers = new List<KeyValuePair<ActorStatType, StatModifier>>();
 
         [GameParameter("Buff")]
         public float ModifyValue
@@ -48,13 +52,32 @@ namespace GameSystem.SkillSystem
             if (parentPlayer != null)
             {
                 parentPlayer.PetMgr.OnServerPetUpdate -= OnServerPetUpdateCallback;
+                if (RemovePetAttribute())
+                {
+                    parentPlayer.Stats.UpdateAllStatModifiers();
+                }
             }
+        }
+
+        /// <summary>
+        /// Takes off the modifiers added so far and returns whether there were any.
+        /// </summary>
+        private bool RemovePetAttribute()
+        {
+            bool removed = addedModifiers.Count > 0;
+            foreach (KeyValuePair<ActorStatType, StatModifier> added in addedModifiers)
+            {
+                parentPlayer.Stats.RemoveModifier(added.Key, added.Value, false);
+            }
+            addedModifiers.Clear();
+            return removed;
         }
 
         private void UpdatePetAttribute()
         {
             float modifyVal = 0;
-            bool performedModification = false;
+            // The previous update's modifiers are replaced, not stacked.
+            bool performedModification = RemovePetAttribute();
             foreach (PetSlot pslot in parentPlayer.PetMgr.PetSlots.Values)
             {
                 if (pslot.pet != null)
@@ -64,11 +87,12 @@ namespace GameSystem.SkillSystem
                     // ModifyValue 0.1 adds 20.
                     if (modifyVal > 0)
                     {
-                        StatModifier mod = StatModifier.CreateInstance(StatModifierType.StatModifierBaseAdd, modifyVal);
+                        // Made outside the pool: the pet refresh recycles every pet modifier, and a
+                        // pooled one could come back as another's while it is still listed here.
+                        StatModifier mod = new StatModifierBaseAdd(modifyVal, true);
                         mod.Source = StatModifierSource.Pet;
-                        // Each call adds new modifiers and none are removed here, so every pet
-                        // update stacks another set on top of the previous ones.
                         parentPlayer.Stats.AddModifier(pslot.pet.MainAttribute.StatType, mod);
+                        addedModifiers.Add(new KeyValuePair<ActorStatType, StatModifier>(pslot.pet.MainAttribute.StatType, mod));
 
                         performedModification = true;
                     }
@@ -76,7 +100,7 @@ namespace GameSystem.SkillSystem
                 }
             }
 
-            // Stats are recalculated once after all slots, and only if something was added.
+            // Stats are recalculated once after all slots, and only if something was added or removed.
             if (performedModification)
             {
                 parentPlayer.Stats.UpdateAllStatModifiers();
