@@ -117,6 +117,8 @@ public class GameRulesTests
         Buff fury = SkillManager.CreateBuff(101);
         fury.Caster = hero;
         fury.Owner = hero;
+        bool finished = false;
+        fury.BuffBehaviours[0].OnBehaviourFinish += (s, e) => finished = true;
         // A pet with 100 health in a slot, and a pet behaviour giving its owner a tenth of it.
         Pet pet = new Pet(hero, CharacterDatabase.Instance.GetById(1));
         pet.MainAttribute.StatType = ActorStatType.Health;
@@ -138,6 +140,7 @@ public class GameRulesTests
         Assert.Equal(attack, Stat(hero, ActorStatType.AttackPower), 3);
         Assert.Equal(health, Stat(hero, ActorStatType.Health), 3);
         Assert.Null(hero.Buffs.GetBuff(101));
+        Assert.True(finished);
     }
 
     [Fact]

@@ -430,7 +430,6 @@ namespace GameSystem.SkillSystem
             {
                 TriggerNextTiming();
             }
-            ClearCallbacks();
             // Killing the job stops both the counted and the endless follow-up loops.
             if (nextTimingJob != null)
             {
@@ -438,6 +437,7 @@ namespace GameSystem.SkillSystem
                 nextTimingJob = null;
             }
             TriggerBehaviourFinishEvent();
+            ClearCallbacks();
         }
         /// <summary>
         /// 重置执行中行为
