@@ -6,9 +6,9 @@ namespace GameSystem.SkillSystem
     public class AnimationStrikeArgs : System.EventArgs
     {
         /// <summary>
-        /// The constructor is private, so no code outside this class can build an instance.
+        /// Carries the number of the animation strike that was reached.
         /// </summary>
-        private AnimationStrikeArgs(int strikeNumber)
+        public AnimationStrikeArgs(int strikeNumber)
         {
             StrikeNumber = strikeNumber;
         }
