@@ -237,12 +237,9 @@ namespace GameSystem
             return BuffTiming.Ending;
         }
 
-        /// <summary>
-        /// Returns SkillTiming.Beginning, the same value as TimingNodeBegin.
-        /// </summary>
         public override SkillTiming GetSkillTiming()
         {
-            return SkillTiming.Beginning;
+            return SkillTiming.Ending;
         }
     }
 
