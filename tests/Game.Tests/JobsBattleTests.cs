@@ -324,6 +324,19 @@ public class JobsBattleTests
     }
 
     [Fact]
+    public void ASavedSkillAssetKeepsItsBehavioursPosition()
+    {
+        GameWorld.Reset();
+        SkillAsset asset = SkillDatabase.Instance.GetById(1101);
+        asset.Behaviours[0].Position = new Vector3(1, 2, 3);
+
+        // saved to its behaviour assets, then its behaviours made again from them, as on a load
+        asset.OnBeforeSerialize();
+        asset.OnAfterDeserialize();
+        Assert.Equal(new Vector3(1, 2, 3), asset.Behaviours[0].Position);
+    }
+
+    [Fact]
     public void ABossStillStandingAtTheFuryTimeIsEnraged()
     {
         GameWorld.Reset(Path.Combine(Path.GetTempPath(), "fury-" + Guid.NewGuid().ToString("N")));

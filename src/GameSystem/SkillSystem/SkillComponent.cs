@@ -116,6 +116,7 @@ namespace GameSystem.SkillSystem
             ParentId = asset.ParentId;
             TargetType = asset.TargetType;
             TargetSpecialId = asset.TargetSpecialId;
+            Position = asset.Position;
             TimeDelay = asset.TimeDelay;
         }
 
@@ -130,6 +131,7 @@ namespace GameSystem.SkillSystem
             asset.ParentId = ParentId;
             asset.TargetType = TargetType;
             asset.TargetSpecialId = TargetSpecialId;
+            asset.Position = Position;
             asset.TimeDelay = TimeDelay;
 
             return asset;
