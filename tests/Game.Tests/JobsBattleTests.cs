@@ -337,6 +337,18 @@ public class JobsBattleTests
     }
 
     [Fact]
+    public void ACopiedLevelTableGivesTheSameValuePerLevel()
+    {
+        GameWorld.Reset();
+        SkillLevelScalerData copy = new SkillLevelScalerData();
+        copy.CopyFrom(SkillManager.CreateSkill(1101).GetScaler(SkillPropertyType.DamageLinkValue));
+
+        // Slash's link value table: 0, 0.3, 0.6
+        copy.ScaleStat(3);
+        Assert.Equal(0.6f, copy.Value);
+    }
+
+    [Fact]
     public void ABossStillStandingAtTheFuryTimeIsEnraged()
     {
         GameWorld.Reset(Path.Combine(Path.GetTempPath(), "fury-" + Guid.NewGuid().ToString("N")));

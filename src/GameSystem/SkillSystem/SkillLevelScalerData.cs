@@ -17,6 +17,13 @@ namespace GameSystem.SkillSystem
         public override void CopyFrom(SkillLevelScaler scaler)
         {
             base.CopyFrom(scaler);
+
+            SkillLevelScalerData sd = scaler as SkillLevelScalerData;
+            if (sd != null)
+            {
+                Datas.Clear();
+                Datas.AddRange(sd.Datas);
+            }
         }
 
         private List<float> _datas;
