@@ -71,14 +71,14 @@ namespace GameSystem.SkillSystem
         }
 
         /// <summary>
-        /// Adds to Datas without clearing it first. A pooled instance that still holds entries
-        /// would keep its old ones before the new ones.
+        /// Datas is cleared first, so a pooled instance does not keep the table of its last skill.
         /// </summary>
         public override void InitWithAsset(SkillLevelScalerAsset asset)
         {
             base.InitWithAsset(asset);
 
             LevelMax = asset.ValuesFloat.Count;
+            Datas.Clear();
             foreach (float value in asset.ValuesFloat)
             {
                 Datas.Add(value);
