@@ -324,6 +324,28 @@ public class JobsBattleTests
     }
 
     [Fact]
+    public void ASphereCheckAtTheTargetFindsThoseAroundTheTarget()
+    {
+        GameWorld.Reset();
+        Actor hero = Spawn(1, Alignment.Player, 0);
+        Spawn(101, Alignment.Monster, 1.5f);
+        Actor far = Spawn(101, Alignment.Monster, 9);
+        Engine.Step();
+        Skill skill = Skill(1, hero.Chara);
+        skill.CastTarget = far.Chara;
+        SphereCheck check = ObjectPool<SphereCheck>.Instance.GetObjectFromPool();
+        check.Timing = SkillTiming.Striking;
+        check.CheckPosType = SkillPosition.PosTarget;
+        check.CheckRadius = 2;
+        skill.AddBehaviour(check);
+        SkillBehaviourResult found = null;
+        check.OnAddResult += (s, e) => found = e.Result;
+
+        skill.PerformByTiming(SkillTiming.Striking);
+        Assert.Equal(new[] { far.Chara }, found.Targets.Select(t => t.Target));
+    }
+
+    [Fact]
     public void ASavedSkillAssetKeepsItsBehavioursPosition()
     {
         GameWorld.Reset();

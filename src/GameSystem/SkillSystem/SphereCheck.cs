@@ -71,8 +71,8 @@ namespace GameSystem.SkillSystem
             int layerMask = -1;
 
             // When run as a projectile's sub-behaviour, the check centres on the projectile. With
-            // no ParentTransform and a position type other than caster or help point, CheckPos
-            // keeps its previous value.
+            // no ParentTransform, the target type centres on the cast target and every other type
+            // (or a target type without a target) on the caster.
             if (ParentTransform != null)
             {
                 CheckPos = ParentTransform.position;
@@ -82,6 +82,14 @@ namespace GameSystem.SkillSystem
                 CheckPos = ParentSkill.Caster.OwnerActor.transform.position;
             }
             else if (CheckPosType == SkillPosition.PosHelpPoint)
+            {
+                CheckPos = ParentSkill.Caster.OwnerActor.transform.position;
+            }
+            else if (CheckPosType == SkillPosition.PosTarget && ParentSkill.CastTarget != null && ParentSkill.CastTarget.OwnerActor != null)
+            {
+                CheckPos = ParentSkill.CastTarget.OwnerActor.transform.position;
+            }
+            else
             {
                 CheckPos = ParentSkill.Caster.OwnerActor.transform.position;
             }
