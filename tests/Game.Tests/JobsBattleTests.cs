@@ -324,6 +324,32 @@ public class JobsBattleTests
     }
 
     [Fact]
+    public void AHelpPointEffectPlaysOnEachTarget()
+    {
+        GameWorld.Reset();
+        Actor hero = Spawn(1, Alignment.Player, 0);
+        Transform[] tops = new[] { Spawn(101, Alignment.Monster, 1.5f), Spawn(101, Alignment.Monster, -2.5f) }.Select(mob =>
+        {
+            Transform top = new GameObject("Top").transform;
+            top.SetParent(mob.transform);
+            mob.HelpPoints.AddHelpPoint(HelpPointType.Top, top);
+            return top;
+        }).ToArray();
+        Engine.Step();
+        Skill skill = Skill(1, hero.Chara);
+        PlayParticleEffect effect = (PlayParticleEffect)SkillBehaviour.CreateInstance(SkillBehaviourType.PlayParticleEffect);
+        effect.Timing = SkillTiming.Striking;
+        effect.TargetType = SkillTargetType.Potential;
+        effect.PosType = SkillPosition.PosHelpPoint;
+        effect.PosSubType = HelpPointType.Top;
+        effect.ParticleName = "Fx_PetAura";
+        skill.AddBehaviour(effect);
+
+        skill.PerformByTiming(SkillTiming.Striking);
+        Assert.All(tops, top => Assert.Equal(1, top.childCount));
+    }
+
+    [Fact]
     public void ASphereCheckAtTheTargetFindsThoseAroundTheTarget()
     {
         GameWorld.Reset();

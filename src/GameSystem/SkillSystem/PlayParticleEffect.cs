@@ -224,8 +224,12 @@ namespace GameSystem.SkillSystem
                 else if( PosType == SkillPosition.PosHelpPoint )
                 {
                     //辅助点位置
+                    // One effect per target; a target without the point gets it on the caster.
                     foreach(Character target in targets )
                     {
+                        pos = ParentSkill.Caster.OwnerActor.Center;
+                        rot = ParentSkill.Caster.OwnerActor.transform.rotation;
+                        parent = null;
                         if (PosSubType == HelpPointType.Bone)
                         {
                             Transform boneT = GameObjectHelper.FindChildByName(target.OwnerActor.transform, BoneName);
@@ -252,6 +256,7 @@ namespace GameSystem.SkillSystem
                                 }
                             }
                         }
+                        SpawnEffect(pos, rot, parent);
                     }
                 }
                 else if (PosType == SkillPosition.PosParent)
@@ -263,7 +268,10 @@ namespace GameSystem.SkillSystem
                     }
                 }
 
-                SpawnEffect(pos, rot, parent);
+                if (PosType != SkillPosition.PosHelpPoint || targets.Count == 0)
+                {
+                    SpawnEffect(pos, rot, parent);
+                }
             }
 
             //特效行为直接播放
