@@ -96,6 +96,21 @@ public class JobsDailyTests
     }
 
     [Fact]
+    public void AnActivitysCountdownRunsAfterAnotherActivitysRanOut()
+    {
+        // at noon: the morning rush (activity_config 6, shown first) runs out at 12:01; the newcomer week then counts down
+        var run = PlayerProcess.PlayAt("2026-12-16 12:00:00", "", PlayerProcess.ToLobby.Concat(new[]
+        {
+            "click UIRoot/UI_WebView/Btn_Close", "frames 30", "click UIRoot/UI_CommonBottom/Tabs_Menu/Tabs_Menu_0", "frames 30",
+            "click UIRoot/UI_MajorMain/Tabs_MenuSub/Tabs_MenuSub_2", "frames 1230", "screen",
+            "click UIRoot/UI_ActivityMain/Lst_Activity/UI_ItemActivity#6/Btn_Selected", "frames 30", "screen",
+        }).ToArray());
+
+        Assert.Contains("Txt_CoolDownTimeTaskMode2  \"0d0h0m0s\"", run.Out);
+        Assert.Matches("Txt_CoolDownTimeTaskMode1  \"6d23h5\\dm\\d+s\"", run.Out);
+    }
+
+    [Fact]
     public void TheLuckyCatIsNotFedBeyondTheDiamondsHeld()
     {
         var run = Major(

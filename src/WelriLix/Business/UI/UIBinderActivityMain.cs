@@ -94,6 +94,7 @@ namespace WelriLix.Business.UI
                     // refocus the list on it after rebuilding.
                     foucus = i;
                     currentActivity = ActivityList[i];
+                    HaveExpired = false;
                     SelectMode();
                     break;
                 }
@@ -507,7 +508,7 @@ namespace WelriLix.Business.UI
         /// <summary>
         /// Counts down each frame for types 3 to 6. Mode 1 measures from character creation plus
         /// count_down minutes; mode 2 uses the activity's expiretime. Once expired, HaveExpired
-        /// stops further updates, and OnStart resets it.
+        /// stops further updates, and OnStart or selecting an activity resets it.
         /// </summary>
         public override void OnUpdate()
         {
