@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine.Headless;
+using WelriLix.Business.UI;
+using WelriLix.Module.UI;
 using WelriLix.Util.Notify;
 using Xunit;
 
@@ -111,6 +113,13 @@ public class NetTests : IDisposable
         try { Assert.Equal(0, Await("SyncSystemInfo", SystemStatistic.SyncVersion)); }
         finally { clientVersion.SetValue(null, shipped); }
         Assert.Equal("1000000000300012", server.Requests.Last().Fields["info_value"]);
+
+        // The friends panel fetches the friends; a friend's call for help, on its help list (no tab shows it), names the friend.
+        var friends = UIHub.instance.LoadUI(UIPanelType.FriendMain).GetComponent<UIHolder>().GetBinder<UIBinderFriendMain>();
+        Assert.True(Engine.RunUntil(() => ds.dict_character_info.ContainsKey(20001) && !HttpManager.is_busy, 300));
+        friends.UpdateMyHelpLst();
+        var help = UIHub.instance.GetHolders(UIPanelType.ItemFriendHelper)[0].GetObj((int)UIHandler.Objs_ItemFriendHelper.Txt_CalledHelp);
+        Assert.Equal("Aria called on you for help", help.GetComponent<UnityEngine.UI.Text>()?.text);
     }
 
     [Fact]

@@ -90,6 +90,7 @@ namespace WelriLix.Business.UI
 
             // Throws if the target character is not in dict_character_info.
             onUpdateSonItem<character_info>(UIDi_InvitePlayerInfo, DataStorage.Instance.dict_character_info[_FriendHelp.target_character_id]);
+            _CalledHelp = DataStorage.Instance.dict_character_info[_FriendHelp.target_character_id].name;
         }
 
         public void GetAward()
