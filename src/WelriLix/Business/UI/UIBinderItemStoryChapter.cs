@@ -283,12 +283,12 @@ namespace WelriLix.Business.UI
 
 			UIFeatureNew.instance.Remove(_NewKey, insID, UIWidgetID.Obj_New, false);
 
-			Reset();
-
 			if (cloudsMgr != null)
 			{
 				cloudsMgr.OnEnd();
 			}
+
+			Reset();
 		}
 
 		private void Reset()
