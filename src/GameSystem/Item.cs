@@ -356,6 +356,14 @@ namespace GameSystem
                 }
             }
 
+            /// <summary>
+            /// A copy of the same type with its own stack; the other objects it holds are shared.
+            /// </summary>
+            public Item Clone()
+            {
+                return (Item)MemberwiseClone();
+            }
+
             public virtual void InitWithAsset(ItemAsset asset)
             {
                 Id = asset.Id;

@@ -268,6 +268,9 @@ public class JobsDailyTests
         Assert.Contains("Text_cost_diamond  \"50\"", run.Out);
         Assert.Equal(5, Requests(run, "ShopOpenChest"));
         Assert.Contains("Lst_Award2/UI_ItemCommonItem_Award#10/", run.Out);
+        // the ten-chest's own roll (chest_config 900002: 5 to 10 iron ore) shows as rolled, the sub pack's iron ore not added to it
+        var roll = Regex.Match(run.Out, "Lst_Award2\n(?:.*\n)*?\\s+Txt_NameNCount  \"Iron ore / x(\\d+)\"");
+        Assert.InRange(int.Parse(roll.Groups[1].Value), 5, 10);
         Assert.Contains("POST /ShopBuyDress.php spread_shop_id=2", run.Log);
         Assert.Contains("POST /EquipDressWear.php part=11 item_proto_id=1000202", run.Log);
         Assert.DoesNotContain("[" + Cape + "Img_Button_dresson", run.Out);

@@ -1077,8 +1077,6 @@ namespace WelriLix.Business.UI
             }
             else if (isBlindBox)
             {
-                // The merge step in GetTempBagItemList adds duplicate stacks into the shared Item
-                // objects, so the stacks held by the stored bag change too.
                 List<Item> Items = GetTempBagItemList(CopyTempBag(bag));
                 if (Items.Count > 0)
                 {
@@ -2041,8 +2039,9 @@ namespace WelriLix.Business.UI
         }
 
         /// <summary>
-        /// Merges entries with the same Id by adding stacks into the first Item, which changes the
-        /// Item objects the bag holds. The first entry of an id with stack 0 or less is not added.
+        /// Merges entries with the same Id by adding stacks into a copy of the first Item, so the
+        /// Item objects the bag holds keep their stacks. The first entry of an id with stack 0 or
+        /// less is not added.
         /// With more than 5 distinct items, all equipment is folded into one entry named by message
         /// 4142 that uses the first equipment's icon.
         /// </summary>
@@ -2067,7 +2066,7 @@ namespace WelriLix.Business.UI
                 }
                 if (!bHave && item.Stack > 0)
                 {
-                    Items.Add(item);
+                    Items.Add(item.Clone());
                 }
             }
             if (Items.Count > 5)
