@@ -50,7 +50,7 @@ namespace WelriLix.Business.UI
 
                 battleChara = PlayerManager.Instance.player;
                 hp = battleChara.Stats.GetStat<ActorVital>(ActorStatType.Health);
-                // The handler is subscribed in OnStart and is not removed anywhere in this class.
+                // The handler is subscribed in OnStart and removed in OnEnd.
                 hp.OnCurrentValueChange += OnHealthValueChangeCallback;
                 var _curencyys = new List<Pair<CurrencyType, int>>();
                 // Both currencies are listed with 0. The list element shows the actual amounts.
@@ -64,6 +64,13 @@ namespace WelriLix.Business.UI
                     onUpdateState(UIPComn.Id4, UIStateType.Hide);
                 }
             }
+        }
+
+        public override void OnEnd()
+        {
+            base.OnEnd();
+            if (hp != null)
+                hp.OnCurrentValueChange -= OnHealthValueChangeCallback;
         }
 
         #endregion
