@@ -32,8 +32,7 @@ namespace WelriLix.Business.UI
             this.hostTrans = hostTrans;
             this.onComplete = CompleteSkillTips;
 
-            // Subscribes to character deaths for the tip's whole life; nothing shown here
-            // unregisters it.
+            // Subscribes to character deaths for the tip's whole life; Destroy unregisters it.
             UINotifyMgr.Register<GameSystem.CharacterEventArgs>(GetDeadChara, "game_character_die");
         }
 
@@ -100,6 +99,7 @@ namespace WelriLix.Business.UI
 
         public void Destroy()
         {
+            UINotifyMgr.Remove<GameSystem.CharacterEventArgs>(GetDeadChara);
             if (uigo != null)
             {
                 UnityEngine.Object.Destroy(uigo);
