@@ -653,8 +653,8 @@ namespace WelriLix.Business.UI
 		[UIActionAtt(6, UIPanelType.StoryMain)]
 		public void SwitchChapterPic_StoryMain(params object[] arr)
 		{
-			// Action 6 calls the same detail switch as action 2, so both buttons end in detail
-			// mode.
+			// Action 6 calls the same toggle as action 2: its button shows only in detail mode,
+			// so it goes back to the chapter pictures.
 			UIHub.instance.GetBinder<UIBinderStoryMain>((int)arr[0]).SwitchChapterMode_Detail();
 		}
 
