@@ -37,10 +37,6 @@ public class PathGrid : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        nodeDiameter = nodeRadius * 2;
-        // Node count per axis is size divided by diameter; for example, 120 / 2 gives 60 nodes.
-        gridSizeX = Mathf.RoundToInt(gridSize.x / nodeDiameter);
-        gridSizeY = Mathf.RoundToInt(gridSize.y / nodeDiameter);
         CreateGrid(false);
     }
 
@@ -54,8 +50,9 @@ public class PathGrid : MonoBehaviour
     {
         if (grid == null || forceCreate)
         {
-            // Counted here too, for a grid built on request before its Start has run.
+            // Counted here, so a grid built on request before its Start has run is not empty.
             nodeDiameter = nodeRadius * 2;
+            // Node count per axis is size divided by diameter; for example, 120 / 2 gives 60 nodes.
             gridSizeX = Mathf.RoundToInt(gridSize.x / nodeDiameter);
             gridSizeY = Mathf.RoundToInt(gridSize.y / nodeDiameter);
             grid = new PathNode[gridSizeX, gridSizeY];
