@@ -507,6 +507,7 @@ namespace GameSystem
                 go = new GameObject();
                 go.name = "Player";
                 go.layer = LayerMask.NameToLayer("Player");
+                go.AddComponent<Actor>();
             }
             Actor actor = go.GetComponent<Actor>();
             return actor;

@@ -144,6 +144,13 @@ public class GameRulesTests
     }
 
     [Fact]
+    public void PlayerActorIsMadeWhenTheSceneHasNone()
+    {
+        GameWorld.Reset();
+        Assert.NotNull(ActorManager.Instance.GetOrCreatePlayerActor());
+    }
+
+    [Fact]
     public void DecimalCellsReadTheSameOnACommaDecimalDevice()
     {
         var culture = CultureInfo.CurrentCulture;
