@@ -52,6 +52,35 @@ public class GameRulesTests
     }
 
     [Fact]
+    public void SkillStatRaiseLinkedToEachTargetsAttackKeepsEachValue()
+    {
+        GameWorld.Reset();
+        Character slime = Make(1001, Alignment.Monster);
+        Character goblin = Make(1002, Alignment.Monster);
+        Skill skill = SkillManager.CreateSkill(1);
+        skill.Caster = slime;
+        skill.AddResult(new SkillBehaviourResult { Targets = { new SkillResultTarget(slime, Vector3.zero, 0), new SkillResultTarget(goblin, Vector3.zero, 0) } });
+        var raise = ObjectPool<ModifySkillStatsBehaviour>.GetInstance().GetObjectFromPool();
+        raise.StatType = ActorStatType.Health;
+        raise.ModifyStatMethod = StatModifierType.StatModifierBaseAdd;
+        raise.ModifyValue = 1;
+        raise.LinkType = SkillLinkType.Stats;
+        raise.SubLinkType = (int)ActorStatType.AttackPower;
+        raise.LinkValue = 1;
+        raise.TargetType = SkillTargetType.Result;
+        raise.ParentSkill = skill;
+        raise.Perform();
+        slime.Stats.UpdateStatModifiers(ActorStatType.Health);
+
+        // Each gains its own attack as health: the slime 41 + 7, the goblin 61 + 9.
+        Assert.Equal(48f, Stat(slime, ActorStatType.Health));
+        Assert.Equal(70f, Stat(goblin, ActorStatType.Health));
+        raise.StopPerform();
+        Assert.Equal(41f, Stat(slime, ActorStatType.Health));
+        Assert.Equal(61f, Stat(goblin, ActorStatType.Health));
+    }
+
+    [Fact]
     public void EachMonsterHasItsOwnTemplate()
     {
         GameWorld.Reset();

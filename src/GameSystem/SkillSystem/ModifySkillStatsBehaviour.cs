@@ -5,8 +5,8 @@ using GameSystem;
 namespace GameSystem.SkillSystem
 {
 	/// <summary>
-	/// Applies one stat modifier to each target while performing and removes it again on stop;
-	/// targets are tracked so the same modifier can be taken back.
+	/// Applies a stat modifier of its own to each target while performing and removes it again on
+	/// stop; targets are tracked alongside their modifiers so each can be taken back.
 	/// </summary>
 	public class ModifySkillStatsBehaviour : SkillBehaviour
 	{
@@ -21,6 +21,7 @@ namespace GameSystem.SkillSystem
 		float _linkValue;
 
 		StatModifier _modifier;
+		List<StatModifier> _modifiers = new List<StatModifier>();
 
 		public ModifySkillStatsBehaviour()
 		{
@@ -80,8 +81,8 @@ namespace GameSystem.SkillSystem
 		{
 			get
 			{
-				// The modifier is rebuilt only when the method type changes; its value is
-				// reassigned per target before each add.
+				// The modifier is rebuilt when none is held or the method type changes;
+				// UpdateBehaviour drops it before each target so every target gets a new one.
 				if(_modifier == null || _modifier.ModType != ModifyStatMethod)
 				{
 					_modifier = StatModifier.CreateInstance(ModifyStatMethod);
@@ -149,19 +150,20 @@ namespace GameSystem.SkillSystem
 		
 		void RemoveStats()
 		{
-			// Removal only runs when a modifier exists; the target list is cleared either way so a
-			// later perform starts fresh.
+			// Removal only runs when a modifier exists, each target losing its own; both lists are
+			// cleared either way so a later perform starts fresh.
 			if(Targets.Count > 0)
 			{
 				if (_modifier != null)
 				{
-					foreach(Character target in Targets)
+					for(int i = 0; i < Targets.Count; i++)
 					{
-						target.Stats.RemoveModifier(StatType, Modifier, true);
+						Targets[i].Stats.RemoveModifier(StatType, _modifiers[i], true);
 					}
 				}
 			
 				Targets.Clear();
+				_modifiers.Clear();
 			}
 		}
 
@@ -211,8 +213,8 @@ namespace GameSystem.SkillSystem
 						}
 					}
 				}
-				// One modifier instance is shared by all targets, so its value is overwritten for
-				// each target in turn.
+				// Each target gets a new modifier, so one target's value never overwrites another's.
+				_modifier = null;
 				Modifier.Value = ModifyValue*extendValue;
 
 				target.Stats.AddModifier(StatType, Modifier);
@@ -230,6 +232,7 @@ namespace GameSystem.SkillSystem
 				}
 
 			    Targets.Add(target);
+				_modifiers.Add(Modifier);
 			}
 		}
 
@@ -242,7 +245,7 @@ namespace GameSystem.SkillSystem
 
 		public override void Recycle ()
 		{
-			// Stopping first removes the modifier from targets before the instance is recycled.
+			// Stopping first removes the modifiers from targets before the last one is recycled.
 			StopPerform();
 			if (_modifier != null)
 			{
