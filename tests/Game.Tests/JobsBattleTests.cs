@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using GameSystem;
 using GameSystem.ItemSystem;
 using GameSystem.SkillSystem;
@@ -369,6 +370,33 @@ public class JobsBattleTests
 
         skill.PerformByTiming(SkillTiming.Striking);
         Assert.Equal(new[] { far.Chara }, found.Targets.Select(t => t.Target));
+    }
+
+    [Fact]
+    public void EachOfTwoProjectilesChecksItsHitAroundItself()
+    {
+        GameWorld.Reset();
+        Actor hero = Spawn(1, Alignment.Player, 0);
+        Actor slime = Spawn(1001, Alignment.Monster, 20);
+        Engine.Step();
+        Skill skill = Skill(1, hero.Chara);
+        SpawnProjectile spawn = (SpawnProjectile)SkillBehaviour.CreateInstance(SkillBehaviourType.SpawnProjectile);
+        spawn.SpawnCount = 2;
+        spawn.MoveSpeed = 10;
+        skill.AddBehaviour(spawn);
+        var check = new SingleTargetAndSplashCheck(SkillTiming.ProjectileHit) { CheckPosType = SkillPosition.PosParent };
+        spawn.AddBehaviour(check);
+
+        spawn.Perform();
+        Engine.Run(15);
+        // the two fly 15 degrees to either side; each hits the slime and checks around itself
+        Projectile[] projectiles = UnityEngine.Object.FindObjectsOfType<Projectile>();
+        Assert.Equal(2, projectiles.Length);
+        foreach (Projectile projectile in projectiles)
+        {
+            typeof(Projectile).GetMethod("OnTriggerEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(projectile, new object[] { slime.GetComponent<Collider>() });
+            Assert.Equal(projectile.transform.position, check.CheckPos);
+        }
     }
 
     [Fact]

@@ -291,6 +291,7 @@ namespace GameSystem.SkillSystem
                     {
                         if (skill.Timing == SkillTiming.ProjectileHit)
                         {
+                            skill.ParentTransform = transform;
                             skill.Perform();
                         }
                     }
@@ -337,6 +338,7 @@ namespace GameSystem.SkillSystem
                 {
                     if (skill.Timing == SkillTiming.Ending)
                     {
+                        skill.ParentTransform = transform;
                         skill.Perform();
                     }
                 }

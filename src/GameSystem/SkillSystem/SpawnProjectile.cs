@@ -218,9 +218,8 @@ namespace GameSystem.SkillSystem
                 projectile.speedMax = SpeedMax;
 
                 ParentSkill.BindProjectileHitEvent(projectile);
-                // Every projectile shares the same sub-behaviour list, so each assignment of
-                // ParentTransform overwrites the last; after the loop they all follow the last
-                // projectile spawned.
+                // Every projectile shares the same sub-behaviour list; each projectile points them
+                // at itself again as it performs them on a hit or at its end.
                 projectile.Behaviours = this.SubBehaviours;
 
                 foreach (var item in projectile.Behaviours)
